@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+using CalnoVia.MINEREX.DataLogic;
+
+namespace CalnoVia.MINEREX.BizLogic
+{
+    /// <summary>
+    /// Callback returning a Form, so callers obtain windows without constructing them.
+    /// </summary>
+    public delegate Form DlgGetForm();
+}

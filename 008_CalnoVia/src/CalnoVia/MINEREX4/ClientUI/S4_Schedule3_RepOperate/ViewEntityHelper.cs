@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using CalnoVia.MINEREX.BizLogic.ScheduleContent;
+using CalnoVia.MINEREX.Controls;
+using CalnoVia.MINEREX.Model;
+using CalnoVia.MINEREX4.BizLogic;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate.MainView;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate.Panel;
+using TorsaRen.Pub;
+
+namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
+{
+	// Token: 0x02000093 RID: 147
+	internal class ViewEntityHelper
+	{
+		// Token: 0x060003C5 RID: 965 RVA: 0x0000E2C4 File Offset: 0x0000C4C4
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static string GetAllName<T>(IList<T> ilist_0) where T : IViewEntity
+		{
+			// Returns null, not an empty string, for a null or empty list.
+			bool flag = ilist_0 == null || ilist_0.Count == 0;
+			string result;
+			if (flag)
+			{
+				result = null;
+			}
+			else
+			{
+				T t = ilist_0[0];
+				string text = t.Name;
+				int num = 1;
+				int num2 = ilist_0.Count - 1;
+				// Joins at most the first three names with commas, then appends the total count;
+				// for five items A..E this gives "A,B,C...[5]". With three or fewer items no
+				// suffix is added.
+				for (int i = num; i <= num2; i++)
+				{
+					bool flag2 = i >= 3;
+					if (flag2)
+					{
+						text += "...[" + ilist_0.Count + "]";
+						break;
+					}
+					string text2 = text;
+					t = ilist_0[i];
+					text = text2 + "," + t.Name;
+				}
+				result = text;
+			}
+			return result;
+		}
+	}
+}

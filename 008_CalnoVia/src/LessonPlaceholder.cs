@@ -1,0 +1,6 @@
+/// <summary>
+/// This class declares no members, so an instance carries no data.
+/// </summary>
+class LessonPlaceholder
+{
+}

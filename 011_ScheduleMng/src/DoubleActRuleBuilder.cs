@@ -1,0 +1,39 @@
+using CalnoVia.MINEREX.Model;
+using CalnoVia.MINEREX5.ScheduleMng;
+
+/// <summary>
+/// Produces a Stop rule source for a double act whose start time is not allowed.
+/// </summary>
+internal class DoubleActRuleBuilder {
+    private CalnoVia.MINEREX5.ScheduleMng.ScheduleMngImpl scheduleMng;
+    private ScheduleActView actView;
+    public DoubleActRuleBuilder(ScheduleMngImpl scheduleMng, ScheduleActView actView) {
+        this.scheduleMng = scheduleMng;
+        SetActView(actView);
+    }
+    /// <summary>
+    /// Leaves scheduleMng unset, so BuildDblActRuleSource would fail on a placed double act with
+    /// this constructor.
+    /// </summary>
+    public DoubleActRuleBuilder(ScheduleActView actView) {
+        SetActView(actView);
+    }
+    private ScheduleActView GetActView() => actView;
+    private void SetActView(ScheduleActView value) => actView = value;
+    internal DtActRuleSource BuildDblActRuleSource(long actId) {
+        EnVCLessonAct act = GetActView().GetAct(actId);
+        // Returns null for single or unplaced acts and for doubles whose start time the matrix
+        // marks true; only the rest get a rule.
+        if (!act.IsDblAct || act.TimeValue == 0) return null; else if (scheduleMng.RlnAndRuleDataProvider.DblLsnStartTimeMatrix[act.Time]) return null; else {
+            DtActRuleSource result;
+            DtActRuleSource source = new DtActRuleSource();
+            source.AtTime = act.Time;
+            // The rule is attached to the solution as a whole, not to a squad or teacher.
+            source.AtEntity = new EntityIdf(typeof(EnVCSolution).Name, scheduleMng.Solution.AutoId);
+            source.RuleValue = AbsRule.Stop;
+            source.RuleSourceKind = RuleSourceKind.foggBlank;
+            result = source;
+            return result;
+        }
+    }
+}
