@@ -6,6 +6,7 @@ using TorsaRen.Extend;
 using TorsaRen.Framework.Criterion;
 using TorsaRen.Framework.ORM;
 using Data;
+using TorsaRen.Action.Biz;
 
 /// <summary>
 /// 结合规则库的数据进行同步（清理），仅用于批量更新后的清理。

@@ -7,8 +7,6 @@ using TorsaRen.Framework.Criterion;
 using TorsaRen.Trick;
 using TorsaRen.Extend;
 using System.Security.Cryptography;
-using CalnoVia.MINEREX.Business;
-using _lannoNex.Action;
 
 internal class TimeRuleService
 {
@@ -24,7 +22,7 @@ internal class TimeRuleService
     /// values are inserted and leftover rows are deleted. A null timeList gives a null value list
     /// to CollectionCompare.
     /// </summary>
-    public KeyText<bool> SyncTimeRules(EntityIdf entityIdf, EntityTimeCellKind kind, IList<VcTime> timeList)
+    public KeyText<bool> SetEntityTimeCell(EntityIdf entityIdf, EntityTimeCellKind kind, IList<VcTime> timeList)
     {
         IList<EnVCEntityTimeAbsRule> lineRuleList = this.ormdbHelperImpl.Query<EnVCEntityTimeAbsRule>(
             new WhereList
@@ -87,7 +85,7 @@ internal class TimeRuleService
     /// Done in three passes. Exact time matches cancel out, remaining times reuse leftover rows,
     /// and anything still left is inserted. Rows with no match at all are deleted.
     /// </summary>
-    public KeyText<bool> SaveTimeValues(EntityIdf entityIdf, EntityTimeCellKind kind, IList<VcTime> timeList)
+    public KeyText<bool> SetEntityRule(EntityIdf entityIdf, EntityTimeCellKind kind, IList<VcTime> timeList)
     {
         IList<EnVCEntityTimeAbsRule> lineRuleList = this.ormdbHelperImpl.Query<EnVCEntityTimeAbsRule>(
             new WhereList
@@ -173,7 +171,7 @@ internal class TimeRuleService
         return new KeyText<bool>(true);
     }
 
-    public KeyText<bool> SaveAbsRules(EntityIdf entityIdf, EntityTimeCellKind kind, IList<VcTimeAbsRule> timeList)
+    public KeyText<bool> SetEntityRule(EntityIdf entityIdf, EntityTimeCellKind kind, IList<VcTimeAbsRule> timeList)
     {
         // Entities for which IsContainAbsRule is false get a false result with a message, and
         // nothing is written.
@@ -268,7 +266,7 @@ internal class TimeRuleService
         return new KeyText<bool>(true);
     }
 
-    public KeyText<bool> SyncEntityRelations(EntityIdf entityIdf, EntityRelationKind kind, bool queryFrom, IList<EntityIdf> entityIdfList)
+    public KeyText<bool> SetRelation(EntityIdf entityIdf, EntityRelationKind kind, bool queryFrom, IList<EntityIdf> entityIdfList)
     {
         if (entityIdfList == null) entityIdfList = new List<EntityIdf>();
         else entityIdfList = new List<EntityIdf>(entityIdfList);//这样可以变化，不影响原来的地方
@@ -393,10 +391,10 @@ internal class TimeRuleService
     /// </summary>
     /// <param name="enVCSolution">第一个参数是 方案</param>
     /// <param name="relationList">来自的类型可能并不是方案类</param>
-    public KeyText<bool> SaveRelations(EnVCSolution enVCSolution, IList<EntityRelation> relationList)
+    public KeyText<bool> SetEntityRelation(EnVCSolution enVCSolution, IList<EntityRelation> relationList)
     {
-        // An empty or null list returns early and changes nothing. Unlike the Sync methods, this
-        // one never deletes rows that are missing from the list.
+        // An empty or null list returns early and changes nothing. Unlike SetRelation and
+        // SyncRelationsByKind, this one never deletes rows that are missing from the list.
         if (relationList == null || relationList.Count == 0) return new KeyText<bool>(true);
         var relationHelper = new RelationHelper();
         relationHelper.relationList = this.ormdbHelperImpl.Query<EnVCEntityRelation>(
@@ -598,6 +596,25 @@ internal class TimeRuleService
     private static int GetTimeValue(EnVCEntityTimeAbsRule enVCEntityTimeAbsRule)
     {
         return enVCEntityTimeAbsRule.TimeValue;
+    }
+
+    /// <summary>
+    /// Type names compared with EntityIdf.EntityTypeName and EnVCGroupOfRule.MemberTypeName; like
+    /// every entity type name they are the short class names.
+    /// </summary>
+    private static class Group
+    {
+        public static readonly string EntityTypeName = typeof(EnVCGroupOfRule).Name;
+    }
+
+    private static class EnStudent
+    {
+        public const string EntityTypeName = "EnStudent";
+    }
+
+    private static class EnWaiter
+    {
+        public const string EntityTypeName = "EnWaiter";
     }
 
     /// <summary>

@@ -7,8 +7,6 @@ using TorsaRen.Extend;
 using TorsaRen.Framework.Criterion;
 using TorsaRen.Framework.ORM;
 using TorsaRen.DB;
-using ImportCommon;
-using ImportCommon.BizLogic;
 
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.Import.Entity_myzan10;
@@ -146,9 +144,9 @@ namespace CalnoVia.MINEREX.Import
             else
             {
                 // Each value from the file is clamped to 0 to 6; for example 8 becomes 6.
-                vcSolution.SectionSizeArr[1] = ExMath.Bound(data.JieShuList[0].Byte_0, 0, 6);
-                vcSolution.SectionSizeArr[3] = ExMath.Bound(data.JieShuList[0].Byte_1, 0, 6);
-                vcSolution.SectionSizeArr[4] = ExMath.Bound(data.JieShuList[0].Byte_2, 0, 6);
+                vcSolution.SectionSizeArr[1] = ExMath.Bound(data.JieShuList[0].mor, 0, 6);
+                vcSolution.SectionSizeArr[3] = ExMath.Bound(data.JieShuList[0].aft, 0, 6);
+                vcSolution.SectionSizeArr[4] = ExMath.Bound(data.JieShuList[0].nig, 0, 6);
             }
 
             //--
@@ -513,7 +511,7 @@ namespace CalnoVia.MINEREX.Import
 
                     foreach (EnVCLesson enb in k.Key.ExItems)
                     {
-                        LessonMng.ModifyLesson(enb);
+                        ImportCommon.BizLogic.LessonMng.ModifyLesson(enb);
                     }
                 }
             }
@@ -523,7 +521,7 @@ namespace CalnoVia.MINEREX.Import
             {
                 if (lesson == null) { continue; }
 
-                LessonMng.AddLesson(lesson);
+                ImportCommon.BizLogic.LessonMng.AddLesson(lesson);
             }
             #endregion
         }
@@ -663,11 +661,11 @@ namespace CalnoVia.MINEREX.Import
         #region ToExcel
         public static void ToExcel()
         {
-            string mdbFileName = ExFileDialog.GetOpenFileName(FileFilter_myzan10);
+            string mdbFileName = ExFileDialog.GetOpenFileName(FileFilter_myzan10, null, null);
             if (!string.IsNullOrEmpty(mdbFileName))
             {
                 string connStr = string.Format(ConnStr, mdbFileName);
-                DbConnProviderImpl_MSAccessOleDB dbConnProvider = new DbConnProviderImpl_MSAccessOleDB(connStr);
+                DbConnProviderImpl_MSAccessOleDB dbConnProvider = new DbConnProviderImpl_MSAccessOleDB(connStr, 20);
 
                 DbAccessImpl dbAccessImpl = new DbAccessImpl(dbConnProvider);
                 System.Data.DataSet ds = new System.Data.DataSet();
@@ -692,11 +690,11 @@ namespace CalnoVia.MINEREX.Import
 
         public static void ToClassFile()
         {
-            string mdbFileName = ExFileDialog.GetOpenFileName(FileFilter_myzan10);
+            string mdbFileName = ExFileDialog.GetOpenFileName(FileFilter_myzan10, null, null);
             if (!string.IsNullOrEmpty(mdbFileName))
             {
                 string connStr = string.Format(ConnStr, mdbFileName);
-                DbConnProviderImpl_MSAccessOleDB dbConnProvider = new DbConnProviderImpl_MSAccessOleDB(connStr);
+                DbConnProviderImpl_MSAccessOleDB dbConnProvider = new DbConnProviderImpl_MSAccessOleDB(connStr, 20);
 
                 ORMDbHelperImpl dbHelper = new ORMDbHelperImpl(dbConnProvider);
 
@@ -717,7 +715,7 @@ namespace CalnoVia.MINEREX.Import
         public static KeyText<CalnoVia.MINEREX.Import.Entity_myzan10.Solution_myzan10> LoadSolutionData(string mdbFileName)
         {
             string connStr = string.Format(ConnStr, mdbFileName);
-            DbConnProviderImpl_MSAccessOleDB dbConnProvider = new DbConnProviderImpl_MSAccessOleDB(connStr);
+            DbConnProviderImpl_MSAccessOleDB dbConnProvider = new DbConnProviderImpl_MSAccessOleDB(connStr, 20);
 
             ORMDbHelperImpl dbHelper = new ORMDbHelperImpl(dbConnProvider);
 

@@ -7,9 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using TorsaRen.Extend;
-using TorsaRen.Helper;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Local;
 
 /// <summary>
 /// Hosts a timetable grid of selectable time cells; the grid is built lazily on Load or on the

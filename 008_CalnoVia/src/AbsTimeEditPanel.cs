@@ -6,9 +6,7 @@ using System.Collections;
 using System.Windows.Forms;
 
 using TorsaRen.Extend;
-using TorsaRen.Helper;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Local;
 
 /// <summary>
 /// Wrapper that forwards to the inner AbsTimeEditGrid; the settings accessors tolerate a missing

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate;
 
 /// <summary>
 /// Lists classrooms and lets staff add, edit, delete, reorder, import and export them.

@@ -5,12 +5,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine;
-using CalnoVia.MINEREX4.EduProject;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Framework.GridBind.WinForm;
 using CalnoVia.MINEREX.BizLogic;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate;
 
 /// <summary>
 /// 管理教室窗体/班级
@@ -42,7 +41,7 @@ internal class ClassroomMngFm : Form
         // The binding is created on Load rather than in the constructor, and it must exist before
         // the query runs, since the query handler binds rows through it.
         _gridViewBind = new GridViewBind<EnVCClassroom>(MainGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel, 0, null);
-        QueryUc.method_2();
+        QueryUc.RunQuery();
         RefreshSelectionState();
         new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);
     }
@@ -52,7 +51,7 @@ internal class ClassroomMngFm : Form
     private void QueryUc_Query(object sender, QueryEventArgs e)
     {
         // The layout key is the solution name plus "ClassroomMng".
-        _gridViewBind.Binding(BaseDataMng.AreaAndClassroomMng.QueryClassroom(e.Name), Solution.Name + "ClassroomMng");
+        _gridViewBind.Binding(VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.QueryClassroom(e.Name), VC4WinFmApp.SolutionEngine.Solution.Name + "ClassroomMng");
         RefreshSelectionState();
     }
     #endregion
@@ -91,7 +90,7 @@ internal class ClassroomMngFm : Form
         // the loop goes on with the rest.
         foreach (var item in _gridViewBind.SelectedObjects)
         {
-            var flag = BaseDataMng.AreaAndClassroomMng.DeleteClassroom(item);
+            var flag = VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.DeleteClassroom(item);
             if (flag.Key)
             {
                 // The row is taken out of the grid only when the delete reports success, so failed
@@ -137,7 +136,7 @@ internal class ClassroomMngFm : Form
         if (f.ShowDialog() == DialogResult.OK)
         {
             // The list is queried again only when the wizard closes with OK.
-            QueryUc.method_2();
+            QueryUc.RunQuery();
         }
     }
 
@@ -236,7 +235,7 @@ internal class ClassroomMngFm : Form
         QueryUc.Name = "QueryUc";
         QueryUc.Size = new Size(632, 53);
         QueryUc.TabIndex = 0;
-        QueryUc.method_0(new EventHandler<QueryEventArgs>(QueryUc_Query));
+        QueryUc.AddQueryHandler(new EventHandler<QueryEventArgs>(QueryUc_Query));
 
         ClientSize = new Size(632, 453);
         this.Controls.Add(MainGrid);

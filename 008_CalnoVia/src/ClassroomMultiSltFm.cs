@@ -104,7 +104,8 @@ internal class ClassroomMultiSltFm : Form
         if (MainTv.Nodes != null && MainTv.Nodes.Count > 0) MainTv.SelectedNode = MainTv.Nodes[0];
         if (OrignalSelect != null && OrignalSelect.Count > 0) BindToGrid();
         ///初始化查询控件
-        QueryUc.Binding();
+        QueryUc.Query += QueryUc_OnQuerying;
+        QueryUc.RunQuery();
         Query();
         new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);
     }

@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
 using TorsaRen.Extend;
+using CalnoVia.MINEREX4.ClientUI;
 
 /// <summary>
 /// Prints one classroom's timetable: a header with the institution name, a subtitle built from the

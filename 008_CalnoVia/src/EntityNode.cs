@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX4.ClientUI.WinForm;
 using System.Windows.Forms;
 using TorsaRen.Extend;
 

@@ -7,14 +7,12 @@ using TorsaRen;
 using TorsaRen.Framework;
 using TorsaRen.Framework.GridBind;
 using TorsaRen.Framework.GridBind.WinForm;
-using CalnoVia.MINEREX.Def;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.BizLogic;
 using TorsaRen.Extend;
-using TorsaRen.Extend.Log;
 using TorsaRen.Extend.ControlEx;
+using CalnoVia.MINEREX.UserControls.UI;
 
 /// <summary>
 /// 年级规则

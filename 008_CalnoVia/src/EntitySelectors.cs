@@ -27,7 +27,7 @@ internal class EntitySelectors
         // Any dialog result other than OK, including closing the window, yields Key false so
         // callers can tell "cancelled" from "cleared".
         if (form.ShowDialog() == DialogResult.OK) return new KeyValue<bool, EnVCClassroom>(true, form.GetResultClassroom());
-        return new KeyValue<bool, EnVCClassroom>(false);
+        return new KeyValue<bool, EnVCClassroom>(false, null);
     }
 
     /// <summary>
@@ -49,10 +49,10 @@ internal class EntitySelectors
     {
         SubjectSingleSltFm form = new SubjectSingleSltFm();
         if (!string.IsNullOrEmpty(title)) form.Text = title;
-        form.SetInitialSubject(subject);
-        form.SetShowClearButton(showClear);
+        form.SetSelectedSubject(subject);
+        form.SetCanClear(showClear);
         if (form.ShowDialog() == DialogResult.OK) return new KeyValue<bool, EnVCSubject>(true, form.GetResultSubject());
-        return new KeyValue<bool, EnVCSubject>(false);
+        return new KeyValue<bool, EnVCSubject>(false, null);
     }
 
     public static IList<EnVCSubject> SelectSubjects(string title, IList<EnVCSubject> subjects, int maxCount)
@@ -72,7 +72,7 @@ internal class EntitySelectors
         form.SetInitialGrade(grade);
         form.SetShowClearButton(showClear);
         if (form.ShowDialog() == DialogResult.OK) return new KeyValue<bool, EnVCGrade>(true, form.GetResultGrade());
-        return new KeyValue<bool, EnVCGrade>(false);
+        return new KeyValue<bool, EnVCGrade>(false, null);
     }
 
     public static KeyValue<bool, EnVCSquad> SelectSquad(string title, EntityTreeTarget target, EnVCSquad squad, bool showClear)
@@ -83,7 +83,7 @@ internal class EntitySelectors
         form.SetSelectedSquad(squad);
         form.SetClearVisible(showClear);
         if (form.ShowDialog() == DialogResult.OK) return new KeyValue<bool, EnVCSquad>(true, form.GetResultSquad());
-        return new KeyValue<bool, EnVCSquad>(false);
+        return new KeyValue<bool, EnVCSquad>(false, null);
     }
 
     public static IList<EnVCSquad> SelectSquads(string title, EntityTreeTarget target, IList<EnVCSquad> squads, int maxCount)
@@ -110,7 +110,7 @@ internal class EntitySelectors
         form.SetSelectedTeacher(teacher);
         form.SetClearAllowed(showClear);
         if (form.ShowDialog() == DialogResult.OK) return new KeyValue<bool, EnVCTeacher>(true, form.GetConfirmedTeacher());
-        return new KeyValue<bool, EnVCTeacher>(false);
+        return new KeyValue<bool, EnVCTeacher>(false, null);
     }
 
     public static IList<EnVCTeacher> SelectTeachers(string title, EntityTreeTarget target, EnVCSubject subject, IList<EnVCTeacher> teachers, int maxCount, TeacherType teacherType = TeacherType.All)

@@ -2,12 +2,7 @@ using CalnoVia.MINEREX.BizLogic;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Framework.GridBind.WinForm;
-using TorsaRen.Utils;
-using TorsaRen.Utils.BitUtils;
-using TorsaRen.Utils.WinFormUtils;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX4.ActPlanSolution.Controller;
-using CalnoVia.MINEREX4.ActPlanSolution.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX5.SolutionEngine;
 using System;
@@ -58,7 +53,7 @@ class ExportSltFm_Classroom : Form
 
         if (this.MainTv.Nodes != null && this.MainTv.Nodes.Count > 0) { this.MainTv.SelectedNode = this.MainTv.Nodes[0]; }
 
-        this.QueryUc.InitValue();
+        this.QueryUc.RunQuery();
         this.setChecked();
         // 记住窗口状态
         new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);
@@ -346,7 +341,7 @@ class ExportSltFm_Classroom : Form
         this.QueryUc.Name = StringTable.StringTable.x18ZyIKtY(11760);
         this.QueryUc.Size = new System.Drawing.Size(478, 60);
         this.QueryUc.TabIndex = 0;
-        this.QueryUc.QueryEvent += new System.EventHandler<QueryEventArgs>(this.QueryUc_QueryEvent);
+        this.QueryUc.Query += new System.EventHandler<QueryEventArgs>(this.QueryUc_QueryEvent);
         // 
         // MainTc
         // 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX5.SolutionEngine;
-using CalnoVia.MINEREX4.ClientUI.Helper;
 using CalnoVia.MINEREX.BizLogic;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
@@ -51,7 +50,7 @@ class ExportSltFm_Teacher : Form
         if (MainTv.Nodes != null && MainTv.Nodes.Count > 0)
             MainTv.SelectedNode = MainTv.Nodes[0];
 
-        QueryUc.BuildGrid();
+        QueryUc.RunQuery();
         RefreshMainGrid();
         // 窗体记忆
         new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);
@@ -502,7 +501,7 @@ class ExportSltFm_Teacher : Form
         this.QueryUc.Name = "QueryUc";
         this.QueryUc.Size = new System.Drawing.Size(478, 80);
         this.QueryUc.TabIndex = 0;
-        this.QueryUc.OnQueryBegin += new System.EventHandler<QueryEventArgs2>(this.QueryUc_OnQueryBegin);
+        this.QueryUc.Query += new System.EventHandler<QueryEventArgs2>(this.QueryUc_OnQueryBegin);
         // 
         // MainTc
         // 

@@ -27,6 +27,9 @@ internal class GradeEditFm : Form
     private TextBox textBox5;
     private EnVCGrade grade;
 
+    public event EventHandler<EventArgs<EnVCGrade>> GradeAdded;
+    public event EventHandler<EventArgs<EnVCGrade>> GradeSaved;
+
     public GradeEditFm()
     {
         InitializeComponent();
@@ -106,6 +109,10 @@ internal class GradeEditFm : Form
             {
                 ExUI.ShowErrInfo("新增年级失败：" + editResult.Text);
             }
+            else if (this.GradeAdded != null)
+            {
+                this.GradeAdded(this, new EventArgs<EnVCGrade>(editResult.Key));
+            }
             result = editResult.Key;
         }
         else
@@ -159,6 +166,10 @@ internal class GradeEditFm : Form
                         }
                     }
                     result = enVCGrade;
+                    if (this.GradeSaved != null)
+                    {
+                        this.GradeSaved(this, new EventArgs<EnVCGrade>(enVCGrade));
+                    }
                 }
             }
         }

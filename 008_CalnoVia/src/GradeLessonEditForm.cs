@@ -9,22 +9,22 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-class GradeLessonEditForm : Form
+class GradeLessonEditFm : Form
 {
-    public GradeLessonEditForm() { InitializeComponent(); }
+    public GradeLessonEditFm() { InitializeComponent(); }
 
     EnVCGradeLesson editItemTemp;
     EnVCGrade grade;
     EnVCGradeLesson gradeLesson;
 
-    public EnVCGradeLesson EditItem_Temp { get => editItemTemp; set => editItemTemp = value; }
+    public EnVCGradeLesson OldLesson { get => editItemTemp; set => editItemTemp = value; }
     public EnVCGrade Grade { get => grade; set => grade = value; }
     EnVCGradeLesson GradeLesson { get => gradeLesson; set => gradeLesson = value; }
     private void GradeLessonEditForm_Load(object sender, EventArgs e)
     {
         // This must run before LoadData, which looks the grade up in this DataSource.
         LoadGradeCb();
-        if (EditItem_Temp == null)
+        if (OldLesson == null)
         {
             GradeLesson = new EnVCGradeLesson()
             {
@@ -38,7 +38,7 @@ class GradeLessonEditForm : Form
         {
             // This works on a copy, so the caller's item only changes through a successful save.
             // The grade is locked while editing.
-            GradeLesson = EditItem_Temp.Clone();
+            GradeLesson = OldLesson.Clone();
             GradeCb.Enabled = false;
             GradeSltBtn.Enabled = false;
         }
@@ -201,7 +201,7 @@ class GradeLessonEditForm : Form
     private void GradeSltBtn_Click(object sender, EventArgs e)
     {
         var gradeSingleSltFm = new GradeSingleSltFm();
-        gradeSingleSltFm.SetPresetGrade(GradeCb.SelectedItem as EnVCGrade);
+        gradeSingleSltFm.SetInitialGrade(GradeCb.SelectedItem as EnVCGrade);
         if (gradeSingleSltFm.ShowDialog() == DialogResult.OK)
         {
             var data = (GradeCb.DataSource as IList<EnVCGrade>);

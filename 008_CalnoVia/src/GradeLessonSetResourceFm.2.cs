@@ -2,25 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using _lannoNex.Base;
-using _lannoNex.Action;
 using CalnoVia.MINEREX.Model;
 using TorsaRen.Extend;
-using TorsaRen.Framework.OrmBase.WinForm;
 using TorsaRen.Framework.GridBind.WinForm;
-using CalnoVia.MINEREX4.ClientUI.Base;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.ClientUI.Helper.Wrap;
 using CalnoVia.MINEREX4.ClientUI.S2_LessonMng2;
-using TorsaRen.Framework.Helper;
 using TorsaRen.Pub.Helper;
 using TorsaRen.Pub;
 using TorsaRen.Extend.ControlEx;
-using TorsaRen.Extend.SystemEx;
-using _lannoNex.File;
 using Helper;
 using System.Threading;
 
+namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
+{
 internal partial class GradeLessonSetResourceFm : Form
 {
     static string GetLessonResourceKey(ViewLessonAtSetResource item)
@@ -371,4 +365,5 @@ internal partial class GradeLessonSetResourceFm : Form
     {
         currentTeacher = null;
     }
+}
 }

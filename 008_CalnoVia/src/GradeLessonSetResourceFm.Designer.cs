@@ -1,3 +1,5 @@
+namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
+{
 partial class GradeLessonSetResourceFm 
 {
         private void InitializeComponent() 
@@ -79,8 +81,8 @@ partial class GradeLessonSetResourceFm
             this.教室名称 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.教室类型 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.SetBtn_Cls = new System.Windows.Forms.Button();
-            this.NameQueryUc_Tch = new GisuForm.NameQueryPanel_Tch();
-            this.NameQueryUc_Cls = new GisuForm.NameQueryPanel();
+            this.NameQueryUc_Tch = new NameQueryPanel_Tch();
+            this.NameQueryUc_Cls = new NameQueryPanel();
             this.panel1.SuspendLayout();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.Panel2.SuspendLayout();
@@ -1002,4 +1004,5 @@ partial class GradeLessonSetResourceFm
             this.ResumeLayout(false);
 
         }
+}
 }

@@ -4,24 +4,19 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using TorsaRen;
-using TorsaRen.Business;
-using TorsaRen.Data;
 using TorsaRen.Framework;
-using TorsaRen.Framework.Repository;
-using TorsaRen.Log;
 using TorsaRen.Pub;
 using Aspose.Cells;
 using TorsaRen.Action;
-using TorsaRen.Tmpl;
-using TorsaRen.Utils;
 using System.Collections.Generic;
 using TorsaRen.Extend;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.Wave;
 using CalnoVia.MINEREX4.ClientUI.S2_LessonMng2;
 using TorsaRen.Framework.GridBind.WinForm;
 
+namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
+{
 internal partial class GradeLessonSetResourceFm : System.Windows.Forms.Form
 {
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -216,4 +211,5 @@ internal partial class GradeLessonSetResourceFm : System.Windows.Forms.Form
 		}
 		base.Dispose(disposing);
 	}
+}
 }

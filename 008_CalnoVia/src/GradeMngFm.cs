@@ -40,7 +40,7 @@ internal class GradeMngFm : Form
         // because both use gridBind.
         gridBind = new GridViewBind<EnVCGrade>(MainGrid, CalnoVia.MINEREX.BizLogic.VCClientAppCommon.UserEnv.UserConfig, CalnoVia.MINEREX.BizLogic.VCClientAppCommon.BindToExcel, 0, null);
         // Runs the initial query, which binds the grid through QueryUc_Query.
-        QueryUc.method_2();
+        QueryUc.RunQuery();
         RefreshButtonStates();
         new FormMemoryImpl(this, CalnoVia.MINEREX.BizLogic.VCClientAppCommon.ClientAppConfig);
     }
@@ -65,9 +65,9 @@ internal class GradeMngFm : Form
     /// <param name="e"></param>
     private void AddTs_Click(object sender, EventArgs e)
     {
-        GradeEditFm_1 gradeEditFm = new GradeEditFm_1();
-        gradeEditFm.method_2(GradeEditFm_GradeAdded);
-        gradeEditFm.method_4(GradeEditFm_GradeSaved);
+        GradeEditFm gradeEditFm = new GradeEditFm();
+        gradeEditFm.GradeAdded += GradeEditFm_GradeAdded;
+        gradeEditFm.GradeSaved += GradeEditFm_GradeSaved;
         gradeEditFm.ShowDialog();
         RefreshButtonStates();
     }
@@ -79,11 +79,11 @@ internal class GradeMngFm : Form
     /// <param name="e"></param>
     private void EditTs_Click(object sender, EventArgs e)
     {
-        GradeEditFm_1 gradeEditFm = new GradeEditFm_1();
-        gradeEditFm.method_2(GradeEditFm_GradeAdded);
-        gradeEditFm.method_4(GradeEditFm_GradeSaved);
+        GradeEditFm gradeEditFm = new GradeEditFm();
+        gradeEditFm.GradeAdded += GradeEditFm_GradeAdded;
+        gradeEditFm.GradeSaved += GradeEditFm_GradeSaved;
         // Passing the current grade makes the dialog edit that entry; Add leaves it unset.
-        gradeEditFm.method_1(gridBind.Current);
+        gradeEditFm.SetGrade(gridBind.Current);
         gradeEditFm.ShowDialog();
     }
 
@@ -149,7 +149,7 @@ internal class GradeMngFm : Form
         // The wizard may create data that affects the list, so the query reruns only when the
         // wizard returns OK.
         if (new SquadWizardFm().ShowDialog() == DialogResult.OK)
-            QueryUc.method_2();
+            QueryUc.RunQuery();
     }
 
     /// <summary>
@@ -258,7 +258,7 @@ internal class GradeMngFm : Form
         size = new Size(632, 53);
         this.QueryUc.Size = size;
         this.QueryUc.TabIndex = 0;
-        this.QueryUc.method_0(QueryUc_Query);
+        this.QueryUc.AddQueryHandler(QueryUc_Query);
         size = new Size(632, 453);
         this.ClientSize = size;
         this.Controls.Add(this.MainGrid);

@@ -1,4 +1,3 @@
-using CalnoVia.MINEREX.Domain;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX4.ClientUI.Export;
@@ -10,6 +9,9 @@ using CalnoVia.MINEREX4.ClientUI.S3_RuleMng;
 using CalnoVia.MINEREX4.ClientUI.VC3;
 using TorsaRen.Extend;
 using System.Windows.Forms;
+using CalnoVia.MINEREX4.ClientUI.S0_SolutionMng;
+using CalnoVia.MINEREX4.NewUI;
+using CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange;
 
 internal static class HandleBaseHelper
 {
@@ -63,12 +65,12 @@ internal static class HandleBaseHelper
             }
             case 1003:
             {
-                SolutionManagerForm mngFm = new SolutionManagerForm();
+                SolutionMngFm mngFm = new SolutionMngFm();
                 // Reopening is skipped when the selected scheme is already the open one.
                 if (mngFm.ShowDialog() == DialogResult.OK
-                    && (VC4WinFmApp.SolutionEngine == null || VC4WinFmApp.SolutionEngine.Solution.AutoId != mngFm.GetSelectedSolution().AutoId))
+                    && (VC4WinFmApp.SolutionEngine == null || VC4WinFmApp.SolutionEngine.Solution.AutoId != mngFm.GetSolution().AutoId))
                 {
-                    VC4WinFmApp.OpenSolution(mngFm.GetSelectedSolution());
+                    VC4WinFmApp.OpenSolution(mngFm.GetSolution());
                 }
                 break;
             }
@@ -108,7 +110,7 @@ internal static class HandleBaseHelper
                 if (updated.Key)
                 {
                     // The engine reloads the scheme so open views show the updated details.
-                    VC4WinFmApp.SolutionEngine.RefreshSolution();
+                    VC4WinFmApp.SolutionEngine.ReloadSolution();
                     return;
                 }
                 ExUI.ShowErrInfo(StringTable.StringTable.x18ZyIKtY(9216) + updated.Text);

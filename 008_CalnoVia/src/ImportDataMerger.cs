@@ -6,8 +6,8 @@ using TorsaRen.Extend;
 
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI.VC3.ImportData;
-using CalnoVia.MINEREX4.ClientUI.VC4WinFmApp;
 using System.Runtime.CompilerServices;
+using CalnoVia.MINEREX4.ClientUI;
 
 internal class ImportDataMerger
 {
@@ -82,10 +82,10 @@ internal class ImportDataMerger
         // Stored groups are matched only after every imported member has been collected, so the
         // member-list comparison inside merge_grouprules sees the full imported list.
         IList<EnVCGroupOfRule> localrules;
-        localrules = SolutionEngine.RlnAndRuleMng.ListGroupOfRule(typeof(EnVCSubject));
+        localrules = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ListGroupOfRule(typeof(EnVCSubject));
         merge_grouprules(typeof(EnVCSubject).Name, localrules);
 
-        localrules = SolutionEngine.RlnAndRuleMng.ListGroupOfRule(typeof(EnVCTeacher));
+        localrules = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ListGroupOfRule(typeof(EnVCTeacher));
         merge_grouprules(typeof(EnVCTeacher).Name, localrules);
 
         //处理成员，本地整组删除的情况
@@ -144,10 +144,10 @@ internal class ImportDataMerger
                 groupRuleMerge.CurrentValue = rule;
                 //成员列表内容有变化时需要刷新
                 List<string> ivals = new List<string>();
-                var list = SolutionEngine.CurrentDataProviderRlnAndRule().TryGetMemberListByGroupOfRuleId(rule.AutoId);
+                var list = VC4WinFmApp.SolutionEngine.CurrentDataProviderRlnAndRule().TryGetMemberListByGroupOfRuleId(rule.AutoId);
                 foreach (var member in list)
                 {
-                    var block = SolutionEngine.GetDataProviderBaseData().GetEntity(member);
+                    var block = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().GetEntity(member);
                     ivals.Add(block.Name);
                 }
                 var set1 = groupRuleMerge.MemberList.ToHashSet();
@@ -328,7 +328,7 @@ internal class ImportDataMerger
             seq = ExStringCode.GetNextStringCode(seq, StringTable.StringTable.x18ZyIKtY(11184));//生成下一个编号
             // Derived grades are matched against stored grades by name: a hit is FullMatch,
             // otherwise the grade is new.
-            gm.CurrentValue = SolutionEngine.GetDataProviderBaseData().TryGetGrade(gm.NewValue.Name);
+            gm.CurrentValue = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetGrade(gm.NewValue.Name);
             if (gm.CurrentValue == null)
             {
                 gm.MergeResult = DataMergeResult.MatchWithNewOne;
@@ -341,7 +341,7 @@ internal class ImportDataMerger
         }
         // Stored grades that no derived grade claimed are kept as NewAdd; the check compares
         // AutoId, because only CurrentValue is set on those entries.
-        foreach (EnVCGrade grade in SolutionEngine.GetDataProviderBaseData().EachGrade())
+        foreach (EnVCGrade grade in VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().EachGrade())
         {
             if (!GetGrademerges().Any(delegate(EtpGradeMerge fm)
             {

@@ -14,7 +14,6 @@ using TorsaRen.Extend.ControlEx;
 using CalnoVia.MINEREX;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.ScheduleMng;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX5.ScheduleMng;
 
@@ -115,7 +114,7 @@ internal class LessonAbsRuleAnalysisFm : Form
         int num = 1;
         foreach (DtLessonAbsRule lsnRule in this.GetRules())
         {
-            ViewLesson viewLsn = ViewBuilder.ToViewLesson(lsnRule.Lesson);
+            ViewLesson viewLsn = ViewBuilder.GetLessonView(lsnRule.Lesson);
             object[] objArray = new object[data.Columns.Count];
             // Row number starts at 1 so that zero can mean "no row" in ViewDetailsTs_Click; the
             // detail view subtracts 1 to index back into the rules list.

@@ -1,7 +1,5 @@
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.UIServices;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.ClientUI.ScheduleViewHelper;
 using CalnoVia.MINEREX5.ScheduleMng;
 using TorsaRen.Extend;
 using System;
@@ -70,7 +68,7 @@ internal class LessonActCell : System.Windows.Forms.Label, ILessonCellHost, IEdi
         this.lessonAtom = value;
         // Rebuilding the view here keeps painted text in step with the atom; lessonAtom must be
         // non-null before this line.
-        this.SetLessonActView(CalnoVia.MINEREX4.ClientUI.ViewBuilder.GetLessonActAtSchedule(this.lessonAtom.LsnAct.AutoId, value.LsnAct));
+        this.SetLessonActView(CalnoVia.MINEREX4.ClientUI.ViewBuilder.GetActViewAtSchedule(this.lessonAtom.LsnAct.AutoId, value.LsnAct));
         LessonActState state = new LessonActState();
         // Each new atom starts with a fresh state at CountStage.Zero, and setting it repaints the
         // cell.

@@ -116,7 +116,7 @@ internal class LessonActTextBox : TextBox, ILessonCellHost, IEditCellHost
 	public void SetLessonAtom(SchAtomDt_LsnAct value)
 	{
 		lessonAtom = value;
-		SetView(ViewBuilder.smethod_3(lessonAtom.LsnAct.AutoId, null));
+		SetView(ViewBuilder.GetActViewAtSchedule(lessonAtom.LsnAct.AutoId, null));
 		LessonActState state = new LessonActState();
 		state.SetDisplayMode(CountStage.Zero);
 		lessonGroup = state;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using TorsaRen.Framework.TreeModule;
 
 using TorsaRen;
 using TorsaRen.Framework;
@@ -13,16 +12,8 @@ using TorsaRen.Extend.ControlEx;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX4.BizLogicClient;
-using CalnoVia.MINEREX4.DataModel;
-using CalnoVia.MINEREX4.DataService;
-using CalnoVia.MINEREX.TestPaper.Model;
-using CalnoVia.MINEREX4.ClientUI.Properties;
 
-using View.ClientUI.Common;
-using View.ClientUI.Common.Edit;
 using TorsaRen.Framework.GridBind.WinForm;
-using CalnoVia.MINEREX4.DataModel.Partial;
 using View.ClientUI.New;
 
 /**************************************************************************

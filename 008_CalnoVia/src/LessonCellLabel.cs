@@ -121,7 +121,7 @@ internal class LessonCellLabel : Label, ILessonCellHost, IEditCellHost
 		string text;
 		if (flag)
 		{
-			text = ViewBuilder.smethod_4(lessonActState.GetLessonAct().AutoId, new EntityIdf(new EnVCSquad()), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
+			text = ViewBuilder.GetLessonActEntityText(lessonActState.GetLessonAct().AutoId, new EntityIdf(new EnVCSquad()), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
 		}
 		else if (GetLessonGroup() != null && (GetLessonGroup().GetDisplayMode() == CountStage.Three || GetLessonGroup().GetDisplayMode() == CountStage.Five))
 		{

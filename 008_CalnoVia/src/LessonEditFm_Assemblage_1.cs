@@ -113,7 +113,7 @@ internal class LessonEditFm_Assemblage_1 : Form
         }
         ;
 
-        var kv = EntitySelectors.SelectSubject(title, subject);
+        var kv = EntitySelectors.SelectSubject(title, subject, true);
         if (kv.Key)
         {
             #region 设置科目

@@ -4,6 +4,7 @@ using TorsaRen.Extend;
 using System.Threading;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
+using S2_LessonImport_Arrange = CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange;
 
 /// <summary>
 /// 课程导入整理

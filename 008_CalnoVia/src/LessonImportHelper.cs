@@ -87,13 +87,13 @@ static class LessonImportHelper
                         {
                             if (actCountStr.IndexOf(",") >= 0)
                             {
-                                newItem.ActCount = ExString.TryCutNum_First(ref actCountStr).TryToInt32();
-                                newItem.DblActCount = ExString.TryCutNum_Last(ref actCountStr).TryToInt32();
+                                newItem.ActCount = ExString.TryCutNum_First(ref actCountStr).TryToInt32(0);
+                                newItem.DblActCount = ExString.TryCutNum_Last(ref actCountStr).TryToInt32(0);
                             }
                             else
                             {
-                                newItem.ActCount = ExString.TryCutNum_First(ref actCountStr).TryToInt32();
-                                newItem.DblActCount = ExString.TryCutNum_Last(ref actCountStr).TryToInt32();
+                                newItem.ActCount = ExString.TryCutNum_First(ref actCountStr).TryToInt32(0);
+                                newItem.DblActCount = ExString.TryCutNum_Last(ref actCountStr).TryToInt32(0);
                                 // Without a comma, the double count is added twice onto the first
                                 // number, so ActCount always ends up as the total hours including
                                 // doubles. For example, 3 and 1 gives ActCount 5 and DblActCount
@@ -430,8 +430,8 @@ static class LessonImportHelper
                 continue;
             }
             
-            long gradeId = gradeSub[0].TryToInt64();
-            var subject = dataBase.TryGetSubject(gradeSub[1].TryToInt64());
+            long gradeId = gradeSub[0].TryToInt64(0);
+            var subject = dataBase.TryGetSubject(gradeSub[1].TryToInt64(0));
             var sqdList = dataBase.EachSquad(gradeId);
             HashSet20<long> squadIdSet = sqdList.ToHashSet(p => p.AutoId);
             HashSet20<long> lsnSquadIdSet = pair.Value.ToHashSet(p => p.Squad1Id);

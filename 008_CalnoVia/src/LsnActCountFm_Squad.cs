@@ -2,32 +2,22 @@ using System;
 using System.Windows.Forms;
 
 using TorsaRen.Framework.GridBind.WinForm;
-using TorsaRen.WinFormBind;
 using TorsaRen;
 using TorsaRen.ExcelImportExport.ByAspose;
 using CalnoVia.MINEREX;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.BizLogic.VCClientAppCommon;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX5.SolutionEngine;
-using TorsaRen.Check;
 
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using System.Collections.Generic;
-using TorsaRen.Extend.CoreV4;
-using Que.Data.UnitView;
-using CalnoVia.MINEREX4.ClientGraphicsDevice;
-using TorsaRen.Base;
-using CalnoVia.MINEREX.RemoterService;
 
 using System.Data;
 
 
 using Aspose.Words;
-using Aspose.Words.Saving;
-using Aspose.Words.Tables;
-using Que.Data.UserView;
+using View.ClientUI;
 /*
 报课统计
 */
@@ -59,7 +49,7 @@ internal class LsnActCountFm_Squad : Form
   {
     gridViewBind = new GridViewBind<VcSqdLsnCountItem>(MainGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel);
 
-    IList<VcSqdLsnCountItem> dataList = VC4WinFmApp.SolutionEngine.method_15().ListSqdLsnCountItem();
+    IList<VcSqdLsnCountItem> dataList = VC4WinFmApp.SolutionEngine.GetSolutionCounter().ListSqdLsnCountItem();
     // Sort by class sequence before ReSequence so the 序号 numbers follow class order rather than
     // the order the engine returned.
     dataList = dataList.OrderBy(item => item.SquadSequence).ToList();

@@ -3,11 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using TorsaRen.Extend;
+using CalnoVia.MINEREX4.ClientUI;
 
 [DefaultEvent("Query")]
 internal partial class NameQueryPanel : System.Windows.Forms.UserControl
 {
-    private event EventHandler<QueryEventArgs> Query;
+    public event EventHandler<QueryEventArgs> Query;
     /// <summary>
     /// Holds the last searched name for each parent form type. It is static, so every panel on a
     /// form of that type shares it for the life of the process.

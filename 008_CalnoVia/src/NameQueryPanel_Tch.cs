@@ -10,7 +10,7 @@ using static StringTable.StringTable;
 [DefaultEvent("Query")]
 internal partial class NameQueryPanel_Tch : System.Windows.Forms.UserControl
 {
-    private event EventHandler<QueryEventArgs2> Query;
+    public event EventHandler<QueryEventArgs2> Query;
     /// <summary>
     /// Stores the last name and checkbox state for each parent form type, shared by all panels on
     /// forms of that type.

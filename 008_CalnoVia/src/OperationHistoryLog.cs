@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX5.ScheduleMng;
-using CalnoVia.MINEREX.DataWork;
 using TorsaRen.Extend;
 
 /// <summary>

@@ -101,7 +101,7 @@ internal class RefCell : TextBox, IScheduleCell, ITimedItem
 				{
 					// This reads the panel's entity, so a lesson atom needs a panel to be set
 					// before the refresh.
-					text = ViewBuilder.smethod_4((atom as SchAtomDt_LsnAct).LsnAct.AutoId, new EntityIdf((ISlnEntity)GetPanel().Entity), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
+					text = ViewBuilder.GetLessonActEntityText((atom as SchAtomDt_LsnAct).LsnAct.AutoId, new EntityIdf((ISlnEntity)GetPanel().Entity), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
 				}
 				else if (atom is SchAtomDt_EstopRemarks)
 				{

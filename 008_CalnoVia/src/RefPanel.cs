@@ -1,15 +1,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using TorsaRen.DrawPro;
 using TorsaRen.Extend;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX5.Core;
 using CalnoVia.MINEREX5.ScheduleMng;
-using CalnoVia.Library.Algorithm;
-using CalnoVia.MINEREX.Model.PartImpl;
-using TorsaRen.Extend.ExAttribute;
 
 /// <summary>
 /// 参考课表的 格子对照 控件
@@ -128,7 +123,7 @@ internal partial class RefPanel : UserControl, ISchedulePanel
 
                 // The runtime option decides the cell type once per rebuild; changing it only
                 // takes effect after RebuildModel runs again.
-                if (VC4WinFmApp.SolutionEngine != null && VC4WinFmApp.SolutionEngine.GetRuntimeOptions().IsRefAtLeftAndCut)
+                if (VC4WinFmApp.SolutionEngine != null && VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsRefAtLeftAndCut)
                 {
                     RefCell refCell = new RefCell();
                     refCell.SetPanel(this);

@@ -12,6 +12,7 @@ using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
 using VCClientAppCommon = CalnoVia.MINEREX.BizLogic.VCClientAppCommon;
 using CalnoVia.MINEREX4.ClientUI;
+using CalnoVia.MINEREX.UserControls.UI;
 
 internal partial class RuleGroupEditFm_BaseData : Form
 {

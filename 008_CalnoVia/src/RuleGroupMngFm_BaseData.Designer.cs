@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CalnoVia.MINEREX4.ClientUI.S3_RuleMng;
+using CalnoVia.MINEREX.UserControls.UI;
 
 internal partial class RuleGroupMngFm_BaseData : Form
 {

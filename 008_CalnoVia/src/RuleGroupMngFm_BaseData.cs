@@ -189,7 +189,7 @@ internal partial class RuleGroupMngFm_BaseData : Form
             {
                 foreach (EntityIdf idf in ret.Members)
                 {
-                    slist.Add(ViewBuilder.smethod_9(idf));
+                    slist.Add(ViewBuilder.GetEntityView(idf));
                 }
             }
             MemberGridViewBind.Binding(slist);

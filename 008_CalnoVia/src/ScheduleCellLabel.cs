@@ -5,7 +5,6 @@ using CalnoVia.MINEREX5.ScheduleMng;
 using TorsaRen.Extend;
 using System.Windows.Forms;
 using System.Drawing;
-using CalnoVia.MINEREX4.ClientUI.ScheduleViewHelper;
 
 /// <summary>
 /// Grid cell for one time slot showing the first atom's lesson or remark, with focus colouring.
@@ -83,7 +82,7 @@ class ScheduleCellLabel : System.Windows.Forms.Label, IScheduleCell, ITimedItem
                 {
                     // Lesson text depends on the panel's entity and the solution configuration, so
                     // both must be loaded here.
-                    text = ViewBuilder.GetLessonActView((atom as SchAtomDt_LsnAct).LsnAct.AutoId, new EntityIdf((ISlnEntity)GetPanel().Entity), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
+                    text = ViewBuilder.GetLessonActEntityText((atom as SchAtomDt_LsnAct).LsnAct.AutoId, new EntityIdf((ISlnEntity)GetPanel().Entity), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
                 }
                 else if (atom is SchAtomDt_EstopRemarks)
                 {

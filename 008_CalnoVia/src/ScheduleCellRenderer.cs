@@ -130,11 +130,11 @@ internal static class ScheduleCellRenderer
 		// viewed as a squad, not from the act passed in.
 		if (host.GetLessonGroup() != null && host.GetLessonGroup().GetLessonAct() != null && host.GetEditCell().GetSchedulePanel().Entity is EnVCSquad && (host.GetLessonGroup().GetDisplayMode() == CountStage.Two || host.GetLessonGroup().GetDisplayMode() == CountStage.Three || host.GetLessonGroup().GetDisplayMode() == CountStage.Four || host.GetLessonGroup().GetDisplayMode() == CountStage.Five))
 		{
-			text2 = ViewBuilder.smethod_4(host.GetLessonGroup().GetLessonAct().AutoId, new EntityIdf(new EnVCSquad()), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
+			text2 = ViewBuilder.GetLessonActEntityText(host.GetLessonGroup().GetLessonAct().AutoId, new EntityIdf(new EnVCSquad()), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
 		}
 		else
 		{
-			text2 = ViewBuilder.smethod_4(lessonAct.AutoId, new EntityIdf(host.GetEditCell().GetSchedulePanel().Entity), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
+			text2 = ViewBuilder.GetLessonActEntityText(lessonAct.AutoId, new EntityIdf(host.GetEditCell().GetSchedulePanel().Entity), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
 		}
 		control.Text = text2;
 	}
@@ -203,7 +203,7 @@ internal static class ScheduleCellRenderer
 	{
 		// The tooltip is only updated when float info is turned on; otherwise the existing tooltip
 		// text stays.
-		if (VC4WinFmApp.SolutionEngine.method_18().IsShowScheduleFloatInfo)
+		if (VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsShowScheduleFloatInfo)
 		{
 			Control control = host as Control;
 			if (host.GetLessonGroup() == null || host.GetLessonAtom() == null)

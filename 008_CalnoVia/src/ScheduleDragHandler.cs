@@ -6,11 +6,8 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Model.Orm.Student;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.Model;
 using CalnoVia.MINEREX5.ScheduleMng;
-using CalnoVia.MINEREX5.ScheduleMng.Model;
 using TorsaRen.Extend;
 
 internal class ScheduleDragHandler
@@ -72,7 +69,7 @@ internal class ScheduleDragHandler
         // Otherwise the list left by an earlier press is reused, and a null list skips all
         // highlighting.
         if (schedulePanel.IsAdjust)
-            List = schedulePanel.GetCellLayout().method_10();
+            List = schedulePanel.GetCellLayout().GetAllTimeControls();
 
 
         GetPanel().WriteLog(null);
@@ -177,7 +174,7 @@ internal class ScheduleDragHandler
                             // Swap highlighting is only computed when floating schedule info is
                             // enabled, and never for the source time itself.
                             if (targetHost != null &&
-                                VC4WinFmApp.SolutionEngine.method_18().IsShowScheduleFloatInfo &&
+                                VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsShowScheduleFloatInfo &&
                                 SwapState.GetSwapAnalysis().SourceTime != targetHost.GetEditCell().Time)
                             {
                                 var actCell = targetHost as LessonActCell;
@@ -333,7 +330,7 @@ internal class ScheduleDragHandler
                                                               FocuseToTime =
                                                                   scheduleEditCell?.Time ?? default(VcTime)
                                                           });
-        GetPanel().FocusManager.method_4(null);
+        GetPanel().FocusManager.SwapCellActs(null);
         (sender as Control).DoDragDrop(GetPanel().Entity, DragDropEffects.Move);
     }
 
@@ -364,11 +361,11 @@ internal class ScheduleDragHandler
         var flag = lessonHost == null || SwapState.GetSwapAnalysis().TargetMatrix[lessonHost.GetEditCell().Time];
         e.Effect = flag ? DragDropEffects.Move : DragDropEffects.None;
         if (lessonHost != null && flag)
-            GetPanel().FocusManager.method_4(lessonHost.GetEditCell());
+            GetPanel().FocusManager.SwapCellActs(lessonHost.GetEditCell());
         else
-            GetPanel().FocusManager.method_4(null);
+            GetPanel().FocusManager.SwapCellActs(null);
         if (lessonHost != null &&
-            VC4WinFmApp.SolutionEngine.method_18().IsShowScheduleFloatInfo &&
+            VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsShowScheduleFloatInfo &&
             SwapState.GetSwapAnalysis().SourceTime != lessonHost.GetEditCell().Time)
         {
             // The tooltip is anchored 10 pixels in from the right edge and 20 pixels down inside
@@ -386,12 +383,12 @@ internal class ScheduleDragHandler
             {
                 GetTooltip().Show("顶替" + text + "科目安排", GetParentForm(), point, num);
             }
-            else if (lessonHost.GetLessonGroup().method_4() == AbsRule.CanExchange)
+            else if (lessonHost.GetLessonGroup().GetRule() == AbsRule.CanExchange)
             {
                 GetTooltip().Show(text + "科目安排" + "(若总班级安排已正确，亦可执行操作)", GetParentForm(), point,
                     num);
             }
-            else if (lessonHost.GetLessonGroup().method_4() == AbsRule.LessonLoadNotEnough)
+            else if (lessonHost.GetLessonGroup().GetRule() == AbsRule.LessonLoadNotEnough)
             {
                 GetTooltip().Show(text + "科目安排" + "(注：被操作课程在本时间点将未完成所要求的总课时)", GetParentForm(),
                     point, num);
@@ -414,7 +411,7 @@ internal class ScheduleDragHandler
             MouseDownPoint = default(Point);
             SwapState.SetSwapActive(false);
             SwapState.SetSwapAnalysis(null);
-            GetPanel().FocusManager.method_2(null, false);
+            GetPanel().FocusManager.RefreshFocusedCells(null, false);
             return;
         }
 
@@ -465,7 +462,7 @@ internal class ScheduleDragHandler
                                                                    CurrentEntity = GetPanel().Entity,
                                                                    CurrentAct = sourceAct
                                                                });
-            GetPanel().FocusManager.method_2(null, true);
+            GetPanel().FocusManager.RefreshFocusedCells(null, true);
             return;
         }
 
@@ -499,14 +496,14 @@ internal class ScheduleDragHandler
                                                                    CurrentEntity = GetPanel().Entity,
                                                                    CurrentAct = sourceAct
                                                                });
-            GetPanel().FocusManager.method_2(focusedCellEventArgs, true);
+            GetPanel().FocusManager.RefreshFocusedCells(focusedCellEventArgs, true);
         }
         else
         {
             // The swap flag is cleared before reloading, so any handler that runs during the
             // refresh does not see a drag still in progress.
             SwapState.SetSwapActive(false);
-            VC4WinFmApp.SolutionEngine.class57_0.method_2(GetPanel().Entity, "交换课程",
+            VC4WinFmApp.SolutionEngine.watcher.AddHistory(GetPanel().Entity, "交换课程",
                 keyText.Key);
             var focusedCellEventArgs2 = new FocusedCellEventArgs
                                         {
@@ -519,7 +516,7 @@ internal class ScheduleDragHandler
                                                                    CurrentAct = sourceAct
                                                                });
             GetPanel().BindRuleGrid(sourceAct);
-            GetPanel().FocusManager.method_2(focusedCellEventArgs2, true);
+            GetPanel().FocusManager.RefreshFocusedCells(focusedCellEventArgs2, true);
             // Reload comes last, after focus and the rule grid are updated, so the timetable shows
             // the state after the swap.
             schedulePanel.ReLoadScheduleData();

@@ -1,10 +1,7 @@
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Views.User;
-using TorsaRen.Control;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
-using TorsaRen.Extend.Windows.Forms;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -88,7 +85,7 @@ internal class ScheduleEditFm : Form, ISchedulePanelForSln, ISchedulePanel, IMem
     {
         // Created on Shown rather than in the constructor, so the saved size and layout apply to a
         // window that already exists. Data is loaded after that.
-        new FormMemoryImpl(this, BizLogic.VCClientAppCommon.ClientAppConfig, InfMemoryForm.ITEMNAME_UI);
+        new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig, InfMemoryForm.ITEMNAME_UI);
         this.RebuildScheduleAndLoadData();
     }
 

@@ -9,11 +9,9 @@ using CalnoVia.MINEREX5.ScheduleMng;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Framework.GridBind.WinForm;
-using SwiftCommon;
 using AC = CalnoVia.MINEREX.BizLogic.VCClientAppCommon;
 using CalnoVia.MINEREX.BizLogic;
 using View.ClientUI.Class.Export;
-using SwiftCommon.J_SwiftLanguage;
 using CalnoVia.MINEREX4.ScheduleMng;
 using CalnoVia.MINEREX4.ClientUI;
 using System.Threading;
@@ -702,7 +700,7 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
                 {
                     if (control is ILessonCellHost)
                     {
-                        CountStage stage = cell.Time == e.FocuseToTime ? CountStage.Focused : CountStage.None;
+                        CountStage stage = cell.Time == e.FocuseToTime ? CountStage.One : CountStage.Zero;
                         ILessonCellHost host = control as ILessonCellHost;
                         LessonActState state = new LessonActState();
                         state.SetDisplayMode(stage);

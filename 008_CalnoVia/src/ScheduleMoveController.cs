@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX5.ScheduleMng;
-using solEng = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine;
 using TorsaRen.Extend;
+using CalnoVia.MINEREX4.ClientUI;
 
 internal class ScheduleMoveController
 {
@@ -23,8 +23,8 @@ internal class ScheduleMoveController
     /// <param name="clear"></param>
     internal void RefreshFocusedCells(FocusedCellEventArgs focusedCellEventArgs, bool clear = false)
     {
-        this.__Owner.WriteLog();
-        foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetCells())
+        this.__Owner.WriteLog(null);
+        foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
         {
             //重置可用格
             cell.Enabled = true;
@@ -81,13 +81,13 @@ internal class ScheduleMoveController
     /// <returns></returns>
     private bool IsEqualLesson(EnVCLessonAct enVCLessonAct1, EnVCLessonAct enVCLessonAct2)
     {
-        var lesson1 = solEng.CurrentDataProviderLesson().TryGetLesson(enVCLessonAct1.LessonId);
+        var lesson1 = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(enVCLessonAct1.LessonId);
         // When either lesson is Dbl, only shared assemblage membership decides the result. Squads
         // and subjects are not compared.
         if (lesson1.CombinedKind == LessonCombinedKind.Dbl)
             return IsSameAssemblage(enVCLessonAct1, enVCLessonAct2);
 
-        var lesson2 = solEng.CurrentDataProviderLesson().TryGetLesson(enVCLessonAct2.LessonId);
+        var lesson2 = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(enVCLessonAct2.LessonId);
         if (lesson2.CombinedKind == LessonCombinedKind.Dbl)
             return IsSameAssemblage(enVCLessonAct1, enVCLessonAct2);
 
@@ -254,7 +254,7 @@ internal class ScheduleMoveController
     /// <param name="cell"></param>
     internal void SwapCellActs(ScheduleEditCell cell)
     {
-        this.__Owner.WriteLog();
+        this.__Owner.WriteLog(null);
 
         // Re-entering the cell already stored as the swap control returns at once, so hovering
         // over one cell does not rebuild the plan again and again.
@@ -306,7 +306,7 @@ internal class ScheduleMoveController
 
         // Only hosts that have a plan entry get a new group state. Other cell controls keep their
         // current state.
-        foreach (ScheduleEditCell cll in this.__Owner.GetCellLayout().GetCells())
+        foreach (ScheduleEditCell cll in this.__Owner.GetCellLayout().GetAllTimeControls())
         {
             foreach (IEditCellHost act in cll.GetCellControls())
             {
@@ -322,13 +322,13 @@ internal class ScheduleMoveController
     /// <param name="dictionary"></param>
     internal void UpdateSquadSchedule(EnVCLessonAct enVCLessonAct_0, Dictionary<IEditCellHost, LessonActState> dictionary)
     {
-        var lesson = solEng.CurrentDataProviderLesson().TryGetLesson(enVCLessonAct_0.LessonId);
+        var lesson = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(enVCLessonAct_0.LessonId);
         // Squad1Id of 0 means the lesson has no squad schedule to read from, so no act is
         // replaced.
-        var schedule = lesson.Squad1Id == 0 ? null : solEng.scheduleMngImpl.GetScheduleByEntity(new EnVCSquad { AutoId = lesson.Squad1Id }, true);
+        var schedule = lesson.Squad1Id == 0 ? null : VC4WinFmApp.SolutionEngine.scheduleMngImpl.GetScheduleByEntity(new EnVCSquad { AutoId = lesson.Squad1Id }, true);
         if (schedule != null)
         {
-            foreach (ScheduleEditCell item in this.__Owner.GetCellLayout().GetCells())
+            foreach (ScheduleEditCell item in this.__Owner.GetCellLayout().GetAllTimeControls())
             {
                 // Only label cells whose first control is in the plan take the act found at the
                 // same time in the squad schedule.
@@ -468,7 +468,7 @@ internal class ScheduleMoveController
         // flag decides between locking the moved cells (Five) and expanding the displaced lesson.
         Boolean isTargetEmpty = targetVcTime == new VcTime() || matrix[targetVcTime];
 
-        foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetCells())
+        foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
         {
             foreach (IEditCellHost act in cell.EnumerateCellControls())
             {
@@ -506,7 +506,7 @@ internal class ScheduleMoveController
         if (vcTime_0 == new VcTime())
         #region 不存在点击时间
         {
-            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetCells())
+            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
             {
                 foreach (IEditCellHost act in cell.EnumerateCellControls())
                 {
@@ -562,7 +562,7 @@ internal class ScheduleMoveController
         if (targetVcTime == new VcTime())
         #region 不存在目标时间
         {
-            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetCells())
+            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
             {
                 foreach (IEditCellHost act in cell.EnumerateCellControls())
                 {
@@ -602,7 +602,7 @@ internal class ScheduleMoveController
         #region 点击时间等于目标时间
         {
             //位置不变
-            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetCells())
+            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
             {
                 foreach (IEditCellHost act in cell.EnumerateCellControls())
                 {
@@ -640,7 +640,7 @@ internal class ScheduleMoveController
         if (enVCLessonAct_0.IsDblAct && targetVcTime == preTime)
         #region  双 课   前   当前
         {
-            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetCells())
+            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
             {
                 foreach (IEditCellHost act in cell.EnumerateCellControls())
                 {
@@ -712,7 +712,7 @@ internal class ScheduleMoveController
         if (enVCLessonAct_0.IsDblAct && targetVcTime == nextTime)
         #region  双 课   当前   后
         {
-            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetCells())
+            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
             {
                 foreach (IEditCellHost act in cell.EnumerateCellControls())
                 {
@@ -783,7 +783,7 @@ internal class ScheduleMoveController
             var preCell = this.__Owner.GetCellLayout().GetVcTime(nextNextTime);
             var preAct = preCell.GetFocusedControl();
             var preltlon = preAct != null ? preAct.GetLessonAct() : null;
-            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetCells())
+            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
             {
                 foreach (IEditCellHost act in cell.EnumerateCellControls())
                 {
@@ -870,7 +870,7 @@ internal class ScheduleMoveController
         else
         #region 单课   前   后
         {
-            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetCells())
+            foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
             {
                 foreach (IEditCellHost act in cell.EnumerateCellControls())
                 {

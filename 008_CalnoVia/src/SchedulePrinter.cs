@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX4.ClientUI.WinForm;
 using System.Windows.Forms;
 using System.Linq;
 using TorsaRen.Extend;
-using CalnoVia.MINEREX.Algorithm.PreEngine;
-using CalnoVia.MINEREX.Algorithm;
 
 
 

@@ -333,7 +333,7 @@ internal class ScheduleViewPanel_Shared : UserControl, ISchedulePanel
     private void RuleTs_Click(object sender, EventArgs e)
     {
         EntityRuleFm rf = new EntityRuleFm();
-        rf.SetCurrentEntity(this.Entity);
+        rf.SetEntity(this.Entity);
         rf.Text = this.Entity.Name;
         rf.ShowDialog();
     }

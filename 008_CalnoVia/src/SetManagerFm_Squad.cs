@@ -8,13 +8,11 @@ using CalnoVia.MINEREX.Model;
 
 using Newtonsoft.Json;
 using TorsaRen.Extend;
-using TorsaRen.Framework.WinForm.ExForm;
 using System.Collections.Generic;
 using CalnoVia.MINEREX4.ClientUI;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Framework.GridBind;
 using TorsaRen.Framework.GridBind.WinForm;
-using CalnoVia.MINEREX.DALAccess;
 
 internal class SetManagerFm_Squad : Form {
     private IGridViewBind<ViewSetManagerItem_Squad> GridMng;

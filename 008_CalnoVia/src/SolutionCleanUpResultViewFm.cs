@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using TorsaRen.Framework.WinForm.ExForm;
 
 using System.Collections.Generic;
 using TorsaRen.Extend;

@@ -5,12 +5,14 @@ using CalnoVia.MINEREX5.SolutionEngine;
 using Data;
 using Data.Exam;
 using Data.Rule;
-using TorsaRen.Data;
 using TorsaRen.Extend;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using BaseDataMngImpl = CalnoVia.MINEREX5.SolutionEngine.BaseDataMngImpl;
+using LessonMngImpl = CalnoVia.MINEREX5.SolutionEngine.LessonMngImpl;
+using RlnAndRuleMngImpl = CalnoVia.MINEREX5.SolutionEngine.RlnAndRuleMngImpl;
 
 public class SolutionEngine : ISolutionEngine
 {
@@ -120,13 +122,13 @@ public class SolutionEngine : ISolutionEngine
 		}
 		// Edits go to a clone, and the original stays as loaded until ReloadSolution replaces
 		// both.
-		this.SetWorkingSolution(this.GetOriginalSolution().Clone<EnVCSolution>());
+		this.SetWorkingSolution(this.GetOriginalSolution().Clone());
 		EnVCExamination defaultExamination = this.BizLogic.ExaminationMng.GetDefaultExamination(solutionId);
 		if (defaultExamination != null)
 		{
 			// Examination stays null when the solution has no default examination, and otherwise
 			// it holds a clone.
-			this.Examination = defaultExamination.Clone<EnVCExamination>();
+			this.Examination = defaultExamination.Clone();
 		}
 		this.SetSolutionImportMng(new SolutionImportMng(this));
 		this.SetEntityTreeBulderImpl(new EntityTreeBulderImpl(this));
@@ -453,7 +455,7 @@ public class SolutionEngine : ISolutionEngine
 		// as it was, and the screen gets ProjectOpenFail.
 		bool flag = solution != null && solution.Name != solution2.Name;
 		this.SetOriginalSolution(solution2);
-		this.SetWorkingSolution(solution2.Clone<EnVCSolution>());
+		this.SetWorkingSolution(solution2.Clone());
 		if (!flag)
 		{
 			this.LessonMng.ReLoadClientDataBuf(false);

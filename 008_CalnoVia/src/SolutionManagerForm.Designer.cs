@@ -1,4 +1,4 @@
-partial class SolutionManagerForm
+partial class SolutionMngFm
 {
     /// <summary> 
     /// 必需的设计器变量。
@@ -26,7 +26,7 @@ partial class SolutionManagerForm
     /// </summary>
     private void InitializeComponent()
     {
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SolutionManagerForm));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SolutionMngFm));
 			this.MainGrid = new System.Windows.Forms.DataGridView();
 			this.MainTs = new System.Windows.Forms.ToolStrip();
 			this.AddTs = new System.Windows.Forms.ToolStripButton();

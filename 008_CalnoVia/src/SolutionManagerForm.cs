@@ -1,5 +1,4 @@
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.Clients.Actions.Solutions;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using TorsaRen.Extend;
@@ -10,21 +9,23 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-internal partial class SolutionManagerForm : Form
+internal partial class SolutionMngFm : Form
 {
     private IGridViewBind<CalnoVia.MINEREX.Model.EnVCSolution> bindHelper;
     
     private CalnoVia.MINEREX.Model.EnVCSolution solution;
     #region 构造函数
 
-    public SolutionManagerForm()
+    public SolutionMngFm()
     {
         InitializeComponent();
     }
     #endregion
 
     #region 属性
-    public CalnoVia.MINEREX.Model.EnVCSolution GetSelectedSolution()
+    public bool CurrentIsDelete { get; private set; }
+
+    public CalnoVia.MINEREX.Model.EnVCSolution GetSolution()
     {
         return solution;
     }
@@ -127,8 +128,8 @@ internal partial class SolutionManagerForm : Form
 
         // The open solution is named as "当前方案" in the prompt so the user knows it is the one in
         // use.
-        string solutionName = VC4WinFmApp.SolutionEngine != null && VC4WinFmApp.SolutionEngine.Solution.AutoId == removeItem.AutoId
-            ? "当前方案" : removeItem.Name;
+        bool isCurrent = VC4WinFmApp.SolutionEngine != null && VC4WinFmApp.SolutionEngine.Solution.AutoId == removeItem.AutoId;
+        string solutionName = isCurrent ? "当前方案" : removeItem.Name;
 
         if (VC4WinFmApp.Confirm("您是否需要删除" + solutionName + VC4WinFmApp.ProgrameConfirmStr))
         {
@@ -138,6 +139,8 @@ internal partial class SolutionManagerForm : Form
             if (result.Key == true)
             {
                 ExUI.ShowInfo("方案:" + removeItem.Name + "已移到回收站!");
+                if (isCurrent)
+                    CurrentIsDelete = true;
 
                 bindHelper.RemoveCurrent();
                 bindHelper.Refresh();

@@ -327,7 +327,7 @@ internal class SolutionMng
 		KeyText<bool> result = VCClientAppCommon.BizLogic.SolutionMng.ModifySolution(solution);
 		if (result.Key && VC4WinFmApp.SolutionEngine != null && VC4WinFmApp.SolutionEngine.Solution.AutoId == solution.AutoId)
 		{
-			VC4WinFmApp.SolutionEngine.RootFormCaption();
+			VC4WinFmApp.SolutionEngine.ReloadSolution();
 		}
 		return result;
 	}

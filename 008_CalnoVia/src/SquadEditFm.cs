@@ -1,9 +1,6 @@
-using CalnoVia.MINEREX.BizLogicClient;
-using CalnoVia.MINEREX.ClientUI.Client.Common;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using TorsaRen.Extend;
-using TorsaRen.Extend.Extend;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -11,7 +8,6 @@ using System.Drawing;
 using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
-using TorsaRen.Extend.Comon;
 using TorsaRen.Extend.ControlEx;
 
 internal class SquadEditFm : Form

@@ -1,8 +1,6 @@
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX4.ActionHelpers;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.DataModel;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using System;

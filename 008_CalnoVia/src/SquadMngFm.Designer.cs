@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using CalnoVia.MINEREX4.ClientUI;
 
 internal partial class SquadMngFm
 {

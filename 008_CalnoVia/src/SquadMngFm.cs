@@ -8,6 +8,7 @@ using TorsaRen.Extend.ControlEx;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX4.ClientUI;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate;
 
 //班级管理
 internal partial class SquadMngFm : Form
@@ -25,7 +26,7 @@ internal partial class SquadMngFm : Form
         // user config.
         gridBind = new GridViewBind<EnVCSquad>(MainGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel, 0, null);
         // Runs the first query at once, which fills gradeDict before any add or edit can happen.
-        QueryUc.AdvQuery();
+        QueryUc.RunQuery();
         UpdateButtonStates();
 
         // Remembers window size and position in the client config.
@@ -47,8 +48,8 @@ internal partial class SquadMngFm : Form
     private void AddTs_Click(object sender, EventArgs e)
     {
         SquadEditForm fm = new SquadEditForm();
-        fm.AddEvent += new EventHandler<TorsaRen.Extend.EventArgs<EnVCSquad>>(fm_AddEvent);
-        fm.EditEvent += new EventHandler<TorsaRen.Extend.EventArgs<EnVCSquad>>(fm_EditEvent);
+        fm.AddSquadAddedHandler(new EventHandler<TorsaRen.Extend.EventArgs<EnVCSquad>>(fm_AddEvent));
+        fm.AddSquadModifiedHandler(new EventHandler<TorsaRen.Extend.EventArgs<EnVCSquad>>(fm_EditEvent));
         fm.ShowDialog();
         UpdateButtonStates();
     }
@@ -56,9 +57,9 @@ internal partial class SquadMngFm : Form
     private void EditTs_Click(object sender, EventArgs e)
     {
         SquadEditForm fm = new SquadEditForm();
-        fm.AddEvent += new EventHandler<TorsaRen.Extend.EventArgs<EnVCSquad>>(fm_AddEvent);
-        fm.EditEvent += new EventHandler<TorsaRen.Extend.EventArgs<EnVCSquad>>(fm_EditEvent);
-        fm.InitInfo(gridBind.Current);
+        fm.AddSquadAddedHandler(new EventHandler<TorsaRen.Extend.EventArgs<EnVCSquad>>(fm_AddEvent));
+        fm.AddSquadModifiedHandler(new EventHandler<TorsaRen.Extend.EventArgs<EnVCSquad>>(fm_EditEvent));
+        fm.SetEditingSquad(gridBind.Current);
         fm.ShowDialog();
     }
 
@@ -118,7 +119,7 @@ internal partial class SquadMngFm : Form
         // The wizard may create several classes, so the whole list is queried again instead of
         // adding rows one by one.
         if (fm.ShowDialog() == DialogResult.OK)
-            QueryUc.AdvQuery();
+            QueryUc.RunQuery();
     }
 
     private void MainGrid_DoubleClick(object sender, EventArgs e)

@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
 using TorsaRen.Extend;
+using CalnoVia.MINEREX4.ClientUI;
 
 /// <summary>
 /// Prints a grade group's timetable: the institution header, a subtitle, and the lesson grid.

@@ -110,7 +110,7 @@ internal class SquadSingleSltFm : Form
         {
             this.MainTv.SelectedNode = this.MainTv.Nodes[0];
         }
-        this.QueryUc.method_2();
+        this.QueryUc.RunQuery();
         // Matching is by AutoId, not by reference. If nothing matches, FirstOrDefault returns null
         // and the grid or tree ends up with no selection.
         if (this.GetSelectedSquad() != null)
@@ -350,7 +350,7 @@ internal class SquadSingleSltFm : Form
         this.QueryUc.Name = "QueryUc";
         this.QueryUc.Size = new Size(478, 53);
         this.QueryUc.TabIndex = 0;
-        this.QueryUc.method_0(new EventHandler<QueryEventArgs>(this.QueryUc_Reload));
+        this.QueryUc.AddQueryHandler(new EventHandler<QueryEventArgs>(this.QueryUc_Reload));
         this.MainTc.Controls.Add(this.GridTp);
         this.MainTc.Controls.Add(this.TreeTp);
         this.MainTc.Dock = DockStyle.Fill;

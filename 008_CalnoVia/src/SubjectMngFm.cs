@@ -5,10 +5,9 @@ using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
-using TorsaRen.FileWork;
-using CalnoVia.MINEREX.ExcelHelper;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate;
 
 /// <summary>
 /// 科目管理窗体。
@@ -38,7 +37,7 @@ internal class SubjectMngFm : Form
         // oGridView relies on Load having run first.
         oGridView = new TorsaRen.Framework.GridBind.WinForm.GridViewBind<EnVCSubject>(MainGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel, 
             GridBindOp.NoRemind, null);
-        QueryUc.Init();
+        QueryUc.RunQuery();
         UpdateButtonStates();
 
         // Restores and saves this window's layout through the client app config; the instance is
@@ -142,7 +141,7 @@ internal class SubjectMngFm : Form
         // the grid as it was.
         if (ufm.ShowDialog() == DialogResult.OK)
         {
-            QueryUc.Init();
+            QueryUc.RunQuery();
         }
     }
 
@@ -173,7 +172,7 @@ internal class SubjectMngFm : Form
         SubjectAddSomeFm ufm = new SubjectAddSomeFm();
         if (ufm.ShowDialog() == DialogResult.OK)
         {
-            QueryUc.Init();
+            QueryUc.RunQuery();
         }
     }
 
@@ -299,7 +298,7 @@ internal class SubjectMngFm : Form
         this.QueryUc.Name = "";
         this.QueryUc.Size = new System.Drawing.Size(632, 53);
         this.QueryUc.TabIndex = 0;
-        this.QueryUc.BeforeQuery += new System.EventHandler<QueryEventArgs>(this.QueryUc_BeforeQuery);
+        this.QueryUc.Query += new System.EventHandler<QueryEventArgs>(this.QueryUc_BeforeQuery);
         // 
         // AddSomeTs
         // 

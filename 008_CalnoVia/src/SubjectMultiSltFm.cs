@@ -10,7 +10,6 @@ using TorsaRen.Extend.ControlEx;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using TorsaRen.Extend;
-using CalnoVia.MINEREX4.BizLogic;
 using CalnoVia.MINEREX4.ClientUI;
 
 /// <summary>
@@ -97,7 +96,7 @@ internal class SubjectMultiSltFm : Form
     /// </summary>
     private void SubjectMultiSltFm_Load(object sender, EventArgs e)
     {
-        QueryUc.DoQueryAct += DoQueryAct;
+        QueryUc.Query += DoQueryAct;
         // A limit of 0 or less means no limit, and the label is hidden.
         if (GetMaxCount() > 0)
             this.MaxCountLab.Text += GetMaxCount();
@@ -109,7 +108,7 @@ internal class SubjectMultiSltFm : Form
         // runs its first search.
         if (GetPreselectedSubjects() != null && GetPreselectedSubjects().Count > 0)
             ShowObjects();
-        QueryUc.Init();
+        QueryUc.RunQuery();
         RefreshPage();
         new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);
     }

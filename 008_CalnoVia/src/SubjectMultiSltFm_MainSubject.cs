@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CalnoVia.MINEREX4.ClientUI;
 
 internal partial class SubjectMultiSltFm_MainSubject : System.Windows.Forms.Form
 {

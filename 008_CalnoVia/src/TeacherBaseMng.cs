@@ -1,5 +1,4 @@
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.BizLogic.VCClientAppCommon;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using Data.Common;
@@ -14,10 +13,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using View.ClientUI.Class;
-using View.ClientUI.Condition;
-using View.ClientUI.New.BaseMsg.Imp;
 using View.ClientUI.New.Common;
-using View.ClientUI.OthExcelMng.ClassImp;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate;
 
 public partial class TeacherBaseMng : Form
 {

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using CalnoVia.MINEREX4.ClientUI;
 
 partial class TeacherMngFm
 {
@@ -137,7 +138,7 @@ partial class TeacherMngFm
         this.QueryUc.Name = "QueryUc";
         this.QueryUc.Size = new System.Drawing.Size(632, 53);
         this.QueryUc.TabIndex = 0;
-        this.QueryUc.QueryClick += new System.EventHandler<QueryEventArgs>(this.QueryUc_QueryClick);
+        this.QueryUc.Query += new System.EventHandler<QueryEventArgs>(this.QueryUc_QueryClick);
         // 
         // MainStatus
         // 

@@ -6,6 +6,7 @@ using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX4.ClientUI;
 using TorsaRen.Framework.GridBind.WinForm;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate;
 
 /// <summary>授课老师管理</summary>
 internal partial class TeacherMngFm : Form
@@ -26,7 +27,7 @@ internal partial class TeacherMngFm : Form
         // m_DataBind.
         m_DataBind = new GridViewBind<EnVCTeacher>(MainGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel,
                                                    0, null);
-        QueryUc.BeginQuery();
+        QueryUc.RunQuery();
         UpdateToolStripState();
 
         //恢复界面
@@ -118,7 +119,7 @@ internal partial class TeacherMngFm : Form
         if (fm.ShowDialog() == DialogResult.OK)
         {
             // Only a confirmed wizard triggers a requery. Cancelling leaves the grid as it was.
-            QueryUc.BeginQuery();
+            QueryUc.RunQuery();
         }
     }
     #endregion
@@ -159,6 +160,6 @@ internal partial class TeacherMngFm : Form
         }
         // Requerying reloads the grid from the engine, so it shows the saved names and the current
         // filter again.
-        QueryUc.BeginQuery();
+        QueryUc.RunQuery();
     }
 }

@@ -114,7 +114,7 @@ internal class TeacherMultiSltFm : System.Windows.Forms.Form
 
 	private void TeacherMultiSltFm_Load(object sender, System.EventArgs e)
 	{
-		QueryUc.method_0(QueryUc_Query);
+		QueryUc.AddQueryHandler(QueryUc_Query);
 		// Zero or less hides the label and, at close, turns off the limit.
 		if (GetMaxCount() > 0)
 		{
@@ -133,12 +133,12 @@ internal class TeacherMultiSltFm : System.Windows.Forms.Form
 		{
 			MainTv.SelectedNode = MainTv.Nodes[0];
 		}
-		QueryUc.method_4(GetSubject());
+		QueryUc.ShowSubject(GetSubject());
 		if (GetSelectedTeachers() != null && GetSelectedTeachers().Count > 0)
 		{
 			BindInitialSelection();
 		}
-		QueryUc.method_2();
+		QueryUc.RunQuery();
 		new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);
 	}
 

@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
 using TorsaRen.Extend;
+using CalnoVia.MINEREX4.ClientUI;
 
 /// <summary>
 /// Prints one teacher's timetable: the institution header, a subtitle with the teacher and related

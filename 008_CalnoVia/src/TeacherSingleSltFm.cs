@@ -134,7 +134,7 @@ class TeacherSingleSltFm : Form
 
     private void TeacherSingleSltFm_Load(object sender, EventArgs e)
     {
-        QueryUc.OnSearch += new EventHandler<QueryEventArgs2>(QueryUc_OnSearch);
+        QueryUc.Query += new EventHandler<QueryEventArgs2>(QueryUc_OnSearch);
         ClearBtn.Visible = GetClearAllowed();
 
         MainTc.SelectedIndex = TabIndex1;
@@ -146,8 +146,8 @@ class TeacherSingleSltFm : Form
         BulidTree();
         // The first root node is selected as a default. The preselection below may replace it.
         if (MainTv.Nodes != null && MainTv.Nodes.Count > 0) MainTv.SelectedNode = MainTv.Nodes[0];
-        QueryUc.InitParm(GetSelectedSubject());
-        QueryUc.DisplayNodes();
+        QueryUc.ShowSubject(GetSelectedSubject());
+        QueryUc.RunQuery();
 
         if (GetSelectedTeacher() != null)
         {
@@ -159,7 +159,7 @@ class TeacherSingleSltFm : Form
             MainTv.SelectedNode = TreeNodesEntities(MainTv.Nodes).FirstOrDefault(bl => (bl.Tag as EnVCTeacher) != null && (bl.Tag as EnVCTeacher).AutoId == GetSelectedTeacher().AutoId);
         }
 
-        QueryUc.InitParm(GetSelectedSubject());
+        QueryUc.ShowSubject(GetSelectedSubject());
         Button_Resize();
 
         new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);

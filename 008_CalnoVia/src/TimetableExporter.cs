@@ -7,9 +7,7 @@ using System.Windows.Forms;
 using Aspose.Words;
 using Aspose.Words.Reporting;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.SolutionEngine;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.ClientUI.Scheduling;
 using CalnoVia.MINEREX5.SolutionEngine;
 using TorsaRen.ExcelImportExport.ByAspose;
 using TorsaRen.Extend;
@@ -256,7 +254,7 @@ internal class TimetableExporter
 							}
 							// Several teachers are joined with "、", e.g. two teachers named A and
 							// B give "A、B".
-							array[nCol + 1] = teachers.Join("、", (EnVCTeacher t) => t.Name);
+							array[nCol + 1] = "、".Join(teachers, (EnVCTeacher t) => t.Name);
 							// The third column of each triple is titled with the head teacher
 							// prefix but receives the lesson act count, so templates must read it
 							// by that title.
@@ -325,7 +323,7 @@ internal class TimetableExporter
 								squads.Add(dataProviderBaseData.TryGetSquad(squadId));
 							}
 							EnVCSubject enVCSubject2 = (enVCLesson2.Subject1Id <= 0) ? null : dataProviderBaseData.TryGetSubject(enVCLesson2.Subject1Id);
-							array2[nCol2] = squads.Join("、", (EnVCSquad s) => s.Name);
+							array2[nCol2] = "、".Join(squads, (EnVCSquad s) => s.Name);
 							array2[nCol2 + 1] = enVCSubject2 == null ? null : enVCSubject2.Name;
 							array2[nCol2 + 2] = enVCLesson2.LessonActCount;
 							nCol2 += 3;
@@ -395,8 +393,8 @@ internal class TimetableExporter
 								teachers2.Add(dataProviderBaseData.TryGetTeacher(teacherId));
 							}
 							EnVCSubject enVCSubject3 = (enVCLesson3.Subject1Id <= 0) ? null : dataProviderBaseData.TryGetSubject(enVCLesson3.Subject1Id);
-							array3[nCol3] = squads2.Join("、", (EnVCSquad s) => s.Name);
-							array3[nCol3 + 1] = teachers2.Join("、", (EnVCTeacher t) => t.Name);
+							array3[nCol3] = "、".Join(squads2, (EnVCSquad s) => s.Name);
+							array3[nCol3 + 1] = "、".Join(teachers2, (EnVCTeacher t) => t.Name);
 							array3[nCol3 + 2] = enVCSubject3 == null ? null : enVCSubject3.Name;
 							nCol3 += 3;
 							num3++;

@@ -1,10 +1,5 @@
-using CalnoVia.MINEREX4.Models;
 using CalnoVia.MINEREX4.ScheduleMng;
 using CalnoVia.MINEREX.Model;
-using JY.Framework.Interface;
-using JY.Framework;
-using JY.Schedule.Framework.ExtendRule.RuleAction;
-using JY.Framework.StaticHelper;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -75,112 +70,6 @@ internal class LessonRule
   public void SetAllSourceScoreMatrix(VcTimeMatrix<ActScore> sourscorematrix)
   {
     this.allsourcecorematrix = sourscorematrix;
-  }
-}
-
-internal class ActTimeSplitter
-{
-  private int singleCount;
-
-  private int doubleCount;
-
-  private int partCount;
-
-  public LessonsNum FirstGroup;
-
-  public LessonsNum SecondGroup;
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  public ActTimeSplitter(int singles, int doubles, int parts)
-  {
-    this.singleCount = singles;
-    this.doubleCount = doubles;
-    this.partCount = parts;
-    // Pure cases are routed first so SplitMixed only ever sees both counts nonzero. With both
-    // zero, SplitSingles runs and yields zero periods.
-    if (this.doubleCount == 0)
-    {
-      this.SplitSingles();
-    }
-    else if (this.singleCount == 0)
-    {
-      this.SplitDoubles();
-    }
-    else
-    {
-      this.SplitMixed();
-    }
-  }
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  private void SplitSingles()
-  {
-    // partCount must be nonzero, or the integer division throws DivideByZeroException. Example: 7
-    // singles over 2 parts gives 3 to FirstGroup and 4 to SecondGroup.
-    int perPart = this.singleCount / this.partCount;
-    int remainder = this.singleCount % this.partCount;
-    this.FirstGroup.AllActTimes = perPart;
-    // Any nonzero remainder adds exactly one period to SecondGroup only.
-    this.SecondGroup.AllActTimes = perPart + (remainder > 0 ? 1 : 0);
-    this.FirstGroup.SglActNum = this.FirstGroup.AllActTimes;
-    this.SecondGroup.SglActNum = this.SecondGroup.AllActTimes;
-  }
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  private void SplitDoubles()
-  {
-    // Each double counts as two periods in AllActTimes but one in DblActNum. Example: 5 doubles
-    // over 2 parts gives 2 doubles (4 periods) and 3 doubles (6 periods).
-    int perPart = this.doubleCount / this.partCount;
-    int remainder = this.doubleCount % this.partCount;
-    this.FirstGroup.AllActTimes = perPart * 2;
-    this.SecondGroup.AllActTimes = perPart * 2 + (remainder > 0 ? 2 : 0);
-    this.FirstGroup.DblActNum = perPart;
-    this.SecondGroup.DblActNum = perPart + (remainder > 0 ? 1 : 0);
-  }
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  private void SplitMixed()
-  {
-    // Mixed split fills only two groups, whatever partCount is. Each group gets the per-part
-    // share, and the remainders then decide the extra periods for each group.
-    int singlesPerPart = this.singleCount / this.partCount;
-    int doublesPerPart = this.doubleCount / this.partCount;
-    int singleRemainder = this.singleCount % this.partCount;
-    int doubleRemainder = this.doubleCount % this.partCount;
-    this.FirstGroup.AllActTimes = singlesPerPart + doublesPerPart * 2;
-    this.SecondGroup.AllActTimes = singlesPerPart + doublesPerPart * 2;
-    // Example with parts=3, 4 singles and 3 doubles: 1 single and 1 double per part, remainders 1
-    // and 0. This branch adds 1 to SecondGroup, giving 3 and 4 periods.
-    if (singleRemainder + doubleRemainder < this.partCount)
-    {
-      if (doubleRemainder > 0)
-      {
-        this.SecondGroup.AllActTimes = this.SecondGroup.AllActTimes + 2;
-      }
-      else if (singleRemainder > 0)
-      {
-        this.SecondGroup.AllActTimes = this.SecondGroup.AllActTimes + 1;
-      }
-    }
-    else if (singleRemainder + doubleRemainder == this.partCount)
-    {
-      this.SecondGroup.AllActTimes = this.SecondGroup.AllActTimes + 2;
-      this.FirstGroup.AllActTimes = this.FirstGroup.AllActTimes + 1;
-    }
-    else
-    {
-      // Remainders exceed partCount here, for example parts=3 with remainders 2 and 2. Second gets
-      // +3 and first +1.
-      this.SecondGroup.AllActTimes = this.SecondGroup.AllActTimes + 3;
-      this.FirstGroup.AllActTimes = this.FirstGroup.AllActTimes + 1;
-    }
-    // Single and double counts only ever add 1 on SecondGroup. This holds whatever the size of the
-    // remainder.
-    this.FirstGroup.SglActNum = singlesPerPart;
-    this.SecondGroup.SglActNum = singlesPerPart + (singleRemainder > 0 ? 1 : 0);
-    this.FirstGroup.DblActNum = doublesPerPart;
-    this.SecondGroup.DblActNum = doublesPerPart + (doubleRemainder > 0 ? 1 : 0);
   }
 }
 
@@ -492,43 +381,7 @@ internal class LockableLessonPlan : IScheduleSource
   }
 }
 
-internal class GradeLesson
-{
-  private long GradeLessonId;
-
-  private IList<long> squads;
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  public long GetGradeLessonId()
-  {
-    return this.GradeLessonId;
-  }
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  public void SetGradeLessonId(long value)
-  {
-    this.GradeLessonId = value;
-  }
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  public IList<long> GetSquads()
-  {
-    return this.squads;
-  }
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  public void SetSquads(IList<long> value)
-  {
-    this.squads = value;
-  }
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  public GradeLesson()
-  {
-  }
-}
-
-public class ActScore
+public partial class ActScore
 {
   private int clashNum;
 
@@ -607,8 +460,8 @@ public class ActScore
   [MethodImpl(MethodImplOptions.NoInlining)]
   public AbsRule GetRuleType()
   {
-    // Precedence is ESTOP, ILL, Best, then Fine. Best is checked before Fine, so a slot with both
-    // counts is reported as Best. All counts zero or negative give DontCare. ClashNum is not
+    // Precedence is Estop, Ill, Best, then Fine. Best is checked before Fine, so a slot with both
+    // counts is reported as Best. All counts zero or negative give Common. ClashNum is not
     // consulted.
     if (this.EstopScore <= 0)
     {
@@ -618,7 +471,7 @@ public class ActScore
         {
           if (this.GetFineScore() <= 0)
           {
-            return AbsRule.DontCare;
+            return AbsRule.Common;
           }
           else
           {
@@ -632,85 +485,12 @@ public class ActScore
       }
       else
       {
-        return AbsRule.ILL;
+        return AbsRule.Ill;
       }
     }
     else
     {
-      return AbsRule.ESTOP;
-    }
-  }
-
-  [MethodImpl(MethodImplOptions.NoInlining)]
-  public AbsRule Compare(ActScore other)
-  {
-    // The weight counts each clash as two ESTOP hits. For example, 1 clash and 3 ESTOP give 1*2 +
-    // 3 = 5. Weight decides the result before any other score is looked at.
-    int ownWeight = this.ClashNum * 2 + this.EstopScore;
-    int otherWeight = other.ClashNum * 2 + other.EstopScore;
-    // Result is from this score's side. A higher weight gives ESTOP and a lower weight gives Fine.
-    // On equal weight, ILL, then Best, then Fine are compared in that order.
-    if (ownWeight >= otherWeight)
-    {
-      if (ownWeight <= otherWeight)
-      {
-        // A higher ILL count here gives ILL and a lower one gives Fine.
-        if (this.GetIllScore() >= other.GetIllScore())
-        {
-          if (this.GetIllScore() <= other.GetIllScore())
-          {
-            // A higher Best count gives Best and a lower one gives ILL.
-            if (this.GetBestScore() <= other.GetBestScore())
-            {
-              if (this.GetBestScore() >= other.GetBestScore())
-              {
-                // A higher Fine count gives Fine and a lower one gives ILL. DontCare comes back
-                // only when weight, ILL, Best and Fine are all equal. ClashNum plays no part
-                // beyond the weight.
-                if (this.GetFineScore() <= other.GetFineScore())
-                {
-                  if (this.GetFineScore() >= other.GetFineScore())
-                  {
-                    return AbsRule.DontCare;
-                  }
-                  else
-                  {
-                    return AbsRule.ILL;
-                  }
-                }
-                else
-                {
-                  return AbsRule.Fine;
-                }
-              }
-              else
-              {
-                return AbsRule.ILL;
-              }
-            }
-            else
-            {
-              return AbsRule.Best;
-            }
-          }
-          else
-          {
-            return AbsRule.ILL;
-          }
-        }
-        else
-        {
-          return AbsRule.Fine;
-        }
-      }
-      else
-      {
-        return AbsRule.ESTOP;
-      }
-    }
-    else
-    {
-      return AbsRule.Fine;
+      return AbsRule.Estop;
     }
   }
 
@@ -732,13 +512,13 @@ public class ActScore
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void IncreaseType(AbsRule ruleType)
   {
-    // Only the four rule types move a count. DontCare and any other value are ignored, and
+    // Only the four rule types move a count. Common and any other value are ignored, and
     // ClashNum is never changed here.
-    if (ruleType == AbsRule.ESTOP)
+    if (ruleType == AbsRule.Estop)
     {
       this.EstopScore = this.EstopScore + 1;
     }
-    else if (ruleType == AbsRule.ILL)
+    else if (ruleType == AbsRule.Ill)
     {
       this.SetIllScore(this.GetIllScore() + 1);
     }
@@ -755,11 +535,11 @@ public class ActScore
   [MethodImpl(MethodImplOptions.NoInlining)]
   public int GetTypeScore(AbsRule ruleType)
   {
-    if (ruleType == AbsRule.ESTOP)
+    if (ruleType == AbsRule.Estop)
     {
       return this.EstopScore;
     }
-    else if (ruleType == AbsRule.ILL)
+    else if (ruleType == AbsRule.Ill)
     {
       return this.GetIllScore();
     }

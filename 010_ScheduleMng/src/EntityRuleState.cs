@@ -23,7 +23,7 @@ class EntityRuleState
     /// <summary>
     /// 时间矩阵
     /// </summary>
-    VcTimeMatrix<RuleCell> timeMatrix;
+    VcTimeMatrix<RuleTimeCell> timeMatrix;
 
     /// <summary>
     /// Stored by reference; nothing here keeps it consistent with the key it sits under in
@@ -95,12 +95,12 @@ class EntityRuleState
     /// <summary>
     /// May be null until set; the matrix is shared, not copied.
     /// </summary>
-    public VcTimeMatrix<RuleCell> GetTimeMatrix()
+    public VcTimeMatrix<RuleTimeCell> GetTimeMatrix()
     {
         return timeMatrix;
     }
 
-    public void SetTimeMatrix(VcTimeMatrix<RuleCell> value)
+    public void SetTimeMatrix(VcTimeMatrix<RuleTimeCell> value)
     {
         timeMatrix = value;
     }

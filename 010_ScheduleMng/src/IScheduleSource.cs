@@ -1,4 +1,3 @@
-using CalnoVia.MINEREX5.DbMng;
 
 /// <summary>
 /// Supplies the lesson rules and lesson counts a scheduling run reads.

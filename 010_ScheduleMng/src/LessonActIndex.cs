@@ -195,7 +195,7 @@ public class LessonActIndex
         // set counts as valid.
         foreach (ADtSquadSchedule schedule in SquadSchedule().Values)
         {
-            KeyText<bool> result = schedule.method_1(solution);
+            KeyText<bool> result = schedule.SchActEqualJustSolution(solution);
             if (!result.Key)
                 return result;
         }

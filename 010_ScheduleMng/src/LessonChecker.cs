@@ -70,7 +70,7 @@ class LessonChecker
         // A strict first-key match with week patterns applies only when neither lesson is
         // combined. If either lesson is combined, any shared classroom key is a clash and week
         // patterns are not checked.
-        if (GetLessonMng().Lesson.CombinedKind == LessonCombinedKind.lckNo && other.Lesson.CombinedKind == LessonCombinedKind.lckNo)
+        if (GetLessonMng().Lesson.CombinedKind == LessonCombinedKind.Standard && other.Lesson.CombinedKind == LessonCombinedKind.Standard)
         {
             var currentKeys = GetClassrooms();
             var otherKeys = other.GetChecker().GetClassrooms();
@@ -107,7 +107,7 @@ class LessonChecker
             var timeOddEven2 = other.Lesson.OddEvenWeek;
             // Two lessons with set but different week patterns never meet, for example odd against
             // even. A default pattern clashes with either pattern.
-            if (timeOddEven != TimeOddEven.odd_even_default && timeOddEven2 != TimeOddEven.odd_even_default && timeOddEven != timeOddEven2)
+            if (timeOddEven != TimeOddEven.EveryWeek && timeOddEven2 != TimeOddEven.EveryWeek && timeOddEven != timeOddEven2)
                 return null;
             return currentKeys[0];
         }
@@ -137,7 +137,7 @@ class LessonChecker
 
         // Same split as the classroom check. Non-combined lessons may take their teachers from a
         // custom activity and respect week patterns.
-        if (GetLessonMng().Lesson.CombinedKind == LessonCombinedKind.lckNo && other.Lesson.CombinedKind == LessonCombinedKind.lckNo)
+        if (GetLessonMng().Lesson.CombinedKind == LessonCombinedKind.Standard && other.Lesson.CombinedKind == LessonCombinedKind.Standard)
         {
             if (!DoHelper.IsSchdule)
             {
@@ -167,7 +167,7 @@ class LessonChecker
             {
                 var timeOddEven = GetLessonMng().Lesson.OddEvenWeek;
                 var timeOddEven2 = other.Lesson.OddEvenWeek;
-                if (timeOddEven != TimeOddEven.odd_even_default && timeOddEven2 != TimeOddEven.odd_even_default && timeOddEven != timeOddEven2)
+                if (timeOddEven != TimeOddEven.EveryWeek && timeOddEven2 != TimeOddEven.EveryWeek && timeOddEven != timeOddEven2)
                     result = null;
                 else
                     result = currentKeys[0];
@@ -187,7 +187,7 @@ class LessonChecker
         // any custom override.
         if (result == null && special != null && special.Count > 0)
         {
-            var rules = TelriRio2.Where(special, item => item.Type == Data.Rule.TeacherSpecialRuleType.advance_teachers);
+            var rules = TelriRio2.Where(special, item => item.Type == Data.Rule.TeacherSpecialRuleType.教师互斥限制);
             foreach (var rule in rules)
             {
                 var keys = TelriRio2.ToList(currentKeys);
@@ -224,7 +224,7 @@ class LessonChecker
 
         // Outside scheduling mode, only non-combined lessons may swap in a custom activity's
         // single Subject1Id for their subject list.
-        if (GetLessonMng().Lesson.CombinedKind == LessonCombinedKind.lckNo && other.Lesson.CombinedKind == LessonCombinedKind.lckNo)
+        if (GetLessonMng().Lesson.CombinedKind == LessonCombinedKind.Standard && other.Lesson.CombinedKind == LessonCombinedKind.Standard)
         {
             if (!DoHelper.IsSchdule)
             {
@@ -251,7 +251,7 @@ class LessonChecker
         // Both lessons' subjects are merged and de-duplicated, so a subject shared by both lessons
         // counts once.
         subjs = TelriRio2.ToList(TelriRio2.Distinct(subjs));
-        special = TelriRio2.ToList(TelriRio2.Where(special, item => item.Type == Data.Rule.SubjectSpecialRuleType.advance_subjects));
+        special = TelriRio2.ToList(TelriRio2.Where(special, item => item.Type == Data.Rule.SubjectSpecialRuleType.科目互斥限制));
         foreach (var cs in special)
         {
             var sjs = TelriRio2.Intersect(cs.ExSubjectIds, subjs);

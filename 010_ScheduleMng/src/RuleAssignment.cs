@@ -90,7 +90,7 @@ class RuleAssignment
     /// <returns></returns>
     public AbsRule GetAbsRule()
     {
-        // Kept apart from the owning RuleCell's rule, so the two may differ.
+        // Kept apart from the owning RuleTimeCell's rule, so the two may differ.
         return rule;
     }
 

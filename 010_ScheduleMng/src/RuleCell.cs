@@ -4,7 +4,7 @@ using CalnoVia.MINEREX.Model;
 /// <summary>
 /// 时间分析单元
 /// </summary>
-class RuleCell
+class RuleTimeCell
 {
     /// <summary>
     /// 规则

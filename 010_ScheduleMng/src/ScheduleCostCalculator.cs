@@ -281,7 +281,7 @@ internal class ScheduleCostCalculator : IMatrixBuilder
 					lastTime = slot;
 					lastAct = act;
 				}
-				else if (lastTime.Section == TimeDaysSection.SelfStudying0 && scheduleMngImpl.Solution.SectionSizeArr[0] == 1 && slot.Section == TimeDaysSection.Forenoon)
+				else if (lastTime.Section == TimeDaysSection.Morn && scheduleMngImpl.Solution.SectionSizeArr[0] == 1 && slot.Section == TimeDaysSection.Forenoon)
 				{
 					if (slot.SectionsOrder == 1)
 					{
@@ -297,7 +297,7 @@ internal class ScheduleCostCalculator : IMatrixBuilder
 					lastTime = slot;
 					lastAct = act;
 				}
-				else if (lastTime.Section == TimeDaysSection.SelfStudying2 && scheduleMngImpl.Solution.SectionSizeArr[2] == 1 && slot.Section == TimeDaysSection.Afternoon)
+				else if (lastTime.Section == TimeDaysSection.Noon && scheduleMngImpl.Solution.SectionSizeArr[2] == 1 && slot.Section == TimeDaysSection.Afternoon)
 				{
 					if (slot.SectionsOrder == 1)
 					{

@@ -231,7 +231,7 @@ internal class ScheduleCostCalculatorAlt : IMatrixBuilder
 					lastTime = slot;
 					lastAct = act;
 				}
-				else if (lastTime.Section == TimeDaysSection.SelfStudying0 && GetScheduleMng().Solution.SectionSizeArr[0] == 1 && slot.Section == TimeDaysSection.Forenoon)
+				else if (lastTime.Section == TimeDaysSection.Morn && GetScheduleMng().Solution.SectionSizeArr[0] == 1 && slot.Section == TimeDaysSection.Forenoon)
 				{
 					if (slot.SectionsOrder == 1)
 					{
@@ -247,7 +247,7 @@ internal class ScheduleCostCalculatorAlt : IMatrixBuilder
 					lastTime = slot;
 					lastAct = act;
 				}
-				else if (lastTime.Section == TimeDaysSection.SelfStudying2 && GetScheduleMng().Solution.SectionSizeArr[2] == 1 && slot.Section == TimeDaysSection.Afternoon)
+				else if (lastTime.Section == TimeDaysSection.Noon && GetScheduleMng().Solution.SectionSizeArr[2] == 1 && slot.Section == TimeDaysSection.Afternoon)
 				{
 					if (slot.SectionsOrder == 1)
 					{

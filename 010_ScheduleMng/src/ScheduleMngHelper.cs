@@ -47,23 +47,23 @@ internal class ScheduleMngHelper
         #region 检测清除条件是否符合
         // Each clean mode requires its own non-empty selection. Other CleanType values pass these
         // checks unchanged.
-        if (dtSchedulePara.CleanType == CleanType.按班级清除 && (dtSchedulePara.SquadList == null || dtSchedulePara.SquadList.Count == 0))
+        if (dtSchedulePara.CleanType == CleanType.班级 && (dtSchedulePara.SquadList == null || dtSchedulePara.SquadList.Count == 0))
             throw new Exception("要清除的班级不能为空！");
-        if (dtSchedulePara.CleanType == CleanType.按教师清除 && (dtSchedulePara.TeacherList == null || dtSchedulePara.TeacherList.Count == 0))
+        if (dtSchedulePara.CleanType == CleanType.教师 && (dtSchedulePara.TeacherList == null || dtSchedulePara.TeacherList.Count == 0))
             throw new Exception("要清除的教师不能为空！");
-        if (dtSchedulePara.CleanType == CleanType.按教室清除 && (dtSchedulePara.ClassroomList == null || dtSchedulePara.ClassroomList.Count == 0))
+        if (dtSchedulePara.CleanType == CleanType.教学场所 && (dtSchedulePara.ClassroomList == null || dtSchedulePara.ClassroomList.Count == 0))
             throw new Exception("要清除的教师不能为空！");
         #endregion
         HashSet20<long> notClearIds = null;
         switch (dtSchedulePara.CleanType)
         {
-            case CleanType.按班级清除:
+            case CleanType.班级:
                 notClearIds = GetNotClearActIdsBySquad(dtSchedulePara);
                 break;
-            case CleanType.按教师清除:
+            case CleanType.教师:
                 notClearIds = GetNotClearActIdsByTeacher(dtSchedulePara);
                 break;
-            case CleanType.按教室清除:
+            case CleanType.教学场所:
                 notClearIds = GetNotClearActIdsByClassroom(dtSchedulePara);
                 break;
             default:
@@ -83,8 +83,8 @@ internal class ScheduleMngHelper
             contentPara.CanClearActs.Add(this.scheduleMngImpl.AtEditSchedule.GetAllLessonActDict()[id]);
         }
         ExecuteClear(contentPara);
-        scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.刷新班级时间视图 });
-        scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.刷新班型视图 });
+        scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.ScheduleChanged });
+        scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.ScheduleIsModifiedChanged });
     }
     public void Schedule(DtSchedulePara dtSchedulePara)
     {
@@ -127,10 +127,10 @@ internal class ScheduleMngHelper
             // A quick schedule first removes all clearable acts from the timetable, so search
             // starts from an empty placement. Other kinds keep current placements and improve
             // them.
-            if (dtSchedulePara.Kind == ScheduleKind.快速排课)
+            if (dtSchedulePara.Kind == ScheduleKind.ReSchedule)
                 ExecuteClear(contentPara);//快速排课先清除课件
             ScheduleOperationLog item2 = new ScheduleOperationLog();
-            item2.ScheduleType = dtSchedulePara.Kind == ScheduleKind.不排课优化 ? ScheduleType.优化 : ScheduleType.排课;
+            item2.ScheduleType = dtSchedulePara.Kind == ScheduleKind.Perfect ? ScheduleType.优化 : ScheduleType.排课;
             item2.BeginTime = DateTime.Now;
             item2.CanClearCount = contentPara.CanClearActs.Count;
             contentPara.LastOperation = item2;
@@ -143,12 +143,12 @@ internal class ScheduleMngHelper
             if (contentPara.LastOperation.CanClearCount == 0)
             {
                 this.PrintScheduleBeginAndEndMsg(dtSchedulePara, contentPara, true);
-                if (dtSchedulePara.Kind != ScheduleKind.快速排课)
+                if (dtSchedulePara.Kind != ScheduleKind.ReSchedule)
                 {
                     return;
                 }
-                scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.刷新班级时间视图 });
-                scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.刷新班型视图 });
+                scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.ScheduleChanged });
+                scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.ScheduleIsModifiedChanged });
                 return;
             }
             // AtSchedule stays true for the whole search and is reset after the loop even when a
@@ -242,11 +242,11 @@ internal class ScheduleMngHelper
                             this.scheduleMngImpl.ClearAct(dtOperationLog.operation, false);
                             PrintScheduleDetailsMsg(dtSchedulePara, dtOperationLog.operationKind);
                             //更新方案中排课,优化，冲突数量
-                            if (dtOperationLog.operationKind == DtOperationKind.排课)
+                            if (dtOperationLog.operationKind == DtOperationKind.IsSchedule)
                                 contentPara.CurrentOperation.ScheduleNum += 1;
-                            else if (dtOperationLog.operationKind == DtOperationKind.优化)
+                            else if (dtOperationLog.operationKind == DtOperationKind.IsPerfect)
                                 contentPara.CurrentOperation.PerfectNum += 1;
-                            else if (dtOperationLog.operationKind == DtOperationKind.冲突)
+                            else if (dtOperationLog.operationKind == DtOperationKind.IsStir)
                                 contentPara.CurrentOperation.StirNum += 1;
                         }
                     }
@@ -313,15 +313,15 @@ internal class ScheduleMngHelper
             string arg = "耗时:" + (contentPara.LastOperation.EndTime - contentPara.LastOperation.BeginTime).Minutes + "分" + (contentPara.LastOperation.EndTime - contentPara.LastOperation.BeginTime).Seconds + "秒";
             dtSchedulePara.ScheduleEvent(this, new ScheduleEventArgs(arg, false));
         }
-        scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.刷新班级时间视图 });
-        scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.刷新班型视图 });
+        scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.ScheduleChanged });
+        scheduleMngImpl.UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.ScheduleIsModifiedChanged });
     }
 
     private bool CanNextSchedule(DtSchedulePara schedulePara, SchedultContentPara schedultContentPara)
     {
         // Targets are the failed acts this run may move. Failed acts outside the selection cannot
         // be fixed here and are not counted.
-        IEnumerable<DtFailedAndWarnItem> failedActList = this.scheduleMngImpl.GetFailedActList();
+        IEnumerable<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem> failedActList = this.scheduleMngImpl.GetFailedActList();
         //需要优化的课件必须是可被排过的课件
         RBTreeSet20<long> canScheduleTargetActIds = TelriRio.ToRBTreeSet(failedActList, item => schedultContentPara.CanClearActIds.Contains(item.Act.AutoId), item => item.Act.AutoId);
         //优化当前方案
@@ -351,15 +351,15 @@ internal class ScheduleMngHelper
         if (schedultContentPara.CurrentOperation.ScheduleType != ScheduleType.排课)
         {
             ScheduleConflictChecker conflictChecker = new ScheduleConflictChecker(this.scheduleMngImpl);
-            IList<DtFailedAndWarnItem> list = conflictChecker.CollectFailedAndWarnItems(3, false);
-            foreach (DtFailedAndWarnItem item in list)
+            IList<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem> list = conflictChecker.CollectFailedAndWarnItems(3, false);
+            foreach (CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem item in list)
             {
                 if (schedultContentPara.CanClearActIds.Contains(item.Act.AutoId))
                     canScheduleTargetActIds.Add(item.Act.AutoId);
             }
             ScheduleFailureCollector failureCollector = new ScheduleFailureCollector(this.scheduleMngImpl);
-            IList<DtFailedAndWarnItem> list2 = failureCollector.CollectFailedItems(false);
-            foreach (DtFailedAndWarnItem item2 in list2)
+            IList<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem> list2 = failureCollector.CollectFailedItems(false);
+            foreach (CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem item2 in list2)
             {
                 if (schedultContentPara.CanClearActIds.Contains(item2.Act.AutoId))
                     canScheduleTargetActIds.Add(item2.Act.AutoId);
@@ -381,7 +381,7 @@ internal class ScheduleMngHelper
                     {
                         // IsError marks only acts that GetFailedActList reports as failed.
                         // Conflict-only targets added for non-排课 rounds stay false here, which
-                        // later decides whether ExecuteOperation may accept a FieldOk single-item
+                        // later decides whether ExecuteOperation may accept a Common single-item
                         // move.
                         current2.IsError = failedActList.Any(item => item.Act.AutoId == current2.AutoId);
                         schedultContentPara.NeedScheduleActs.Add(current2);
@@ -416,9 +416,9 @@ internal class ScheduleMngHelper
             List<long> successActIds = new List<long>();
 
             //奇偶周未预处理课件
-            List<EnVCLessonActEgn> notPreLessons = para.NeedScheduleActs.Where(item => item.Lesson.ExSquadIdList.Contains(squadId) && item.OddEvenWeek != TimeOddEven.全周 && !item.IsPreSchedule && !item.IsLocked).ToList();
+            List<EnVCLessonActEgn> notPreLessons = para.NeedScheduleActs.Where(item => item.Lesson.ExSquadIdList.Contains(squadId) && item.OddEvenWeek != TimeOddEven.EveryWeek && !item.IsPreSchedule && !item.IsLocked).ToList();
             //奇偶周预处理课件
-            List<EnVCLessonActEgn> preLessons = this.scheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values.Where(item => item.Lesson.ExSquadIdList.Contains(squadId) && item.OddEvenWeek != TimeOddEven.全周 && item.IsPreSchedule).ToList();
+            List<EnVCLessonActEgn> preLessons = this.scheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values.Where(item => item.Lesson.ExSquadIdList.Contains(squadId) && item.OddEvenWeek != TimeOddEven.EveryWeek && item.IsPreSchedule).ToList();
 
             // allLessons may be null when no lesson list was passed in. The second pass in
             // UnionPreOddEvenWeekLesson reads it whenever preLessons is not empty.
@@ -533,7 +533,7 @@ internal class ScheduleMngHelper
                 // The partner must be on the opposite alternating week, with the same total act
                 // count and the same double-act count, so its acts can mirror the pre-placed ones
                 // one-to-one.
-                var lesson2 = allLessons.FirstOrDefault(item => item.OddEvenWeek != TimeOddEven.全周 && item.OddEvenWeek != Lesson.OddEvenWeek && item.LessonActCount == Lesson.LessonActCount && item.DblLessonActCount == Lesson.DblLessonActCount);
+                var lesson2 = allLessons.FirstOrDefault(item => item.OddEvenWeek != TimeOddEven.EveryWeek && item.OddEvenWeek != Lesson.OddEvenWeek && item.LessonActCount == Lesson.LessonActCount && item.DblLessonActCount == Lesson.DblLessonActCount);
                 if (lesson2 != null)
                 {
                     var id2 = lesson2.AutoId;
@@ -612,8 +612,8 @@ internal class ScheduleMngHelper
     {
         // Lessons with the most unplaced acts are matched first on each side. Odd groups drive the
         // matching and unmatched even groups are left alone.
-        var gruppedNotPreLessons1 = notPreLessons.Where(item => item.OddEvenWeek == TimeOddEven.奇周).GroupBy(item => item.Lesson).OrderByDescending(item => item.Value.Count).ToList();
-        var gruppedNotPreLessons2 = notPreLessons.Where(item => item.OddEvenWeek == TimeOddEven.偶周).GroupBy(item => item.Lesson).OrderByDescending(item => item.Value.Count).ToList();
+        var gruppedNotPreLessons1 = notPreLessons.Where(item => item.OddEvenWeek == TimeOddEven.OddWeek).GroupBy(item => item.Lesson).OrderByDescending(item => item.Value.Count).ToList();
+        var gruppedNotPreLessons2 = notPreLessons.Where(item => item.OddEvenWeek == TimeOddEven.EvenWeek).GroupBy(item => item.Lesson).OrderByDescending(item => item.Value.Count).ToList();
 
         if (gruppedNotPreLessons1.Count != 0 && gruppedNotPreLessons2.Count != 0)
         {
@@ -674,9 +674,9 @@ internal class ScheduleMngHelper
     {
         // Only placements and optimisations are reported per act. Conflict and adjustment moves
         // are counted but not printed.
-        if (dtSchedulePara.ScheduleEvent != null && dtOperationKind != DtOperationKind.无)
+        if (dtSchedulePara.ScheduleEvent != null && dtOperationKind != DtOperationKind.None)
         {
-            if (dtOperationKind == DtOperationKind.优化 || dtOperationKind == DtOperationKind.排课)
+            if (dtOperationKind == DtOperationKind.IsPerfect || dtOperationKind == DtOperationKind.IsSchedule)
                 dtSchedulePara.ScheduleEvent(this, new ScheduleEventArgs(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "  " + ExEnum.GetDescription(dtOperationKind), true));
         }
     }
@@ -778,7 +778,7 @@ internal class ScheduleMngHelper
                 continue;
             }
             var lessonData = this.scheduleMngImpl.LessonData.LessonsDict()[act.LessonId];
-            if (lessonData.Lesson.CombinedKind == LessonCombinedKind.单一课件)
+            if (lessonData.Lesson.CombinedKind == LessonCombinedKind.Standard)
             {
                 // A single lesson may be cleared only when its squad is selected and, if a subject
                 // filter is given, its subject is in the filter.
@@ -828,7 +828,7 @@ internal class ScheduleMngHelper
                 continue;
             }
             var lessonData = this.scheduleMngImpl.LessonData.LessonsDict()[act.LessonId];
-            if (lessonData.Lesson.CombinedKind == LessonCombinedKind.单一课件)
+            if (lessonData.Lesson.CombinedKind == LessonCombinedKind.Standard)
             {
                 // Same rule as the squad version, applied to the lesson's teacher.
                 if (!rTeacherIds.Contains(lessonData.Lesson.Teacher1Id) || (para.SubjectIdSet != null && !para.SubjectIdSet.Contains(lessonData.Lesson.Subject1Id)))
@@ -875,7 +875,7 @@ internal class ScheduleMngHelper
                 continue;
             }
             var lessonData = this.scheduleMngImpl.LessonData.LessonsDict()[act.LessonId];
-            if (lessonData.Lesson.CombinedKind == LessonCombinedKind.单一课件)
+            if (lessonData.Lesson.CombinedKind == LessonCombinedKind.Standard)
             {
                 // Same rule as the squad version, applied to the lesson's classroom.
                 if (!rClassroomIds.Contains(lessonData.Lesson.Classroom1Id) || (para.SubjectIdSet != null && !para.SubjectIdSet.Contains(lessonData.Lesson.Subject1Id)))
@@ -1204,13 +1204,13 @@ internal class ScheduleMngHelper
                 else
                 {
                     var rule = this.GetAbsRule(selectedResultsOfEachOper[value2]);
-                    if (rule == AbsRule.Excellent)
+                    if (rule == AbsRule.Best)
                         realAllOperation.Add(value2);
                     else
                     {
                         // A failed act may also take a move rated as good as it is now, but only
                         // if that move touches no other act.
-                        if (lessonActEgn.IsError && rule >= AbsRule.FieldOk)
+                        if (lessonActEgn.IsError && rule >= AbsRule.Common)
                         {
                             if (allAllowOperation[value2] != null && (allAllowOperation[value2].Details?.Count ?? 0) == 1)
                             {
@@ -1220,7 +1220,7 @@ internal class ScheduleMngHelper
                         }
                         // In 优化 a move that makes things worse is discarded completely. In other
                         // phases it is counted as a possible fallback.
-                        if (rule == AbsRule.NotSolve && scheduleLog.ScheduleType == ScheduleType.优化)
+                        if (rule == AbsRule.Estop && scheduleLog.ScheduleType == ScheduleType.优化)
                         {
                             selectedResultsOfEachOper[value2] = null;
                             allAllowOperation[value2] = null;
@@ -1242,7 +1242,7 @@ internal class ScheduleMngHelper
             item5 = new DtOperationLog()
             {
                 operation = item3,
-                operationKind = DtOperationKind.排课
+                operationKind = DtOperationKind.IsSchedule
             };
         }
         else
@@ -1293,7 +1293,7 @@ internal class ScheduleMngHelper
                         {
                             var slot = new OperationSlot
                             {
-                                operationKind = ((num5 > 0) ? DtOperationKind.优化 : ((num5 == 0) ? DtOperationKind.调整 : DtOperationKind.冲突)),
+                                operationKind = ((num5 > 0) ? DtOperationKind.IsPerfect : ((num5 == 0) ? DtOperationKind.IsFuscator : DtOperationKind.IsStir)),
                                 Day = num4,
                                 Period = num3
                             };
@@ -1370,7 +1370,7 @@ internal class ScheduleMngHelper
                 var lesson = item.Act.Lesson;
                 // The balance rule applies only to combined and multi-grade lessons, and is keyed
                 // on the first squad.
-                if (lesson.CombinedKind == LessonCombinedKind.合班课件 || lesson.CombinedKind == LessonCombinedKind.复式课件)
+                if (lesson.CombinedKind == LessonCombinedKind.Assemblage || lesson.CombinedKind == LessonCombinedKind.Delamination)
                 {
                     var balanceRule = lesson.GroupForBalance;
                     if (string.IsNullOrEmpty(balanceRule))
@@ -1419,7 +1419,7 @@ internal class ScheduleMngHelper
     /// <param name="operation"></param>
     /// <param name="kind"></param>
     /// <returns></returns>
-    public DtOperation MatchTeacherSpecialRule(DtOperation operation, DtOperationKind kind = DtOperationKind.无)
+    public DtOperation MatchTeacherSpecialRule(DtOperation operation, DtOperationKind kind = DtOperationKind.None)
     {
         var specialDetails = operation.Details;
         if (specialDetails != null)
@@ -1428,7 +1428,7 @@ internal class ScheduleMngHelper
             {
                 switch (specialRule.Type)
                 {
-                    case TeacherSpecialRuleType.班级禁排教师: // 班级禁排教师
+                    case TeacherSpecialRuleType.教师每天限制:
                         foreach (var exId in specialRule.ExTeacherIds)
                         {
                             IList<DtOperationItem> list = null;
@@ -1492,7 +1492,7 @@ internal class ScheduleMngHelper
                                             // During 排课 a violation does not drop the move. The
                                             // move is replaced by a single item that unschedules
                                             // the act. Other kinds reject it.
-                                            if (kind == DtOperationKind.排课)
+                                            if (kind == DtOperationKind.IsSchedule)
                                             {
                                                 list = new List<DtOperationItem>() { new DtOperationItem() { Act = detail.Act, From = detail.From, To = default(VcTime) } };
                                                 break;
@@ -1516,7 +1516,7 @@ internal class ScheduleMngHelper
                             }
                         }
                         break;
-                    case TeacherSpecialRuleType.时间优先级: // 时间优先级
+                    case TeacherSpecialRuleType.教师时段限制:
                         foreach (var exId in specialRule.ExTeacherIds)
                         {
                             IList<DtOperationItem> list = null;
@@ -1537,7 +1537,7 @@ internal class ScheduleMngHelper
                                                 //规则验证,如果有错误，清除操作
                                                 if (amActNum + 1 > specialRule.Times)
                                                 {
-                                                    if (kind == DtOperationKind.排课)
+                                                    if (kind == DtOperationKind.IsSchedule)
                                                     {
                                                         list = new List<DtOperationItem>() { new DtOperationItem() { Act = detail.Act, From = detail.From, To = default(VcTime) } };
                                                         break;
@@ -1556,7 +1556,7 @@ internal class ScheduleMngHelper
                                                         var amNextActNum = teacherTimeActs[nextDetailTo.ValueNoDay].Count(act => act.AutoId != detail.Act.AutoId);
                                                         if (amNextActNum + 1 > specialRule.Times)
                                                         {
-                                                            if (kind == DtOperationKind.排课)
+                                                            if (kind == DtOperationKind.IsSchedule)
                                                             {
                                                                 list = new List<DtOperationItem>() { new DtOperationItem() { Act = detail.Act, From = detail.From, To = default(VcTime) } };
                                                                 break;
@@ -1582,7 +1582,7 @@ internal class ScheduleMngHelper
                             }
                         }
                         break;
-                    case TeacherSpecialRuleType.上课地点限制: // 上课地点限制
+                    case TeacherSpecialRuleType.教师互斥限制:
                         foreach (var detail in specialDetails)
                         {
                             var teacher_Id = detail.Act.Lesson.Teacher1Id;
@@ -1606,7 +1606,7 @@ internal class ScheduleMngHelper
                                             continue;
                                     }
                                     //规则验证,如果有错误，清除操作
-                                    if (kind == DtOperationKind.排课)
+                                    if (kind == DtOperationKind.IsSchedule)
                                     {
                                         specialDetails = new List<DtOperationItem>() { new DtOperationItem() { Act = detail.Act, From = detail.From, To = default(VcTime) } };
                                         break;
@@ -1617,7 +1617,7 @@ internal class ScheduleMngHelper
                             }
                         }
                         break;
-                    case TeacherSpecialRuleType.不允许排课时间: // 被限制教师不能同时安排上午最后一节和下午第一节
+                    case TeacherSpecialRuleType.教师特殊限制: // 被限制教师不能同时安排上午最后一节和下午第一节
                         // SectionSizeArr[1] is used as the count of the first section, so slot 10
                         // + timeRule and slot 31 are treated as adjacent across the break. A
                         // double ending there is caught from its first slot.
@@ -1653,7 +1653,7 @@ internal class ScheduleMngHelper
                                                 // Unlike the other cases, this does not break, so
                                                 // every teacher and detail is still visited after a
                                                 // hit.
-                                                if (kind == DtOperationKind.排课)
+                                                if (kind == DtOperationKind.IsSchedule)
                                                     list1 = new List<DtOperationItem>() { new DtOperationItem() { Act = detail.Act, From = detail.From, To = default(VcTime) } };
                                                 else
                                                     operation = null;
@@ -1685,7 +1685,7 @@ internal class ScheduleMngHelper
     /// <param name="operation"></param>
     /// <param name="kind"></param>
     /// <returns></returns>
-    private DtOperation MathShareClassroom(DtOperation operation, DtOperationKind kind = DtOperationKind.无)
+    private DtOperation MathShareClassroom(DtOperation operation, DtOperationKind kind = DtOperationKind.None)
     {
         var specialDetails = operation.Details;
         if (specialDetails != null)
@@ -1709,7 +1709,7 @@ internal class ScheduleMngHelper
                                 //规则验证,如果有错误，清除操作
                                 if (squadCount + 1 > shareRoom.MaxShareSquadCount)
                                 {
-                                    if (kind == DtOperationKind.排课)
+                                    if (kind == DtOperationKind.IsSchedule)
                                     {
                                         list = new List<DtOperationItem>() { new DtOperationItem() { Act = detail.Act, From = detail.From, To = default(VcTime) } };
                                         break;
@@ -1745,7 +1745,7 @@ internal class ScheduleMngHelper
     /// <param name="operation"></param>
     /// <param name="kind"></param>
     /// <returns></returns>
-    private DtOperation MatchSubjectSpecialRule(DtOperation operation, DtOperationKind kind = DtOperationKind.无)
+    private DtOperation MatchSubjectSpecialRule(DtOperation operation, DtOperationKind kind = DtOperationKind.None)
     {
         var specialDetails = operation.Details;
         if (specialDetails != null)
@@ -1757,7 +1757,7 @@ internal class ScheduleMngHelper
                     // Same adjacency as the teacher rule. A subject placed on one side of the
                     // break is rejected when the same squad has the same subject on the other
                     // side.
-                    case SubjectSpecialRuleType.课时位置要求://同一课程不能同时安排在上午最后一节和下午第一节
+                    case SubjectSpecialRuleType.科目时段限制://同一课程不能同时安排在上午最后一节和下午第一节
                         int timeRule2 = scheduleMngImpl.Solution.SectionSizeArr[1];
                         IList<DtOperationItem> schedultItem = null;
                         foreach (var item in specialDetails)
@@ -1792,7 +1792,7 @@ internal class ScheduleMngHelper
                                                     var actList = squadTimeActs[oderTime];
                                                     if (actList.Any(act => act.Lesson.ExSubjectIdList.Contains(subjectId)))
                                                     {
-                                                        if (kind == DtOperationKind.排课)
+                                                        if (kind == DtOperationKind.IsSchedule)
                                                         {
                                                             schedultItem = new List<DtOperationItem>() { new DtOperationItem() { Act = item.Act, From = item.From, To = default(VcTime) } };
                                                             break;
@@ -1810,7 +1810,7 @@ internal class ScheduleMngHelper
                         if (schedultItem != null)
                             specialDetails = schedultItem;
                         break;
-                    case SubjectSpecialRuleType.课程排课限制://规则内的不同课程不能安排在同一时间
+                    case SubjectSpecialRuleType.科目互斥限制://规则内的不同课程不能安排在同一时间
                         IList<DtOperationItem> limitList = null;
                         foreach (var item in specialDetails)
                         {
@@ -1827,7 +1827,7 @@ internal class ScheduleMngHelper
                                         var lessons = subjectActs[time].Count(i => i.AutoId != item.Act.AutoId && i.Lesson.ExSubjectIdList.Any(j => specialRule.ExSubjectIds.Contains(j) && j != subjectId));
                                         if (lessons > 0)
                                         {
-                                            if (kind == DtOperationKind.排课)
+                                            if (kind == DtOperationKind.IsSchedule)
                                             {
                                                 limitList = new List<DtOperationItem>() { new DtOperationItem() { Act = item.Act, From = item.From, To = default(VcTime) } };
                                                 break;
@@ -1842,7 +1842,7 @@ internal class ScheduleMngHelper
                         if (limitList != null)
                             specialDetails = limitList;
                         break;
-                    case SubjectSpecialRuleType.课程分布限制://不允许连在语文课后面；也不允许语文连着数学
+                    case SubjectSpecialRuleType.科目前后限制://不允许连在语文课后面；也不允许语文连着数学
                         IList<DtOperationItem> newlist = null;
                         foreach (var item in specialDetails)
                         {
@@ -1878,7 +1878,7 @@ internal class ScheduleMngHelper
                                                 {
                                                     if (lastAct.Lesson.ExSubjectIdList.Any(iii => specialRule.After.Contains(iii)))
                                                     {
-                                                        if (kind == DtOperationKind.排课)
+                                                        if (kind == DtOperationKind.IsSchedule)
                                                         {
                                                             newlist = new List<DtOperationItem>() { new DtOperationItem() { Act = item.Act, From = item.From, To = default(VcTime) } };
                                                             break;
@@ -1902,7 +1902,7 @@ internal class ScheduleMngHelper
                                                     {
                                                         if (nextAct.Lesson.ExSubjectIdList.Any(iii => specialRule.Before.Contains(iii)))
                                                         {
-                                                            if (kind == DtOperationKind.排课)
+                                                            if (kind == DtOperationKind.IsSchedule)
                                                             {
                                                                 newlist = new List<DtOperationItem>() { new DtOperationItem() { Act = item.Act, From = item.From, To = default(VcTime) } };
                                                                 break;
@@ -1950,18 +1950,18 @@ internal class ScheduleMngHelper
     {
         if (score == null)
         {
-            return AbsRule.NotSolve;
+            return AbsRule.Estop;
         }
         // num counts the clashes and squad-type scores, and num2 the time and share clashes plus
-        // other-type scores, all at NotSolve level. More of the first than the second rates the
-        // move Excellent, fewer rates it NotSolve, and equal counts give FieldOk.
-        int num = this.scheduleMngImpl.SumClashCount(score) + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.NotSolve);
-        int num2 = this.GetClashNum(score) + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.NotSolve);
+        // other-type scores, all at Estop level. More of the first than the second rates the
+        // move Best, fewer rates it Estop, and equal counts give Common.
+        int num = this.scheduleMngImpl.SumClashCount(score) + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Estop);
+        int num2 = this.GetClashNum(score) + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Estop);
 		if (num > num2)
-			return AbsRule.Excellent;
+			return AbsRule.Best;
 		if (num < num2)
-			return AbsRule.NotSolve;
-		return AbsRule.FieldOk;
+			return AbsRule.Estop;
+		return AbsRule.Common;
     }
 
     private int GetOperationScore(ActScoreAggregate score, float costWeight)
@@ -1972,19 +1972,19 @@ internal class ScheduleMngHelper
         }
         switch (this.GetAbsRule(score))
         {
-            case AbsRule.Excellent:
+            case AbsRule.Best:
                 return 16;
-            case AbsRule.FieldOk:
+            case AbsRule.Common:
                 {
-                    // X-level hits weigh 16 times more than improvements. The score is the
+                    // Ill hits weigh 16 times more than improvements. The score is the
                     // other-type balance minus the squad-type balance, plus the truncated cost
                     // weight.
-                    int num = -this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.X) * 16 + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Excellent) + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.V);
-                    int num2 = -this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.X) * 16 + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Excellent) + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.V);
+                    int num = -this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Ill) * 16 + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Best) + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Fine);
+                    int num2 = -this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Ill) * 16 + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Best) + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Fine);
                     int result = num2 - num;
                     result += (int)costWeight;
-                    // FieldOk scores are clamped to the range -10 to 10, so they always rank
-                    // between Excellent at 16 and NotSolve at -32.
+                    // Common scores are clamped to the range -10 to 10, so they always rank
+                    // between Best at 16 and Estop at -32.
                     return (result < -10) ? -10 : ((result > 10) ? 10 : result);
                 }
             default:

@@ -53,7 +53,7 @@ class ScheduleTimeMatrixBuilder2 : IMatrixBuilder
                     if (!LessonWeigthDict.ContainsKey(item.Act.LessonId))
                     {
                         long curLid = item.Act.LessonId;
-                        LockableLessonPlan curLRule = GetScheduleManager().FuzzyRule.method_2()[curLid];
+                        LockableLessonPlan curLRule = GetScheduleManager().FuzzyRule.GetLessonSetsByKey()[curLid];
                         if (curLRule.IsFinal() || curLRule.IsSplitAllowed() || curLRule.IsTeacherFixed())
                         {
                             LessonManager curLManager = GetScheduleManager().LessonData.LessonsDict()[curLid];
@@ -95,7 +95,7 @@ class ScheduleTimeMatrixBuilder2 : IMatrixBuilder
         {
             // Adds the group members that no pending operation touches, so the group total covers
             // the whole group and not just the lessons being moved.
-            LessonActPlan curGroupSetting = GetScheduleManager().FuzzyRule.method_4()[curKeyV.Key0, curKeyV.Key1];
+            LessonActPlan curGroupSetting = GetScheduleManager().FuzzyRule.GetTwoKeyLookup()[curKeyV.Key0, curKeyV.Key1];
             foreach (EnVCLesson curGrLesson in curGroupSetting.GetLessons())
                 if (!hashSetAll.Contains(curGrLesson.AutoId))
                 {
@@ -126,7 +126,7 @@ class ScheduleTimeMatrixBuilder2 : IMatrixBuilder
                     if (LessonWeigthDict.ContainsKey(opItem.Act.LessonId))
                     {
                         EnVCLessonAct fromAct = opItem.Act;
-                        LockableLessonPlan clsw = GetScheduleManager().FuzzyRule.method_2()[fromAct.LessonId];
+                        LockableLessonPlan clsw = GetScheduleManager().FuzzyRule.GetLessonSetsByKey()[fromAct.LessonId];
                         LessonsNum[] curLsnOpItem = LessonWeigthDict[fromAct.LessonId];
                         fromValues.Add(new Values<IScheduleSource, LessonsNum[]>() { V0 = clsw, V1 = curLsnOpItem });
 
@@ -151,7 +151,7 @@ class ScheduleTimeMatrixBuilder2 : IMatrixBuilder
                             string curKey1 = clsw.GetLesson().GroupForBalance;
                             if (string.IsNullOrEmpty(curKey1)) curKey1 = "#" + clsw.GetLesson().Subject1Id.ToString();
                             LessonsNum[] WeightAndSum = DicForAllZxk[curKey0, curKey1];
-                            LessonActPlan clsy = GetScheduleManager().FuzzyRule.method_4()[curKey0, curKey1];
+                            LessonActPlan clsy = GetScheduleManager().FuzzyRule.GetTwoKeyLookup()[curKey0, curKey1];
                             groupfromVs.Add(new Values<IScheduleSource, LessonsNum[]>() { V0 = clsy, V1 = WeightAndSum });
 
                             LessonsNum[] WeightAndSum2 = (LessonsNum[])WeightAndSum.Clone(); // 重新计算每天的上课总节数

@@ -201,7 +201,7 @@ class ScheduleConflictChecker
             {
                 // A non-combined lesson counts only for Teacher1Id, and only when that id is
                 // positive; combined lessons count for every teacher they list.
-                if (act.Lesson.CombinedKind == LessonCombinedKind.None)
+                if (act.Lesson.CombinedKind == LessonCombinedKind.Standard)
                 {
                     if (act.Lesson.Teacher1Id > 0)
                         TryAddAct(act, act.Lesson.Teacher1Id);
@@ -233,9 +233,9 @@ class ScheduleConflictChecker
         list.GetLessons().Add(act);
     }
 
-    public IList<DtFailedAndWarnItem> GetFailedAndWarnItems() 
+    public IList<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem> GetFailedAndWarnItems() 
     {
-        List<DtFailedAndWarnItem> result = new List<DtFailedAndWarnItem>();
+        List<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem> result = new List<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem>();
         // Uses a threshold of 3 periods in a row and stops at the first hit per teacher; acts are
         // cloned so callers never hold the live schedule objects.
         foreach (var item in CollectFailedAndWarnItems(3, true))
@@ -250,9 +250,9 @@ class ScheduleConflictChecker
     /// Reports teachers with runs of back-to-back periods reaching perDayCountThreadhold, then
     /// grade-wide lessons whose classes are not taught together.
     /// </summary>
-    internal IList<DtFailedAndWarnItem> CollectFailedAndWarnItems(int perDayCountThreadhold, bool breakWhenFind)
+    internal IList<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem> CollectFailedAndWarnItems(int perDayCountThreadhold, bool breakWhenFind)
     {
-        List<DtFailedAndWarnItem> result = new List<DtFailedAndWarnItem>();
+        List<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem> result = new List<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem>();
         foreach (var dic in teacherGroups.Values)
         {
             List<EnVCLessonActEgn> lastActList = new List<EnVCLessonActEgn>();
@@ -309,7 +309,7 @@ class ScheduleConflictChecker
     }
 
 
-    bool CountStuckInQueue(long tchId, List<EnVCLessonActEgn> lastActList, int perDayCountThreadhold, bool breakWhenFind, List<DtFailedAndWarnItem> result)
+    bool CountStuckInQueue(long tchId, List<EnVCLessonActEgn> lastActList, int perDayCountThreadhold, bool breakWhenFind, List<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem> result)
     {
         bool isLucky = false;
         var count = lastActList.Sum(GetLessonSize);
@@ -322,11 +322,11 @@ class ScheduleConflictChecker
             var teacher = process.dataProviderBaseData.TryGetTeacher(tchId);
             foreach (var act in lastActList)
             {
-                result.Add(new DtFailedAndWarnItem()
+                result.Add(new CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem()
                 {
                     Act = act,
                     Entity = new EntityIdf(teacher),
-                    Cause = FailedAndWarnCause.一天过多带班课,
+                    Cause = FailedAndWarnCause.Warn4TchTire,
                     Level = count - perDayCountThreadhold + 1,
                 });
                 // With breakWhenFind only the first act of the offending run is reported and the
@@ -348,7 +348,7 @@ class ScheduleConflictChecker
     /// Expects acts in time order; returns the number of mismatched acts, and result may be null to
     /// only count them.
     /// </summary>
-    internal static int CheckGradeLessonSquads(IEnumerable<EnVCLessonActEgn> acts, GradeLesson gl, List<DtFailedAndWarnItem> result)
+    internal static int CheckGradeLessonSquads(IEnumerable<EnVCLessonActEgn> acts, GradeLesson gl, List<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem> result)
     {
         int sumCount = 0;
 
@@ -372,10 +372,10 @@ class ScheduleConflictChecker
             {
                 sumCount++;
                 if (result != null)
-                    result.Add(new DtFailedAndWarnItem
+                    result.Add(new CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem
                     {
                         Act = act,
-                        Cause = FailedAndWarnCause.年级联排同时上课,
+                        Cause = FailedAndWarnCause.Warn4MarchFail,
                         //统计计算错误数，SquadSet里的集合里的数量就是出错的老师数
                         Level = squadSetOfLesson.Count
                     });

@@ -1,4 +1,3 @@
-using SGRule;
 using System.Collections.Generic;
 using TorsaRen.Extend;
 using CalnoVia.MINEREX.Model;
@@ -138,7 +137,7 @@ internal class LessonPlan
 internal class ActRecord
 {
 
-    private CalnoVia.MINEREX.Model.ActScore ascore;
+    private ActScore ascore;
     private AbsRule absRule;
     private IList<ActQuality> qualities;
     /// <summary>
@@ -151,7 +150,7 @@ internal class ActRecord
         return this.ascore;
     }
 
-    public void SetScore(CalnoVia.MINEREX.Model.ActScore ascore1)
+    public void SetScore(ActScore ascore1)
     {
         this.ascore = ascore1;
     }

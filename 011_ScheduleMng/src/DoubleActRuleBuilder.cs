@@ -30,8 +30,8 @@ internal class DoubleActRuleBuilder {
             source.AtTime = act.Time;
             // The rule is attached to the solution as a whole, not to a squad or teacher.
             source.AtEntity = new EntityIdf(typeof(EnVCSolution).Name, scheduleMng.Solution.AutoId);
-            source.RuleValue = AbsRule.Stop;
-            source.RuleSourceKind = RuleSourceKind.foggBlank;
+            source.RuleValue = AbsRule.Estop;
+            source.RuleSourceKind = RuleSourceKind.RuleByDblLsnStartTime;
             result = source;
             return result;
         }

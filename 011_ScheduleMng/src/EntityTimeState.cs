@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
 using TorsaRen.Extend;
-using CalnoVia.MINEREX.Resource;
-using CalnoVia.MINEREX.Data;
 using System.Runtime.CompilerServices;
-using CalnoVia.MINEREX.DataGateway;
-using CalnoVia.MINEREX.Control;
 using CalnoVia.MINEREX.Model;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using CalnoVia.MINEREX5.VcBLL;
 using CalnoVia.MINEREX.Model;
 
 /// <summary>

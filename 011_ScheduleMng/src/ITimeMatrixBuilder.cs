@@ -1,5 +1,3 @@
-using CalnoVia.Prideto.Data;
-using CalnoVia.Prideto;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX5.ScheduleMng;
 

@@ -7,6 +7,10 @@ using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX5.ScheduleMng;
 using TorsaRen.Extend;
 
+namespace CalnoVia.MINEREX5.ScheduleMng
+{
+using StringTable;
+
 [DefaultMember("Item")]
 internal class ScheduleActView
 {
@@ -131,7 +135,7 @@ internal class ScheduleActView
 				// Clones the act as the base view sees it and moves the copy to its target time,
 				// so the base timetable is never changed. Adding the same act id twice throws, so
 				// each act may appear only once per operation.
-				EnVCLessonAct enVCLessonAct = ((this.GetParent() != null) ? this.GetParent().GetAct(item.Act.AutoId) : this.GetRootScheduleMng().AtEditSchedule.method_0()[item.Act.AutoId]).Clone();
+				EnVCLessonAct enVCLessonAct = ((this.GetParent() != null) ? this.GetParent().GetAct(item.Act.AutoId) : this.GetRootScheduleMng().AtEditSchedule.GetLessonActs()[item.Act.AutoId]).Clone();
 				enVCLessonAct.TimeValue = item.To.Value;
 				this.GetChangedActs().Add(item.Act.AutoId, enVCLessonAct);
 				list.Add(new DtOperationItem{ Act = enVCLessonAct, From = item.From, To = item.To});
@@ -217,7 +221,7 @@ internal class ScheduleActView
 		}
 		if (this.GetParent() == null)
 		{
-			return this.GetRootScheduleMng().AtEditSchedule.method_0()[actId];
+			return this.GetRootScheduleMng().AtEditSchedule.GetLessonActs()[actId];
 		}
 		return this.GetParent().GetAct(actId);
 	}
@@ -241,7 +245,7 @@ internal class ScheduleActView
 		}
 		if (this.GetParent() == null)
 		{
-			return this.GetRootScheduleMng().AtEditSchedule.method_4()[squadId][slot];
+			return this.GetRootScheduleMng().AtEditSchedule.GetMatrices()[squadId][slot];
 		}
 		return this.GetParent().GetActAtSlot(squadId, slot);
 	}
@@ -265,7 +269,7 @@ internal class ScheduleActView
 		}
 		else
 		{
-			foreach (EnVCLessonAct act in this.GetRootScheduleMng().AtEditSchedule.method_0().Values)
+			foreach (EnVCLessonAct act in this.GetRootScheduleMng().AtEditSchedule.GetLessonActs().Values)
 			{
 				if (this.GetChangedActs() != null && this.GetChangedActs().ContainsKey(act.AutoId))
 				{
@@ -283,7 +287,7 @@ internal class ScheduleActView
 	internal IEnumerable<EnVCLessonAct> EnumerateActsInSlot(int slot)
 	{
 		RBTreeSet20<long> seenActIds = new RBTreeSet20<long>();
-		foreach (long squadId in this.GetRootScheduleMng().AtEditSchedule.method_4().Keys)
+		foreach (long squadId in this.GetRootScheduleMng().AtEditSchedule.GetMatrices().Keys)
 		{
 			EnVCLessonAct act = this.GetActAtSlot(squadId, slot);
 			if (act != null && !seenActIds.Contains(act.AutoId))
@@ -293,4 +297,5 @@ internal class ScheduleActView
 			}
 		}
 	}
+}
 }

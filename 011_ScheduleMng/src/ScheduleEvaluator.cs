@@ -5,7 +5,6 @@ using TorsaRen;
 using TorsaRen.Extend;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Resource;
 using CalnoVia.MINEREX5.ScheduleMng;
 
 internal class ScheduleEvaluator : ITimeMatrixBuilder
@@ -61,7 +60,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
                         if (squadSchedule.GetIsLocked() || squadSchedule.IsLocked() || squadSchedule.CanSwapLessons())
                         {
                             // 这个教学中的所有课时
-                            LessonBundle bundle = ScheduleMng().LessonData.method_0()[lessonId];
+                            LessonBundle bundle = ScheduleMng().LessonData.GetBundles()[lessonId];
                             // 计算每天的课时数量
                             LessonsNum[] counts = CountLessonsPerDay(bundle);
                             // Counts are keyed by lesson id, so a lesson that shows up in several
@@ -121,7 +120,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
                 if (!countedLessonIds.Contains(lesson.AutoId))
                 {
                     // 获得当前教学中的所有课时
-                    LessonBundle bundle = ScheduleMng().LessonData.method_0()[lesson.AutoId];
+                    LessonBundle bundle = ScheduleMng().LessonData.GetBundles()[lesson.AutoId];
                     // 统计课时个数
                     LessonsNum[] counts = CountLessonsPerDay(bundle);
                     // Add the rest of the group's lessons. Lessons already counted in the first
@@ -308,7 +307,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
         foreach (EnVCLessonAct act in bundle.GetLessonActs())
         {
             // 取得当前编辑中的教学课时
-            EnVCLessonAct currentAct = ScheduleMng().AtEditSchedule.method_0()[act.AutoId];
+            EnVCLessonAct currentAct = ScheduleMng().AtEditSchedule.GetLessonActs()[act.AutoId];
             // 如果教学课时已安排时间点
             if (currentAct.TimeValue != 0)
             {
@@ -441,7 +440,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
             if (squadSchedule.GetIsLocked() || squadSchedule.IsLocked() || squadSchedule.CanSwapLessons())
             {
                 // 班级规则当前的课程中的所有教学课时
-                LessonBundle bundle = ScheduleMng().LessonData.method_0()[squadSchedule.GetLesson().AutoId];
+                LessonBundle bundle = ScheduleMng().LessonData.GetBundles()[squadSchedule.GetLesson().AutoId];
                 // 统计班级规则的课时数量
                 LessonsNum[] counts = new LessonsNum[30];
                 // This repeats the counting in CountLessonsPerDay. Unplaced acts (TimeValue 0) are
@@ -449,7 +448,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
                 foreach (EnVCLessonAct act in bundle.GetLessonActs())
                 {
                     // 取得当前编辑中的教学课时
-                    EnVCLessonAct currentAct = ScheduleMng().AtEditSchedule.method_0()[act.AutoId];
+                    EnVCLessonAct currentAct = ScheduleMng().AtEditSchedule.GetLessonActs()[act.AutoId];
                     // 如果这个教学课时已安排时间点
                     if (currentAct.TimeValue != 0)
                     {
@@ -521,7 +520,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
             {
                 // Each group lesson adds its bundle. Acts from all of these bundles can be
                 // flagged.
-                bundles.Add(ScheduleMng().LessonData.method_0()[lesson.AutoId]);
+                bundles.Add(ScheduleMng().LessonData.GetBundles()[lesson.AutoId]);
             }
             // 处理关联班级的错误和警告
             // 如果这条规则是间隔规则
@@ -577,7 +576,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
             {
                 foreach (EnVCLessonAct act in bundle.GetLessonActs())
                 {
-                    EnVCLessonAct currentAct = ScheduleMng().AtEditSchedule.method_0()[act.AutoId];
+                    EnVCLessonAct currentAct = ScheduleMng().AtEditSchedule.GetLessonActs()[act.AutoId];
                     // Only placed acts on the worst day are reported. Their Level is the excess on
                     // that day.
                     if (currentAct.TimeValue > 0 && currentAct.Time.Day == worstDay)
@@ -585,7 +584,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
                         items.Add(new DtFailedAndWarnItem()
                         {
                             Act = currentAct,
-                            Cause = FailedAndWarnCause.班级道德规范警告,
+                            Cause = FailedAndWarnCause.Warn4Bumpy,
                             Level = matcher.Target
                         });
                         if (firstOnly)
@@ -614,13 +613,13 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
                     {
                         foreach (EnVCLessonAct act in bundle.GetLessonActs())
                         {
-                            EnVCLessonAct currentAct = ScheduleMng().AtEditSchedule.method_0()[act.AutoId];
+                            EnVCLessonAct currentAct = ScheduleMng().AtEditSchedule.GetLessonActs()[act.AutoId];
                             if (currentAct.TimeValue > 0 && currentAct.Time.Day == day)
                             {
                                 items.Add(new DtFailedAndWarnItem()
                                 {
                                     Act = currentAct,
-                                    Cause = FailedAndWarnCause.班级道德规范警告,
+                                    Cause = FailedAndWarnCause.Warn4Bumpy,
                                     Level = maxShortage
                                 });
                                 if (firstOnly)
@@ -667,7 +666,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
                         // 枚举这个课程中的课时
                         foreach (EnVCLessonAct enVCLessonAct in bundle.GetLessonActs())
                         {
-                            EnVCLessonAct currentAct = ScheduleMng().AtEditSchedule.method_0()[enVCLessonAct.AutoId];
+                            EnVCLessonAct currentAct = ScheduleMng().AtEditSchedule.GetLessonActs()[enVCLessonAct.AutoId];
                             if (currentAct.TimeValue > 0)
                             {
                                 // 只计算当前天和当前天的前一个有课时的天上的课时
@@ -676,7 +675,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
                                     DtFailedAndWarnItem warningItem = new DtFailedAndWarnItem()
                                     {
                                         Act = currentAct,
-                                        Cause = FailedAndWarnCause.班级道德规范警告
+                                        Cause = FailedAndWarnCause.Warn4Bumpy
                                     };
                                     // 一天有两次课时按次数计级别，否则按间隔差值计级别
                                     warningItem.Level = (times > 1) ? times - 1 : minInterval - gap;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX5.ScheduleMng;
-using TorsaRen.Base;
-using TorsaRen.Threading;
 using TorsaRen.Extend;
 
 internal class LessonConflictChecker
@@ -37,7 +35,7 @@ internal class LessonConflictChecker
         if (thisAct.TimeValue == 0)
             return null;
         SortedDictionary<EntityIdf_Exclusive, int> dictionary = new SortedDictionary<EntityIdf_Exclusive, int>();
-        LessonBundle bundle = this.scheduleMng.LessonData.GetLessonBundles()[thisAct.LessonId];
+        LessonBundle bundle = this.scheduleMng.LessonData.GetBundles()[thisAct.LessonId];
         foreach (EntityIdf_Exclusive exclusive in bundle.Getentityexclusives())
         {
             dictionary.Add(exclusive, 0);
@@ -85,9 +83,9 @@ internal class LessonConflictChecker
                         {
                             AtTime = time,
                             AtEntity = pair.Key,
-                            RuleValue = AbsRule.ToManyRelyOn
+                            RuleValue = AbsRule.Estop
                         };
-                        source.FailedAndWarnCause = (pair.Key.EntityTypeName == typeof(EnVCClassroom).Name) ? FailedAndWarnCause.ClassroomHasLesson : FailedAndWarnCause.ResourceHasLesson;
+                        source.FailedAndWarnCause = (pair.Key.EntityTypeName == typeof(EnVCClassroom).Name) ? FailedAndWarnCause.ClashByClassroom : FailedAndWarnCause.ClashByResource;
                         return source;
                     }
                     // Keeps the first advisory entity found, but the cause below is rewritten by
@@ -98,9 +96,9 @@ internal class LessonConflictChecker
                         {
                             AtTime = time,
                             AtEntity = pair.Key,
-                            RuleValue = AbsRule.Advise
+                            RuleValue = AbsRule.Ill
                         };
-                    source.FailedAndWarnCause = (pair.Key.EntityTypeName == typeof(EnVCClassroom).Name) ? FailedAndWarnCause.ClassroomIsFull : FailedAndWarnCause.ResourceIsFull;
+                    source.FailedAndWarnCause = (pair.Key.EntityTypeName == typeof(EnVCClassroom).Name) ? FailedAndWarnCause.OverflowByClassroom : FailedAndWarnCause.OverflowByResource;
                 }
                 continue;
             }
@@ -110,15 +108,15 @@ internal class LessonConflictChecker
                 {
                     AtTime = time,
                     AtEntity = pair.Key,
-                    RuleValue = AbsRule.ToManyRelyOn
+                    RuleValue = AbsRule.Estop
                 };
                 if (pair.Key.EntityTypeName == typeof(EnVCTeacher).Name)
                 {
-                    source.FailedAndWarnCause = FailedAndWarnCause.TeacherHasLesson;
+                    source.FailedAndWarnCause = FailedAndWarnCause.ClashByTeacher;
                 }
                 else if (pair.Key.EntityTypeName == typeof(EnVCClassroom).Name)
                 {
-                    source.FailedAndWarnCause = FailedAndWarnCause.ClassroomHasLesson;
+                    source.FailedAndWarnCause = FailedAndWarnCause.ClashByClassroom;
                 }
                 else
                 {
@@ -128,7 +126,7 @@ internal class LessonConflictChecker
                     {
                         throw new Exception(StringResource.Get("Class11.Code1"));
                     }
-                    source.FailedAndWarnCause = FailedAndWarnCause.ResourceHasLesson;
+                    source.FailedAndWarnCause = FailedAndWarnCause.ClashByResource;
                 }
                 return source;
             }
@@ -148,7 +146,7 @@ internal class LessonConflictChecker
             return null;
         }
         SortedDictionary<EntityIdf_Exclusive, int> dictionary = new SortedDictionary<EntityIdf_Exclusive, int>();
-        LessonBundle bundle = this.scheduleMng.LessonData.GetLessonBundles()[thisAct.LessonId];
+        LessonBundle bundle = this.scheduleMng.LessonData.GetBundles()[thisAct.LessonId];
         foreach (EntityIdf_Exclusive exclusive in bundle.Getentityexclusives())
         {
             dictionary.Add(exclusive, 0);
@@ -210,8 +208,8 @@ internal class LessonConflictChecker
                     // capacity is an error.
                     if (pair.Key.CountIsReference)
                     {
-                        source.FailedAndWarnCause = (pair.Key.EntityTypeName == typeof(EnVCClassroom).Name) ? FailedAndWarnCause.ClassroomIsFull : FailedAndWarnCause.ResourceIsFull;
-                        source.RuleValue = AbsRule.Advise;
+                        source.FailedAndWarnCause = (pair.Key.EntityTypeName == typeof(EnVCClassroom).Name) ? FailedAndWarnCause.OverflowByClassroom : FailedAndWarnCause.OverflowByResource;
+                        source.RuleValue = AbsRule.Ill;
                         if (Warns == null)
                         {
                             Warns = new List<DtActRuleSource>();
@@ -220,8 +218,8 @@ internal class LessonConflictChecker
                     }
                     else
                     {
-                        source.FailedAndWarnCause = (pair.Key.EntityTypeName == typeof(EnVCClassroom).Name) ? FailedAndWarnCause.ClassroomHasLesson : FailedAndWarnCause.ResourceHasLesson;
-                        source.RuleValue = AbsRule.ToManyRelyOn;
+                        source.FailedAndWarnCause = (pair.Key.EntityTypeName == typeof(EnVCClassroom).Name) ? FailedAndWarnCause.ClashByClassroom : FailedAndWarnCause.ClashByResource;
+                        source.RuleValue = AbsRule.Estop;
                         if (Errors == null)
                         {
                             Errors = new List<DtActRuleSource>();
@@ -237,15 +235,15 @@ internal class LessonConflictChecker
                 {
                     AtTime = time,
                     AtEntity = pair.Key,
-                    RuleValue = AbsRule.ToManyRelyOn
+                    RuleValue = AbsRule.Estop
                 };
                 if (pair.Key.EntityTypeName == typeof(EnVCTeacher).Name)
                 {
-                    source2.FailedAndWarnCause = FailedAndWarnCause.TeacherHasLesson;
+                    source2.FailedAndWarnCause = FailedAndWarnCause.ClashByTeacher;
                 }
                 else if (pair.Key.EntityTypeName == typeof(EnVCClassroom).Name)
                 {
-                    source2.FailedAndWarnCause = FailedAndWarnCause.ClassroomHasLesson;
+                    source2.FailedAndWarnCause = FailedAndWarnCause.ClashByClassroom;
                 }
                 else
                 {
@@ -253,7 +251,7 @@ internal class LessonConflictChecker
                     {
                         throw new Exception(StringResource.Get("Class11.Code1"));
                     }
-                    source2.FailedAndWarnCause = FailedAndWarnCause.ResourceHasLesson;
+                    source2.FailedAndWarnCause = FailedAndWarnCause.ClashByResource;
                 }
                 if (Errors == null)
                 {
@@ -272,7 +270,7 @@ internal class LessonConflictChecker
     {
         foreach (EnVCLessonAct act in this.GetActView().EnumerateActsInSlot(time.Value))
         {
-            LessonBundle bundle = this.scheduleMng.LessonData.GetLessonBundles()[act.LessonId];
+            LessonBundle bundle = this.scheduleMng.LessonData.GetBundles()[act.LessonId];
             foreach (EntityIdf_Exclusive exclusive in bundle.Getentityexclusives())
             {
                 // Only entities the lesson under test uses are counted; other acts in the slot
@@ -285,7 +283,7 @@ internal class LessonConflictChecker
                     // one room give a count of 6.
                     if (exclusive.IsShare)
                     {
-                        if (bundle.GetLesson().CombinedKind == LessonCombinedKind.SquadLesson)
+                        if (bundle.GetLesson().CombinedKind == LessonCombinedKind.Assemblage)
                         {
                             num = bundle.GetLesson().SquadCount;
                         }
@@ -352,7 +350,7 @@ internal class SquadConflictFinder
             return null;
         }
         EnVCLessonAct squadActAtTime = this.GetActView().GetActAtTime(entityId, Time);
-        LessonBundle bundle = (squadActAtTime == null) ? null : this.scheduleMng.LessonData.GetLessonBundles()[squadActAtTime.LessonId];
+        LessonBundle bundle = (squadActAtTime == null) ? null : this.scheduleMng.LessonData.GetBundles()[squadActAtTime.LessonId];
         // bundle is read only when an act exists, so the null check must stay first in this
         // condition.
         if ((squadActAtTime == null) || (!bundle.Getentityexclusives().Any(e => (EntityIdf)e == manager)))
@@ -361,8 +359,8 @@ internal class SquadConflictFinder
             {
                 AtTime = Time,
                 AtEntity = squadEntity,
-                RuleSourceKind = RuleSourceKind.Accommodate_RuleEntityBusy,
-                RuleValue = AbsRule.ToManyRelyOn
+                RuleSourceKind = RuleSourceKind.RuleBySquadManagerFixed,
+                RuleValue = AbsRule.Estop
             };
             return source;
         }
@@ -397,15 +395,15 @@ internal class SquadConflictFinder
             if (this.scheduleMng.Solution.TimeIsEnabled(time, false))
             {
                 var squadActAtTime = this.GetActView().GetActAtTime(entityId, time);
-                var lesson = (squadActAtTime == null) ? null : this.scheduleMng.LessonData.GetLessonBundles()[squadActAtTime.LessonId];
+                var lesson = (squadActAtTime == null) ? null : this.scheduleMng.LessonData.GetBundles()[squadActAtTime.LessonId];
                 if ((squadActAtTime == null) || (!lesson.Getentityexclusives().Any(q => (EntityIdf)q == manager)))
                 {
                     var source = new DtActRuleSource
                     {
                         AtTime = time,
                         AtEntity = squadEntity,
-                        RuleSourceKind = RuleSourceKind.Accommodate_RuleEntityBusy,
-                        RuleValue = AbsRule.ToManyRelyOn
+                        RuleSourceKind = RuleSourceKind.RuleBySquadManagerFixed,
+                        RuleValue = AbsRule.Estop
                     };
                     if (warns == null)
                     {

@@ -104,7 +104,7 @@ class DtOperationPlanner
                 return null;
             }
 
-            var enK12LessonAct = m_ScheduleMngImpl.LessonData.GetLessons()[enVCLessonAct.LessonId];
+            var enK12LessonAct = m_ScheduleMngImpl.LessonData.GetBundles()[enVCLessonAct.LessonId];
 
             if (enK12LessonAct.GetCategory() != null && m_ScheduleMngImpl.AtEditSchedule.GetEntityIdfs().Contains(new EntityIdf(enK12LessonAct.GetCategory())))
             {//班级被禁用时,无法排调和空闲节次
@@ -169,11 +169,11 @@ class DtOperationPlanner
         SortedSet20<long> idSet = new SortedSet20<long>();//为防止循环操作时,处理到本对象,加前置条件
         idSet.Add(enVCLessonAct.AutoId);
 
-        LessonBundle enK12Lesson = m_ScheduleMngImpl.LessonData.GetLessons()[enVCLessonAct.LessonId];
+        LessonBundle enK12Lesson = m_ScheduleMngImpl.LessonData.GetBundles()[enVCLessonAct.LessonId];
         // Lessons with no combined kind set yet, or joined automatically, are checked against
         // Squad1Id only. Any other kind checks every squad, and all of them must accept the move.
-        if (enK12Lesson.GetLesson().CombinedKind == LessonCombinedKind.NotSetYet ||
-            enK12Lesson.GetLesson().CombinedKind == LessonCombinedKind.AutoJoin)
+        if (enK12Lesson.GetLesson().CombinedKind == LessonCombinedKind.Standard ||
+            enK12Lesson.GetLesson().CombinedKind == LessonCombinedKind.MultiResource)
         {
             bool canBeMove = enVCLessonAct.IsDblAct ?
                 TryMoveSquadTimeWithDbl(enVCLessonAct, vcTime, enK12Lesson.GetLesson().Squad1Id, idSet, operation.Details) :
@@ -236,16 +236,16 @@ class DtOperationPlanner
         //目标是空堂状态
         if (enVCLessonAct.TimeValue == 0)//被换至空闲时, 原班级必须为 不分节班级,否则return false
         {
-            LessonBundle enK12LessonDst = m_ScheduleMngImpl.LessonData.GetLessons()[enDestAct.LessonId];
+            LessonBundle enK12LessonDst = m_ScheduleMngImpl.LessonData.GetBundles()[enDestAct.LessonId];
 
             // Only an occupant whose combined kind is not yet set can be cleared this way.
-            if (enK12LessonDst.GetLesson().CombinedKind != LessonCombinedKind.NotSetYet)
+            if (enK12LessonDst.GetLesson().CombinedKind != LessonCombinedKind.Standard)
             {
                 return false;
             }
 
-            LessonBundle enK12Lesson = m_ScheduleMngImpl.LessonData.GetLessons()[enVCLessonAct.LessonId];
-            if (enK12Lesson.GetLesson().CombinedKind == LessonCombinedKind.NotSetYet)
+            LessonBundle enK12Lesson = m_ScheduleMngImpl.LessonData.GetBundles()[enVCLessonAct.LessonId];
+            if (enK12Lesson.GetLesson().CombinedKind == LessonCombinedKind.Standard)
             {//班级模式为不分节,return false;
                 return false;
             }
@@ -278,14 +278,14 @@ class DtOperationPlanner
         }
         else
         {
-            LessonBundle enK12LessonDst = m_ScheduleMngImpl.LessonData.GetLessons()[enDestAct.LessonId];
+            LessonBundle enK12LessonDst = m_ScheduleMngImpl.LessonData.GetBundles()[enDestAct.LessonId];
 
-            LessonBundle enK12Lesson = m_ScheduleMngImpl.LessonData.GetLessons()[enVCLessonAct.LessonId];
+            LessonBundle enK12Lesson = m_ScheduleMngImpl.LessonData.GetBundles()[enVCLessonAct.LessonId];
             // A combined occupant can swap only if every squad it covers is also covered by the
             // moved lesson. Otherwise the swap would pull in a squad that the moved lesson leaves
             // empty.
-            if (enK12LessonDst.GetLesson().CombinedKind != LessonCombinedKind.NotSetYet &&
-                enK12LessonDst.GetLesson().CombinedKind != LessonCombinedKind.AutoJoin)
+            if (enK12LessonDst.GetLesson().CombinedKind != LessonCombinedKind.Standard &&
+                enK12LessonDst.GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
             {
                 if (TelriRio.Any(enK12LessonDst.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12Lesson.GetLesson().EachSquadId(), q => q == p)))
                 {
@@ -397,11 +397,11 @@ class DtOperationPlanner
                 return false;
             }
 
-            LessonBundle enK12LessonDst_Pre = enDestAct_Pre == null ? null : m_ScheduleMngImpl.LessonData.GetLessons()[enDestAct_Pre.LessonId];
-            LessonBundle enK12LessonDst_Next = enDestAct_Next == null ? null : m_ScheduleMngImpl.LessonData.GetLessons()[enDestAct_Next.LessonId];
+            LessonBundle enK12LessonDst_Pre = enDestAct_Pre == null ? null : m_ScheduleMngImpl.LessonData.GetBundles()[enDestAct_Pre.LessonId];
+            LessonBundle enK12LessonDst_Next = enDestAct_Next == null ? null : m_ScheduleMngImpl.LessonData.GetBundles()[enDestAct_Next.LessonId];
 
-            if (enDestAct_Pre != null && enK12LessonDst_Pre.GetLesson().CombinedKind != LessonCombinedKind.NotSetYet ||
-                enDestAct_Next != null && enK12LessonDst_Next.GetLesson().CombinedKind != LessonCombinedKind.NotSetYet)
+            if (enDestAct_Pre != null && enK12LessonDst_Pre.GetLesson().CombinedKind != LessonCombinedKind.Standard ||
+                enDestAct_Next != null && enK12LessonDst_Next.GetLesson().CombinedKind != LessonCombinedKind.Standard)
             {
                 return false;
             }
@@ -464,9 +464,9 @@ class DtOperationPlanner
         }
 
 
-        LessonBundle enK12LessonDsts = m_ScheduleMngImpl.LessonData.GetLessons()[enVCLessonAct.LessonId];
-        LessonBundle enK12LessonDst_Pre2 = enDestAct_Pre == null ? null : m_ScheduleMngImpl.LessonData.GetLessons()[enDestAct_Pre.LessonId];
-        LessonBundle enK12LessonDst_Next2 = enDestAct_Next == null ? null : m_ScheduleMngImpl.LessonData.GetLessons()[enDestAct_Next.LessonId];
+        LessonBundle enK12LessonDsts = m_ScheduleMngImpl.LessonData.GetBundles()[enVCLessonAct.LessonId];
+        LessonBundle enK12LessonDst_Pre2 = enDestAct_Pre == null ? null : m_ScheduleMngImpl.LessonData.GetBundles()[enDestAct_Pre.LessonId];
+        LessonBundle enK12LessonDst_Next2 = enDestAct_Next == null ? null : m_ScheduleMngImpl.LessonData.GetBundles()[enDestAct_Next.LessonId];
 
         if (enDestAct_Pre != null)
         {
@@ -505,8 +505,8 @@ class DtOperationPlanner
         // session at 4 to 2.
         if (vcTime == enVCLessonAct.Time.GetNext())//move up
         {
-            if (enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.NotSetYet &&
-                enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.AutoJoin)
+            if (enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.Standard &&
+                enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
             {
                 if (TelriRio.Any(enK12LessonDst_Next2.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
                 {
@@ -531,8 +531,8 @@ class DtOperationPlanner
         }
         else if (vcTime == enVCLessonAct.Time.GetPrevious())//move down
         {
-            if (enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.NotSetYet &&
-                enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.AutoJoin)
+            if (enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.Standard &&
+                enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
             {
                 if (TelriRio.Any(enK12LessonDst_Pre2.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
                 {
@@ -557,8 +557,8 @@ class DtOperationPlanner
         }
         else if (enDestAct_Pre != null && enDestAct_Next != null && enDestAct_Pre == enDestAct_Next)
         {
-            if (enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.NotSetYet &&
-                enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.AutoJoin)
+            if (enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.Standard &&
+                enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
             {
                 if (TelriRio.Any(enK12LessonDst_Pre2.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
                 {
@@ -583,8 +583,8 @@ class DtOperationPlanner
         }
         else//移动至的两个课位都不是被移动者
         {
-            if (enDestAct_Pre != null && enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.NotSetYet &&
-                enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.AutoJoin)
+            if (enDestAct_Pre != null && enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.Standard &&
+                enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
             {
                 if (TelriRio.Any(enK12LessonDst_Pre2.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
                 {
@@ -592,7 +592,7 @@ class DtOperationPlanner
                 }
             }
 
-            if (enDestAct_Next != null && enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.NotSetYet)
+            if (enDestAct_Next != null && enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.Standard)
             {
                 if (TelriRio.Any(enK12LessonDst_Next2.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
                 {
@@ -638,18 +638,5 @@ class DtOperationPlanner
         public VcTime Time;
         public CountdownEvent Completion;
         public VcTimeMatrix<DtOperation> Results;
-    }
-}
-
-struct LessonsNum
-{
-    public int AllActTimes;
-    public int SglActNum;
-    public int DblActNum;
-
-    public override string ToString()
-    {
-        // For example, 5 total with 3 single and 1 double renders as "5(单3/双1)".
-        return AllActTimes.ToString() + "(单" + SglActNum + "/双" + DblActNum + ")";
     }
 }

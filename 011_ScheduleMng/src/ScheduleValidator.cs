@@ -40,7 +40,7 @@ internal class ScheduleValidator {
             if (act.IsPreSchedule || act.IsLocked) problems.Add("空锁" + act);
         } else {
             if (!scheduleMng.Solution.TimeIsEnabled(act.Time, act.IsDblAct)) problems.Add("抵触" + act);
-            LessonBundle bundle = scheduleMng.LessonData.method_0()[act.LessonId];
+            LessonBundle bundle = scheduleMng.LessonData.GetBundles()[act.LessonId];
             foreach (long squadId in bundle.GetLesson().EachSquadId()) {
                 EnVCLessonAct slotAct = GetActView().GetActAtTime(squadId, act.Time);
                 if (slotAct == null) problems.Add("空段" + act); else {

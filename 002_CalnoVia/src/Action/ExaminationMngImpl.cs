@@ -6,7 +6,6 @@ using CalnoVia.MINEREX.BizLogic;
 using Data.Exam;
 using TorsaRen.Extend;
 using TorsaRen.Framework.ORM;
-using TorsaRen.Framework.ORM.Atrribute;
 
 namespace Action
 {

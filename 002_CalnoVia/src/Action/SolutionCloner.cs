@@ -2,7 +2,6 @@ using TorsaRen.Extend;
 using TorsaRen.Framework.Criterion;
 using TorsaRen.Framework.ORM;
 using System.Collections.Generic;
-using System.Linq;
 
 using CalnoVia.MINEREX.Model;
 using Data;
@@ -72,9 +71,9 @@ namespace Action
 
             WhereList whereList;
             whereList = new WhereList();
-            whereList.Add(new WhereNodeInt(KTColumn.SolutionId, oldSolution.AutoId));
+            whereList.Add(new WhereNodeInt(EnVCSolution.FSolutionId, oldSolution.AutoId));
             //克隆参数
-            List<EnVCSolutionCfg> solutionCfgs = DbHelper.Query<EnVCSolutionCfg>(whereList);
+            IList<EnVCSolutionCfg> solutionCfgs = DbHelper.Query<EnVCSolutionCfg>(whereList);
             // Config rows only point at the solution, so they are not mapped.
             foreach(EnVCSolutionCfg item in solutionCfgs)
             {
@@ -107,7 +106,7 @@ namespace Action
         {
             WhereList whereList;
             whereList = new WhereList();
-            whereList.Add(new WhereNodeInt(KTColumn.SolutionId, oldSolution.AutoId));
+            whereList.Add(new WhereNodeInt(EnVCSolution.FSolutionId, oldSolution.AutoId));
 
             #region 考试数据部分
 
@@ -271,7 +270,7 @@ namespace Action
 
             WhereList whereList;
             whereList = new WhereList();
-            whereList.Add(new WhereNodeInt(KTColumn.SolutionId, oldSolution.AutoId));
+            whereList.Add(new WhereNodeInt(EnVCSolution.FSolutionId, oldSolution.AutoId));
             //克隆同步规则
             foreach (EnVCGroupOfLsnSeries item in DbHelper.Query<EnVCGroupOfLsnSeries>(whereList))
             {
@@ -419,7 +418,7 @@ namespace Action
         {
             WhereList whereList;
             whereList = new WhereList();
-            whereList.Add(new WhereNodeInt(KTColumn.SolutionId, oldSolution.AutoId));
+            whereList.Add(new WhereNodeInt(EnVCSolution.FSolutionId, oldSolution.AutoId));
 
             //克隆课时类别
             foreach (EnVCLessonCategory item in DbHelper.Query<EnVCLessonCategory>(whereList))
@@ -839,7 +838,7 @@ namespace Action
         {
             WhereList whereList;
             whereList = new WhereList();
-            whereList.Add(new WhereNodeInt(KTColumn.SolutionId, oldSolution.AutoId));
+            whereList.Add(new WhereNodeInt(EnVCSolution.FSolutionId, oldSolution.AutoId));
 
             //克隆年级
             foreach (EnVCGrade item in DbHelper.Query<EnVCGrade>(whereList))
@@ -866,7 +865,7 @@ namespace Action
             }
 
             //克隆旧课程 旧 存储为负数
-            foreach (EnVCSubject item in DbHelper.Query<EnVCSubject>())
+            foreach (EnVCSubject item in DbHelper.Query<EnVCSubject>(null))
             {
                 // Subjects and teachers are not copied. They are read without a solution filter
                 // and mapped to their own ids. References to them keep the same value, and the old
@@ -875,7 +874,7 @@ namespace Action
                 Maps.Add(oldCalnoVia_MINEREX_Model_EntityIdf, item.AutoId);
             }
             //克隆旧老师 旧 存储为负数
-            foreach (EnVCTeacher item in DbHelper.Query<EnVCTeacher>())
+            foreach (EnVCTeacher item in DbHelper.Query<EnVCTeacher>(null))
             {
                 EntityIdf oldCalnoVia_MINEREX_Model_EntityIdf = new EntityIdf(item);
                 Maps.Add(oldCalnoVia_MINEREX_Model_EntityIdf, item.AutoId);

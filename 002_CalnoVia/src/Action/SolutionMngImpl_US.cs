@@ -6,6 +6,7 @@ using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using Data;
 using TorsaRen.Framework.Criterion;
+using TorsaRen.Action.Biz;
 
 namespace Action
 {
@@ -80,8 +81,8 @@ namespace Action
             // A missing plan makes solution null, and the comparison below then throws.
             EnVCSolution solution = ThisModule.DbHelper.Get<EnVCSolution>(value.AutoId);
 
-            // A change in recycle mode, active days or section sizes triggers method_10 after the
-            // save.
+            // A change in recycle mode, active days or section sizes triggers
+            // ArchiveSolutionLessons after the save.
             bool _flag = (solution.RecycleMode != value.RecycleMode) ||
                         (solution.ActiveDayArrRv != value.ActiveDayArrRv) ||
                         (solution.SectionSizeArrRv != value.SectionSizeArrRv);
@@ -105,7 +106,7 @@ namespace Action
 
             ThisModule.Business.Update<EnVCSolution>(solution);
 
-            if (_flag) ThisModule.LessonMng.method_10(solution);
+            if (_flag) ThisModule.LessonMng.ArchiveSolutionLessons(solution);
             return new KeyText<bool>(true);
         }
 

@@ -55,9 +55,9 @@ namespace Action
                         str.Append("" + pi.Name);
                         str.Append(">");
 
-                        // Enum values go through Get() rather than the default ToString().
+                        // Enum values are written as their number rather than the default ToString().
                         if (pi.PropertyType.IsEnum)
-                            str.Append((pi.GetValue(v, null)).Get());
+                            str.Append(Convert.ToInt64(pi.GetValue(v, null)));
                         else
                             str.Append(pi.GetValue(v, null));
 

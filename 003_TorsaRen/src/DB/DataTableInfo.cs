@@ -29,7 +29,7 @@ namespace TorsaRen.DB
         /// <summary>
         /// 表頭列信息字符串
         /// </summary>
-        public string ColumnInfoString { get { return ColumnInfoList.Join("_", x => x.ClmIdx + ":" + x.DataType + ":" + x.ColumnName + "(" + x.ValueCountByEnabled); } }
+        public string ColumnInfoString { get { return "_".Join(ColumnInfoList, x => x.ClmIdx + ":" + x.DataType + ":" + x.ColumnName + "(" + x.ValueCountByEnabled); } }
 
         /// <summary>
         /// 類 構造函數

@@ -25,7 +25,7 @@ namespace TorsaRen.DB
 
         int OpenCount;
 
-        public DbConnProviderImpl_MSAccessOleDB(string connStr,int maxOpenCount)
+        public DbConnProviderImpl_MSAccessOleDB(string connStr,int maxOpenCount = 1)
         {
             Conn = new OleDb.OleDbConnection(connStr);
             MaxOpenCount = maxOpenCount;

@@ -6,9 +6,7 @@ namespace TorsaRen.DB
     {
         public DbKind Kind
         {
-            // This dialect reports itself as SQL Server, and its type names below match SQL Server
-            // names.
-            get { return DbKind.MicrosoftSqlServer; }
+            get { return DbKind.MySQL; }
         }
 
         public string ParaPrefix
@@ -34,15 +32,15 @@ namespace TorsaRen.DB
             else if (pt == typeof(DateTime))
                 return "DATETIME";
             else if (pt == typeof(decimal))
-                return "DECIMAL";
+                return "DECIMAL(38,18)";
             else if (pt == typeof(Double))
-                return "DECIMAL";
+                return "DECIMAL(38,18)";
             else if (pt == typeof(bool))
                 return "BIT";
             else if (pt == typeof(Guid))
-                return "UNIQUEIDENTIFIER";
+                return "CHAR(36)";
             else if (pt == typeof(Byte[]))
-                return "IMAGE";
+                return "LONGBLOB";
             // Any type not matched above gives null.
             return null;
         }

@@ -111,7 +111,7 @@ namespace TorsaRen.Excel
                 // decides the column.
                 foreach (var provider in providers)
                 {
-                    foreach (var attribute in info.GetCustomAttributes(true))
+                    foreach (Attribute attribute in info.GetCustomAttributes(true))
                     {
                         attr = provider.Provide(info, attribute);
                         if (attr != null)

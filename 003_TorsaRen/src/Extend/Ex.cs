@@ -22,7 +22,7 @@ namespace TorsaRen.Extend {
 
         //返回Null。不会出错
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String ToStr(Object obj) {
+        public static String ToStr(this Object obj) {
 
             if (obj == null) return null;
             else return obj.ToString();
@@ -40,7 +40,7 @@ namespace TorsaRen.Extend {
         //类型不明确会出错
         //强制把对象类型转换为指定的类型。若转换失败，则抛出异常
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static T To<T>(Object obj) where T : class {
+        public static T To<T>(this Object obj) where T : class {
             if (obj == null) {
                 return null;
             }
@@ -54,7 +54,7 @@ namespace TorsaRen.Extend {
         /// 是否默认值。
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Boolean IsDefault(Object obj) {
+        public static Boolean IsDefault(this Object obj) {
 
             if (obj == null) return true;
 

@@ -10,7 +10,7 @@ namespace TorsaRen.Extend
     public static class ExBuildListWithHexChar
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetHexStr(IList<bool> value)
+        public static string GetHexStr(this IList<bool> value)
         {
             StringBuilder sb = new StringBuilder();
             foreach (var item in value)
@@ -18,7 +18,7 @@ namespace TorsaRen.Extend
             return sb.ToString();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetHexStr(IList<char> value)
+        public static string GetHexStr(this IList<char> value)
         {
             StringBuilder sb = new StringBuilder();
             foreach (var item in value)
@@ -26,7 +26,7 @@ namespace TorsaRen.Extend
             return sb.ToString();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetHexStr(IList<double> value)
+        public static string GetHexStr(this IList<double> value)
         {
             StringBuilder sb = new StringBuilder();
             foreach (var item in value)
@@ -34,7 +34,7 @@ namespace TorsaRen.Extend
             return sb.ToString();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetHexStr(IList<float> value)
+        public static string GetHexStr(this IList<float> value)
         {
             StringBuilder sb = new StringBuilder();
             foreach (var item in value)
@@ -42,7 +42,7 @@ namespace TorsaRen.Extend
             return sb.ToString();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetHexStr(IList<short> value)
+        public static string GetHexStr(this IList<short> value)
         {
             StringBuilder sb = new StringBuilder();
             foreach (var item in value)
@@ -50,7 +50,7 @@ namespace TorsaRen.Extend
             return sb.ToString();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetHexStr(IList<int> value)
+        public static string GetHexStr(this IList<int> value)
         {
             StringBuilder sb = new StringBuilder();
             foreach (var item in value)
@@ -58,7 +58,7 @@ namespace TorsaRen.Extend
             return sb.ToString();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetHexStr(IList<long> value)
+        public static string GetHexStr(this IList<long> value)
         {
             StringBuilder sb = new StringBuilder();
             foreach (var item in value)
@@ -66,7 +66,7 @@ namespace TorsaRen.Extend
             return sb.ToString();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetHexStr(IList<ushort> value)
+        public static string GetHexStr(this IList<ushort> value)
         {
             StringBuilder sb = new StringBuilder();
             foreach (var item in value)
@@ -74,7 +74,7 @@ namespace TorsaRen.Extend
             return sb.ToString();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetHexStr(IList<uint> value)
+        public static string GetHexStr(this IList<uint> value)
         {
             StringBuilder sb = new StringBuilder();
             foreach (var item in value)
@@ -82,7 +82,7 @@ namespace TorsaRen.Extend
             return sb.ToString();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetHexStr(IList<ulong> value)
+        public static string GetHexStr(this IList<ulong> value)
         {
             StringBuilder sb = new StringBuilder();
             foreach (var item in value)

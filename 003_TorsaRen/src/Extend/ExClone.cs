@@ -82,7 +82,7 @@ namespace TorsaRen.Extend
         /// T继承或者 兼容 S可以，指定排除哪些字段.只能复制类型相同的属性,可以写入set，可以读取get.
         /// 只复制公开属性,如果对象引用，不会深层复制
         /// </summary>
-        public static void CopyProperty<S, T>(S s, T t, params string[] excepts)
+        public static void CopyProperty<S, T>(this S s, T t, params string[] excepts)
             where S : class
             where T : class
         {
@@ -114,7 +114,7 @@ namespace TorsaRen.Extend
         /// <summary>
         /// 比较T的值是否等于S的值,类型要兼容, 如果s和t为null，则返回true,会逐个比较，容易出错,不支持嵌套比较
         /// </summary>
-        public static bool CompProperty<S, T>(S s, T t, params string[] excepts)
+        public static bool CompProperty<S, T>(this S s, T t, params string[] excepts)
             where S : class
             where T : class
         {

@@ -12,7 +12,7 @@ namespace TorsaRen.Extend
         /// 由任意的Control返回该Control 所属的Form
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Form GetControlParentForm(Control ctl)
+        public static Form GetControlParentForm(this Control ctl)
         {
             // Walks up the parent chain; returns null for a null control or one not placed on a
             // form.
@@ -24,7 +24,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Control GetTopControl(Control ctl)
+        public static Control GetTopControl(this Control ctl)
         {
             // Throws on null; returns the control itself when it has no parent.
             while (ctl.Parent != null)
@@ -45,7 +45,7 @@ namespace TorsaRen.Extend
         /// 获取鼠标所在当前窗体的最顶层控件
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Control GetTopBrotherCtlAtPoint(Control ctl)
+        public static Control GetTopBrotherCtlAtPoint(this Control ctl)
         {
             Form form = ExControl.GetControlParentForm(ctl);
             if (form == null) return null;
@@ -75,14 +75,14 @@ namespace TorsaRen.Extend
             ExWinFm.ControlClick(ctl);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void TryAdd(Control parent, Control child)
+        public static void TryAdd(this Control parent, Control child)
         {
             // Adding only when absent keeps the control from being added a second time.
             if (parent.Controls.IndexOf(child) < 0)
                 parent.Controls.Add(child);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void TryRemove(Control parent, Control child)
+        public static void TryRemove(this Control parent, Control child)
         {
             if (parent.Controls.IndexOf(child) >= 0)
                 parent.Controls.Remove(child);

@@ -49,7 +49,7 @@ namespace TorsaRen.Extend
         /// 跳到下一个TabIndex的控件处，
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void ToNextTab(Control sender, bool atForm)
+        public static void ToNextTab(this Control sender, bool atForm)
         {
             // Collects the candidate controls first, then picks the target in a single pass.
             List<Control> lstControls = new List<Control>();

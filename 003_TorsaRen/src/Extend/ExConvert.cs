@@ -10,7 +10,7 @@ namespace TorsaRen.Extend
     {
         #region Boolean Type
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool TryToBoolean(string value, bool defValue)
+        public static bool TryToBoolean(this string value, bool defValue)
         {
             bool v;
             // bool.TryParse accepts "True" or "false" in any case, with surrounding spaces. It
@@ -23,7 +23,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool TryToBoolean(string value, IFormatProvider provider, bool defValue)
+        public static bool TryToBoolean(this string value, IFormatProvider provider, bool defValue)
         {
             bool v;
             if (bool.TryParse(value, out v))
@@ -34,7 +34,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool TryToBoolean(object value, bool defValue)
+        public static bool TryToBoolean(this object value, bool defValue)
         {
             if (value == null) return defValue;
             bool v;
@@ -90,7 +90,7 @@ namespace TorsaRen.Extend
 
         #region DateTime Type
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static DateTime TryToDateTime(string value, DateTime defValue)
+        public static DateTime TryToDateTime(this string value, DateTime defValue)
         {
             DateTime v;
             // Parsing uses the current culture, so "03/04/2020" can mean different days on
@@ -104,7 +104,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static DateTime TryToDateTime(string value, string formatStr, DateTime defValue)
+        public static DateTime TryToDateTime(this string value, string formatStr, DateTime defValue)
         {
             DateTime v;
             if (DateTime.TryParse(value, out v))
@@ -115,7 +115,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static DateTime TryToDateTime(string value, IFormatProvider provider, DateTime defValue)
+        public static DateTime TryToDateTime(this string value, IFormatProvider provider, DateTime defValue)
         {
             DateTime v;
             if (DateTime.TryParse(value, out v))
@@ -126,7 +126,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static DateTime TryToDateTime(object value, DateTime defValue)
+        public static DateTime TryToDateTime(this object value, DateTime defValue)
         {
             if (value == null) return defValue;
             DateTime v;
@@ -142,7 +142,7 @@ namespace TorsaRen.Extend
 
         #region Decimal Type
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static decimal TryToDecimal(string value, decimal defValue)
+        public static decimal TryToDecimal(this string value, decimal defValue)
         {
             decimal v;
             // Uses the current culture and Number style: "1,234.5" parses where "," is the group
@@ -155,7 +155,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static decimal TryToDecimal(string value, IFormatProvider provider, decimal defValue)
+        public static decimal TryToDecimal(this string value, IFormatProvider provider, decimal defValue)
         {
             decimal v;
             if (decimal.TryParse(value, out v))
@@ -166,7 +166,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static decimal TryToDecimal(object value, decimal defValue)
+        public static decimal TryToDecimal(this object value, decimal defValue)
         {
             if (value == null) return defValue;
             decimal v;
@@ -182,7 +182,7 @@ namespace TorsaRen.Extend
 
         #region Double Type
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static double TryToDouble(string value, double defValue)
+        public static double TryToDouble(this string value, double defValue)
         {
             double v;
             // Accepts thousands separators and exponents in the current culture. Text such as
@@ -195,7 +195,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static double TryToDouble(string value, IFormatProvider provider, double defValue)
+        public static double TryToDouble(this string value, IFormatProvider provider, double defValue)
         {
             double v;
             if (double.TryParse(value, out v))
@@ -206,7 +206,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static double TryToDouble(object value, double defValue)
+        public static double TryToDouble(this object value, double defValue)
         {
             if (value == null) return defValue;
             double v;
@@ -222,7 +222,7 @@ namespace TorsaRen.Extend
 
         #region Guid Type
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Guid TryToGuid(object value, Guid defValue)
+        public static Guid TryToGuid(this object value, Guid defValue)
         {
             // Null is handled here because the Guid constructor throws on null.
             if (value == null) return defValue;
@@ -294,7 +294,7 @@ namespace TorsaRen.Extend
 
         #region Int32 Type
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 TryToInt32(string value, Int32 defValue)
+        public static Int32 TryToInt32(this string value, Int32 defValue)
         {
             Int32 v;
             // Leading and trailing spaces and a leading sign are allowed. Overflow beyond the
@@ -307,7 +307,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 TryToInt32(string value, IFormatProvider provider, Int32 defValue)
+        public static Int32 TryToInt32(this string value, IFormatProvider provider, Int32 defValue)
         {
             Int32 v;
             if (Int32.TryParse(value, out v))
@@ -318,7 +318,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 TryToInt32(string value, int fromBase, Int32 defValue)
+        public static Int32 TryToInt32(this string value, int fromBase, Int32 defValue)
         {
             Int32 v;
             // Parsing is always decimal here.
@@ -330,7 +330,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int32 TryToInt32(object value, Int32 defValue)
+        public static Int32 TryToInt32(this object value, Int32 defValue)
         {
             if (value == null) return defValue;
             Int32 v;
@@ -344,7 +344,7 @@ namespace TorsaRen.Extend
 
         #region Int64 Type
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int64 TryToInt64(string value, Int64 defValue)
+        public static Int64 TryToInt64(this string value, Int64 defValue)
         {
             Int64 v;
             // Outside the Int64 range the default is returned.
@@ -356,7 +356,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int64 TryToInt64(string value, IFormatProvider provider, Int64 defValue)
+        public static Int64 TryToInt64(this string value, IFormatProvider provider, Int64 defValue)
         {
             Int64 v;
             if (Int64.TryParse(value, out v))
@@ -367,7 +367,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int64 TryToInt64(string value, int fromBase, Int64 defValue)
+        public static Int64 TryToInt64(this string value, int fromBase, Int64 defValue)
         {
             Int64 v;
             // Parsing is always decimal here.
@@ -379,7 +379,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Int64 TryToInt64(object value, Int64 defValue)
+        public static Int64 TryToInt64(this object value, Int64 defValue)
         {
             if (value == null) return defValue;
             Int64 v;
@@ -442,7 +442,7 @@ namespace TorsaRen.Extend
 
         #region Single Type
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static float TryToSingle(string value, float defValue)
+        public static float TryToSingle(this string value, float defValue)
         {
             float v;
             // Values beyond the float range, such as "1e39", fail and give the default.
@@ -454,7 +454,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static float TryToSingle(string value, IFormatProvider provider, float defValue)
+        public static float TryToSingle(this string value, IFormatProvider provider, float defValue)
         {
             float v;
             if (float.TryParse(value, out v))
@@ -465,7 +465,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static float TryToSingle(object value, float defValue)
+        public static float TryToSingle(this object value, float defValue)
         {
             if (value == null) return defValue;
             float v;

@@ -15,6 +15,11 @@ namespace TorsaRen.Extend
         /// </summary>
         private static StringBuilder TBuf = new StringBuilder();
 
+        /// <summary>
+        /// 16进制数字字符
+        /// </summary>
+        private static readonly Char[] HexChars = "0123456789ABCDEF".ToCharArray();
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static String ByteArrToHexStr(Byte[] value)
         {
@@ -89,7 +94,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(String value)
+        public static String GetHexStr(this String value)
         {
             // Null and empty strings are returned unchanged and never touch the buffer.
             if (String.IsNullOrEmpty(value)) return value;
@@ -112,7 +117,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String HexStrToString(String HexStr)
+        public static String HexStrToString(this String HexStr)
         {
             if (String.IsNullOrEmpty(HexStr)) return HexStr;
             lock (TBuf) // 全局使用
@@ -136,69 +141,69 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(Color value)
+        public static String GetHexStr(this Color value)
         {
             // A colour is stored as its 32-bit ARGB value, so it takes 8 digits like an Int32.
             return GetHexStr(value.ToArgb());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(Boolean value)
+        public static String GetHexStr(this Boolean value)
         {
             // BitConverter stores a Boolean in one byte, which gives 2 digits.
             return ByteArrToHexStr(BitConverter.GetBytes(value));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(Char value)
+        public static String GetHexStr(this Char value)
         {
             return ByteArrToHexStr(BitConverter.GetBytes(value));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(Double value)
+        public static String GetHexStr(this Double value)
         {
             return ByteArrToHexStr(BitConverter.GetBytes(value));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(Single value)
+        public static String GetHexStr(this Single value)
         {
             return ByteArrToHexStr(BitConverter.GetBytes(value));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(Int16 value)
+        public static String GetHexStr(this Int16 value)
         {
             return ByteArrToHexStr(BitConverter.GetBytes(value));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(Int32 value)
+        public static String GetHexStr(this Int32 value)
         {
             return ByteArrToHexStr(BitConverter.GetBytes(value));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(Int64 value)
+        public static String GetHexStr(this Int64 value)
         {
             return ByteArrToHexStr(BitConverter.GetBytes(value));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(UInt16 value)
+        public static String GetHexStr(this UInt16 value)
         {
             return ByteArrToHexStr(BitConverter.GetBytes(value));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(UInt32 value)
+        public static String GetHexStr(this UInt32 value)
         {
             return ByteArrToHexStr(BitConverter.GetBytes(value));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static String GetHexStr(UInt64 value)
+        public static String GetHexStr(this UInt64 value)
         {
             return ByteArrToHexStr(BitConverter.GetBytes(value));
         }

@@ -42,7 +42,7 @@ namespace TorsaRen.Extend
         /// <summary>返回异常的格式化信息
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetExceptionInfo(Exception exception)
+        public static string GetExceptionInfo(this Exception exception)
         {
             if (exception == null)
                 return null;

@@ -38,7 +38,7 @@ namespace TorsaRen.Extend
         /// 排序
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void Sort<T>(IList<T> Value, Comparison<T> comparison) where T : class
+        public static void Sort<T>(this IList<T> Value, Comparison<T> comparison) where T : class
         {
             if (Value == null || Value.Count == 0) return;
 
@@ -58,7 +58,7 @@ namespace TorsaRen.Extend
         /// 附加列表
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void Append<T>(IEnumerable<T> SValue, IList<T> TValue) where T : class
+        public static void Append<T>(this IEnumerable<T> SValue, IList<T> TValue) where T : class
         {
             if (SValue == null) return;
             foreach (T v in SValue) TValue.Add(v);
@@ -68,7 +68,7 @@ namespace TorsaRen.Extend
         /// 附加列表
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void Append<T>(IEnumerable SValue, IList<T> TValue) where T : class
+        public static void Append<T>(this IEnumerable SValue, IList<T> TValue) where T : class
         {
             if (SValue == null) return;
             foreach (object v in SValue) TValue.Add(v as T);
@@ -114,7 +114,7 @@ namespace TorsaRen.Extend
         /// </summary>
         /// <param name="sortPropertyName">属性的名称(忽略大小的)</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static IList<T> Sort<T>(IEnumerable<T> values, string sortPropertyName, bool isAscending)
+        public static IList<T> Sort<T>(this IEnumerable<T> values, string sortPropertyName, bool isAscending)
         {
             IComparer<T> icom = new CompareImplComplex<T>(sortPropertyName, isAscending);
             List<T> list = ToList(values);

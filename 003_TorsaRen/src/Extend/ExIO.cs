@@ -52,7 +52,7 @@ namespace TorsaRen.Extend
         /// 准备一个文件所在的文件夹
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool MakeReadyFileDir(string fileName)
+        public static bool MakeReadyFileDir(this string fileName)
         {
             FileInfo fi = new FileInfo(fileName);
             return MakeReadyDir(fi.DirectoryName);
@@ -96,7 +96,7 @@ namespace TorsaRen.Extend
         /// 从文件名(包含路径)中截取文件名
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetNameFromFileName(string aFileName)
+        public static string GetNameFromFileName(this string aFileName)
         {
             FileInfo fi = new FileInfo(aFileName);
             string myDir = GetFormatDir(fi.DirectoryName);
@@ -230,7 +230,7 @@ namespace TorsaRen.Extend
         /// 逐行枚举一个文本文件中的内容
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static IEnumerable<string> EachTextFileLine(string fileName)
+        public static IEnumerable<string> EachTextFileLine(this string fileName)
         {
             StreamReader sr = new StreamReader(fileName);
             try

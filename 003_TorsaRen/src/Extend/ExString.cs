@@ -37,7 +37,7 @@ namespace TorsaRen.Extend
         /// </summary>
         /// <param name="splitter">分隔符</param>
         /// <param name="source">字符串集合</param>
-        public static string Join(string splitter, params string[] source)
+        public static string Join(this string splitter, params string[] source)
         {
             return Join(splitter, (IEnumerable<string>) source);
         }
@@ -47,7 +47,7 @@ namespace TorsaRen.Extend
         /// </summary>
         /// <param name="splitter">分隔符</param>
         /// <param name="source">字符串集合</param>
-        public static string Join<TSource>(string splitter, IEnumerable<TSource> source)
+        public static string Join<TSource>(this string splitter, IEnumerable<TSource> source)
         {
 
             //参数校正
@@ -85,7 +85,7 @@ namespace TorsaRen.Extend
         /// <param name="splitter">分隔符</param>
         /// <param name="source">字符串集合</param>
         /// <param name="predicate">格式化表达式</param>
-        public static string Join<TSource>(string splitter, IEnumerable<TSource> source, PKFunc<TSource,string> predicate)
+        public static string Join<TSource>(this string splitter, IEnumerable<TSource> source, PKFunc<TSource,string> predicate)
         {
 
             //参数校正
@@ -116,7 +116,7 @@ namespace TorsaRen.Extend
         }
 
         //获取字符串数组
-        public static IList<string> TrySplit(string values, string separator, bool isTrimItems, StringSplitOptions options)
+        public static IList<string> TrySplit(this string values, string separator, bool isTrimItems, StringSplitOptions options)
         {
 
             //参数校正
@@ -130,14 +130,14 @@ namespace TorsaRen.Extend
 
             // Empty items map to null and whitespace-only items to "", so with
             // StringSplitOptions.None the list can hold both.
-            IEnumerable<string> list = TelriRio.Select<string, string>(temp, x => string.IsNullOrEmpty(x) ? null : x.Trim());
+            IEnumerable<string> list = TelriRio2.Select<string, string>(temp, x => string.IsNullOrEmpty(x) ? null : x.Trim());
             if (options == StringSplitOptions.RemoveEmptyEntries)
             {
-                list = TelriRio.Where<string>(list, x => !string.IsNullOrEmpty(x));
+                list = TelriRio2.Where<string>(list, x => !string.IsNullOrEmpty(x));
             }
 
             //返回列表集合
-            return TelriRio.ToList<string>(list);
+            return TelriRio2.ToList<string>(list);
         }
 
         public static IList<Guid> TrySplitGuid(string values, string separator)
@@ -353,22 +353,28 @@ namespace TorsaRen.Extend
             return result;
         }
 
+        //是否为空串
+        public static bool IsEmpty(this string S)
+        {
+            return string.IsNullOrEmpty(S);
+        }
+
         /////////////////////////////////////替换函数/////////////////////////////////////
         //使用空替换去掉有歧义的空格
-        public static string SafeTrim(string S)
+        public static string SafeTrim(this string S)
         {
             if (S != null) return S.Trim();
             return null;
         }
         //转化为小写
-        public static string SafeToLower(string S)
+        public static string SafeToLower(this string S)
         {
             // ToLower and ToUpper use the current culture, so results can differ between machines.
             if (S != null) return S.ToLower();
             return null;
         }
         //转化为大写
-        public static string SafeToUpper(string S)
+        public static string SafeToUpper(this string S)
         {
             if (S != null) return S.ToUpper();
             return null;
@@ -383,12 +389,12 @@ namespace TorsaRen.Extend
         }
 
         //到统一标准
-        public static string ToUniform(object Value, int Len)
+        public static string ToUniform(this object Value, int Len)
         {
             return ToUniform(Value, Len, ' ');
         }
         ////到统一标准
-        public static string ToUniform(object Value, int Len, char C)
+        public static string ToUniform(this object Value, int Len, char C)
         {
             // A null value gives Len fill chars. A negative Len makes new String throw.
             if (Value == null) return new String(C, Len);
@@ -398,7 +404,7 @@ namespace TorsaRen.Extend
             return S + new String(C, Len - S.Length);
         }
         //到统一标准 强制左移
-        public static string ToUniform_LFill_Tough(object Value, int Len, char C)
+        public static string ToUniform_LFill_Tough(this object Value, int Len, char C)
         {
             if (Value == null) return new String(C, Len);
             // Pads on the left, then keeps the last Len chars, so a longer value loses its left
@@ -408,7 +414,7 @@ namespace TorsaRen.Extend
             return S.Substring(Index);
         }
         //到统一标准 不强制左移
-        public static string ToUniform_LFill(object Value, int Len, char C)
+        public static string ToUniform_LFill(this object Value, int Len, char C)
         {
             if (Value == null) return new String(C, Len);
             string val = Value.ToString(), left = (new String(C, Len) + val);
@@ -438,12 +444,12 @@ namespace TorsaRen.Extend
             return S + AttachMark + splicer;
         }
         //取串
-        public static string SafeSubstring(string S, int startIndex)
+        public static string SafeSubstring(this string S, int startIndex)
         {
             return SafeSubstring(S, startIndex, S == null ? 0 : S.Length);
         }
         //取串
-        public static string SafeSubstring(string S, int startIndex, int length)
+        public static string SafeSubstring(this string S, int startIndex, int length)
         {
             // Arguments out of range are clamped instead of throwing: a null S acts as "", a
             // negative start as 0, and a start past the end or a negative length gives "".

@@ -36,7 +36,7 @@ namespace TorsaRen.Extend
 		/// <param name="defaultValue"></param>
 		/// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-		public static string GetNextStringCode(string S, string defaultValue)
+		public static string GetNextStringCode(this string S, string defaultValue)
 		{
 			// A null or empty input never enters the carry loop; the caller's default is returned
 			// as is, even if it is not itself a valid code.
@@ -79,7 +79,7 @@ namespace TorsaRen.Extend
 		/// <param name="S"></param>
 		/// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-		public static bool IsCodeString(string S)
+		public static bool IsCodeString(this string S)
 		{
 			if (string.IsNullOrEmpty(S)) return false;
 			int length = S.Length;

@@ -35,23 +35,23 @@ namespace TorsaRen.Extend
             ShowExceptioInfo(null, e);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void ShowErrInfo(string info)
+        public static void ShowErrInfo(this string info)
         {
             MessageBox.Show(info, "错误信息", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void ShowInfo(string info)
+        public static void ShowInfo(this string info)
         {
             MessageBox.Show(info);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void ShowInfo(object obj)
+        public static void ShowInfo(this object obj)
         {
             MessageBox.Show(obj == null ? "对象值为 null" : obj.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool Confirm(string info, string title = "要求确认")
+        public static bool Confirm(this string info, string title = "要求确认")
         {
             // A full-width question mark in the text picks Yes/No buttons; any other text gets
             // OK/Cancel. A null info throws here.
@@ -60,7 +60,7 @@ namespace TorsaRen.Extend
             return MessageBox.Show(info, title, MessageBoxButtons.OKCancel) == DialogResult.OK;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static DialogResult ConfirmYesNoCancel(string info)
+        public static DialogResult ConfirmYesNoCancel(this string info)
         {
             return MessageBox.Show(info, "是/否/取消", MessageBoxButtons.YesNoCancel);
         }

@@ -40,14 +40,14 @@ namespace TorsaRen.Extend
         public static extern bool FlashWindow(IntPtr hWnd, bool flash);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void ControlClick(ToolStripItem toolStrip)
+        public static void ControlClick(this ToolStripItem toolStrip)
         {
             // A disabled item is skipped without notice, so callers cannot tell whether a click
             // happened.
             if (toolStrip.Enabled) toolStrip.PerformClick();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void ControlClick(Control ctl)
+        public static void ControlClick(this Control ctl)
         {
             // Down and up are posted, not sent, so the click runs later on the control's own
             // message loop, after this returns. Reading Handle creates the handle if it does not
@@ -220,7 +220,7 @@ namespace TorsaRen.Extend
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void ResetCloseReason(Form fm)
+        public static void ResetCloseReason(this Form fm)
         {
             // Form has no public setter for this, so reflection on the non-public property is
             // used; a framework without it makes pi null and the next line throws.

@@ -18,7 +18,7 @@ namespace TorsaRen.Extend
 		public WebServiceUrlConfig_Ini(string CfgFileName, string WebSiteKey, string DefUrl)
 		{
 			this.WebSiteKey = WebSiteKey;
-			cfg = new ConfigImpl_Ini(CfgFileName);
+			cfg = new ConfigImpl_Ini(CfgFileName, false);
 			url = cfg.ReadString("WebServiceUrl", WebSiteKey);
 			// Assigning through the property rather than the field also persists the default, so
 			// the file holds a value after the first run.

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Microsoft.Office.Interop.Word;
 
 namespace TorsaRen.Pub {
 	/// <summary>

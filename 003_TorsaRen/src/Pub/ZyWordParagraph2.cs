@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Microsoft.Office.Interop.Word;
 
 namespace TorsaRen.Pub {
 	/// <summary>
@@ -7,9 +6,9 @@ namespace TorsaRen.Pub {
 	/// values as given, with no check that Start precedes End.
 	/// </summary>
 	public class ZyWordParagraph2 : ZyWordParagraph {
-		Paragraph _p;
+		object _p;
 
-		public Paragraph Paragraph {
+		public object Paragraph {
 			get { return _p; }
 			set { _p = value; }
 		}

@@ -33,8 +33,8 @@ namespace TorsaRen.Trick
             // When both inputs are null, both result lists stay empty.
             if (oldValues == null && newValues == null)
                 return;
-            List<T> oldValues_list = oldValues == null ? null : TelriRio.ToList<T>(oldValues);
-            List<T> newValues_list = newValues == null ? null : TelriRio.ToList<T>(newValues);
+            List<T> oldValues_list = oldValues == null ? null : TelriRio2.ToList<T>(oldValues);
+            List<T> newValues_list = newValues == null ? null : TelriRio2.ToList<T>(newValues);
             // Each flag marks a new item that has already matched an old item. One new item can
             // pair with only one old item, so duplicates are counted: old [a,a] against new [a]
             // gives one a to remove.

@@ -1,7 +1,5 @@
 using System;
 using TorsaRen.Framework.ORM;
-using TorsaRen.Data;
-using TorsaRen.TestIT;
 
 namespace CalnoVia.MINEREX.Import.Entity_myzan10
 {

@@ -1,6 +1,4 @@
 using TorsaRen.Framework.ORM;
-using TorsaRen.Data;
-using TorsaRen.TestIT;
 
 namespace CalnoVia.MINEREX.Import.Entity_myzan10
 {

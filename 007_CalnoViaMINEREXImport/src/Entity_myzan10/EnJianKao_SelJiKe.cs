@@ -1,5 +1,4 @@
 using System;
-using CalnoVia.MINEREX.Import.BaseEntity;
 using TorsaRen.Framework.ORM;
 
 namespace CalnoVia.MINEREX.Import.Entity_myzan10

@@ -1,4 +1,3 @@
-using CalnoVia.MINEREX.Import.BaseEntity;
 using TorsaRen.Framework.ORM;
 
 

@@ -1,4 +1,3 @@
-using CalnoVia.MINEREX.Import.BaseEntity;
 using TorsaRen.Framework.ORM;
 
 namespace CalnoVia.MINEREX.Import.Entity_myzan10

@@ -1,9 +1,7 @@
-using CalnoVia.MINEREX.Import.BaseEntity;
 using TorsaRen.Framework.ORM;
 
 namespace CalnoVia.MINEREX.Import.Entity_myzan10
 {
-using CalnoVia.MINEREX.Import.BaseEntity;
 	
 		/// <summary>
 		/// Maps the jieshu table; all three counts are byte, so each must fit 0 to 255.

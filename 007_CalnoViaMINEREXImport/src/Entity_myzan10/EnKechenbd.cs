@@ -1,9 +1,7 @@
-using CalnoVia.MINEREX.Import.BaseEntity;
 using TorsaRen.Framework.ORM;
 
 namespace CalnoVia.MINEREX.Import.Entity_myzan10
 {
-using CalnoVia.MINEREX.Import.BaseEntity;
 	
 		/// <summary>
 		/// Maps one row of kechenbd, placing a kechenid at a day and jie for a ban, tea and ke.

@@ -1,11 +1,9 @@
 using System;
-using CalnoVia.MINEREX.Import.BaseEntity;
 using TorsaRen.Framework.ORM;
 
 namespace CalnoVia.MINEREX.Import.Entity_myzan10
 {
 using System;
-using CalnoVia.MINEREX.Import.BaseEntity;
 	
 		/// <summary>
 		/// Maps one row of kechenbd_list; tmpkbid is the value that kechenbd_tmp rows carry to

@@ -1,9 +1,7 @@
-using CalnoVia.MINEREX.Import.BaseEntity;
 using TorsaRen.Framework.ORM;
 
 namespace CalnoVia.MINEREX.Import.Entity_myzan10
 {
-using CalnoVia.MINEREX.Import.BaseEntity;
 	
 		/// <summary>
 		/// Same columns as kechenbd except that teshu is absent and tmpkbid is added, tying each

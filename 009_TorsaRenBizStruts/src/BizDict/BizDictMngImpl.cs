@@ -121,7 +121,7 @@ namespace TorsaRen.BizStruts.BizDict
             // Drops the cached kind so the next read reloads it from the data layer after these
             // writes.
             BizDictBuf.Remove(kind);
-            IEnumerable<EnBizDict> deleteItems = TelriRio.Where(biz.ItemList_All, x => TelriRio.Any(values, y => x.AutoId == y.AutoId));
+            IEnumerable<EnBizDict> deleteItems = TelriRio2.Where(biz.ItemList_All, x => TelriRio2.Any(values, y => x.AutoId == y.AutoId));
             foreach (EnBizDict item in deleteItems)
                 Dac.DeleteBizDict(item);
             foreach (EnBizDict item in values)

@@ -34,16 +34,16 @@ namespace Data.RecoveryData
         [JsonProperty("FDescription")]
         public string Description { get; set; }
         /// <summary>
-        /// Text kind because the packed list grows with the number of locks; the format is
+        /// Memo kind because the packed list grows with the number of locks; the format is
         /// "Type:Id;" repeated.
         /// </summary>
-        [OrmValue(ValueKind = OrmValueKind.Text)]
+        [OrmValue(ValueKind = OrmValueKind.Memo)]
         [JsonProperty("FEntityLockValues")]
         public string EntityLockValues { get; set; }
         /// <summary>
         /// Packed as "AutoId:Locked:TimeValue;" repeated, for example "12:1:305;13:0:210;".
         /// </summary>
-        [OrmValue(ValueKind = OrmValueKind.Text)]
+        [OrmValue(ValueKind = OrmValueKind.Memo)]
         [JsonProperty("FActValues")]
         public string ActValues { get; set; }
         [OrmValue]
@@ -104,7 +104,7 @@ namespace Data.RecoveryData
             {
                 string txt = el;
                 string typeName = ExString.SafeCut(ref txt, ":");
-                long id = txt.TryToInt64();
+                long id = txt.TryToInt64(0);
 
                 EntityLock data = new EntityLock();
                 data.Entity = new EntityIdf(typeName, id);
@@ -131,10 +131,10 @@ namespace Data.RecoveryData
                 string txt = el;
                 EnVCLessonAct data = new EnVCLessonAct();
                 // Fields are cut in order: id, lock flag, then the rest as the time.
-                data.AutoId = ExString.SafeCut(ref txt, ":").TryToInt64();
+                data.AutoId = ExString.SafeCut(ref txt, ":").TryToInt64(0);
                 // Only "1" means locked; any other text reads as unlocked.
                 data.IsLocked = ExString.SafeCut(ref txt, ":") == "1";
-                data.TimeValue = txt.TryToInt32();
+                data.TimeValue = txt.TryToInt32(0);
                 // An id of 0 means the entry was empty or did not parse, so it is dropped.
                 if (data.AutoId != 0)
                     retVal.Add(data);

@@ -5,7 +5,6 @@ using TorsaRen.Framework.ORM;
 using Newtonsoft.Json;
 using TorsaRen.Framework;
 using CalnoVia.MINEREX.Model;
-using TorsaRen.Extend;
 
 namespace Data.Rule
 {
@@ -172,7 +171,7 @@ namespace Data.Rule
         /// negative ids are "after" subjects. Empty entries are skipped, but any other non-numeric
         /// entry makes long.Parse throw on read.
         /// </summary>
-        [OrmValue(Title = "科目id数组", ValueKind = OrmValueKind.String_Max_Size)]
+        [OrmValue(Title = "科目id数组", ValueKind = OrmValueKind.Memo)]
         [JsonProperty("FSubjectIds")]
         public string SubjectIds { get; set; }
         /// <summary>

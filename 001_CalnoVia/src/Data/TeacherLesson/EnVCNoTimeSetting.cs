@@ -32,7 +32,7 @@ namespace Data.TeacherLesson
          /// <summary>
         ///设置项
         /// </summary>
-        [OrmValue(ValueKind = OrmValueKind.Blob)]
+        [OrmValue(ValueKind = OrmValueKind.Memo)]
         [JsonProperty("FSetting")]
 		public String Setting {get;set;}
 	}

@@ -8,7 +8,6 @@ namespace TorsaRen.Framework.Config {
     using System.Configuration;
     using System.Web.Configuration;
     using TorsaRen.Extend;
-    using TorsaRen.Framework.LinqEntity;
 
     /// <summary>
     /// 在 IConfig 的基础上进行扩展

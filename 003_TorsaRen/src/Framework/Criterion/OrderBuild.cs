@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TorsaRen.Data;
 using TorsaRen.Extend;
 using TorsaRen.Framework.ORM;
 

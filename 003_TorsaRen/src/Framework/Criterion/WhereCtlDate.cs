@@ -60,8 +60,8 @@ namespace TorsaRen.Framework.Criterion
                 // the node passed in.
                 if (value.Compare == DateCompare.Equal || value.Compare == DateCompare.UnEqual)
                     value.CompareValueLow = value.CompareValue;
-                ExDateTimePicker.TrySetValue(LowDtp, value.CompareValueLow.Date);
-                ExDateTimePicker.TrySetValue(TopDtp, value.CompareValueTop.Date);
+                ExDateTime.SetDateTimePickerValue(LowDtp, value.CompareValueLow.Date);
+                ExDateTime.SetDateTimePickerValue(TopDtp, value.CompareValueTop.Date);
                 LowCb.Checked = value.IncludeLow;
                 TopCb.Checked = value.IncludeTop;
                 // For a CompareByNow value this call recomputes both pickers from today, so the

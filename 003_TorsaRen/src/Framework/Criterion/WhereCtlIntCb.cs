@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
-using TorsaRen.Extend.CPConditon;
 using System.Runtime.CompilerServices;
 
 namespace TorsaRen.Framework.Criterion

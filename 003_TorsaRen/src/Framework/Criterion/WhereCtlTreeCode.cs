@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using TorsaRen.Framework.Eai5;
 using TorsaRen.Extend;
 
 namespace TorsaRen.Framework.Criterion
@@ -214,10 +213,5 @@ namespace TorsaRen.Framework.Criterion
             if (!this.DesignMode)
                 _Resize();
         }
-    }
-
-    public sealed class WhereCodeEventArgsTree : EventArgs
-    {
-        public string Code;
     }
 }

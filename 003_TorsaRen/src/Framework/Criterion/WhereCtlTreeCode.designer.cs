@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TorsaRen.Framework.Eai5;
 
 namespace TorsaRen.Framework.Criterion
 {

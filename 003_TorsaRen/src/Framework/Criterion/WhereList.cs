@@ -134,6 +134,11 @@ namespace TorsaRen.Framework.Criterion
             }
         }
 
+        public WhereList(params WhereNodeBase[] nodes)
+            : this((IEnumerable<IWhereNode>)nodes)
+        {
+        }
+
         /// <summary>
         /// 添加新的元素
         /// </summary>

@@ -121,9 +121,9 @@ namespace TorsaRen.Framework.Criterion
 				// An empty or missing list matches everything, under both AND and OR.
 				if (Items == null || Items.Count == 0) return true;
 
-				// Any kind other than AllAnd is treated as OR. Both branches stop at the first
+				// Any kind other than And is treated as OR. Both branches stop at the first
 				// deciding item.
-				if (ComposeKind == WhereNodeComposeKind.AllAnd)
+				if (ComposeKind == WhereNodeComposeKind.And)
 				{
 					foreach (var wn in Items)
 					{

@@ -32,6 +32,13 @@ namespace TorsaRen.Framework.Criterion
 
         protected const string NameInfoSplit = ": ";
 
+        protected const string BugCodePrefix = "程序错误：";
+
+        protected static class ErrorString
+        {
+            public const string DisableString = "无法解析的比较方法：";
+        }
+
 		#region ToString
 
 		protected string GetToStringDefaultHead()

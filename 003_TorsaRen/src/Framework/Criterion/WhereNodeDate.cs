@@ -90,10 +90,10 @@ namespace TorsaRen.Framework.Criterion
         }
 
         /// <summary>
-        /// A Compare value at or below Disable turns the node off: QueryValue then accepts
+        /// A Compare value at or below Invalid turns the node off: QueryValue then accepts
         /// everything and GetSqlWhere returns null.
         /// </summary>
-        public override bool Enabled => Compare > DateCompare.Disable;
+        public override bool Enabled => Compare > DateCompare.Invalid;
 
         #endregion
 
@@ -528,7 +528,7 @@ namespace TorsaRen.Framework.Criterion
                 topEnd = where.CompareValue.AddDays(1);
                 paras.Add(new KeyValue<string, object>(identity.ParaName + StrCongeal.Ci, lowBegin));
                 paras.Add(new KeyValue<string, object>(identity.ParaName + StrCongeal.Cа, topEnd));
-                return StrCongeal.Fa + identity.FieldName + StrCongeal.Ex + identity.ParaIdentity + StrCongeal.feO + identity.FieldName + StrCongeal.Eb + identity.ParaIdentity + StrCongeal.GN;
+                return StrCongeal.Fa + identity.FieldName + StrCongeal.Ex + identity.ParaIdentity + StrCongeal.Ci + StrCongeal.cIr + identity.FieldName + StrCongeal.Eb + identity.ParaIdentity + StrCongeal.GN;
             }
 
             string BuildDateWhere_Absolute_StartsWith()

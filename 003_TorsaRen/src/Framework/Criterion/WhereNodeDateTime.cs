@@ -18,9 +18,9 @@ namespace TorsaRen.Framework.Criterion
         public override bool Enabled
         {
             // Enabled is decided only by where Compare sits in the enum order; any member ordered
-            // at or below EveryValue disables the node, so new members must be added after
-            // EveryValue to take effect.
-            get { return Compare > ValueCompare.EveryValue; }   // 不是“忽略”比较方式，则为真
+            // at or below Invalid disables the node, so new members must be added after
+            // Invalid to take effect.
+            get { return Compare > ValueCompare.Invalid; }   // 不是“忽略”比较方式，则为真
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace TorsaRen.Framework.Criterion
 
         /// <summary>
         /// Compare starts at the enum default, so this node is enabled only if that default sorts
-        /// above EveryValue.
+        /// above Invalid.
         /// </summary>
         public WhereNodeDateTime() { }
 

@@ -18,8 +18,8 @@ namespace TorsaRen.Framework.Criterion
         public override bool Enabled
         {
             // As with the date node, the node is disabled when Compare sorts at or below
-            // EveryValue, so the enum order matters.
-            get { return Compare > ValueCompare.EveryValue; }   // 不是“忽略”比较方式，则为真
+            // Invalid, so the enum order matters.
+            get { return Compare > ValueCompare.Invalid; }   // 不是“忽略”比较方式，则为真
         }
 
         /// <summary>

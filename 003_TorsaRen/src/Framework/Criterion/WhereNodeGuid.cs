@@ -50,9 +50,9 @@ namespace TorsaRen.Framework.Criterion
         public override bool Enabled
         {
             // A node built with the parameterless constructor keeps the default Compare and stays
-            // disabled until Compare is set above NoKindDefault.
+            // disabled until Compare is set above Invalid.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.Compare > GuidCompare.NoKindDefault; }
+            get { return this.Compare > GuidCompare.Invalid; }
         }
 
         /// <summary>

@@ -67,7 +67,7 @@ namespace TorsaRen.Framework.Criterion
         public override bool Enabled
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.Compare > AtCompare.NoKindDefault && this.CompareValue != null; }
+            get { return this.Compare > AtCompare.Disable && this.CompareValue != null; }
         }
 
         /// <summary>

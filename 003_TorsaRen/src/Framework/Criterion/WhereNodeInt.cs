@@ -18,7 +18,7 @@ namespace TorsaRen.Framework.Criterion
         public override bool Enabled
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.Compare > ValueCompare.NoKindDefault; }
+            get { return this.Compare > ValueCompare.Invalid; }
         }
 
         #region 获得或设置该节点的查询比较关系

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TorsaRen.Framework.Exceptions;
 using TorsaRen.Extend;
 
 namespace TorsaRen.Framework.Criterion

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TorsaRen.Extend;
-using TorsaRen.Framework.Exceptions;
 using TorsaRen.DB;
 
 namespace TorsaRen.Framework.Criterion

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TorsaRen.Framework.Exceptions;
 using TorsaRen.Extend;
 using TorsaRen.DB;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TorsaRen.Framework.Criterion;
-using TorsaRen.Framework.Exceptions;
 using TorsaRen.Extend;
 using TorsaRen.DB;
 
@@ -38,7 +37,7 @@ namespace TorsaRen.Framework.Criterion
                 // off when the value is empty, since "%%" would match every row.
                 if (Compare == StringCompare.IsNull || Compare == StringCompare.IsNotNull)
                     return true;
-                else if (Compare == StringCompare.None)
+                else if (Compare == StringCompare.Invalid)
                     return false;
                 else if (Compare == StringCompare.Equal || Compare == StringCompare.UnEqual)
                     return true;

@@ -25,7 +25,7 @@ namespace TorsaRen.Framework.Criterion
         {
             get
             {
-                if (Compare == ValueCompare.Disable)
+                if (Compare == ValueCompare.Invalid)
                     return false;
 
                 // CompareValue guards enabling even for range modes that use only Low and Top, so
@@ -169,7 +169,7 @@ namespace TorsaRen.Framework.Criterion
                 case ValueCompare.EndsWith:
                     return idInfo.FieldName + (IncludeTop ? "<=" : "<") + CompareValueTop;
             }
-            // Any mode not listed, such as Disable after the Enabled check, ends here with the
+            // Any mode not listed, such as Invalid after the Enabled check, ends here with the
             // mode appended to the message.
             throw new Exception(ErrorString.DisableString + Compare);
         }

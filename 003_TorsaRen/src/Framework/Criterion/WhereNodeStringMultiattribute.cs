@@ -36,7 +36,7 @@ namespace TorsaRen.Framework.Criterion
         {
             get
             {
-                if (Compare == StringCompare.Disable)
+                if (Compare == StringCompare.Invalid)
                     return false;
 
                 // Both null and empty values disable the node, so IsNull and IsNotNull can never

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using TorsaRen.Framework;
 using TorsaRen.Extend;
-using TorsaRen.Framework.Reflect;
-using TorsaRen.Base;
 using TorsaRen.DB;
 namespace TorsaRen.Framework.Criterion
 {
@@ -15,7 +13,7 @@ namespace TorsaRen.Framework.Criterion
         /// <summary>
         /// 不可用
         /// </summary>
-        UnEnable,
+        Invalid,
         /// <summary>
         /// 相等
         /// </summary>
@@ -44,7 +42,7 @@ namespace TorsaRen.Framework.Criterion
             {
                 // A node with no compare value counts as disabled even when a comparison is
                 // chosen, so an empty box never filters anything out.
-                if (Compare != TreeCodeCompare.UnEnable)
+                if (Compare != TreeCodeCompare.Invalid)
                     return !string.IsNullOrEmpty(CompareValue);
                 else return false;
             }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using TorsaRen.Framework;
 using TorsaRen.Extend;
-using TorsaRen.Framework.Reflect;
-using TorsaRen.Base;
 using TorsaRen.DB;
 namespace TorsaRen.Framework.Criterion
 {
@@ -18,9 +16,9 @@ namespace TorsaRen.Framework.Criterion
         {
             get
             {
-                // Unlike the tree code node, any comparison other than UnEnable is enabled,
+                // Unlike the tree code node, any comparison other than Invalid is enabled,
                 // because zero is a valid year or month.
-                return Compare != ValueCompare.UnEnable;
+                return Compare != ValueCompare.Invalid;
             }
         }
         public WhereNodeYearMonth()

@@ -89,7 +89,7 @@ namespace TorsaRen.Framework.Log
   /// Writes log lines to a text file that is opened on the first write and closed by End or when
   /// the application exits.
   /// </summary>
-  public class SimpleLogImpl_Text : SimpleLogBase, IDisposable
+  public class SimpleLogImpl_Text : SimpleLogBase, ISimpleLog, IDisposable
   {
     string BeginEndStr = new string('=', 40);
     StreamWriter txt;

@@ -145,7 +145,7 @@ namespace TorsaRen.Framework.ORM
             return GetORM<T>().GetEntity(id);
         }
 
-        public T Get_Where<T>(WhereList where, IList<OrderNode> order) where T : class, new()
+        public T Get_Where<T>(WhereList where, IList<OrderNode> order = null) where T : class, new()
         {
             return GetORM<T>().GetEntity_Where(where, order);
         }

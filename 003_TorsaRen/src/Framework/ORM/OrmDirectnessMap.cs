@@ -8,6 +8,8 @@ namespace TorsaRen.Framework.ORM
     /// </summary>
     public class OrmDirectnessMap<T> : OrmInfoMngImpl
     {
+        public OrmDirectnessMap() : base(typeof(T)) { }
+
         override protected OrmPropertyAttribute GetOrmProperty(PropertyInfo propertyInfo)
         {
             if (propertyInfo.CanWrite)

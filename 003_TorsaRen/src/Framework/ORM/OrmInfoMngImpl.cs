@@ -93,10 +93,10 @@ namespace TorsaRen.Framework.ORM
         /// </summary>
         private OrmInfoMngImpl(Type entityType, string tableName, string tableAlias)
         {
-            // A null or empty alias becomes an empty string, so that later code can always append
-            // to TableAlias.
+            // A null or empty alias becomes "a", so that every column and join can be qualified
+            // with TableAlias.
             if (string.IsNullOrEmpty(tableAlias))
-                TableAlias = "";
+                TableAlias = "a";
             else
                 TableAlias = tableAlias;
             EntityType = entityType;
@@ -484,7 +484,7 @@ namespace TorsaRen.Framework.ORM
 
             // Each joined entity that has sons gets its own manager and a new alias, taken from
             // GetNextStringCode applied to the previous alias.
-            string tableAlias = TableAlias + "";
+            string tableAlias = TableAlias + "0";
             foreach (OrmInfoAndPropertyMap ormInfo in PropertyOrmInfoList)
             {
                 if (!(ormInfo is OrmJoinKeyInfoAndPropertyMap))

@@ -11,8 +11,8 @@ using System.Threading;
 using TorsaRen.Extend;
 using TorsaRen.DB;
 using TorsaRen.Framework.Criterion;
-using TorsaRen.Framework.ORM.Annotation;
 using TorsaRen.Framework.Log;
+using FieldInfo = TorsaRen.Framework.Criterion.FieldInfo;
 
 namespace TorsaRen.Framework.ORM
 {
@@ -948,13 +948,15 @@ namespace TorsaRen.Framework.ORM
         /// </summary>
         public void TryCreateTable(System.Text.StringBuilder sb = null)
         {
-            // An existing table is left as it is. MySQL and other kinds not listed throw.
+            // An existing table is left as it is. Kinds not listed throw.
             if (TestTableExist()) return;
 
             if (DbConnProvider.DBKind == DbKind.MicrosoftSqlServer)
                 TryCreateTable_SqlServer(sb);
             else if (DbConnProvider.DBKind == DbKind.MicrosoftAccess)
                 TryCreateTable_Access(sb);
+            else if (DbConnProvider.DBKind == DbKind.MySQL)
+                TryCreateTable_MySQL(sb);
             else if (DbConnProvider.DBKind == DbKind.Oracle)
                 TryCreateTable_Oracle(sb);
             else
@@ -995,6 +997,8 @@ namespace TorsaRen.Framework.ORM
                             TryCreateField_SqlServer(cmd, pm);
                         else if (DbConnProvider.DBKind == DbKind.MicrosoftAccess)
                             TryCreateField_Access(cmd, pm);
+                        else if (DbConnProvider.DBKind == DbKind.MySQL)
+                            TryCreateField_MySQL(cmd, pm);
                         else
                             throw new Exception("不支持的数据库类型" + DbConnProvider.DBKind);
                     }
@@ -1026,7 +1030,7 @@ namespace TorsaRen.Framework.ORM
                     ((pm.OrmAttribute is OrmJoinKeyAttribute) && (pm.OrmAttribute as OrmJoinKeyAttribute).Index))
                     if (DbConnProvider.DBKind == DbKind.MicrosoftSqlServer)
                         TryCreateIndex_SqlServer(pm);
-                    else if (DbConnProvider.DBKind == DbKind.MicrosoftAccess)
+                    else if (DbConnProvider.DBKind == DbKind.MicrosoftAccess || DbConnProvider.DBKind == DbKind.MySQL)
                         TryCreateIndex_Access(pm);
                     else
                         throw new Exception("不支持的数据库类型" + DbConnProvider.DBKind);
@@ -1406,6 +1410,49 @@ END;";
 
         #endregion
 
+        #region MySQL创建表
+
+        private void TryCreateTable_MySQL(System.Text.StringBuilder sb = null)
+        {
+            string fieldSql = null;
+            if (Config.OrmInfoMng.PKOrmInfo != null)
+            {
+                Type t = Config.OrmInfoMng.PKOrmInfo.PropertyInfo.PropertyType;
+                if (t != typeof(string) && t != typeof(Guid) && t != typeof(int) && t != typeof(long))
+                    throw new Exception("仅支持Int,Guid和String类型的PK属性字段:" + t);
+                string fieldName = Config.OrmInfoMng.PKOrmInfo.PkAttribute.FieldName;
+                string sqlType = DbDialect.GetDBDataTypeString(t, 50);
+                // An int or long key is AUTO_INCREMENT; Guid and string keys must be supplied on
+                // insert.
+                fieldSql = fieldName + " " + sqlType + " NOT NULL" + ((t == typeof(int) || t == typeof(long)) ? " AUTO_INCREMENT" : null) + " PRIMARY KEY";
+            }
+            foreach (OrmInfoAndPropertyMap pm in Config.OrmInfoMng.PropertyOrmInfoList)
+                if (pm.ByDBWrite)
+                    fieldSql = (string.IsNullOrEmpty(fieldSql) ? null : fieldSql + ",") + GetCreateTableFieldNode_SqlServer(pm);
+            string sql = "Create Table " + Config.OrmInfoMng.EntityAttribute.TableName + "(" + fieldSql + ")";
+            if (sb == null) ExecuteNonQuery(sql);
+            else sb.Append(sql + ";\r\n");
+
+            foreach (OrmInfoAndPropertyMap pm in Config.OrmInfoMng.PropertyOrmInfoList)
+                if (pm.ByDBWrite)
+                    if (((pm.OrmAttribute is OrmValueAttribute) && (pm.OrmAttribute as OrmValueAttribute).Index) ||
+                        ((pm.OrmAttribute is OrmJoinKeyAttribute) && (pm.OrmAttribute as OrmJoinKeyAttribute).Index))
+                    {
+                        string indexName = "IDX_" + this.Config.OrmInfoMng.EntityAttribute.TableName + "_" + pm.OrmAttribute.FieldName;
+                        string sql2 = "CREATE INDEX " + indexName + " ON " + this.Config.OrmInfoMng.EntityAttribute.TableName + "(" + pm.OrmAttribute.FieldName + ")";
+                        if (sb == null) ExecuteNonQuery(sql2);
+                        else sb.Append(sql2 + ";\r\n");
+                    }
+        }
+
+        private void TryCreateField_MySQL(IDbCommand cmd, OrmInfoAndPropertyMap pm)
+        {
+            cmd.CommandText = "Alter Table " + this.Config.OrmInfoMng.EntityAttribute.TableName + " Add " + GetCreateTableFieldNode_SqlServer(pm);
+            cmd.ExecuteNonQuery();
+        }
+
+        #endregion
+
         #endregion
 
         #region Delete
@@ -1477,7 +1524,7 @@ END;";
             {
                 // Access gets no joined tables in the delete source.
                 string from = BuildFrom(DbDialect.Kind != DbKind.MicrosoftAccess);
-                DeleteSql = "Delete From " + this.Config.OrmInfoMng.TableAlias + " From " + from + " ";
+                DeleteSql = "Delete " + this.Config.OrmInfoMng.TableAlias + " From " + from + " ";
             }
 
             string sql = DeleteSql;
@@ -1704,7 +1751,7 @@ END;";
                 if (p.ByDBRead && properties.IndexOf(p.PropertyInfo.Name) >= 0)
                     select = string.IsNullOrEmpty(select) ? GetFieldSql(p) : select + "," + GetFieldSql(p);
             string from = BuildFrom(true);
-            return "Select " + select + " From " + from + ";";
+            return "Select " + select + " From " + from;
         }
         #endregion
 
@@ -1831,7 +1878,7 @@ END;";
             // The parameter name joins the alias and field, so alias "a" with field "Id" gives
             // "a.Id=@a_Id", assuming a prefix of "@".
             string paraName = Config.OrmInfoMng.TableAlias + "_" + Config.OrmInfoMng.PKOrmInfo.OrmAttribute.FieldName;
-            string sql = "Select * From (" + GetQuerySql() + ") Where " + fieldName + "=" + DbDialect.ParaPrefix + paraName;
+            string sql = "Select * From (" + GetQuerySql() + ") " + Config.OrmInfoMng.TableAlias + " Where " + fieldName + "=" + DbDialect.ParaPrefix + paraName;
             return GetEntity(sql, new KeyValue<string, object>(paraName, id));
         }
 
@@ -1994,22 +2041,22 @@ END;";
             // The projection is wrapped as a subquery so that WHERE and ORDER BY can refer to the
             // aliased column names.
             if (DbConnProvider.DBKind == DbKind.MySQL)
-                sql = firstStr + " * From( " + fieldStr + " )" +
+                sql = firstStr + " * From( " + fieldStr + " ) " + Config.OrmInfoMng.TableAlias +
                (string.IsNullOrEmpty(whereStr) ? null : " Where " + whereStr) +
                (string.IsNullOrEmpty(orderSql) ? null : orderSql) +
-               (string.IsNullOrEmpty(whereStr_fst) ? null : whereStr_fst) + ";";
+               (string.IsNullOrEmpty(whereStr_fst) ? null : " " + whereStr_fst) + ";";
             else if (DbConnProvider.DBKind == DbKind.Oracle)
             {
                 if (!string.IsNullOrEmpty(whereStr_fst))
                 {
                     whereStr = string.IsNullOrEmpty(whereStr) ? whereStr_fst : whereStr + " AND " + whereStr_fst;
                 }
-                sql = firstStr + " * From( " + fieldStr + " )" +
+                sql = firstStr + " * From( " + fieldStr + " ) " + Config.OrmInfoMng.TableAlias +
                (string.IsNullOrEmpty(whereStr) ? null : " Where " + whereStr) +
                (string.IsNullOrEmpty(orderSql) ? null : orderSql) + ";";
             }
             else
-                sql = firstStr + (string.IsNullOrEmpty(whereStr_fst) ? null : " " + whereStr_fst) + " * From( " + fieldStr + " )" +
+                sql = firstStr + (string.IsNullOrEmpty(whereStr_fst) ? null : " " + whereStr_fst) + " * From( " + fieldStr + " ) " + Config.OrmInfoMng.TableAlias +
                 (string.IsNullOrEmpty(whereStr) ? null : " Where " + whereStr) +
                 (string.IsNullOrEmpty(orderSql) ? null : orderSql) + ";";
             IList<T> result = SQLQuery(sql, List.ToArray());

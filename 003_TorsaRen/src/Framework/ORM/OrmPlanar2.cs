@@ -1,4 +1,3 @@
-using TorsaRen.Framework.Common;
 using System.Runtime.CompilerServices;
 
 

@@ -1,20 +1,12 @@
 using System;
 using System.Collections.Generic;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.Common;
-using CalnoVia.MINEREX.Common.DataUtility;
-using CalnoVia.MINEREX.Common.TmConfig;
-using CalnoVia.MINEREX.Common.WinForm;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
-using LTC_R6.Library;
 using TorsaRen.Extend;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CalnoVia.MINEREX4.SolutionEngine.SelectRange;
-using CalnoVia.MINEREX4.TmConfig;
-using CalnoVia.MINEREX.Common.FormLimitDeal;
 
 namespace LTC_R6.ViewForm
 {

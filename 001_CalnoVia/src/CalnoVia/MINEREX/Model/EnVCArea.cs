@@ -2,7 +2,6 @@ using System;
 using Newtonsoft.Json;
 using TorsaRen.Framework.GridBind;
 using TorsaRen.Framework.ORM;
-using TorsaRen.Framework.Validate;
 namespace CalnoVia.MINEREX.Model
 {
     /// <summary>

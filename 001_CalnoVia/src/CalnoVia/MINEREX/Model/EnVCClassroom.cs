@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using TorsaRen.Excel;
 using TorsaRen.Framework.GridBind;
 using TorsaRen.Framework.ORM;
-using TorsaRen.Framework.Validate;
 namespace CalnoVia.MINEREX.Model
 {
     /// <summary>

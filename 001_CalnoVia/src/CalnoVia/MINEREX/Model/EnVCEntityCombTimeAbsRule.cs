@@ -1,7 +1,6 @@
 using System;
 using Newtonsoft.Json;
 using TorsaRen.Framework.ORM;
-using TorsaRen.Framework.Validate;
 namespace CalnoVia.MINEREX.Model
 {
     /// <summary>

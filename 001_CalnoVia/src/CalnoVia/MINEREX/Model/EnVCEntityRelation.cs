@@ -3,7 +3,6 @@ using TorsaRen;
 using TorsaRen.Extend;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
-using TorsaRen.Text;
 using TorsaRen.Framework.ORM;
 
 namespace CalnoVia.MINEREX.Model

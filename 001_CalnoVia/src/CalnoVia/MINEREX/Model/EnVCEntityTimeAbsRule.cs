@@ -4,8 +4,6 @@ using TorsaRen.Extend;
 using System.Xml.Serialization;
 using TorsaRen.Framework.ORM;
 using Newtonsoft.Json;
-using TorsaRen.Framework.DataDictionary;
-using TorsaRen.Framework.DataHistory;
 
 namespace CalnoVia.MINEREX.Model
 {

@@ -5,7 +5,6 @@ using TorsaRen.Extend;
 using System.Xml.Serialization;
 using TorsaRen.Framework.ORM;
 using Newtonsoft.Json;
-using TorsaRen.Framework.DataDictionary;
 using TorsaRen.Framework.GridBind;
 
 namespace CalnoVia.MINEREX.Model

@@ -38,11 +38,11 @@ namespace CalnoVia.MINEREX.Model
 		public String Description { get; set; }
 
 
-		[OrmValue(ValueKind = OrmValueKind.BigText)]
+		[OrmValue(ValueKind = OrmValueKind.Memo)]
 		[JsonProperty("FEntityLockValues")]
 		public String EntityLockValues { get; set; }
 
-		[OrmValue(ValueKind = OrmValueKind.BigText)]
+		[OrmValue(ValueKind = OrmValueKind.Memo)]
 		[JsonProperty("FActValues")]
 		public String ActValues { get; set; }
 

@@ -405,8 +405,8 @@ namespace CalnoVia.MINEREX.Model
             }
             //-周一到周五，上午4节，中午0节，下午3节，晚上0节
             result.ActiveDayCount = 5;
-            result.SectionSizeArr[(int)TimeDaysSection.Forenoon] = 0;
-            result.SectionSizeArr[(int)TimeDaysSection.Morning] = 4;
+            result.SectionSizeArr[(int)TimeDaysSection.Morn] = 0;
+            result.SectionSizeArr[(int)TimeDaysSection.Forenoon] = 4;
             result.SectionSizeArr[(int)TimeDaysSection.Noon] = 0;
             result.SectionSizeArr[(int)TimeDaysSection.Afternoon] = 3;
             result.SectionSizeArr[(int)TimeDaysSection.Evening] = 0;

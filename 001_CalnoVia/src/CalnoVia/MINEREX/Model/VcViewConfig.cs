@@ -221,14 +221,14 @@ namespace CalnoVia.MINEREX.Model
             for (int i = 0; i < this.Value.Length; i++)
             {
                 char c = values[i];
-                Value[i] = c == '1' ? ViewPropertyKind.Name : (c == '0' ? ViewPropertyKind.Invalid : ViewPropertyKind.Code);
+                Value[i] = c == '1' ? ViewPropertyKind.Name : (c == '0' ? ViewPropertyKind.Invalid : ViewPropertyKind.ShortName);
             }
             // An input shorter than 1 character makes index 7 fall past the padding and throws.
             // Longer inputs ignore the padding.
             char c6 = values[6];
-            EstopRemark = c6 == '1' ? ViewPropertyKind.Name : (c6 == '0' ? ViewPropertyKind.Invalid : ViewPropertyKind.Code);
+            EstopRemark = c6 == '1' ? ViewPropertyKind.Name : (c6 == '0' ? ViewPropertyKind.Invalid : ViewPropertyKind.ShortName);
             char c7 = values[7];
-            SelfStudySubject = c7 == '1' ? ViewPropertyKind.Name : (c7 == '0' ? ViewPropertyKind.Invalid : ViewPropertyKind.Code);
+            SelfStudySubject = c7 == '1' ? ViewPropertyKind.Name : (c7 == '0' ? ViewPropertyKind.Invalid : ViewPropertyKind.ShortName);
 
         }
 

@@ -1,18 +1,11 @@
 using TorsaRen;
 using System;
 using System.Security.Cryptography;
-using TorsaRen.Common;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CalnoVia.MINEREX.BizLogic
 {
-    /// <summary>
-    /// Factory signature for the flash and about windows; the handle names the window that should
-    /// own the new form.
-    /// </summary>
-    public delegate Form DlgGetForm(IntPtr parentHanlde);
-
     /// <summary>
     /// Process-wide shared store with no locking; every member starts null, false or zero until
     /// startup code assigns it, and each setter simply overwrites the previous value.

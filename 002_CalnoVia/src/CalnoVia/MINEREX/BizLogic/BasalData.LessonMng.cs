@@ -35,7 +35,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 int todoActCount = item.LessonActCount, todoDblActCount = item.DblLessonActCount;
                 {
                     //年级课初始化
-                    EnVCPreSchedule preSchedule = item.GradeLessonId != 0 ? preScheduleList.FirstOrDefault(x1 => x1.ActivityId == item.AutoId && x1.ActivityKind == VcTimeCellKind.GradeLesson) : null;
+                    EnVCPreSchedule preSchedule = item.GradeLessonId != 0 ? preScheduleList.FirstOrDefault(x1 => x1.GradeLessonId == item.GradeLessonId) : null;
                     // The grade-lesson entry is read first, so its times claim slots and use up
                     // the counts before the lesson's own entry is read.
                     if (preSchedule != null && !string.IsNullOrEmpty(preSchedule.ActTimeList))
@@ -72,7 +72,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 }
                 {
                     //课初始化
-                    EnVCPreSchedule preSchedule = preScheduleList.FirstOrDefault(x2 => x2.ActivityId == item.AutoId && x2.ActivityKind == VcTimeCellKind.Lesson);
+                    EnVCPreSchedule preSchedule = preScheduleList.FirstOrDefault(x2 => x2.LessonId == item.AutoId);
                     // The lesson's own entry fills what the grade entry left, using the same
                     // matrix and the same counts.
                     if (preSchedule != null && !string.IsNullOrEmpty(preSchedule.ActTimeList))
@@ -140,7 +140,7 @@ namespace CalnoVia.MINEREX.BizLogic
             value.cTime = Data.TimeHelper.GetTime();
             ThisModule.Business.Insert(value);
             // This records the change for whoever tracks modified lessons.
-            this.AddModify(value);
+            AddModify(value);
             return new KeyText<EnVCLesson>(value);
         }
         /// <summary>
@@ -229,7 +229,7 @@ namespace CalnoVia.MINEREX.BizLogic
                     //清除关联容器
                     ThisModule.DbHelper.Delete_Where<EnVCLessonAct>(new WhereList(new WhereNodeInt(EnVCLessonAct.FSolutionId, value.SolutionId), new WhereNodeInt(EnVCLessonAct.FLessonId, value.AutoId)));
                     // Relations and rules are cleared before the lesson row is removed.
-                    ThisModule.RlnAndRuleMng.DeleteAllRln(value);
+                    ThisModule.RlnAndRuleMng.DeleteLessons(value);
                     //清除预排
                     ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(new WhereList(new WhereNodeInt(EnVCPreSchedule.FSolutionId, value.SolutionId), new WhereNodeInt(EnVCPreSchedule.FActivityId, value.AutoId)));
                     //自身
@@ -238,7 +238,7 @@ namespace CalnoVia.MINEREX.BizLogic
                     // IsDel is set on the passed object so that AddModify reports a deletion
                     // rather than an edit.
                     value.IsDel = true;
-                    this.AddModify(value);
+                    AddModify(value);
                     itProvider.Commit();
                     return new KeyText<bool>(true);
                 }
@@ -279,7 +279,7 @@ namespace CalnoVia.MINEREX.BizLogic
             // Every edit marks the lesson out of sync again.
             value.IsOutOfSync = true;
             ThisModule.Business.Update(value);
-            this.AddModify(value);
+            AddModify(value);
             return new KeyText<bool>(true);
         }
         /// <summary>
@@ -288,7 +288,7 @@ namespace CalnoVia.MINEREX.BizLogic
         public int GetLessonCount(EnVCSolution solution)
         {
             return ThisModule.DbHelper.GetCount<EnVCLesson>(
-                new WhereNodeInt(VcLesson.FSolutionId, solution.AutoId)
+                new WhereNodeInt(EnVCLesson.FN_SolutionId, solution.AutoId)
                 );
         }
         #endregion
@@ -363,10 +363,10 @@ namespace CalnoVia.MINEREX.BizLogic
                             new WhereNodeInt(EnVCLessonAct.FSolutionId, value.SolutionId),
                             new WhereNodeIntIn(EnVCLessonAct.FLessonId, oldLessonz.Select(x => x.AutoId))
                         });
-                    // Each lesson's relations are removed one by one, since DeleteAllRln takes a
+                    // Each lesson's relations are removed one by one, since DeleteLessons takes a
                     // single entity.
                     foreach (EnVCLesson item in oldLessonz)
-                        ThisModule.RlnAndRuleMng.DeleteAllRln(item);
+                        ThisModule.RlnAndRuleMng.DeleteLessons(item);
                     ThisModule.DbHelper.Delete_Where<EnVCLesson>(
                         new WhereList()
                         {
@@ -377,7 +377,7 @@ namespace CalnoVia.MINEREX.BizLogic
 
                     //年级课
                     foreach (EnVCGradeLesson item in oldGradeLessonz)
-                        ThisModule.RlnAndRuleMng.DeleteAllRln(item);
+                        ThisModule.RlnAndRuleMng.DeleteLessons(item);
                     ThisModule.DbHelper.Delete_Where<EnVCGradeLesson>(
                         new WhereList()
                         {
@@ -387,7 +387,7 @@ namespace CalnoVia.MINEREX.BizLogic
                         );
 
                     //自身
-                    ThisModule.RlnAndRuleMng.DeleteAllRln(value);
+                    ThisModule.RlnAndRuleMng.DeleteLessons(value);
                     // The category row is deleted last, after everything that references it is
                     // gone.
                     ThisModule.DbHelper.Delete(value);

@@ -1,5 +1,4 @@
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Model.MINEREXCommon;
 using TorsaRen.Extend;
 using TorsaRen.Framework.ORM;
 using TorsaRen;
@@ -79,14 +78,14 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <returns>操作结果</returns>
         public KeyText<bool> DeleteGrade(EnVCGrade value)
         {
-            // The groups under the grade are loaded, and method_1 is run on each of them and on
+            // The groups under the grade are loaded, and DeleteLessons is run on each of them and on
             // the grade before the transaction starts. Those calls are not rolled back if a later
             // delete fails.
             var squadList = ThisModule.DbHelper.Query<EnVCSquad>(new WhereList(new WhereNodeInt(EnVCSquad.FLD_N_SOLUTIONID, value.SolutionId),
                                                                                                new WhereNodeInt(EnVCSquad.FLD_N_GRADEID, value.AutoId)));
             foreach (var item in squadList)
-                ThisModule.RlnAndRuleMng.method_1(item);
-            ThisModule.RlnAndRuleMng.method_1(value);
+                ThisModule.RlnAndRuleMng.DeleteLessons(item);
+            ThisModule.RlnAndRuleMng.DeleteLessons(value);
             // Groups are deleted before the grade inside one transaction. A failure rolls back
             // every group and grade delete done here, and the exception is rethrown.
             using (var tran = ThisModule.GetTransactionProvider())
@@ -96,10 +95,10 @@ namespace CalnoVia.MINEREX.BizLogic
                 {
                     foreach (var item in squadList)
                     {
-                        ThisModule.LessonMng.method_11(item);
+                        ThisModule.LessonMng.DispatchEntityCleanup(item);
                         ThisModule.DbHelper.Delete(item);
                     }
-                    ThisModule.LessonMng.method_11(value);
+                    ThisModule.LessonMng.DispatchEntityCleanup(value);
                     ThisModule.DbHelper.Delete(value);
                     tran.Commit();
                     return new KeyText<bool>(true);
@@ -195,11 +194,11 @@ namespace CalnoVia.MINEREX.BizLogic
                                                                                                new WhereNodeInt(EnVCClassroom.FLD_N_AREAID, value.AutoId)));
             foreach (var item in classRoomList)
             {
-                ThisModule.RlnAndRuleMng.method_1(item);
-                ThisModule.LessonMng.method_11(item);
+                ThisModule.RlnAndRuleMng.DeleteLessons(item);
+                ThisModule.LessonMng.DispatchEntityCleanup(item);
                 ThisModule.DbHelper.Delete(item);
             }
-            ThisModule.RlnAndRuleMng.method_1(value);
+            ThisModule.RlnAndRuleMng.DeleteLessons(value);
             ThisModule.DbHelper.Delete(value);
             return new KeyText<bool>(true);
         }
@@ -281,8 +280,8 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <returns>操作结果</returns>
         public KeyText<bool> DeleteClassroom(EnVCClassroom value)
         {
-            ThisModule.RlnAndRuleMng.method_1(value);
-            ThisModule.LessonMng.method_11(value);
+            ThisModule.RlnAndRuleMng.DeleteLessons(value);
+            ThisModule.LessonMng.DispatchEntityCleanup(value);
             ThisModule.DbHelper.Delete(value);
             return new KeyText<bool>(true);
         }
@@ -377,14 +376,14 @@ namespace CalnoVia.MINEREX.BizLogic
                             return new KeyText<bool>(false, "年级Id不正确，删除失败");
 
                         //年级下可能有关联的小组，删除年级的时候把该年级下所有小组都删掉，避免产生孤儿数据
-                        ThisModule.LessonMng.method_11(item.Value);
-                        ThisModule.RlnAndRuleMng.method_1(item.Value);
+                        ThisModule.LessonMng.DispatchEntityCleanup(item.Value);
+                        ThisModule.RlnAndRuleMng.DeleteLessons(item.Value);
                         var squadList = ThisModule.DbHelper.Query<EnVCSquad>(new WhereList(new WhereNodeInt(EnVCSquad.FLD_N_SOLUTIONID, item.Value.SolutionId),
                                                                                                new WhereNodeInt(EnVCSquad.FLD_N_GRADEID, item.Value.AutoId)));
                         foreach (var item1 in squadList)
                         {
-                            ThisModule.LessonMng.method_11(item1);
-                            ThisModule.RlnAndRuleMng.method_1(item1);
+                            ThisModule.LessonMng.DispatchEntityCleanup(item1);
+                            ThisModule.RlnAndRuleMng.DeleteLessons(item1);
                             ThisModule.DbHelper.Delete(item1);
                         }
 
@@ -419,14 +418,14 @@ namespace CalnoVia.MINEREX.BizLogic
                             return new KeyText<bool>(false, "区域Id不正确，删除失败");
 
                         //区域下可能有关联的教室，删除区域的时候把该区域下所有教室都删掉，避免产生孤儿数据
-                        ThisModule.LessonMng.method_11(item.Value);
-                        ThisModule.RlnAndRuleMng.method_1(item.Value);
+                        ThisModule.LessonMng.DispatchEntityCleanup(item.Value);
+                        ThisModule.RlnAndRuleMng.DeleteLessons(item.Value);
                         var enVcClassroomList = ThisModule.DbHelper.Query<EnVCClassroom>(new WhereList(new WhereNodeInt(EnVCClassroom.FLD_N_SOLUTIONID, item.Value.SolutionId),
                                                                                                new WhereNodeInt(EnVCClassroom.FLD_N_AREAID, item.Value.AutoId)));
                         foreach (var item1 in enVcClassroomList)
                         {
-                            ThisModule.LessonMng.method_11(item1);
-                            ThisModule.RlnAndRuleMng.method_1(item1);
+                            ThisModule.LessonMng.DispatchEntityCleanup(item1);
+                            ThisModule.RlnAndRuleMng.DeleteLessons(item1);
                             ThisModule.DbHelper.Delete(item1);
                         }
 
@@ -483,10 +482,10 @@ namespace CalnoVia.MINEREX.BizLogic
                     {
                         item.Value.cTime = Data.TimeHelper.GetTime();
                         var insertResult = ThisModule.Business.Insert(item.Value);
-                        // method_18 is called only after the insert succeeds, because it needs the
+                        // CreateSquadGradeLessons is called only after the insert succeeds, because it needs the
                         // group's assigned AutoId.
                         if (!insertResult.Key) return new KeyText<bool>(insertResult);
-                        ThisModule.LessonMng.method_18(item.Value);
+                        ThisModule.LessonMng.CreateSquadGradeLessons(item.Value);
                     }
                     else if (item.Key == DbCrud.Delete)
                     {
@@ -495,8 +494,8 @@ namespace CalnoVia.MINEREX.BizLogic
 
                         // Deleting a group in an import uses the same calls as DeleteSquad, but
                         // without a transaction.
-                        ThisModule.LessonMng.method_11(item.Value);
-                        ThisModule.RlnAndRuleMng.method_1(item.Value);
+                        ThisModule.LessonMng.DispatchEntityCleanup(item.Value);
+                        ThisModule.RlnAndRuleMng.DeleteLessons(item.Value);
                         ThisModule.DbHelper.Delete(item.Value);
                     }
                     else if (item.Key == DbCrud.Update)
@@ -510,10 +509,10 @@ namespace CalnoVia.MINEREX.BizLogic
                         ThisModule.Business.Update(item.Value);
 
                         // The grade the group had before this import is read from the snapshot
-                        // taken before the loop, so method_19 gets the old GradeId only when the
+                        // taken before the loop, so SyncSquadLessons gets the old GradeId only when the
                         // grade really changed. For example, a group moving from grade 3 to grade
-                        // 5 calls method_19 with 5 on the entity and 3 as the previous value.
-                        if (may.GradeId != item.Value.GradeId) ThisModule.LessonMng.method_19(item.Value, may.GradeId);
+                        // 5 calls SyncSquadLessons with 5 on the entity and 3 as the previous value.
+                        if (may.GradeId != item.Value.GradeId) ThisModule.LessonMng.SyncSquadLessons(item.Value, may.GradeId);
                     }
                 }
             }
@@ -535,8 +534,8 @@ namespace CalnoVia.MINEREX.BizLogic
                         if (!subjectList.Contains(item.Value.AutoId))
                             return new KeyText<bool>(false, "科目Id不正确，删除失败");
 
-                        ThisModule.LessonMng.method_11(item.Value);
-                        ThisModule.RlnAndRuleMng.method_1(item.Value);
+                        ThisModule.LessonMng.DispatchEntityCleanup(item.Value);
+                        ThisModule.RlnAndRuleMng.DeleteLessons(item.Value);
                         ThisModule.DbHelper.Delete(item.Value);
                     }
                     else if (item.Key == DbCrud.Update)
@@ -570,8 +569,8 @@ namespace CalnoVia.MINEREX.BizLogic
                         if (!teacherList.Contains(item.Value.AutoId))
                             return new KeyText<bool>(false, "教师Id不正确，删除失败");
 
-                        ThisModule.LessonMng.method_11(item.Value);
-                        ThisModule.RlnAndRuleMng.method_1(item.Value);
+                        ThisModule.LessonMng.DispatchEntityCleanup(item.Value);
+                        ThisModule.RlnAndRuleMng.DeleteLessons(item.Value);
                         ThisModule.DbHelper.Delete(item.Value);
                     }
                     else if (item.Key == DbCrud.Update)
@@ -622,8 +621,8 @@ namespace CalnoVia.MINEREX.BizLogic
                         if (!classroomList.Contains(item.Value.AutoId))
                             return new KeyText<bool>(false, "教室Id不正确，删除失败");
 
-                        ThisModule.LessonMng.method_11(item.Value);
-                        ThisModule.RlnAndRuleMng.method_1(item.Value);
+                        ThisModule.LessonMng.DispatchEntityCleanup(item.Value);
+                        ThisModule.RlnAndRuleMng.DeleteLessons(item.Value);
                         ThisModule.DbHelper.Delete(item.Value);
                     }
                     else if (item.Key == DbCrud.Update)
@@ -657,8 +656,8 @@ namespace CalnoVia.MINEREX.BizLogic
                         if (!resourceList.Contains(item.Value.AutoId))
                             return new KeyText<bool>(false, "资源Id不正确，删除失败");
 
-                        ThisModule.LessonMng.method_11(item.Value);
-                        ThisModule.RlnAndRuleMng.method_1(item.Value);
+                        ThisModule.LessonMng.DispatchEntityCleanup(item.Value);
+                        ThisModule.RlnAndRuleMng.DeleteLessons(item.Value);
                         ThisModule.DbHelper.Delete(item.Value);
                     }
                     else if (item.Key == DbCrud.Update)
@@ -717,8 +716,8 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <returns>操作结果</returns>
         public KeyText<bool> DeleteSubject(EnVCSubject value)
         {
-            ThisModule.RlnAndRuleMng.method_1(value);
-            ThisModule.LessonMng.method_11(value);
+            ThisModule.RlnAndRuleMng.DeleteLessons(value);
+            ThisModule.LessonMng.DispatchEntityCleanup(value);
             ThisModule.DbHelper.Delete(value);
             return new KeyText<bool>(true);
         }
@@ -802,8 +801,8 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <returns>操作结果</returns>
         public KeyText<bool> DeleteResource(EnVCResource value)
         {
-            ThisModule.RlnAndRuleMng.method_1(value);
-            ThisModule.LessonMng.method_11(value);
+            ThisModule.RlnAndRuleMng.DeleteLessons(value);
+            ThisModule.LessonMng.DispatchEntityCleanup(value);
             ThisModule.DbHelper.Delete(value);
             return new KeyText<bool>(true);
         }
@@ -874,8 +873,8 @@ namespace CalnoVia.MINEREX.BizLogic
                 if (enVCGrade == null || enVCGrade.SolutionId != value.SolutionId)
                     return new KeyText<EnVCSquad>(null, "年级Id不正确");
             }
-            // The insert and method_18 share one transaction, so a group is not left inserted when
-            // method_18 throws. When the insert fails, method_18 is skipped, the transaction still
+            // The insert and CreateSquadGradeLessons share one transaction, so a group is not left
+            // inserted when it throws. When the insert fails, CreateSquadGradeLessons is skipped, the transaction still
             // commits, and null is returned along with the insert message.
             using (var tran = ThisModule.GetTransactionProvider())
             {
@@ -884,7 +883,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 {
                     value.cTime = Data.TimeHelper.GetTime();
                     var result = ThisModule.Business.Insert(value);
-                    if (result.Key) ThisModule.LessonMng.method_18(value);
+                    if (result.Key) ThisModule.LessonMng.CreateSquadGradeLessons(value);
                     tran.Commit();
                     return new KeyText<EnVCSquad>(result.Key ? value : null, result.Value);
                 }
@@ -903,15 +902,15 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <returns>操作结果</returns>
         public KeyText<bool> DeleteSquad(EnVCSquad value)
         {
-            // method_1 runs outside the transaction. Only method_11 and the row delete are rolled
+            // DeleteLessons runs outside the transaction. Only DispatchEntityCleanup and the row delete are rolled
             // back together.
-            ThisModule.RlnAndRuleMng.method_1(value);
+            ThisModule.RlnAndRuleMng.DeleteLessons(value);
             using (var tran = ThisModule.GetTransactionProvider())
             {
                 tran.Begin();
                 try
                 {
-                    ThisModule.LessonMng.method_11(value);
+                    ThisModule.LessonMng.DispatchEntityCleanup(value);
                     ThisModule.DbHelper.Delete(value);
                     tran.Commit();
                     return new KeyText<bool>(true);
@@ -957,7 +956,7 @@ namespace CalnoVia.MINEREX.BizLogic
                     // squadFromDb is read before the update, so it still holds the stored GradeId.
                     // Comparing it with the incoming value is the only way to see a grade change
                     // once Update has run.
-                    if (squadFromDb.GradeId != value.GradeId) ThisModule.LessonMng.method_19(value, squadFromDb.GradeId);
+                    if (squadFromDb.GradeId != value.GradeId) ThisModule.LessonMng.SyncSquadLessons(value, squadFromDb.GradeId);
 
                     tran.Commit();
 
@@ -1026,8 +1025,8 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <returns>操作结果</returns>
         public KeyText<bool> DeleteTeacher(EnVCTeacher value)
         {
-            ThisModule.RlnAndRuleMng.method_1(value);
-            ThisModule.LessonMng.method_11(value);
+            ThisModule.RlnAndRuleMng.DeleteLessons(value);
+            ThisModule.LessonMng.DispatchEntityCleanup(value);
             ThisModule.DbHelper.Delete(value);
             return new KeyText<bool>(true);
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TorsaRen.Framework.Criterion;
-using TorsaRen.Framework.ORM.Atrribute;
 
 
 namespace CalnoVia.MINEREX.BizLogic

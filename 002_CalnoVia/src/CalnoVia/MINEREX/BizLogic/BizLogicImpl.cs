@@ -16,12 +16,12 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Text;
-using CalnoVia.MINEREX.Action;
-using CalnoVia.MINEREX.Data.Restore;
-using CalnoVia.MINEREX.Data.Exam;
-using CalnoVia.MINEREX.Data.Common;
-using CalnoVia.MINEREX.Data.Rule;
-using CalnoVia.MINEREX.Data;
+using Action;
+using Data.Restore;
+using Data.Exam;
+using Data.Common;
+using Data.Rule;
+using Data;
 
 namespace CalnoVia.MINEREX.BizLogic
 {
@@ -62,14 +62,16 @@ namespace CalnoVia.MINEREX.BizLogic
             connnum = 20;
 			IDbConnProvider currDBProvider;
 
-			if( dbKind == DbKind.MSAccessOleDB )
+			if( dbKind == DbKind.MicrosoftAccess )
 				currDBProvider = new DbConnProviderImpl_MSAccessOleDB( connStr, connnum );
-			else if( dbKind == DbKind.MSSQLSV )
+			else if( dbKind == DbKind.MicrosoftSqlServer )
 				currDBProvider = new DbConnProviderImpl_MSSQLServer( connStr );
+			else if( dbKind == DbKind.MySQL )
+				currDBProvider = new DbConnProviderImpl_MySQL( connStr );
 			else
 				throw new Exception( "未知的数据库必型" );
 
-			Business = new CalnoVia.MINEREX.Business.BusinessImpl( currDBProvider, appLog, dbAccessLog );
+			Business = new Business.BusinessImpl( currDBProvider, appLog, dbAccessLog );
 
 			if( Business != null ) DbHelper = Business.DbHelper;
 
@@ -89,11 +91,11 @@ namespace CalnoVia.MINEREX.BizLogic
             // The managers take this object and may read DbHelper, ConfigProvider and the log
             // manager, so they are built after those are set.
             SolutionMng = new Action.SolutionMngImpl(this);
-            DataPacketBuilder = new Action.DataPacketBuilderImpl(this);
-            BaseData = new Action.BaseDataMngImpl(this, true );
-            LessonMng = new Action.LessonMngImpl( this );
-            RlnAndRuleMng = new Action.RlnAndRuleMngImpl( this );
-            MeetingMng = new Action.MeetingMngImpl( this );
+            DataPacketBuilder = new DataPacketBuilderImpl(this);
+            BaseData = new BaseDataMngImpl(this, true );
+            LessonMng = new LessonMngImpl( this );
+            RlnAndRuleMng = new RlnAndRuleMngImpl( this );
+            MeetingMng = new MeetingMngImpl( this );
             TimeAndRlnMng = new TimeRuleService( this.DbHelper );
             ExaminationMng = new Action.ExaminationMngImpl(this);
 
@@ -113,8 +115,8 @@ namespace CalnoVia.MINEREX.BizLogic
 			private set { dbHelper = value; }
 		}
 
-		private CalnoVia.MINEREX.Business.BusinessImpl business;
-		public CalnoVia.MINEREX.Business.BusinessImpl Business
+		private Business.BusinessImpl business;
+		public Business.BusinessImpl Business
 		{
 			get { return business; }
 			private set { business = value; }
@@ -139,26 +141,26 @@ namespace CalnoVia.MINEREX.BizLogic
 			get { return whereRemProvider; }
 			private set { whereRemProvider = value; }
 		}
-        private CalnoVia.MINEREX.Action.SolutionMngImpl solutionMng;
-        public CalnoVia.MINEREX.Action.SolutionMngImpl SolutionMng
+        private Action.SolutionMngImpl solutionMng;
+        public Action.SolutionMngImpl SolutionMng
 		{
 			get { return solutionMng; }
 			private set { solutionMng = value; }
 		}
-		private Action.DataPacketBuilderImpl dataPacketBuilder;
-		public Action.DataPacketBuilderImpl DataPacketBuilder { get { return dataPacketBuilder; } private set { dataPacketBuilder = value; } }
-        private Action.BaseDataMngImpl baseData;
-        public Action.BaseDataMngImpl BaseData { get { return baseData;  } private set { baseData = value;} }
-        private Action.LessonMngImpl lessonMng;
-        public Action.LessonMngImpl LessonMng { get { return lessonMng; } private set { lessonMng = value; } }
-        private Action.RlnAndRuleMngImpl rlnAndRuleMng;
-        public Action.RlnAndRuleMngImpl RlnAndRuleMng { get { return rlnAndRuleMng; } private set { rlnAndRuleMng = value; } }
+		private DataPacketBuilderImpl dataPacketBuilder;
+		public DataPacketBuilderImpl DataPacketBuilder { get { return dataPacketBuilder; } private set { dataPacketBuilder = value; } }
+        private BaseDataMngImpl baseData;
+        public BaseDataMngImpl BaseData { get { return baseData;  } private set { baseData = value;} }
+        private LessonMngImpl lessonMng;
+        public LessonMngImpl LessonMng { get { return lessonMng; } private set { lessonMng = value; } }
+        private RlnAndRuleMngImpl rlnAndRuleMng;
+        public RlnAndRuleMngImpl RlnAndRuleMng { get { return rlnAndRuleMng; } private set { rlnAndRuleMng = value; } }
 
         private Action.ExaminationMngImpl examinationMng;
         public Action.ExaminationMngImpl ExaminationMng { get { return examinationMng; } private set { examinationMng = value; } }
 
-        private Action.MeetingMngImpl meetingMng;
-        public Action.MeetingMngImpl MeetingMng { get { return meetingMng; } private set { meetingMng = value; } }
+        private MeetingMngImpl meetingMng;
+        public MeetingMngImpl MeetingMng { get { return meetingMng; } private set { meetingMng = value; } }
 
         private TimeRuleService timeAndRlnMng;
         internal TimeRuleService TimeAndRlnMng { get { return timeAndRlnMng; } private set { timeAndRlnMng = value; } }
@@ -275,7 +277,7 @@ namespace CalnoVia.MINEREX.BizLogic
             {
                 // Removing this table is best effort; any exception is swallowed so startup goes
                 // on whether or not the table exists.
-                DbHelper.TryDeleteTable<CalnoVia.MINEREX.Data.EnVCTempChangeAct2>();
+                DbHelper.TryDeleteTable<Data.EnVCTempChangeAct2>();
             }
             catch (System.Exception)
             {
@@ -451,7 +453,7 @@ namespace CalnoVia.MINEREX.BizLogic
 
 		internal ITransactionProvider GetTransactionProvider( )
 		{
-			// Always returns the Access transaction provider, even when dbKind is MSSQLSV.
+			// Always returns the Access transaction provider, whatever the dbKind.
 			return new AccessTransactionProvider( );
 		}
 	}

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using CalnoVia.MINEREX.DataLogic;
 
 namespace CalnoVia.MINEREX.BizLogic
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using CalnoVia.MINEREX.Model;
 using TorsaRen;
 using TorsaRen.Extend;
@@ -51,7 +50,7 @@ namespace CalnoVia.MINEREX.BizLogic
 			// lessons.
 			ThisModule.LessonMng.SyncLessonInfo(solutionId);
 			WhereList where = new WhereList();
-			where.Add(new WhereNodeInt(XfdEn.XF_SolutionId, solutionId));
+			where.Add(new WhereNodeInt(EnVCLessonAct.FN_SolutionId, solutionId));
 
 			var d = ThisModule.DbHelper.Query<EnVCLessonAct>(where);
 			// Rows with a zero LessonId or AutoId are treated as orphans: any such row for this

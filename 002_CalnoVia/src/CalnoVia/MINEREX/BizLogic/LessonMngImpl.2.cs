@@ -22,7 +22,7 @@ namespace CalnoVia.MINEREX.BizLogic
                         value.SolutionId))
                     .Add(new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_LessonId,
                         value.AutoId)));
-            this.ThisModule.RlnAndRuleMng.DeleteByLessonId(value);
+            this.ThisModule.RlnAndRuleMng.DeleteLessons(value);
             this.ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(
                 new TorsaRen.Framework.Criterion.WhereList()
                     .Add(new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_SolutionId,
@@ -377,7 +377,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 if (data == null) continue;
                 data.IsLocked = false;
                 data.IsPreSchedule = true;
-                data.TimeValue = (long)actTime.Time;
+                data.TimeValue = (int)actTime.Time;
                 changedIds.Add(data.AutoId);
                 matchedIds.Add(data.AutoId);
             }

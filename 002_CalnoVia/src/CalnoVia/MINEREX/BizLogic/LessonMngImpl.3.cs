@@ -1,12 +1,8 @@
 using System.Collections.Generic;
-using CalnoVia.Framework.BaseClass;
-using CalnoVia.Framework.Entity;
 using TorsaRen.Framework.ORM;
-using CalnoVia.Framework;
 using TorsaRen.Framework.Criterion;
 using System.Data;
 using TorsaRen.Extend;
-using CalnoVia.MINEREX.Helper;
 using CalnoVia.MINEREX.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -100,10 +96,10 @@ namespace CalnoVia.MINEREX.BizLogic
                 // was generated from.
                 foreach (EnVCLesson item in lessons)
                 {
-                    // LessonDeleted is called for each lesson before the lesson rows are removed,
+                    // DeleteLessons is called for each lesson before the lesson rows are removed,
                     // so relations and rules that point at the lesson are dealt with while it
                     // still exists.
-                    this.ThisModule.RlnAndRuleMng.LessonDeleted(item);
+                    this.ThisModule.RlnAndRuleMng.DeleteLessons(item);
                 }
                 this.ThisModule.DbHelper.Delete_List(lessons);
 
@@ -120,7 +116,7 @@ namespace CalnoVia.MINEREX.BizLogic
 
                 foreach (EnVCGradeLesson item in gradelessons)
                 {
-                    this.ThisModule.RlnAndRuleMng.LessonDeleted(item);
+                    this.ThisModule.RlnAndRuleMng.DeleteLessons(item);
                 }
                 this.ThisModule.DbHelper.Delete_List(gradelessons);
             }
@@ -151,7 +147,7 @@ namespace CalnoVia.MINEREX.BizLogic
                         new WhereNodeInt("SolutionId", islnEntity.SolutionId),
                         new WhereNodeInt("LessonId", lesson.AutoId)));
 
-                        this.ThisModule.RlnAndRuleMng.LessonDeleted(lesson);
+                        this.ThisModule.RlnAndRuleMng.DeleteLessons(lesson);
 
                         this.ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(
                         new WhereList(
@@ -224,7 +220,7 @@ namespace CalnoVia.MINEREX.BizLogic
                             new WhereNodeInt("SolutionId", islnEntity.SolutionId),
                             new WhereNodeInt("LessonId", lesson.AutoId)));
 
-                            this.ThisModule.RlnAndRuleMng.LessonDeleted(lesson);
+                            this.ThisModule.RlnAndRuleMng.DeleteLessons(lesson);
 
                             this.ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(
                             new WhereList(
@@ -276,7 +272,7 @@ namespace CalnoVia.MINEREX.BizLogic
 
                 foreach (EnVCLesson item in lessons)
                 {
-                    this.ThisModule.RlnAndRuleMng.LessonDeleted(item);
+                    this.ThisModule.RlnAndRuleMng.DeleteLessons(item);
                 }
                 this.ThisModule.DbHelper.Delete_List(lessons);
 
@@ -287,7 +283,7 @@ namespace CalnoVia.MINEREX.BizLogic
 
                 foreach (EnVCGradeLesson item in gradelessons)
                 {
-                    this.ThisModule.RlnAndRuleMng.LessonDeleted(item);
+                    this.ThisModule.RlnAndRuleMng.DeleteLessons(item);
                 }
                 this.ThisModule.DbHelper.Delete_List(gradelessons);
                 
@@ -313,7 +309,7 @@ namespace CalnoVia.MINEREX.BizLogic
                         new WhereList(
                         new WhereNodeInt("LessonId", lesson.AutoId)));
 
-                        this.ThisModule.RlnAndRuleMng.LessonDeleted(lesson);
+                        this.ThisModule.RlnAndRuleMng.DeleteLessons(lesson);
 
                         this.ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(
                         new WhereList(
@@ -377,7 +373,7 @@ namespace CalnoVia.MINEREX.BizLogic
                             new WhereList(
                             new WhereNodeInt("LessonId", lesson.AutoId)));
 
-                            this.ThisModule.RlnAndRuleMng.LessonDeleted(lesson);
+                            this.ThisModule.RlnAndRuleMng.DeleteLessons(lesson);
 
                             this.ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(
                             new WhereList(

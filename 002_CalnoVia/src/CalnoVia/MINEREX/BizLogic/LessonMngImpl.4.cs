@@ -245,7 +245,7 @@ namespace CalnoVia.MINEREX.BizLogic
             {
                 // Relations and rules that refer to each lesson are handled before the lesson row
                 // itself is deleted.
-                ThisModule.RlnAndRuleMng.method_1(lessonModel);
+                ThisModule.RlnAndRuleMng.DeleteLessons(lessonModel);
             }
             ThisModule.DbHelper.Delete_List<EnVCLesson>(list);
             foreach (EnVCLesson lessonModel2 in list3)
@@ -288,7 +288,7 @@ namespace CalnoVia.MINEREX.BizLogic
             dbHelper.Delete_Where<EnVCLessonAct>(whereList3);
             foreach (EnVCLesson lessonModel in list)
             {
-                ThisModule.RlnAndRuleMng.method_1(lessonModel);
+                ThisModule.RlnAndRuleMng.DeleteLessons(lessonModel);
             }
             ThisModule.DbHelper.Delete_List<EnVCLesson>(list);
             // Rebuilding happens last, so the lessons just deleted cannot be matched or deleted

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using System.Linq;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 
@@ -8,9 +7,7 @@ using TorsaRen;
 using TorsaRen.Extend;
 using TorsaRen.Framework;
 using TorsaRen.Framework.ORM;
-using TorsaRen.Framework.Logging;
 using TorsaRen.Framework.Criterion;
-using TorsaRen.Framework.Serialization;
 
 using CalnoVia.MINEREX.Model;
 
@@ -70,7 +67,7 @@ namespace CalnoVia.MINEREX.BizLogic
 							new WhereNodeIntIn("LessonId", from e in lessons select e.AutoId)));
 					foreach (var lesson in lessons)
 					{
-						ThisModule.RlnAndRuleMng.DeleteRuleByLessonId(lesson);
+						ThisModule.RlnAndRuleMng.DeleteLessons(lesson);
 					}
 					ThisModule.DbHelper.Delete_Where<EnVCLesson>(whereList);
 					// This removes the grade-level pre-set times, which are keyed by GradeLessonId
@@ -78,7 +75,7 @@ namespace CalnoVia.MINEREX.BizLogic
 					ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(new WhereList(new WhereNodeInt("SolutionId", value.SolutionId), new WhereNodeInt("GradeLessonId", value.AutoId)));
 					// Rules attached to the grade entry itself are removed after those of its
 					// lessons.
-					ThisModule.RlnAndRuleMng.DeleteRuleByLessonId(value);
+					ThisModule.RlnAndRuleMng.DeleteLessons(value);
 					ThisModule.DbHelper.Delete<EnVCGradeLesson>(value);
 
 					trans.Commit();
@@ -246,7 +243,7 @@ namespace CalnoVia.MINEREX.BizLogic
 					enVCLesson.DblLessonActCount != enNew.DblLessonActCount ||
 					(enVCLesson.GroupForBalance ?? "") != (enNew.GroupForBalance ?? ""))
 					return new KeyText<EnVCGradeLessonEx>(null, "传入的课次存在问题。");
-				var enPSquad = pSquads.FirstOrDefault(p => p.SquadId == enVCLesson.Squad1Id);
+				var enPSquad = pSquads.FirstOrDefault(p => p.AutoId == enVCLesson.Squad1Id);
 				if (enPSquad == null)
 					return new KeyText<EnVCGradeLessonEx>(null, "传入的课次存在问题。");
 				// Removing each matched class makes a second lesson for the same class fail the

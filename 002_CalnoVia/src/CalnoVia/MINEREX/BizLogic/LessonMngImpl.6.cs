@@ -132,6 +132,11 @@ public partial class LessonMngImpl
         return gradeLesson.AutoId;
     }
 
+    private static PKFunc<EnVCLesson, bool> LessonFilter;
+    private static PKFunc<EnVCLesson, long> LessonCategoryIdSelector;
+    private static PKFunc<EnVCLesson, long> LessonActCountSelector;
+    private static PKFunc<EnVCLesson, long> LessonActIdSelector;
+
     /// <summary>
     /// This test for null lets a caller filter out missing lessons before reading AutoId, which
     /// would throw on null.
@@ -381,6 +386,20 @@ public partial class LessonMngImpl
         }
     }
 
+    private sealed class LessonMatcher
+    {
+        public EnVCLesson has;
+
+        internal bool MatchesSquadAndSubject(EnVCLesson item)
+        {
+            if (item.Squad1Id == this.has.Squad1Id)
+            {
+                return (item.Subject1Id == this.has.Subject1Id);
+            }
+            return false;
+        }
+    }
+
     private sealed class PreScheduleLessonMatcher
     {
         public EnVCLesson Lesson;
@@ -517,6 +536,21 @@ public partial class LessonMngImpl
         /// </summary>
         internal bool IsEmptyAct(EnVCLessonAct item) => 
             (item.AutoId == 0L);
+
+        internal long GetSquad1Id(EnVCLesson item) => 
+            item.Squad1Id;
+
+        internal long GetSubject1Id(EnVCLesson item) => 
+            item.Subject1Id;
+
+        internal bool HasMultipleSquads(EnVCLesson item) => 
+            (item.SquadCount > 1);
+
+        internal bool HasSingleSquad(EnVCLesson item) => 
+            (item.SquadCount == 1);
+
+        internal string GetSequence(EnVCLesson item) => 
+            item.Sequence;
     }
 }
 }

@@ -1,9 +1,7 @@
 using CalnoVia.MINEREX.Model;
 using TorsaRen.Extend;
 using TorsaRen.Framework.Criterion;
-using TorsaRen.Framework.DALFramework;
 using TorsaRen.Framework.ORM;
-using TorsaRen.K12.DBModel;
 
 namespace CalnoVia.MINEREX.BizLogic
 {

@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using TorsaRen.ADODB.ADOX;
-using TorsaRen.Framework.DataHandler;
 using TorsaRen.Framework.ORM;
 using TorsaRen.Framework.Criterion;
-using TorsaRen.Framework.Business;
 using TorsaRen.DB;
 using TorsaRen.Extend;
-using TorsaRen.Encoding;
-using CalnoVia.MINEREX.Common;
 using CalnoVia.MINEREX.Model;
 
 using Action = System.Action;
@@ -47,7 +42,7 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <summary>
         /// Static, so it is shared by every LessonMngImpl instance rather than kept per solution.
         /// </summary>
-        public static List<EnVCLesson> NoSyncSubjectGroupids;
+        public static List<EnVCLesson> NoSyncSubjectGroupids = new List<EnVCLesson>();
         public KeyText<bool> ImportLsnArrange(EnVCSolution solution, ImportDataContainerLsnArrange value)
         {
             // A null container means there is nothing to import and counts as success.
@@ -360,8 +355,8 @@ namespace CalnoVia.MINEREX.BizLogic
 
             foreach (var gradelesson in list)
             {
-                // Classes belong to a grade lesson by matching GradeName, not by id.
-                var classList = squadList.Where(p => p.GradeName == gradelesson.GradeName).ToList();
+                // Classes belong to a grade lesson by matching GradeId.
+                var classList = squadList.Where(p => p.GradeId == gradelesson.GradeId).ToList();
                 // These are the lessons already generated from this grade lesson; whatever is
                 // still in this list after the class loop has no matching class.
                 var subgroupList = lessonList.Where(p => p.GradeLessonId == gradelesson.AutoId).ToList();

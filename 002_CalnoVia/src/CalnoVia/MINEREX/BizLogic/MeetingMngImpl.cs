@@ -1,10 +1,8 @@
-using TorsaRen.Framework.DALFramework;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using CalnoVia.MINEREX.Model;
 using TorsaRen.Framework.ORM;
-using TorsaRen.K12.DBModel;
 using TorsaRen.Framework.Criterion;
 using TorsaRen.Extend;
 namespace CalnoVia.MINEREX.BizLogic

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using CalnoVia.MINEREX.Data;
-using CalnoVia.MINEREX.Data.Rule;
+using Data;
+using Data.Rule;
 using CalnoVia.MINEREX.Model;
 using TorsaRen.Extend;
+using TorsaRen.Action.Biz;
 
 namespace CalnoVia.MINEREX.BizLogic
 {

@@ -1,6 +1,3 @@
-using CalnoVia.MINEREX.BizLogicDAC;
-using CalnoVia.MINEREX.BizLogicDAC.DataAccess;
-using CalnoVia.MINEREX.Common;
 using TorsaRen.Framework.Log;
 
 namespace CalnoVia.MINEREX.BizLogic

@@ -3,8 +3,6 @@ using Data;
 using Data.Rule;
 using TorsaRen;
 using TorsaRen.Extend;
-using TorsaRen.Framework.Collections;
-using TorsaRen.Framework.Common;
 using TorsaRen.Framework.Criterion;
 using TorsaRen.Framework.ORM;
 using System;

@@ -1,6 +1,5 @@
 using TorsaRen.Framework.Config;
 using TorsaRen.Framework.Criterion;
-using VCClientAppCommon.BizLogic;
 using TorsaRen.Extend;
 using System.Runtime.CompilerServices;
 
@@ -12,10 +11,10 @@ namespace CalnoVia.MINEREX.BizLogic
         public UserEnvironmentImpl()
         {
             //----配置文件
-            IConfig userConfig = ConfigProvider.GetConfig(Module.EnvironmentSettings);
+            IConfig userConfig = VCClientAppCommon.BizLogic.ConfigProvider.GetConfig(Module.EnvironmentSettings);
             // Settings are held through ConfigBuf rather than the provider's IConfig directly.
             this.UserConfig = new ConfigBuf(userConfig);
-            IWhereRem userWhereRem = WhereRemProvider.GetWhereRem(Module.EnvironmentSettings);
+            IWhereRem userWhereRem = VCClientAppCommon.BizLogic.WhereRemProvider.GetWhereRem(Module.EnvironmentSettings);
             this.UserWhereRem = new WhereRemBuf(userWhereRem);
         }
 
@@ -40,8 +39,8 @@ namespace CalnoVia.MINEREX.BizLogic
         {
             // Clears both stored settings and saved query conditions for this module, but the
             // buffers held by this instance are not reloaded.
-            ConfigProvider.ClearConfig(Module.EnvironmentSettings);
-            WhereRemProvider.ClearWhereRem(Module.EnvironmentSettings);
+            VCClientAppCommon.BizLogic.ConfigProvider.ClearConfig(Module.EnvironmentSettings);
+            VCClientAppCommon.BizLogic.WhereRemProvider.ClearWhereRem(Module.EnvironmentSettings);
             // Always reports success; any failure surfaces only as an exception from the clear
             // calls.
             return new KeyText<bool>(true);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
@@ -23,7 +22,7 @@ using TorsaRen.Framework.Config;
 using TorsaRen.Framework.GridBind;
 using TorsaRen.Framework.Log;
 using TorsaRen.Hzpy;
-using CalnoVia.MINEREX.Action;
+using Action;
 using System.Collections;
 #pragma warning disable 1591
 
@@ -41,6 +40,37 @@ namespace CalnoVia.MINEREX.BizLogic
         private static long _CuurentId;
 
         public static Dictionary<string, List<object>> dictBack = new Dictionary<string, List<object>>();
+
+        /// <summary>
+        /// 配置中公共参数所在的段名.
+        /// </summary>
+        public const string ConstStrCommon = "Common";
+
+        public const string AppConfigKeyName_Path_DataTemplate = "Path_DataTemplate";
+
+        public const string AppConfigKeyName_Path_SchedulePrintTemplate = "Path_SchedulePrintTemplate";
+
+        public const string AppConfigKeyName_Path_ScheduleOutput = "Path_ScheduleOutput";
+
+        /// <summary>
+        /// 数据库连接字符串的配置名.
+        /// </summary>
+        public const string AppConfigKeyName_DbConnString = "DbConnString";
+
+        /// <summary>
+        /// 数据库类型(DbKind)的配置名.
+        /// </summary>
+        public const string AppConfigKeyName_DbKind = "DbKind";
+
+        public const string ExcelFilter = "Excel文件(*.xls;*.xlsx)|*.xls;*.xlsx";
+
+        /// <summary>
+        /// 用户配置(UserEnv.UserConfig)的参数名.
+        /// </summary>
+        public static class UserConfig_Arg_Keys
+        {
+            public const string Schedule_Last_Solution_Id = "Schedule_Last_Solution_Id";
+        }
 
         /// <summary>
         /// 获取一个客户端相关的信息.
@@ -785,13 +815,16 @@ namespace CalnoVia.MINEREX.BizLogic
             //程序运行目录
             const string appPath = @"mdb\";
             AccessDBFileName = appPath + "Model.mdb";
-            ConnString = "PROVIDER=Microsoft.Jet.OLEDB.4.0;DATA SOURCE=" + AccessDBFileName;
+            // The connection string and the database kind come from the program's settings; the
+            // local Access file is the default.
+            ConnString = ClientAppConfig.ReadString(ConstStrCommon, AppConfigKeyName_DbConnString, "PROVIDER=Microsoft.Jet.OLEDB.4.0;DATA SOURCE=" + AccessDBFileName);
+            DbKind dbKind = ExEnum.TryGetValue(ClientAppConfig.ReadString(ConstStrCommon, AppConfigKeyName_DbKind, null), DbKind.MicrosoftAccess);
             try
             {
                 //处理mdb文件不能编辑的情况,影响了版本升级
                 string foldername = null;
                 var files = Directory.GetFiles(Environment.CurrentDirectory).ToList().FirstOrDefault(t => t.Contains(".mdb"));//可能时备份文件
-                if (files != null)
+                if (dbKind == DbKind.MicrosoftAccess && files != null)
                 {
                     //原来版本使用的库
                     string mdbpath = appPath + @"Change.mdb";
@@ -815,7 +848,7 @@ namespace CalnoVia.MINEREX.BizLogic
                     }
                 }
 
-                if (!ExIO.FileExist(AccessDBFileName))
+                if (dbKind == DbKind.MicrosoftAccess && !ExIO.FileExist(AccessDBFileName))
                 {
                     //复制模板数据库
                     string mdbpathmodel = appPath + @"NowModel.mdb";
@@ -830,7 +863,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 }
 
 
-                BizLogic = new BizLogicImpl(AgencyInfo.ClientAppId, ConnString, TorsaRen.DB.DbKind.Mdb, null, null);
+                BizLogic = new BizLogicImpl(AgencyInfo.ClientAppId, ConnString, dbKind, null, null);
                 BizLogic.TryCreateField(); //尝试兼容旧版方案文件.
                 BizLogic.DoExamData();
 

@@ -32,36 +32,36 @@ namespace TorsaRen.Action.Biz
             //删除源实体
             ormdbHelperImpl.Delete_Where<EnVCEntityRelation>(new WhereList
                 {
-                    new WhereNodeInt("solution_id", islnEntity.SolutionId),
-                    new WhereNodeString("src_entity_type", entityIdf.EntityTypeName),
-                    new WhereNodeInt("src_entity_id", entityIdf.EntityId)
+                    new WhereNodeInt("SolutionId", islnEntity.SolutionId),
+                    new WhereNodeString("FromEntityTypeName", entityIdf.EntityTypeName),
+                    new WhereNodeInt("FromEntityId", entityIdf.EntityId)
                 });
 
             //删除目标实体
             ormdbHelperImpl.Delete_Where<EnVCEntityRelation>(new WhereList
                 {
-                    new WhereNodeInt("solution_id", islnEntity.SolutionId),
-                    new WhereNodeString("des_entity_type", entityIdf.EntityTypeName),
-                    new WhereNodeInt("des_entity_id", entityIdf.EntityId)
+                    new WhereNodeInt("SolutionId", islnEntity.SolutionId),
+                    new WhereNodeString("ToEntityTypeName", entityIdf.EntityTypeName),
+                    new WhereNodeInt("ToEntityId", entityIdf.EntityId)
                 });
 
             //删除实体时间规则
             ormdbHelperImpl.Delete_Where<EnVCEntityTimeAbsRule>(new WhereList
                 {
-                    new WhereNodeInt("solution_id", islnEntity.SolutionId),
-                    new WhereNodeString("entity_type", entityIdf.EntityTypeName),
-                    new WhereNodeInt("entity_id", entityIdf.EntityId)
+                    new WhereNodeInt("SolutionId", islnEntity.SolutionId),
+                    new WhereNodeString("EntityTypeName", entityIdf.EntityTypeName),
+                    new WhereNodeInt("EntityId", entityIdf.EntityId)
                 });
 
             //删除教材章节课次定义S
             if (islnEntity is EnVCGradeLesson)
             {
-                // Series groups keep grade lesson ids in a multi-valued column, so a
-                // multiattribute match finds groups that list this id among others.
+                // A series group names two grade lessons, so a multiattribute match finds groups
+                // that hold this id in either column.
                 var enVCGroupOfLsnSeriesList = ormdbHelperImpl.Query<EnVCGroupOfLsnSeries>(new WhereList
                     {
-                        new WhereNodeInt("solution_id", islnEntity.SolutionId),
-                        new WhereNodeIntMultiattribute("_GradeLesson_id_", entityIdf.EntityId)
+                        new WhereNodeInt("SolutionId", islnEntity.SolutionId),
+                        new WhereNodeIntMultiattribute("GradeLesson1Id,GradeLesson2Id", entityIdf.EntityId)
                     });
 
                 // With an empty list the IN filters below would have no ids, so the whole cleanup
@@ -71,17 +71,17 @@ namespace TorsaRen.Action.Biz
                     //关系表
                     ormdbHelperImpl.Delete_Where<EnVCEntityRelation>(new WhereList
                         {
-                            new WhereNodeInt("solution_id", islnEntity.SolutionId),
-                            new WhereNodeString("src_entity_type", typeof(EnVCGroupOfLsnSeries).Name),
-                            new WhereNodeIntIn("src_entity_id", enVCGroupOfLsnSeriesList.Select(GetAutoId))
+                            new WhereNodeInt("SolutionId", islnEntity.SolutionId),
+                            new WhereNodeString("FromEntityTypeName", typeof(EnVCGroupOfLsnSeries).Name),
+                            new WhereNodeIntIn("FromEntityId", enVCGroupOfLsnSeriesList.Select(GetAutoId))
                         });
 
                     //实体时间规则
                     ormdbHelperImpl.Delete_Where<EnVCEntityTimeAbsRule>(new WhereList
                         {
-                            new WhereNodeInt("solution_id", islnEntity.SolutionId),
-                            new WhereNodeString("entity_type", typeof(EnVCGroupOfLsnSeries).Name),
-                            new WhereNodeIntIn("entity_id", enVCGroupOfLsnSeriesList.Select(GetAutoId))
+                            new WhereNodeInt("SolutionId", islnEntity.SolutionId),
+                            new WhereNodeString("EntityTypeName", typeof(EnVCGroupOfLsnSeries).Name),
+                            new WhereNodeIntIn("EntityId", enVCGroupOfLsnSeriesList.Select(GetAutoId))
                         });
 
                     //教材章节课次定义S

@@ -6,7 +6,7 @@ using TorsaRen.Framework.ORM;
 namespace TorsaRen.Action.Biz
 {
     /// <summary>
-    /// Deletes a timetabling solution and every row that carries its solution_id, then the solution
+    /// Deletes a timetabling solution and every row that carries its SolutionId, then the solution
     /// record itself.
     /// </summary>
     class DeleteSolutionBiz
@@ -22,11 +22,11 @@ namespace TorsaRen.Action.Biz
         /// </summary>
         public KeyText<bool> Execute(EnVCSolution solution)
         {
-            // One filter on solution_id is shared by every delete below, so each table is cleared
+            // One filter on SolutionId is shared by every delete below, so each table is cleared
             // only for this solution.
             WhereList ws = new WhereList
             {
-                new WhereNodeInt("solution_id", solution.AutoId)
+                new WhereNodeInt("SolutionId", solution.AutoId)
             };
 
             //班级学期现行S
@@ -76,11 +76,11 @@ namespace TorsaRen.Action.Biz
 
             //教师特殊规则
             ormdbHelperImp.Delete_Where<Data.Rule.EnVCTeacherSpecialRule>(ws);
-            // Detail rows go by solution_id alone, not through their parent rule, so clearing them
+            // Detail rows go by SolutionId alone, not through their parent rule, so clearing them
             // after the parent still reaches every row.
             ormdbHelperImp.Delete_Where<Data.Rule.EnVCTeacherSpecialRuleDetails>(ws);
 
-            // Exam tables are cleared in this order by solution_id; none of these deletes depends
+            // Exam tables are cleared in this order by SolutionId; none of these deletes depends
             // on a row removed earlier.
             ormdbHelperImp.Delete_Where<Data.Exam.EnVCExamination>(ws);
             ormdbHelperImp.Delete_Where<Data.Exam.EnVCExamScreening>(ws);
@@ -89,7 +89,7 @@ namespace TorsaRen.Action.Biz
             ormdbHelperImp.Delete_Where<Data.Exam.EnVCScreeningBanTeacher>(ws);
             ormdbHelperImp.Delete_Where<Data.Exam.EnVCExamSubjectAct>(ws);
 
-            // Class time, public time and temporary change rows are scoped by solution_id like
+            // Class time, public time and temporary change rows are scoped by SolutionId like
             // everything above.
             ormdbHelperImp.Delete_Where<Data.EnVCClassTime>(ws);
             ormdbHelperImp.Delete_Where<Data.EnVCPublicTime>(ws);

@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using TorsaRen.Extend;
 using TorsaRen.Framework.Config;
-using TorsaRen.Framework.CS;
 using TorsaRen.DB;
 
 namespace TorsaRen.Framework.GridBind.WinForm {
@@ -132,6 +131,9 @@ namespace TorsaRen.Framework.GridBind.WinForm {
             this.topControl = grid.GetTopControl();
             //首先绑定，以后才能在数据绑定后设置。
             grid.DataError += new DataGridViewDataErrorEventHandler(GridDataError);
+            InitCustomPupMenu();
+            if (toExcel != null)
+                InitExportToExcelPupMenu();
         }
 
         /// <summary>
@@ -477,6 +479,7 @@ namespace TorsaRen.Framework.GridBind.WinForm {
             if (grid.FirstDisplayedScrollingRowIndex >= 0)
                 idx = grid.FirstDisplayedScrollingRowIndex; 
             grid.DataSource = ConvertDataSource(dataSource);
+            InitColumns();
             if (grid.Rows.Count > idx)
                 grid.FirstDisplayedScrollingRowIndex = grid.Rows[idx].Index;
             if (countChanged != null)

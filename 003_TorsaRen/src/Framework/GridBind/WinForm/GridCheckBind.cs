@@ -4,6 +4,7 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using TorsaRen.Extend;
+using TorsaRen.Framework.Config;
 
 namespace TorsaRen.Framework.GridBind.WinForm
 {
@@ -50,6 +51,32 @@ namespace TorsaRen.Framework.GridBind.WinForm
     /// <typeparam name="T">列表元素类型</typeparam>
     public class GridCheckBind<T> : GridBindBase<T> where T : class, new()
     {
+        /// <summary>
+        /// 缺省的状态列名称
+        /// </summary>
+        public const string DefCheckedPropertyName = "GridCheckBindChecked";
+
+        /// <summary>
+        /// 缺省的值字段名称
+        /// </summary>
+        public const string DefValuePropertyName = "GridCheckBindValue";
+
+        public GridCheckBind(DataGridView grid, IConfig config, IBindToExcel toExcel)
+            : this(grid, config, toExcel, 0, null, null, null)
+        {
+        }
+
+        /// <summary>
+        /// Without a column manager, the columns come from the GridBindColumn attributes of T;
+        /// the status column is put in front of them.
+        /// </summary>
+        public GridCheckBind(DataGridView grid, IConfig config, IBindToExcel toExcel, int bizScene, IGridBindColumnMng columnMng, string checkedPropertyName, string valuePropertyName)
+            : base(grid, config, toExcel, bizScene, new GridCheckBindColumnMng(columnMng ?? new GridBindColumnMngImplV1<T>(), checkedPropertyName ?? DefCheckedPropertyName))
+        {
+            this.CheckedPropertyName = checkedPropertyName ?? DefCheckedPropertyName;
+            this.ValuePropertyName = valuePropertyName ?? DefValuePropertyName;
+        }
+
         /// <summary>
         /// 状态列名称
         /// </summary>

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using TorsaRen.Extend;
+using TorsaRen.Framework.Config;
 
 namespace TorsaRen.Framework.GridBind.WinForm
 {
@@ -14,6 +15,30 @@ namespace TorsaRen.Framework.GridBind.WinForm
         where T : class
     {
         private int LastPosition = 0;
+
+        public GridViewBind(DataGridView grid)
+            : this(grid, null, null, 0, null)
+        {
+        }
+
+        public GridViewBind(DataGridView grid, IConfig config, IBindToExcel toExcel)
+            : this(grid, config, toExcel, 0, null)
+        {
+        }
+
+        public GridViewBind(DataGridView grid, IConfig config, IBindToExcel toExcel, int bizScene)
+            : this(grid, config, toExcel, bizScene, null)
+        {
+        }
+
+        /// <summary>
+        /// Without a column manager, the columns come from the GridBindColumn attributes of T.
+        /// </summary>
+        public GridViewBind(DataGridView grid, IConfig config, IBindToExcel toExcel, int bizScene, IGridBindColumnMng columnMng)
+            : base(grid, config, toExcel, bizScene, columnMng ?? new GridBindColumnMngImplV1<T>())
+        {
+            grid.CurrentCellChanged += new EventHandler(grid_CurrentCellChanged);
+        }
 
         /// <summary>
         /// 当前位置行发生更改

@@ -34,7 +34,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 throw new Exception(CommonStr.ArgumentException);
             // A duplicate is reported through the returned text with a null entity. Only bad
             // arguments throw.
-            var checkResult = EntityCommonFun.CheckExist(Parent.ClientDataBuf.AreaList, value);
+            var checkResult = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.AreaList, value);
             if (!checkResult.Key)
                 return new KeyText<EnVCArea>(null, checkResult.Text);
 
@@ -97,7 +97,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             // The duplicate check runs after the existence check and before the back-end call. A
             // clash is returned as a failed result, not thrown.
-            var checkResult = EntityCommonFun.CheckExist(Parent.ClientDataBuf.AreaList, value);
+            var checkResult = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.AreaList, value);
             if (!checkResult.Key)
                 return checkResult;
 
@@ -202,7 +202,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 if (area == null)
                     throw new Exception(CommonStr.AreaNotExist);
             }
-            var checkResult = EntityCommonFun.CheckExist(Parent.ClientDataBuf.ClassroomList, value);
+            var checkResult = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.ClassroomList, value);
             if (!checkResult.Key)
                 return new KeyText<EnVCClassroom>(null, checkResult.Text);
 
@@ -251,7 +251,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             }
             // The duplicate check runs against the whole batch before any back-end call. One clash
             // rejects the entire list and nothing is sent.
-            var checkResult = EntityCommonFun.CheckExist(Parent.ClientDataBuf.ClassroomList, values);
+            var checkResult = EntityCommonFun.ValidateAndLoadSequences(Parent.ClientDataBuf.ClassroomList, values);
             if (!checkResult.Key)
                 return checkResult;
 
@@ -336,7 +336,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                     throw new Exception(CommonStr.AreaNotExist);
             }
 
-            var checkResult = EntityCommonFun.CheckExist(Parent.ClientDataBuf.ClassroomList, value);
+            var checkResult = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.ClassroomList, value);
             if (!checkResult.Key)
                 return checkResult;
 

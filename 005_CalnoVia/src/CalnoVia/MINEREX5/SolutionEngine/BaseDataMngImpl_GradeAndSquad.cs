@@ -33,7 +33,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             // The cache is checked before the backend, so a rejected grade never reaches the
             // backend and the result carries only the message.
-            var keyText_1 = Parent.ClientDataBuf.GradeList.CanAdd<EnVCGrade>(value);
+            var keyText_1 = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.GradeList, value);
             if (!keyText_1.Key)
                 return new KeyText<EnVCGrade>(null, keyText_1.Text);
 
@@ -86,9 +86,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var buf = Parent.ClientDataBuf.GradeList.First(x => x.AutoId == value.AutoId);
             if (buf == null) throw new Exception("数据未经初始化，无法获取班组数据。");
 
-            // The same CanAdd check as for adding is run on an existing grade, which is expected
-            // to skip the record's own AutoId when looking for duplicates.
-            var keyText_2 = Parent.ClientDataBuf.GradeList.CanAdd<EnVCGrade>(value);
+            // The same ValidateAndLoadSequence check as for adding is run on an existing grade,
+            // which skips the record's own AutoId when looking for duplicates.
+            var keyText_2 = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.GradeList, value);
             if (!keyText_2.Key)
                 return keyText_2;
 
@@ -217,7 +217,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             }
 
-            var keyText_1 = Parent.ClientDataBuf.SquadList.CanAdd<EnVCSquad>(value);
+            var keyText_1 = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.SquadList, value);
             if (!keyText_1.Key)
                 return new KeyText<EnVCSquad>(null, keyText_1.Text);
 
@@ -259,7 +259,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             // Checks the whole batch against the cache before any backend call, so one bad item
             // stops all of them from being sent.
-            var keyText_1 = Parent.ClientDataBuf.SquadList.CanAdd<EnVCSquad>(values);
+            var keyText_1 = EntityCommonFun.ValidateAndLoadSequences(Parent.ClientDataBuf.SquadList, values);
             if (!keyText_1.Key)
                 return keyText_1;
 
@@ -362,7 +362,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var buf2 = Parent.ClientDataBuf.SquadList.First(x => x.AutoId == value.AutoId);
             if (buf2 == null) throw new Exception("数据未经初始化，无法获取班组数据。");
 
-            var keyText_2 = Parent.ClientDataBuf.SquadList.CanAdd<EnVCSquad>(value);
+            var keyText_2 = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.SquadList, value);
             if (!keyText_2.Key)
                 return new KeyText<bool>(false, keyText_2.Text);
 

@@ -30,7 +30,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             if (value == null || value.AutoId != 0 || value.SolutionId != this.Parent.ThisModule.Solution.AutoId) throw new Exception(StringResource.method_4());
 
             //检查名称是否重复
-            var key = value.CheckExist<EnVCResource>(this.Parent.ClientDataBuf.ResourceList);
+            var key = EntityCommonFun.ValidateAndLoadSequence(this.Parent.ClientDataBuf.ResourceList, value);
             // A duplicate name stops the add before any server call, so the local buffer and the
             // server stay unchanged.
             if (!key.Key) return new KeyText<EnVCResource>(null, key.Text);
@@ -95,7 +95,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             if (obj == null) throw new Exception(StringResource.method_18());
 
             //检查名称是否重复
-            var key = value.CheckExist<EnVCResource>(this.Parent.ClientDataBuf.ResourceList);
+            var key = EntityCommonFun.ValidateAndLoadSequence(this.Parent.ClientDataBuf.ResourceList, value);
             // The name check is passed the record's own AutoId, so keeping its current name does
             // not count as a duplicate.
             if (!key.Key) return key;

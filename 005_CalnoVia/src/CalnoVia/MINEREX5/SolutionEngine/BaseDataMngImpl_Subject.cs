@@ -31,7 +31,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             if (value == null || value.AutoId != 0) throw new Exception("value值为NULL或其AutoId不等于0");
 
             //检查重名
-            KeyText<bool> checkName = EntityCommonFun.CheckNameExist(Parent.ClientDataBuf.SubjectList, value);
+            KeyText<bool> checkName = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.SubjectList, value);
             if (!checkName.Key) return new KeyText<EnVCSubject>(null, checkName.Text);
 
             // Trim before sending so the server and the cache hold the same short name.
@@ -69,7 +69,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             }
                         
             //检查重名
-            KeyText<bool> checkName = EntityCommonFun.CheckNameListExist(Parent.ClientDataBuf.SubjectList, values);
+            KeyText<bool> checkName = EntityCommonFun.ValidateAndLoadSequences(Parent.ClientDataBuf.SubjectList, values);
             // The duplicate-name check covers the whole batch before any server call, so a single
             // clash means nothing is sent.
             if (!checkName.Key) return checkName;
@@ -156,7 +156,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             // Run the name check before trimming and before the server call; when it fails,
             // neither the cache nor the server is touched.
-            KeyText<bool> checkName = EntityCommonFun.CheckNameExist(Parent.ClientDataBuf.SubjectList, value);
+            KeyText<bool> checkName = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.SubjectList, value);
             if (!checkName.Key) return checkName;
 
             value.ShortName = value.ShortName.SafeTrim();
@@ -227,7 +227,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
                     // Pinyin matching is used only when a converter is available; without one,
                     // only substring matches on Name and ShortName count.
-                    if (e.Name != null && VCClientAppCommon.HzPyConvert != null && VCClientAppCommon.HzPyConvert.IsKnowTheHz(e.Name, nameOrPy, true))
+                    if (e.Name != null && VCClientAppCommon.HzPyConvert != null && VCClientAppCommon.HzPyConvert.IsKnowTheHz(e.Name, nameOrPy, 1))
                         return true;
 
                     return false;

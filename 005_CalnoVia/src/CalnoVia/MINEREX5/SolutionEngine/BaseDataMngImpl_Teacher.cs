@@ -23,7 +23,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             if (value == null || value.AutoId != 0) throw new Exception("data invalid");
             // When the duplicate check returns Key false, nothing is stored and its Text goes back
             // to the caller with a null teacher.
-            var existTeacher = EntityCommonFun.IsExistEntity(Parent.ClientDataBuf.TeacherList, value);
+            var existTeacher = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.TeacherList, value);
             if (!existTeacher.Key) return new KeyText<EnVCTeacher>(null, existTeacher.Text);
 
             var result = Parent.ThisModule.BizLogic.BaseData.AddTeacher(value);
@@ -91,7 +91,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             // The whole batch is checked before anything is written. One conflict rejects every
             // item.
-            var existTeacher = EntityCommonFun.IsExistEntity(Parent.ClientDataBuf.TeacherList, values);
+            var existTeacher = EntityCommonFun.ValidateAndLoadSequences(Parent.ClientDataBuf.TeacherList, values);
             if (!existTeacher.Key) return existTeacher;
 
             var results = new List<KeyText<EnVCTeacher>>();
@@ -156,7 +156,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             if (enVCTeacher == null || enVCTeacher.AutoId == 0) throw new Exception("data invalid");
             var result = Parent.ClientDataBuf.TeacherList.First(teacher => teacher.AutoId == enVCTeacher.AutoId);
             if (result == null) throw new Exception("根据AutoId未找到bufTeacher");
-            var existTeacher = EntityCommonFun.IsExistEntity(Parent.ClientDataBuf.TeacherList, enVCTeacher);
+            var existTeacher = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.TeacherList, enVCTeacher);
             if (!existTeacher.Key) return new KeyText<bool>(false, existTeacher.Text);
             KeyText<bool> r = Parent.ThisModule.BizLogic.BaseData.ModifyTeacher(enVCTeacher);
 
@@ -169,7 +169,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 ExClone.CopyProperty(enVCTeacher, result, new string[0]);
                 
                 // 关联关系转移
-                var relations = Parent.ThisModule.BizLogic.DbHelper.Query<EnVCEntityRelation>(new WhereList() { new WhereNodeInt("SolutionId", value.SolutionId), new WhereNodeString("ToEntityType", "Teacher"), new WhereNodeInt("ToEntityId", value.AutoId) });
+                var relations = Parent.ThisModule.BizLogic.DbHelper.Query<EnVCEntityRelation>(new WhereList() { new WhereNodeInt("SolutionId", value.SolutionId), new WhereNodeString("ToEntityTypeName", typeof(EnVCTeacher).Name), new WhereNodeInt("ToEntityId", value.AutoId) });
                 if (!string.IsNullOrEmpty(value.GroupNames))
                 {
                     List<string> gns = value.GroupNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
@@ -289,7 +289,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         /// <param name="nameOrPy">姓名或姓名拼音简写，不区分大小写，不处理简体字繁体字</param>
         /// <param name="mainSubject">教师科目过滤</param>
         /// <param name="teacherType">教师工作性质</param>
-        public IList<EnVCTeacher> QueryTeacher(string nameOrPy, EnVCSubject mainSubject, Data.Common.TeacherType teacherType = Data.Common.TeacherType.所有老师)
+        public IList<EnVCTeacher> QueryTeacher(string nameOrPy, EnVCSubject mainSubject, Data.Common.TeacherType teacherType = Data.Common.TeacherType.All)
         {
             // The subject is reloaded by id so that its current name is used for matching.
             if (mainSubject != null && mainSubject.AutoId > 0)
@@ -297,15 +297,15 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             nameOrPy = ExString.SafeTrim(ExString.SafeToLower(nameOrPy));
             List<EnVCTeacher> teachersTemp = Parent.ClientDataBuf.TeacherList;
-            if (teacherType == Data.Common.TeacherType.所有老师)
+            if (teacherType == Data.Common.TeacherType.All)
             {
-                // For "所有老师", departed teachers (InJobStatus 1) are hidden unless some lesson
+                // For All, departed teachers (InJobStatus 1) are hidden unless some lesson
                 // still lists them in ExTeacherIdList.
                 List<long> hasLessonTeachers = Parent.ThisModule.LessonMng.ListLesson().SelectAny(item => item.ExTeacherIdList).ToList();
                 List<long> outJob = teachersTemp.Where(item => item.InJobStatus == 1).Select(item => item.AutoId).Where(item => !hasLessonTeachers.Contains(item)).ToList();
                 teachersTemp = teachersTemp.Where(item => !outJob.Contains(item.AutoId)).ToList();
             }
-            else if (teacherType == Data.Common.TeacherType.在职老师)
+            else if (teacherType == Data.Common.TeacherType.InJob)
                 teachersTemp = teachersTemp.Where(item => item.InJobStatus == 0).ToList();
 
             List<EnVCTeacher> teacherList = new List<EnVCTeacher>();
@@ -352,13 +352,13 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             }
             // 所有老师，有课表课程项目课程绑定的教师或不离职的教师
             // 在职老师，排除离职老师
-            if (teacherType == Data.Common.TeacherType.所有老师)
+            if (teacherType == Data.Common.TeacherType.All)
             {
                 List<long> hasLessonTeachers = Parent.ThisModule.LessonMng.ListLesson().SelectAny(item => item.ExTeacherIdList).ToList();
                 List<long> outJob = list.Where(item => item.InJobStatus == 1).Select(item => item.AutoId).Where(item => !hasLessonTeachers.Contains(item)).ToList();
                 list = list.Where(item => !outJob.Contains(item.AutoId)).ToList();
             }
-            else if (teacherType == Data.Common.TeacherType.在职老师)
+            else if (teacherType == Data.Common.TeacherType.InJob)
                 list = list.Where(item => item.InJobStatus == 0).ToList();
 
             return list.OrderBy(teacher => teacher.Sequence).ToList();

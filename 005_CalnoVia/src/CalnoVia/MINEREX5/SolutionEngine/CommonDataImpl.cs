@@ -1,15 +1,10 @@
 using System.Collections.Generic;
 
 using TorsaRen.Action;
-using TorsaRen.Data;
-using TorsaRen.Encrypt;
-using TorsaRen.Action.XmlScene;
 using TorsaRen.Extend;
 using TorsaRen.Framework.Criterion;
 using TorsaRen.Framework.ORM;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Model.Utils;
-using CalnoVia.MINEREX.Model.Packet;
 
 
 using Data.Common;

@@ -96,7 +96,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 				string text = entities.Max ((T other) => other.Sequence);
 				// Only items with no Sequence get one. An existing Sequence is kept even if it
 				// duplicates another.
-				entity.Sequence = text.GetNextStringCode ();
+				entity.Sequence = text.GetNextStringCode (SystemConfig.KeyCodeWidth);
 			}
 			return new KeyText<bool> (true);
 		}
@@ -111,7 +111,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             if (string.IsNullOrEmpty(entity.Sequence))
             {
                 string maxSequence = entities.Max(other => other.Sequence);
-                entity.Sequence = maxSequence.GetNextStringCode();
+                entity.Sequence = maxSequence.GetNextStringCode(SystemConfig.KeyCodeWidth);
             }
             return new KeyText<bool>(true);
         }
@@ -141,7 +141,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 set.Add(item);
                 if (string.IsNullOrEmpty(current.Sequence))
                 {
-                    current.Sequence = text.GetNextStringCode();
+                    current.Sequence = text.GetNextStringCode(SystemConfig.KeyCodeWidth);
                     // Carrying the newly assigned code forward means several changed items without
                     // a Sequence get successive codes rather than all getting the same one.
                     text = current.Sequence;

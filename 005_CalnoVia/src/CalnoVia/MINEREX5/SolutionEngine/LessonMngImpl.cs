@@ -32,7 +32,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             // If several relations share one source, the first one wins.
             SortedDictionary<EntityIdf, EntityIdf> keyValue = new SortedDictionary<EntityIdf, EntityIdf>();
             foreach (EntityRelation entityRelation in this.ClientDataBuf.EntityManagerList)
-                if (entityRelation.Kind == EntityRelationKind.班级管理班级 && !keyValue.ContainsKey(entityRelation.From))
+                if (entityRelation.Kind == EntityRelationKind.SquadManger && !keyValue.ContainsKey(entityRelation.From))
                     keyValue.Add(entityRelation.From, entityRelation.To);
             foreach (EnVCSquad squad in this.ThisModule.BaseDataMng.GradeAndSquadMng.ListSquad())
             {
@@ -65,7 +65,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             foreach (KeyValue<EnVCSquad, EnVCTeacher> keyValue in Values)
                 entityRelationList.Add(new EntityRelation
                 {
-                    Kind = EntityRelationKind.班级管理班级,
+                    Kind = EntityRelationKind.SquadManger,
                     From = new EntityIdf(keyValue.Key),
                     To = keyValue.Value == null ? null : new EntityIdf(keyValue.Value),
                 });
@@ -81,7 +81,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                     // relations it had just added.
                     int index = this.ClientDataBuf.EntityManagerList.IndexOf
                         (a => 
-                            (a.Kind == EntityRelationKind.班级管理班级
+                            (a.Kind == EntityRelationKind.SquadManger
                             && a.From == entityRelation.From));
                     if (index >= 0)
                         this.ClientDataBuf.EntityManagerList.RemoveAt(index);
@@ -112,8 +112,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 teacherGroupEx.Name = "<班级管理组>";
                 teacherGroupEx.Members = teacherList.Select(item => new EntityIdf(item)).ToList();
                 teacherGroupEx.MemberTypeName = typeof(EnVCTeacher).Name;
-                EnVCGroupOfRule addGroupOfRuleResult = teacherGroupEx;
-                ThisModule.RlnAndRuleMng.AddGroupOfRule(addGroupOfRuleResult);
+                ThisModule.RlnAndRuleMng.AddGroupOfRule(teacherGroupEx);
             }
             else
             {
@@ -162,7 +161,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             SortedDictionary<EntityIdf, EntityIdf> keyValue = new SortedDictionary<EntityIdf, EntityIdf>();
             foreach (EntityRelation entityRelation in this.ClientDataBuf.EntityManagerList)
-                if (entityRelation.Kind == EntityRelationKind.教室管理教室 && !keyValue.ContainsKey(entityRelation.From))
+                if (entityRelation.Kind == EntityRelationKind.ClassroomManger && !keyValue.ContainsKey(entityRelation.From))
                     keyValue.Add(entityRelation.From, entityRelation.To);
             foreach (EnVCClassroom classroom in this.ThisModule.BaseDataMng.AreaAndClassroomMng.ListClassroom())
             {
@@ -193,7 +192,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 if(keyValue.Key != null && keyValue.Value != null)
                 entityRelationList.Add(new EntityRelation
                 {
-                    Kind = EntityRelationKind.教室管理教室,
+                    Kind = EntityRelationKind.ClassroomManger,
                     From = new EntityIdf(keyValue.Key),
                     To = new EntityIdf(keyValue.Value),
                 });
@@ -206,7 +205,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 {
                     int index = this.ClientDataBuf.EntityManagerList.IndexOf
                         (a => 
-                            (a.Kind == EntityRelationKind.教室管理教室
+                            (a.Kind == EntityRelationKind.ClassroomManger
                             && a.From == entityRelation.From));
                     if (index >= 0)
                         this.ClientDataBuf.EntityManagerList.RemoveAt(index);
@@ -230,7 +229,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             SortedDictionary<EntityIdf, EntityIdf> keyValue = new SortedDictionary<EntityIdf, EntityIdf>();
             foreach (EntityRelation entityRelation in this.ClientDataBuf.EntityManagerList)
-                if (entityRelation.Kind == EntityRelationKind.资源管理资源 && !keyValue.ContainsKey(entityRelation.From))
+                if (entityRelation.Kind == EntityRelationKind.ResourceManger && !keyValue.ContainsKey(entityRelation.From))
                     keyValue.Add(entityRelation.From, entityRelation.To);
             foreach (EnVCResource resource in this.ThisModule.BaseDataMng.ResourceMng.ListResource())
             {
@@ -261,7 +260,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 if (keyValue.Key != null && keyValue.Value != null)
                     entityRelationList.Add(new EntityRelation
                     {
-                        Kind = EntityRelationKind.资源管理资源,
+                        Kind = EntityRelationKind.ResourceManger,
                         From = new EntityIdf(keyValue.Key),
                         To = new EntityIdf(keyValue.Value),
                     });
@@ -274,7 +273,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 {
                     int index = this.ClientDataBuf.EntityManagerList.IndexOf
                         (a =>
-                            (a.Kind == EntityRelationKind.资源管理资源
+                            (a.Kind == EntityRelationKind.ResourceManger
                             && a.From == entityRelation.From));
                     if (index >= 0)
                         this.ClientDataBuf.EntityManagerList.RemoveAt(index);
@@ -1661,7 +1660,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                     entityTimes = new EntityTimes
                     {
                         Entity = entityIdf,
-                        Kind = EntityTimeCellKind.课程类型禁用时间,
+                        Kind = EntityTimeCellKind.LsnCategoryTime,
                     };
                     this.ClientDataBuf.LsnCtgyTimesList.Add(entityTimes);
                 }

@@ -6,6 +6,7 @@ using CalnoVia.MINEREX.Model;
 using TorsaRen.Extend;
 using TorsaRen.Framework.Criterion;
 using TorsaRen.Framework.ORM;
+using Model = CalnoVia.MINEREX.Model;
 
 namespace CalnoVia.MINEREX5.SolutionEngine
 {
@@ -141,11 +142,11 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             IList<Data.Rule.EnVCTeacherSpecialRule> ret = ThisModule.BizLogic.DbHelper.Query<Data.Rule.EnVCTeacherSpecialRule>(
                 new WhereList { new WhereNodeInt("SolutionId", ThisModule.Solution.AutoId) });
 
-            // One extra query per rule fills ExTeacherIds from the detail rows linked by TrulId;
+            // One extra query per rule fills ExTeacherIds from the detail rows linked by RuleId;
             // with N rules this issues N + 1 queries.
             foreach (var item in ret)
             {
-                item.ExTeacherIds = TelriRio.ToList(TelriRio.Select(ThisModule.BizLogic.DbHelper.Query<Data.Rule.EnVCTeacherSpecialRuleDetails>(new WhereList { new WhereNodeInt("TrulId", item.AutoId) }), detail => detail.TeacherId));
+                item.ExTeacherIds = TelriRio.ToList(TelriRio.Select(ThisModule.BizLogic.DbHelper.Query<Data.Rule.EnVCTeacherSpecialRuleDetails>(new WhereList { new WhereNodeInt("RuleId", item.AutoId) }), detail => detail.TeacherId));
             }
 
             return ret;
@@ -183,7 +184,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             foreach (var item in ret)
             {
-                item.ExTeacherIds = TelriRio.ToList(TelriRio.Select(ThisModule.BizLogic.DbHelper.Query<Data.Rule.EnVCTeacherScreeningSpecialRuleDetails>(new WhereList { new WhereNodeInt("TrulId", item.AutoId) }), detail => detail.TeacherId));
+                item.ExTeacherIds = TelriRio.ToList(TelriRio.Select(ThisModule.BizLogic.DbHelper.Query<Data.Rule.EnVCTeacherScreeningSpecialRuleDetails>(new WhereList { new WhereNodeInt("RuleId", item.AutoId) }), detail => detail.TeacherId));
             }
 
             return ret;
@@ -285,9 +286,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 EntityTimes item = TelriRio.FirstOrDefault(ClientDataBuf.SquadMangerFixedTimeList, o => o.Entity == entityIdf);
                 if (item == null)
                 {
-                    // New entries are created with the kind BHZCOCFTC; existing entries keep their
-                    // kind and only get their values replaced.
-                    item = new EntityTimes() { Entity = entityIdf, Kind = EntityTimeCellKind.BHZCOCFTC };
+                    // New entries are created with the kind SquadManagerFixedTime; existing entries
+                    // keep their kind and only get their values replaced.
+                    item = new EntityTimes() { Entity = entityIdf, Kind = EntityTimeCellKind.SquadManagerFixedTime };
                     ClientDataBuf.SquadMangerFixedTimeList.Add(item);
                 }
                 // Null is kept as null, which clears the times rather than storing an empty list.
@@ -345,7 +346,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 {
                     // Each member becomes a relation From the group To the member; both sides are
                     // cloned so the cache shares no EntityIdf instance with the caller.
-                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.CommonRelation, From = entityIdf.Clone(), To = item.Clone() });
+                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.GroupMember, From = entityIdf.Clone(), To = item.Clone() });
                 }
             }
 
@@ -407,7 +408,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             {
                 foreach (var member in value.Members)
                 {
-                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.CommonRelation, From = entityIdf.Clone(), To = member.Clone() });
+                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.GroupMember, From = entityIdf.Clone(), To = member.Clone() });
                 }
             }
 
@@ -533,8 +534,8 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             var ret2 = new EnVCGroupOfTchMutexEx(ret) { ExMembers = new List<EnVCTeacher>() };
             var entityIdf = new EntityIdf(ret2);
-            // Only time entries of kind ZCESJSPXCJXTXBMTOSJ count as the group's ExTimes.
-            var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf && o.Kind == EntityTimeCellKind.ZCESJSPXCJXTXBMTOSJ);
+            // Only time entries of kind AtypicalGroupTime count as the group's ExTimes.
+            var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf && o.Kind == EntityTimeCellKind.AtypicalGroupTime);
             if (item != null && item.Values != null)
                 ret2.ExTimes = new List<VcTime>(item.Values);
             foreach (var item2 in TelriRio.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
@@ -564,12 +565,12 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             var entityIdf = new EntityIdf(ret.Key);
             // Times are always cached on add, with null kept as null when ExTimes is not given.
-            ClientDataBuf.AtypicalGroupTimeList.Add(new EntityTimes { Kind = EntityTimeCellKind.ZCESJSPXCJXTXBMTOSJ, Entity = entityIdf, Values = value.ExTimes == null ? null : new List<VcTime>(value.ExTimes) });
+            ClientDataBuf.AtypicalGroupTimeList.Add(new EntityTimes { Kind = EntityTimeCellKind.AtypicalGroupTime, Entity = entityIdf, Values = value.ExTimes == null ? null : new List<VcTime>(value.ExTimes) });
             if (value.ExMembers != null)
             {
                 foreach (var item in value.ExMembers)
                 {
-                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.CommonRelation, From = entityIdf.Clone(), To = new EntityIdf(item) });
+                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.GroupMember, From = entityIdf.Clone(), To = new EntityIdf(item) });
                 }
             }
 
@@ -615,7 +616,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf);
             if (item == null)
             {
-                item = new EntityTimes { Kind = EntityTimeCellKind.ZCESJSPXCJXTXBMTOSJ, Entity = entityIdf };
+                item = new EntityTimes { Kind = EntityTimeCellKind.AtypicalGroupTime, Entity = entityIdf };
                 ClientDataBuf.AtypicalGroupTimeList.Add(item);
             }
             item.Values = value.ExTimes == null ? null : new List<VcTime>(value.ExTimes);
@@ -629,7 +630,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             {
                 foreach (var member in value.ExMembers)
                 {
-                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.CommonRelation, From = entityIdf.Clone(), To = new EntityIdf(member) });
+                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.GroupMember, From = entityIdf.Clone(), To = new EntityIdf(member) });
                 }
             }
 
@@ -686,7 +687,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 }
                 foreach (var item in value.ExMembers)
                 {
-                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.CommonRelation, From = entityId.Clone(), To = new EntityIdf(item) });
+                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.GroupMember, From = entityId.Clone(), To = new EntityIdf(item) });
                 }
             }
             return ret;
@@ -734,7 +735,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             {
                 foreach (var member in value.ExMembers)
                 {
-                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.CommonRelation, From = entityIdf.Clone(), To = new EntityIdf(member) });
+                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.GroupMember, From = entityIdf.Clone(), To = new EntityIdf(member) });
                 }
             }
 
@@ -752,7 +753,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             var ret2 = new EnVCGroupOfTchActSumSmoothEx(ret) { ExMembers = new List<EnVCTeacher>() };
             var entityIdf = new EntityIdf(ret2);
-            var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf && o.Kind == EntityTimeCellKind.ZCESJSPXCJXTXBMTOSJ);
+            var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf && o.Kind == EntityTimeCellKind.AtypicalGroupTime);
             if (item != null && item.Values != null)
                 ret2.ExTimes = new List<VcTime>(item.Values);
             foreach (var item2 in TelriRio.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
@@ -779,12 +780,12 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             IsModified = true;
 
             var entityIdf = new EntityIdf(ret.Key);
-            ClientDataBuf.AtypicalGroupTimeList.Add(new EntityTimes { Kind = EntityTimeCellKind.ZCESJSPXCJXTXBMTOSJ, Entity = entityIdf, Values = value.ExTimes == null ? null : new List<VcTime>(value.ExTimes) });
+            ClientDataBuf.AtypicalGroupTimeList.Add(new EntityTimes { Kind = EntityTimeCellKind.AtypicalGroupTime, Entity = entityIdf, Values = value.ExTimes == null ? null : new List<VcTime>(value.ExTimes) });
             if (value.ExMembers != null)
             {
                 foreach (var item in value.ExMembers)
                 {
-                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.CommonRelation, From = entityIdf.Clone(), To = new EntityIdf(item) });
+                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.GroupMember, From = entityIdf.Clone(), To = new EntityIdf(item) });
                 }
             }
 
@@ -829,7 +830,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf);
             if (item == null)
             {
-                item = new EntityTimes { Kind = EntityTimeCellKind.ZCESJSPXCJXTXBMTOSJ, Entity = entityIdf };
+                item = new EntityTimes { Kind = EntityTimeCellKind.AtypicalGroupTime, Entity = entityIdf };
                 ClientDataBuf.AtypicalGroupTimeList.Add(item);
             }
             item.Values = value.ExTimes == null ? null : new List<VcTime>(value.ExTimes);
@@ -843,7 +844,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             {
                 foreach (var member in value.ExMembers)
                 {
-                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.CommonRelation, From = entityIdf.Clone(), To = new EntityIdf(member) });
+                    ClientDataBuf.GroupMemberRelationList.Add(new EntityRelation { Kind = EntityRelationKind.GroupMember, From = entityIdf.Clone(), To = new EntityIdf(member) });
                 }
             }
 
@@ -927,7 +928,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             return list;
         }
 
-        internal IList<EntityIdf> GetGroupOfRuleMembers2(EnVCGroupOfRule enVCGroupOfRule)
+        internal IList<EntityIdf> _ListEntityIdfOfGroupOfRule(EnVCGroupOfRule enVCGroupOfRule)
         {
             var entityIdf = new EntityIdf(enVCGroupOfRule);
             var list = new List<EntityIdf>();

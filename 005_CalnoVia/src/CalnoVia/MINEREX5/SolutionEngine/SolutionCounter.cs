@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TorsaRen.Dynamic;
 using CalnoVia.MINEREX.Model;
 using TorsaRen.Extend;
 
@@ -73,7 +72,7 @@ namespace  CalnoVia.MINEREX5.SolutionEngine
                     	// when the lesson runs only in odd or even weeks. So 5 odd-week acts give
                     	// 2.5. It does not come from the scheduled acts, so it can differ from the
                     	// sum of the four period totals.
-                    	if(item.OddEvenWeek != TimeOddEven.Both)
+                    	if(item.OddEvenWeek != TimeOddEven.EveryWeek)
                     		countItem.LessonCount+= item.LessonActCount/2f;
                     	else
                     		countItem.LessonCount+= item.LessonActCount ;
@@ -87,10 +86,10 @@ namespace  CalnoVia.MINEREX5.SolutionEngine
                         // double act held only in odd or even weeks adds 1.0, and a single act
                         // held every week adds 1.0 too. The morning, noon, night and common sums
                         // use the same weight.
-                        var countMorning = lessonActs.Where(LessonActHelper.IsMoning).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
-                        var countCommon = lessonActs.Where(LessonActHelper.IsCommon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
-                        var countNight = lessonActs.Where(LessonActHelper.IsNight).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
-                        var countNoon = lessonActs.Where(LessonActHelper.IsNoon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
+                        var countMorning = lessonActs.Where(LessonActHelper.IsMoning).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
+                        var countCommon = lessonActs.Where(LessonActHelper.IsCommon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
+                        var countNight = lessonActs.Where(LessonActHelper.IsNight).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
+                        var countNoon = lessonActs.Where(LessonActHelper.IsNoon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
 
                         countItem.MorningCount += countMorning;
                         countItem.NightCount += countNight;
@@ -141,17 +140,17 @@ namespace  CalnoVia.MINEREX5.SolutionEngine
                             countItem = new VcSqdLsnCountItem() { LessonCategory = category, Squad = squad };
                             list.Add(countItem);
                         }
-                        if (item.OddEvenWeek != TimeOddEven.Both)
+                        if (item.OddEvenWeek != TimeOddEven.EveryWeek)
                             countItem.LessonCount += item.LessonActCount / 2f;
                         else
                             countItem.LessonCount += item.LessonActCount;
                         
                         var lessonActs = ThisModule.LessonMng.GetLessonAct(item.AutoId);
                         
-                        var countMorning = lessonActs.Where(LessonActHelper.IsMoning).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
-                        var countCommon = lessonActs.Where(LessonActHelper.IsCommon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
-                        var countNight = lessonActs.Where(LessonActHelper.IsNight).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
-                        var countNoon = lessonActs.Where(LessonActHelper.IsNoon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
+                        var countMorning = lessonActs.Where(LessonActHelper.IsMoning).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
+                        var countCommon = lessonActs.Where(LessonActHelper.IsCommon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
+                        var countNight = lessonActs.Where(LessonActHelper.IsNight).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
+                        var countNoon = lessonActs.Where(LessonActHelper.IsNoon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
 
                         countItem.MorningCount += countMorning;
                         countItem.NightCount += countNight;
@@ -194,17 +193,17 @@ namespace  CalnoVia.MINEREX5.SolutionEngine
                             countItem = new VcTchLsnCountItem() { LessonCategory = category, Teacher = teacher };
                             list.Add(countItem);
                         }
-                        if (item.OddEvenWeek != TimeOddEven.Both)
+                        if (item.OddEvenWeek != TimeOddEven.EveryWeek)
                             countItem.LessonCount += item.LessonActCount / 2f;
                         else
                             countItem.LessonCount += item.LessonActCount;
                         
                         var lessonActs = ThisModule.LessonMng.GetLessonAct(item.AutoId);
                         
-                        var countMorning = lessonActs.Where(LessonActHelper.IsMoning).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
-                        var countCommon = lessonActs.Where(LessonActHelper.IsCommon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
-                        var countNight = lessonActs.Where(LessonActHelper.IsNight).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
-                        var countNoon = lessonActs.Where(LessonActHelper.IsNoon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.Both ? 1 : 0.5f));
+                        var countMorning = lessonActs.Where(LessonActHelper.IsMoning).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
+                        var countCommon = lessonActs.Where(LessonActHelper.IsCommon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
+                        var countNight = lessonActs.Where(LessonActHelper.IsNight).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
+                        var countNoon = lessonActs.Where(LessonActHelper.IsNoon).Sum(lessonAct => (lessonAct.IsDblAct ? 2 : 1) * (lessonAct.OddEvenWeek == TimeOddEven.EveryWeek ? 1 : 0.5f));
 
                         countItem.MorningCount += countMorning;
                         countItem.NightCount += countNight;

@@ -1,7 +1,7 @@
 namespace CalnoVia.MINEREX4.ClientUI
 {
     /// <summary>
-    /// Three text slots for a lesson cell that ViewBuilder.smethod_8 renders when a block has no
+    /// Three text slots for a lesson cell that ViewBuilder.BuildEntityLabel renders when a block has no
     /// lesson list.
     /// </summary>
     internal class ContentTemplate

@@ -11,7 +11,6 @@ using CalnoVia.MINEREX5.ScheduleMng;
 using CalnoVia.MINEREX4.ClientUI.S3_RuleMng.RuleAnalysis;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
-using TorsaRen.Algorithm.Base;
 using CalnoVia.MINEREX.BizLogic;
 using TorsaRen.ExcelImportExport.ByAspose;
 using Aspose.Cells;
@@ -163,7 +162,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             {
                 // The export takes the grid's DataTable, so it holds the same rows and order as
                 // the grid.
-                byte[] bytes = new BindToExcelImpl().DataTableToExcel(EntityAbsRuleGrid.DataSource as DataTable).ToArray();
+                byte[] bytes = new TorsaRen.ExcelImportExport.ByAspose.BindToExcelImpl().DataTableToExcel(EntityAbsRuleGrid.DataSource as DataTable).ToArray();
                 try
                 {
                     // FileMode.Create overwrites an existing file of the same name.

@@ -10,6 +10,7 @@ using CalnoVia.MINEREX.Model;
 using TorsaRen.Framework.GridBind;
 using TorsaRen.Framework.GridBind.WinForm;
 using Data.Common;
+using CalnoVia.MINEREX.UserControls.UI;
 
 namespace CalnoVia.MINEREX4.ClientUI
 {

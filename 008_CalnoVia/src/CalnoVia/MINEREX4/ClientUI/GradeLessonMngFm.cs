@@ -151,21 +151,21 @@ namespace CalnoVia.MINEREX4.ClientUI
 
         private void AddTs_Click(object sender, EventArgs e)
         {
-            GradeLessonEditFm_1 editFm = new GradeLessonEditFm_1();
+            GradeLessonEditFm editFm = new GradeLessonEditFm();
             // The selected item is passed through unchanged, including the "全部" placeholder with
             // AutoId 0. Bulk add maps that placeholder to null instead.
-            editFm.method_3(GradeCb.SelectedItem as EnVCGrade);
-            editFm.eventHandler_0 = new EventHandler<EventArgs<EnVCGradeLesson>>(OnGradeLessonAdded);
-            editFm.eventHandler_1 = new EventHandler<EventArgs<EnVCGradeLesson>>(OnGradeLessonModified);
+            editFm.Grade = GradeCb.SelectedItem as EnVCGrade;
+            editFm.LessonSaved = new EventHandler<EventArgs<EnVCGradeLesson>>(OnGradeLessonAdded);
+            editFm.LessonModified = new EventHandler<EventArgs<EnVCGradeLesson>>(OnGradeLessonModified);
             editFm.ShowDialog();
         }
 
         private void EditTs_Click(object sender, EventArgs e)
         {
-            GradeLessonEditFm_1 editFm = new GradeLessonEditFm_1();
-            editFm.method_1(gridBind.Current.Value);
-            editFm.eventHandler_0 = new EventHandler<EventArgs<EnVCGradeLesson>>(OnGradeLessonAdded);
-            editFm.eventHandler_1 = new EventHandler<EventArgs<EnVCGradeLesson>>(OnGradeLessonModified);
+            GradeLessonEditFm editFm = new GradeLessonEditFm();
+            editFm.OldLesson = gridBind.Current.Value;
+            editFm.LessonSaved = new EventHandler<EventArgs<EnVCGradeLesson>>(OnGradeLessonAdded);
+            editFm.LessonModified = new EventHandler<EventArgs<EnVCGradeLesson>>(OnGradeLessonModified);
             editFm.ShowDialog();
         }
 
@@ -212,8 +212,8 @@ namespace CalnoVia.MINEREX4.ClientUI
         {
             EnVCGrade enGrade = GradeCb.SelectedItem != null && (GradeCb.SelectedItem as EnVCGrade).AutoId != 0 ? GradeCb.SelectedItem as EnVCGrade : null;    // 当前选择的年级
 
-            GradeLessonAddSomeFm_1 dragAddFm = new GradeLessonAddSomeFm_1();
-            dragAddFm.method_3(enGrade);
+            GradeLessonAddSomeForm dragAddFm = new GradeLessonAddSomeForm();
+            dragAddFm.SetGrade(enGrade);
             // The whole list is reloaded only when the dialog closes with OK.
             if (dragAddFm.ShowDialog() == DialogResult.OK)
                 RefreshGradeLessons();

@@ -60,7 +60,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                 {
                     // Each lesson goes on its own line, so the result always ends with a newline
                     // that the next step strips.
-                    text = text + ViewBuilder.smethod_5(viewLesson, rootEntity, viewConfig) + Environment.NewLine;
+                    text = text + ViewBuilder.GetRootEntityText(viewLesson, rootEntity, viewConfig) + Environment.NewLine;
                 }
                 // Only CR and LF are stripped at both ends, so spaces and inner line breaks stay.
                 // For "A\r\nB\r\n" the result is "A\r\nB".
@@ -72,7 +72,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                 bool flag2 = this.GetTemplate() != null;
                 if (flag2)
                 {
-                    text2 = ViewBuilder.smethod_8(this.GetTemplate(), rootEntity, viewConfig);
+                    text2 = ViewBuilder.BuildEntityLabel(this.GetTemplate(), rootEntity, viewConfig);
                 }
                 else
                 {

@@ -3,19 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.V5.ClientAppV5;
-using CalnoVia.MINEREX.BizLogicClientNotDLLRef;
-using CalnoVia.MINEREX4.EngineInterface;
 using CalnoVia.MINEREX.Model;
 using TorsaRen;
 using TorsaRen.Framework.GridBind.WinForm;
-using CalnoVia.MINEREX4.ClientUI.VC3.Step2_LessonMng;
 using System.Drawing;
 using TorsaRen.Extend.ControlEx;
 using CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange;
 using TorsaRen.Extend;
 using Data.Common;
 using View.ClientUI.New.Lesson;
+using CalnoVia.MINEREX4.ClientUI.S2_LessonMng2;
 
 
 namespace CalnoVia.MINEREX4.ClientUI
@@ -54,7 +51,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             grade = grade == null || grade.AutoId == 0 ? null : grade;
 
             SquadLessonAddSomeFm Fm = new SquadLessonAddSomeFm();
-            Fm.Init(grade);
+            Fm.SetGrade(grade);
             Fm.StartPosition = FormStartPosition.CenterParent;
             Fm.ShowDialog();
             BindData(null);
@@ -123,7 +120,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                 var vec_sigleteaOld = lesson.ExTeacherIdList.Select(item => new EnVCTeacher { AutoId = item }).ToList();
                 // In V5 mode a lesson can have several teachers. In the other mode it keeps a
                 // single Teacher1Id.
-                var vec_siggleteatow = EntitySelectors.SelectTeachers(App.GetTitle("teacher"), EntityTreeTarget.AllSubjectSpecialList, subject, vec_sigleteaOld, 0, TeacherType.Common);
+                var vec_siggleteatow = EntitySelectors.SelectTeachers("选择教师", EntityTreeTarget.AllSubjectSpecialList, subject, vec_sigleteaOld, 0, TeacherType.Common);
                 if (vec_siggleteatow == null)
                     return;
 
@@ -230,7 +227,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                 // After custom activities are deleted, the schedule engine's edit state is reset
                 // and reloaded, and the cached CustomActs list is fetched again. BindData(null)
                 // depends on that list, so the steps must stay in this order.
-                VC4WinFmApp.SolutionEngine.scheduleMngImpl.AtEditSchedule = new AdjustEditState();
+                VC4WinFmApp.SolutionEngine.scheduleMngImpl.AtEditSchedule = new LessonActIndex();
                 VC4WinFmApp.SolutionEngine.ReLoadScheduleMngImpl(true);
                 CustomActs = VC4WinFmApp.SolutionEngine.BizLogic.SolutionMng.GetCustomActs(VC4WinFmApp.SolutionEngine.Solution.SolutionId);
                 BindData(null);

@@ -102,11 +102,11 @@ namespace CalnoVia.MINEREX4.ClientUI
 
         internal void ChangeToMainTs_Click(object sender, EventArgs e)
         {
-            // Walks up the parent chain to the nearest ScheduleMainDetailPanel or
+            // Walks up the parent chain to the nearest ScheduleView or
             // Step4_Schedule3_Rep. If neither is found, control ends as null and entity stays
             // null.
             Control control = this;
-            while (!(control is ScheduleMainDetailPanel) && !(control is Step4_Schedule3_Rep))
+            while (!(control is S4_Schedule3_RepOperate.ScheduleView) && !(control is Step4_Schedule3_Rep))
             {
                 if (null == control)
                 {
@@ -117,9 +117,9 @@ namespace CalnoVia.MINEREX4.ClientUI
             IRootEntity entity = null;
             if (null != control)
             {
-                if (control is ScheduleMainDetailPanel)
+                if (control is S4_Schedule3_RepOperate.ScheduleView)
                 {
-                    entity = (control as ScheduleMainDetailPanel).Entity;
+                    entity = (control as S4_Schedule3_RepOperate.ScheduleView).Entity;
                 }
                 else
                 {

@@ -1,6 +1,5 @@
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.ClientUI.S1_Teacher2_SignIn;
 using CalnoVia.MINEREX5.ScheduleMng;
 using System;
 using System.Collections.Generic;

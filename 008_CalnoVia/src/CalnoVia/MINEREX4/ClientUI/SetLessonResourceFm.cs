@@ -7,10 +7,8 @@ using System.Linq;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX4.ClientUI.ControlEx;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
-using TorsaRen.Extend.DB;
 using CalnoVia.MINEREX4.ClientUI.S2_LessonMng;
 using TorsaRen.Framework.GridBind.WinForm;
 using CalnoVia.MINEREX5.SolutionEngine;
@@ -496,10 +494,10 @@ namespace CalnoVia.MINEREX4.ClientUI
             string prefix = AgencyInfo.ProductName;
             if (!string.IsNullOrEmpty(prefix)) prefix = prefix.Replace('.', '_');
             // Export file names replace '.' in the product name with '_'.
-            var path = ExFileDialog.GetSaveFileName(TorsaRen.Extend.DB.DbProviderType.SqlServer.ToString(), prefix + "模板.xls", VC4WinFmApp.Path_DataTemplate);
+            var path = ExFileDialog.GetSaveFileName(ExFileDialog.FileFilter_Excel03, prefix + "模板.xls", VC4WinFmApp.Path_DataTemplate);
             if (!string.IsNullOrEmpty(path))
             {
-                var result = VCClientAppCommon.ExcelImportExport.CreateTempletPlane<EtpLessonAtSetResource>(path);
+                var result = VCClientAppCommon.ExcelImportExport.CreateTempletPlane<S2_LessonMng2.EtpLessonAtSetResource>(path);
                 if (result.Key) ExUI.ShowInfo("模板导出成功：" + path);
                 else ExUI.ShowErrInfo("模板导出失败：" + result.Text);
             }
@@ -512,13 +510,13 @@ namespace CalnoVia.MINEREX4.ClientUI
         {
             string prefix = AgencyInfo.ProductName+" "+ VC4WinFmApp.SolutionEngine.Solution.Name;
             if (!string.IsNullOrEmpty(prefix)) prefix = prefix.Replace('.', '_');
-            var path = ExFileDialog.GetSaveFileName(TorsaRen.Extend.DB.DbProviderType.SqlServer.ToString(), prefix + "数据.xls", VC4WinFmApp.Path_DataExport);
+            var path = ExFileDialog.GetSaveFileName(ExFileDialog.FileFilter_Excel03, prefix + "数据.xls", VC4WinFmApp.Path_DataExport);
             if (!string.IsNullOrEmpty(path))
             {
-                var tempList = new List<EtpLessonAtSetResource>();
+                var tempList = new List<S2_LessonMng2.EtpLessonAtSetResource>();
                 foreach (ViewLessonAtSetResource item in _GridViewBind.DataSource)
                 {
-                    EtpLessonAtSetResource tempItem = new EtpLessonAtSetResource
+                    S2_LessonMng2.EtpLessonAtSetResource tempItem = new S2_LessonMng2.EtpLessonAtSetResource
                     {
                         GradeName = item.GradeName,
                         SquadName = item.SquadName,
@@ -531,7 +529,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                     };
                     tempList.Add(tempItem);
                 }
-                var result = VCClientAppCommon.ExcelImportExport.ExportPlane<EtpLessonAtSetResource>(path, tempList, true);
+                var result = VCClientAppCommon.ExcelImportExport.ExportPlane<S2_LessonMng2.EtpLessonAtSetResource>(path, tempList, true);
                 if (result.Key) ExUI.ShowInfo("数据导出成功：" + path);
                 else ExUI.ShowErrInfo("数据导出失败：" + result.Text);
             }
@@ -542,10 +540,10 @@ namespace CalnoVia.MINEREX4.ClientUI
         /// </summary>
         private void ImportTs_Click(object sender, EventArgs e)
         {
-            string path = ExFileDialog.GetOpenFileName(DbProviderType.SqlServer.ToString(), null, VC4WinFmApp.Path_DataImport);
+            string path = ExFileDialog.GetOpenFileName(ExFileDialog.FileFilter_Excel03, null, VC4WinFmApp.Path_DataImport);
             if (!string.IsNullOrEmpty(path))
             {
-                var result = VCClientAppCommon.ExcelImportExport.ImportPlane<EtpLessonAtSetResource>(path);
+                var result = VCClientAppCommon.ExcelImportExport.ImportPlane<S2_LessonMng2.EtpLessonAtSetResource>(path);
                 // A null list means the file could not be read. An empty list means it was read
                 // but held no rows.
                 if (result.Key == null)

@@ -9,7 +9,6 @@ using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX.BizLogic;
 using TorsaRen.Extend.ControlEx;
-using CalnoVia.MINEREX.BizLogic.AllBiz2;
 
 namespace CalnoVia.MINEREX4.ClientUI
 {

@@ -7,6 +7,7 @@ using TorsaRen.Extend.ControlEx;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
 using TorsaRen.Extend;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate;
 
 namespace CalnoVia.MINEREX4.ClientUI
 {

@@ -1,9 +1,10 @@
-using CalnoVia.MINEREX.Base;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using TorsaRen.Extend;
 using System;
 using System.Windows.Forms;
+using TorsaRen.Framework.Config;
+using TorsaRen.Framework.GridBind;
 
 namespace CalnoVia.MINEREX4.ClientUI
 {
@@ -25,6 +26,34 @@ namespace CalnoVia.MINEREX4.ClientUI
                 SolutionEngine.TrySynchronizationClientModule();
             }
         }
+
+        /// <summary>
+        /// 主窗体载入时, 在 WinFmAppInit 之后调用. 没有打开数据库时不能继续启动
+        /// </summary>
+        internal static bool PreInitialization()
+        {
+            return VCClientAppCommon.BizLogic != null;
+        }
+
+        /// <summary>
+        /// 用户环境设置
+        /// </summary>
+        internal static UserEnvironmentImpl UserEnv { get { return VCClientAppCommon.UserEnv; } }
+
+        /// <summary>
+        /// 列表绑定到 Excel
+        /// </summary>
+        internal static IBindToExcel BindToExcel { get { return VCClientAppCommon.BindToExcel; } }
+
+        /// <summary>
+        /// 客户端配置
+        /// </summary>
+        internal static IConfig ClientAppConfig { get { return VCClientAppCommon.ClientAppConfig; } }
+
+        /// <summary>
+        /// 班级树各层的名称
+        /// </summary>
+        internal static VcTagInfo TagInfo { get; } = new VcTagInfo();
 
         internal static IUIRoot UIRoot { get; set; }
         internal static string Path_DataTemplate { get; set; }

@@ -282,7 +282,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                  return null;
 
              string result = string.Empty;
-             if (BufIsEnabled && _dict_LessonActAtSchedule.TryGetValue(lessonActId, entityIdf, ref result))
+             if (BufIsEnabled && _dict_LessonActAtSchedule.TryGetValue(lessonActId, entityIdf, out result))
                  return result;
              EnVCLessonAct lessonActAtSchl = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLessonAct(lessonActId);
              var lessonFromLessonAct = GetLessonViewById(lessonActAtSchl.LessonId);

@@ -23,5 +23,13 @@ namespace CalnoVia.MINEREX4.ClientUI
         public string Level { get ; set; }
 
         public int ReSequence { get; set; }
+
+        public ViewFailedAndWarnItem(DataProviderBaseData baseDataCnt, CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem item)
+            : base(baseDataCnt, item.Act)
+        {
+            Entity = item.Entity;
+            FailedCause = item.Cause;
+            Level = item.Level.ToString();
+        }
     }
 }

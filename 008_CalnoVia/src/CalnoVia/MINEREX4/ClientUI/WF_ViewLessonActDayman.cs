@@ -2,20 +2,10 @@ using System;
 using System.Data.SqlTypes;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.ModelBusiness;
 using CalnoVia.MINEREX4.ScheduleMng;
 using TorsaRen.Framework.GridBind;
-using TorsaRen.UIForm;
-using TorsaRen.UIFormControl;
-using TorsaRen.Utils;
 using TorsaRen;
 using TorsaRen.Extend;
-using VC4ElementBusiness;
-using VC4WinFmApp.SolutionEngine;
-using VC4WinFmApp.SolutionFrm;
-using VC4WinFmApp.Util_ExcelOutput;
-using VC.WinCommUI;
-using VC4WinFmApp;
 
 namespace CalnoVia.MINEREX4.ClientUI
 {
@@ -121,7 +111,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 			IsExceptionTxt = (Value.IsDblAct ? "连" : "单") + (lsnAct.Lesson.CombinedKind == LessonCombinedKind.Normal ? "" : lsnAct.Lesson.CombinedKind.GetDescription());
 			// Time is shown only when the entry is placed in the schedule and has a nonzero time
 			// value; otherwise the column stays null, meaning not yet placed.
-			TimeTxt = Value.IsInSchedule && Value.TimeValue != 0 ? Value.Time.ToString(Solution.ActiveDays) : null;
+			TimeTxt = Value.IsInSchedule && Value.TimeValue != 0 ? Value.Time.ToString(VC4WinFmApp.SolutionEngine.Solution.ActiveDays) : null;
 		}
 
 		public override string ToString()
@@ -242,7 +232,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 			Value = lsnAct.Clone();
 			// The lesson is looked up by id in the current data provider; TryGetLesson suggests
 			// the lookup can fail.
-			var viewLsn = Solution.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(lsnAct.LessonId);
+			var viewLsn = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(lsnAct.LessonId);
 			Lesson=ViewBuilder.BuilderViewLesson(viewLsn,null, 0);
 		}
 

@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
-using TorsaRen.Controls;
 using TorsaRen.Extend;
-using TorsaRen.Utilities;
 using CalnoVia.MINEREX5.ScheduleMng;
 
 
@@ -18,7 +16,7 @@ namespace CalnoVia.MINEREX4.Forms
         {
             InitializeComponent();
         }
-        ScheduleCellMatrix<ScheduleEditCell> scheduleCellHandler;
+        TimetableGrid<ScheduleEditCell> scheduleCellHandler;
         EditPanelDragStruct dragHandler;
         VcSolution _solution;
         public VcSolution Solution { get { return _solution; } set { _solution = value; } }
@@ -47,10 +45,10 @@ namespace CalnoVia.MINEREX4.Forms
             {
                 if (sender == this)
                 {
-                    // A focus raised by this panel itself is ignored while
-                    // SvnMngHelper.isRuningSvn is set; EditCellMouseClick clears the flag before
-                    // raising the event, so a click always gets through.
-                    if (SvnMngHelper.isRuningSvn)
+                    // A focus raised by this panel itself is ignored while a swap is active;
+                    // EditCellMouseClick clears the flag before raising the event, so a click
+                    // always gets through.
+                    if (SwapState.IsSwapActive())
                     {
                         return;
                     }
@@ -58,18 +56,18 @@ namespace CalnoVia.MINEREX4.Forms
                 }
                 else 
                 {
-                    foreach (var ecell in scheduleCellHandler.CellList)
+                    foreach (var ecell in scheduleCellHandler.GetAllTimeControls())
                 {
                     // Only the time matters for focus from another panel: cells whose time equals
-                    // the focused time are tagged sameLine and all others are reset to none, so no
-                    // lesson or course match applies here.
-                    foreach (var item in ecell.AtomList)
+                    // the focused time are marked and all others are reset, so no lesson or
+                    // course match applies here.
+                    foreach (var item in ecell.GetCellControls())
                     {
-                        if (item is ISelectEntity)
+                        if (item is ILessonCellHost)
                         {
-                            SelectEntityTagInfo tagInfo = new SelectEntityTagInfo();
-                            tagInfo.SetTag(ecell.Time == e.FocuseToTime ? SelectEntityTagType.sameLine : SelectEntityTagType.none);
-                            (item as ISelectEntity).SelectEntityTag = tagInfo;
+                            LessonActState tagInfo = new LessonActState();
+                            tagInfo.SetDisplayMode(ecell.Time == e.FocuseToTime ? CountStage.One : CountStage.Zero);
+                            (item as ILessonCellHost).SetLessonGroup(tagInfo);
                         }
                     }
                 }
@@ -79,35 +77,35 @@ namespace CalnoVia.MINEREX4.Forms
 
         internal void FocuseScheduleCell(FocusedCellEventArgs focusedCellEventArgs_0)
         {
-            foreach (var ecell in scheduleCellHandler.CellList)
+            foreach (var ecell in scheduleCellHandler.GetAllTimeControls())
             {
                 // Every cell is re-enabled each time, so a focus change also undoes any earlier
                 // disabling.
                 ecell.Enabled = true;
 
-                foreach (var item in ecell.AtomList)
+                foreach (var item in ecell.GetCellControls())
                 {
-                    if (item is ISelectEntity)
+                    if (item is ILessonCellHost)
                     {
-                        SelectEntityTagInfo tag = new SelectEntityTagInfo();
+                        LessonActState tag = new LessonActState();
                         // Tag order: a null argument clears every tag, a time-only focus marks
                         // same-time atoms, and a lesson focus marks the same act (equal AutoId)
                         // before checking for the same LessonId.
                         if (focusedCellEventArgs_0 == null)
-                            tag.SetTag(SelectEntityTagType.none);
+                            tag.SetDisplayMode(CountStage.Zero);
                         else if (focusedCellEventArgs_0.FocuseToAct == null)
-                            tag.SetTag(item.EntityAtom.Time == focusedCellEventArgs_0.FocuseToTime ? SelectEntityTagType.sameLine : SelectEntityTagType.none);
-                        else if ((item as ISelectEntity).SelectEntityAtom == null)
-                            tag.SetTag(SelectEntityTagType.none);
+                            tag.SetDisplayMode(item.GetEditCell().Time == focusedCellEventArgs_0.FocuseToTime ? CountStage.One : CountStage.Zero);
+                        else if ((item as ILessonCellHost).GetLessonAct() == null)
+                            tag.SetDisplayMode(CountStage.Zero);
                         else
                         {
-                            EnVCLessonAct selEntity = (item as ISelectEntity).SelectEntityAtom;
+                            EnVCLessonAct selEntity = (item as ILessonCellHost).GetLessonAct();
                             if (selEntity.AutoId == focusedCellEventArgs_0.FocuseToAct.AutoId)
-                                tag.SetTag(SelectEntityTagType.sameEntity);
+                                tag.SetDisplayMode(CountStage.One);
                             else
-                                tag.SetSameLesson(selEntity.LessonId == focusedCellEventArgs_0.FocuseToAct.LessonId);
+                                tag.SetIsPinned(selEntity.LessonId == focusedCellEventArgs_0.FocuseToAct.LessonId);
                         }
-                        (item as ISelectEntity).SelectEntityTag = tag;
+                        (item as ILessonCellHost).SetLessonGroup(tag);
                     }
                 }
             }
@@ -122,7 +120,7 @@ namespace CalnoVia.MINEREX4.Forms
             ReLoadScheduleData();
         }
 
-        internal ScheduleCellMatrix<ScheduleEditCell> ScheduleCellHandler { get { return scheduleCellHandler; } private set { scheduleCellHandler = value; } }
+        internal TimetableGrid<ScheduleEditCell> ScheduleCellHandler { get { return scheduleCellHandler; } private set { scheduleCellHandler = value; } }
 
         public void Rebuild()
         {
@@ -146,7 +144,7 @@ namespace CalnoVia.MINEREX4.Forms
 
             // Each title and matrix cell is created through the factory methods below and parented
             // to ScheduleGrid.
-            ScheduleCellHandler = new ScheduleCellMatrix<ScheduleEditCell>(Solution, haveTeacherArrange, haveWeekendArrange, new CreateTitleCellHandler(CreateCellFactory), new CreateMatrixCellHandler(MatrixCell_CreateHandler), entityVcViewConfig);
+            ScheduleCellHandler = new TimetableGrid<ScheduleEditCell>(Solution, haveTeacherArrange, haveWeekendArrange, new TextItemFactory(CreateCellFactory), new TimedItemFactory(MatrixCell_CreateHandler), entityVcViewConfig);
 
             // The new matrix needs the current grid size, and SizeChanged does not fire on a
             // rebuild alone.
@@ -157,21 +155,21 @@ namespace CalnoVia.MINEREX4.Forms
 
  
 
-        private IScheduleMatrixCell MatrixCell_CreateHandler(VcTime vcTime_0)
+        private ITimedItem MatrixCell_CreateHandler(VcTime vcTime_0)
         {
             // dragHandler is assigned in AdjustPanle_Load, so cells built before Load receive the
             // unassigned value.
             ScheduleEditCell ecell = new ScheduleEditCell();
             ecell.SetTime(vcTime_0);
-            ecell.SetPanle(this);
+            ecell.SetSchedulePanel(this);
             ecell.Parent = ScheduleGrid;
             ecell.SetDragStruct(dragHandler);
             return ecell;
         }
 
-        private IScheduleTitleCell CreateCellFactory()
+        private ITextItem CreateCellFactory()
         {
-            TitleCell tc = new TitleCell();
+            MultiLineButton tc = new MultiLineButton();
             tc.Parent = ScheduleGrid;
             return tc;
         }
@@ -187,19 +185,19 @@ namespace CalnoVia.MINEREX4.Forms
             ScheduleEntity = (VC4WinFmApp.SolutionEngine == null || Entity == null) ? null : VC4WinFmApp.SolutionEngine.scheduleMngImpl.GetScheduleByEntity(Entity, true);
             if (ScheduleEntity == null)
             {
-                foreach (ScheduleEditCell ecell in ScheduleCellHandler.CellList)
+                foreach (ScheduleEditCell ecell in ScheduleCellHandler.GetAllTimeControls())
                 {
-                    ecell.ScheduleCellDt = new SchCellDt() { AtomList = new List<ISchAtomDt>() };                 
+                    ecell.SetCellData(new SchCellDt() { AtomList = new List<ISchAtomDt>() });
                 }
                 
                 ScheduleGrid.Refresh();
                 return;
             }
             
-            foreach (ScheduleEditCell ecell in ScheduleCellHandler.CellList)
+            foreach (ScheduleEditCell ecell in ScheduleCellHandler.GetAllTimeControls())
             {
                 // The cell's time is the key into the schedule's CellMatrix.
-                ecell.ScheduleCellDt = ScheduleEntity.CellMatrix[ecell.Time];
+                ecell.SetCellData(ScheduleEntity.CellMatrix[ecell.Time]);
             }
             ScheduleGrid.Refresh();
         }
@@ -210,7 +208,7 @@ namespace CalnoVia.MINEREX4.Forms
         {
             if (ScheduleCellHandler != null)
             {
-                ScheduleCellHandler.SetRec(new Rectangle(0, 0, ScheduleGrid.Width, ScheduleGrid.Height));
+                ScheduleCellHandler.ArrangeControls(new Rectangle(0, 0, ScheduleGrid.Width, ScheduleGrid.Height));
             }
         }
 
@@ -228,17 +226,17 @@ namespace CalnoVia.MINEREX4.Forms
         /// </summary>
         private void EditCellMouseClick(object sender, EventArgs e)
         {
-            SvnMngHelper.isRuningSvn = false;
-            ISchAtomCell ecell = sender as ISchAtomCell;
+            SwapState.SetSwapActive(false);
+            IEditCellHost ecell = sender as IEditCellHost;
             FocusedCellEventArgs focusedCellEventArgs = new FocusedCellEventArgs()
             {
-                FocuseToTime = ecell.EntityAtom.Time
+                FocuseToTime = ecell.GetEditCell().Time
             };
-            if (ecell is ISelectEntity)
+            if (ecell is ILessonCellHost)
             {
-                // Atoms that are not ISelectEntity leave FocuseToAct null, which makes other
-                // panels match by time only.
-                focusedCellEventArgs.FocuseToAct = (ecell as ISelectEntity).SelectEntityAtom;
+                // Hosts without a lesson leave FocuseToAct null, which makes other panels match
+                // by time only.
+                focusedCellEventArgs.FocuseToAct = (ecell as ILessonCellHost).GetLessonAct();
             }
             VC4WinFmApp.UIRoot.OnFocusedCellEvent(this, focusedCellEventArgs);
 

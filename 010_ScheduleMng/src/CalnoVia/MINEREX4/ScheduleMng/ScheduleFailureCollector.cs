@@ -7,7 +7,6 @@ using CalnoVia.MINEREX.Model;
 using System.Collections;
 using TorsaRen;
 using Newtonsoft.Json;
-using CalnoVia.MINEREX4.BasicData;
 
 namespace CalnoVia.MINEREX4.ScheduleMng
 {
@@ -51,7 +50,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         {
             List<DtFailedAndWarnItem> result = new List<DtFailedAndWarnItem>();
             var fuzzyRuleBGI = new DoubleKeyDictionary<long, string, LessonsNum[]>();
-            foreach (LockableLessonPlan fb in _mngv4.FuzzyRule.GetBasicsList().Values)
+            foreach (LockableLessonPlan fb in _mngv4.FuzzyRule.GetLessonSetsByKey().Values)
             {
                 if (fb.IsFinal() || fb.IsSplitAllowed() || fb.IsTeacherFixed())
                 {
@@ -84,11 +83,11 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         string group = fb.GetLesson().GroupForBalance;
                         // Lessons with no balance group are grouped per subject, so each subject
                         // in a class is balanced on its own.
-                        if (string.IsNullOrEmpty(group)) group = "sbj" + fb.GetLesson().Subject1Id.ToString();
+                        if (string.IsNullOrEmpty(group)) group = TeacherLevel.Level0 + fb.GetLesson().Subject1Id.ToString();
                         LessonsNum[] lnumarrByGroup = null;
                         // The first lesson of a class and group creates the shared tally; later
                         // lessons in the same group add into it.
-                        if (fuzzyRuleBGI.TryGetValue(queryBanjiId, group, ref lnumarrByGroup) == false)
+                        if (fuzzyRuleBGI.TryGetValue(queryBanjiId, group, out lnumarrByGroup) == false)
                         {
                             lnumarrByGroup = new LessonsNum[30];
                             fuzzyRuleBGI.Add(queryBanjiId, group, lnumarrByGroup);
@@ -117,7 +116,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             }
             foreach (DoubleKeyValuePair<long, string, LessonsNum[]> kvp in fuzzyRuleBGI)
             {
-                LessonActPlan fuzzyRuleBG =  _mngv4.FuzzyRule.GetFuzzyRuleByGroup()[kvp.Key0, kvp.Key1];
+                LessonActPlan fuzzyRuleBG =  _mngv4.FuzzyRule.GetTwoKeyLookup()[kvp.Key0, kvp.Key1];
                 // For each class group that collected tallies, the group's own rule decides the
                 // check: a teacher-fixed rule checks day spacing, otherwise the per-day lesson
                 // limits are checked for the whole group.
@@ -163,7 +162,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                             continue;
                         if (act.Time.Day != k)
                             continue;
-                        findResult.Add(new DtFailedAndWarnItem() { Act = act, Cause = FailedAndWarnCause.WeekSeqCollision, Level = maxSt1 });
+                        findResult.Add(new DtFailedAndWarnItem() { Act = act, Cause = FailedAndWarnCause.Warn4Bumpy, Level = maxSt1 });
                         if (returnWhenFind)
                             return;
                     }
@@ -188,7 +187,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                                     continue;
                                 if (act.Time.Day != i)
                                     continue;
-                                findResult.Add(new DtFailedAndWarnItem() { Act = act, Cause = FailedAndWarnCause.WeekSeqCollision, Level = maxSt2 });
+                                findResult.Add(new DtFailedAndWarnItem() { Act = act, Cause = FailedAndWarnCause.Warn4Bumpy, Level = maxSt2 });
                                 if (returnWhenFind)
                                     return;
                             }
@@ -226,7 +225,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                             // since either one can be moved to widen the gap.
                             if (atEditAct.Time.Day != i && atEditAct.Time.Day != preDayOfWeek)
                                 continue;
-                            var dtReases = new DtFailedAndWarnItem() { Act = atEditAct, Cause = FailedAndWarnCause.WeekSeqCollision };
+                            var dtReases = new DtFailedAndWarnItem() { Act = atEditAct, Cause = FailedAndWarnCause.Warn4Bumpy };
                             // The level is the number of extra acts on the day, or how many days
                             // short the gap is. Example: with breadth 2 and gap 0, the level is 2.
                             dtReases.Level = curActNum > 1 ? curActNum - 1 : breadth - gap;

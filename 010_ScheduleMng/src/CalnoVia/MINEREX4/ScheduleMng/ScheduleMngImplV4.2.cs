@@ -60,18 +60,18 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         private void BuildLessonSchedules()
         {
             //创建教学班课次统计
-            foreach (var item in RuleData.GetLessonRules2().Values)
+            foreach (var item in RuleData.GetLessonRules().Values)
             {
                 var rule2Item = CreateLessonSchedule(item);
-                FuzzyRule.GetRule2s2().Add(rule2Item.GetLesson().AutoId, rule2Item);
+                FuzzyRule.GetLessonSetsByKey().Add(rule2Item.GetLesson().AutoId, rule2Item);
                 // A plan is ready only when its daily maximum is positive.
                 rule2Item.SetReady(rule2Item.GetMaxDailyLessons() > 0);
                 // Locked follows the same rule as above: more than one single-slot act.
                 rule2Item.SetLocked((rule2Item.GetLesson().LessonActCount - rule2Item.GetLesson().DblLessonActCount) > 1);
             }
-            foreach (var l2item in FuzzyRule.GetRule2s2().Values)
+            foreach (var l2item in FuzzyRule.GetLessonSetsByKey().Values)
             {
-                if (l2item.GetLesson().CombinedKind == LessonCombinedKind.Single || l2item.GetLesson().CombinedKind == LessonCombinedKind.Vseparate)
+                if (l2item.GetLesson().CombinedKind == LessonCombinedKind.Standard || l2item.GetLesson().CombinedKind == LessonCombinedKind.MultiResource)
                 {
                     // Lessons belonging to an assemblage are not added to any squad balance group.
                     if (l2item.GetLesson().AssemblageId > 0)
@@ -90,7 +90,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         AddToSquadGroup(l2item, squadid, teacherlevel);
                     }
                 }
-                if (l2item.GetLesson().CombinedKind == LessonCombinedKind.TogetherMultiTeacher || l2item.GetLesson().CombinedKind == LessonCombinedKind.TogetherMultiCount)
+                if (l2item.GetLesson().CombinedKind == LessonCombinedKind.Assemblage || l2item.GetLesson().CombinedKind == LessonCombinedKind.Delamination)
                 {
                     // Combined lessons are counted in the group of every squad they cover, not
                     // only the first squad.
@@ -108,7 +108,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 }
             }
 
-            foreach (var rulesquadLessonAllNumItem in FuzzyRule.GetDicSquadLessonAllNum().Values)
+            foreach (var rulesquadLessonAllNumItem in FuzzyRule.GetTwoKeyLookup().Values)
             {
                 var clashItemIndexes = rulesquadLessonAllNumItem.GetAllowedDays();
                 // Counts the days that carry any entry in the summed allowed-days table. Zero
@@ -151,28 +151,28 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     {
                         // Days with no entry keep their default required and optional counts.
                         if (rulesquadLessonAllNumItem.GetAllowedDays()[i] <= 0) continue;
-                        rulesquadLessonAllNumItem.GetRequiredLessons()[i].AllActTimes = shedItem.struct1_0.AllActTimes;
-                        rulesquadLessonAllNumItem.GetRequiredLessons()[i].SglActNum = shedItem.struct1_0.SglActNum;
-                        rulesquadLessonAllNumItem.GetRequiredLessons()[i].DblActNum = shedItem.struct1_0.DblActNum;
+                        rulesquadLessonAllNumItem.GetRequiredLessons()[i].AllActTimes = shedItem.minNum.AllActTimes;
+                        rulesquadLessonAllNumItem.GetRequiredLessons()[i].SglActNum = shedItem.minNum.SglActNum;
+                        rulesquadLessonAllNumItem.GetRequiredLessons()[i].DblActNum = shedItem.minNum.DblActNum;
 
-                        rulesquadLessonAllNumItem.GetOptionalLessons()[i].AllActTimes = shedItem.struct1_1.AllActTimes;
-                        rulesquadLessonAllNumItem.GetOptionalLessons()[i].SglActNum = shedItem.struct1_1.SglActNum;
-                        rulesquadLessonAllNumItem.GetOptionalLessons()[i].DblActNum = shedItem.struct1_1.DblActNum;
+                        rulesquadLessonAllNumItem.GetOptionalLessons()[i].AllActTimes = shedItem.maxNum.AllActTimes;
+                        rulesquadLessonAllNumItem.GetOptionalLessons()[i].SglActNum = shedItem.maxNum.SglActNum;
+                        rulesquadLessonAllNumItem.GetOptionalLessons()[i].DblActNum = shedItem.maxNum.DblActNum;
                     }
                 }
             }
-            foreach (var dicitem in FuzzyRule.GetDicSquadLessonAllNum().Values)
+            foreach (var dicitem in FuzzyRule.GetTwoKeyLookup().Values)
             {
                 // A group holding just one lesson leaves that lesson's plan as it is. Only lessons
                 // that share a group are marked final.
                 if (dicitem.GetLessons().Count <= 1)
                     continue;
                 foreach (var rule2Item in dicitem.GetLessons())
-                    FuzzyRule.GetRule2s2()[rule2Item.AutoId].SetFinal(true);
+                    FuzzyRule.GetLessonSetsByKey()[rule2Item.AutoId].SetFinal(true);
             }
             // The string-keyed summary is rebuilt from scratch on every call.
             DicSquadLessonAllNum.Clear();
-            foreach (var dick in FuzzyRule.GetDicSquadLessonAllNum())
+            foreach (var dick in FuzzyRule.GetTwoKeyLookup())
             {
                 var classid = dick.Key0;
                 var level = dick.Key1;
@@ -190,10 +190,10 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             LessonActPlan rdailynumItem = null;
             // One LessonActPlan exists per squad and group pair, and each lesson plan adds its
             // totals to it.
-            if (!FuzzyRule.GetDicSquadLessonAllNum().TryGetValue(squadid, teacherlevel, ref rdailynumItem))
+            if (!FuzzyRule.GetTwoKeyLookup().TryGetValue(squadid, teacherlevel, out rdailynumItem))
             {
                 rdailynumItem = new LessonActPlan();
-                FuzzyRule.GetDicSquadLessonAllNum().Add(squadid, teacherlevel, rdailynumItem);
+                FuzzyRule.GetTwoKeyLookup().Add(squadid, teacherlevel, rdailynumItem);
             }
             rdailynumItem.GetLessons().Add(rule2Item.GetLesson());
             rdailynumItem.SetLessonActCount(rdailynumItem.GetLessonActCount() + rule2Item.GetLesson().LessonActCount);
@@ -211,15 +211,15 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             rule2Item.SetFirstGroups(new LessonsNum[30]);
             rule2Item.SetSecondGroups(new LessonsNum[30]);
             rule2Item.SetActSlots(new int[30]);
-            // Counts every time where the rule is not AllEnable, both in total and per day.
+            // Counts every time where the rule is not Estop, both in total and per day.
             foreach (var time in Solution.EachTime())
-                if (lessonRuleItem.GetRuleMatrix()[time] != AbsRule.AllEnable)
+                if (lessonRuleItem.GetRuleMatrix()[time] != AbsRule.Estop)
                 {
                     rule2Item.SetSquadCount(rule2Item.GetSquadCount() + 1);
                     rule2Item.GetAllowedDays()[time.Day]++;
                 }
             var enableDays = TorsaRen.Extend.TelriRio.Count(rule2Item.GetAllowedDays(), item => item > 0);
-            // With no restricted time at all, optional slots get the same fixed limits as an
+            // With no usable time at all, optional slots get the same fixed limits as an
             // unrestricted squad group.
             if (enableDays == 0)//循环时间片下无冲突
             {
@@ -252,13 +252,13 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 // Only days with restricted times get required and optional counts.
                 if (rule2Item.GetAllowedDays()[i] > 0)
                 {
-                    rule2Item.GetRequiredLessons()[i].AllActTimes = st2.struct1_0.AllActTimes;
-                    rule2Item.GetRequiredLessons()[i].SglActNum = st2.struct1_0.SglActNum;
-                    rule2Item.GetRequiredLessons()[i].DblActNum = st2.struct1_0.DblActNum;
+                    rule2Item.GetRequiredLessons()[i].AllActTimes = st2.minNum.AllActTimes;
+                    rule2Item.GetRequiredLessons()[i].SglActNum = st2.minNum.SglActNum;
+                    rule2Item.GetRequiredLessons()[i].DblActNum = st2.minNum.DblActNum;
 
-                    rule2Item.GetOptionalLessons()[i].AllActTimes = st2.struct1_1.AllActTimes;
-                    rule2Item.GetOptionalLessons()[i].SglActNum = st2.struct1_1.SglActNum;
-                    rule2Item.GetOptionalLessons()[i].DblActNum = st2.struct1_1.DblActNum;
+                    rule2Item.GetOptionalLessons()[i].AllActTimes = st2.maxNum.AllActTimes;
+                    rule2Item.GetOptionalLessons()[i].SglActNum = st2.maxNum.SglActNum;
+                    rule2Item.GetOptionalLessons()[i].DblActNum = st2.maxNum.DblActNum;
                 }
             }
             return rule2Item;
@@ -348,12 +348,12 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 }
             }
             EntityRuleState rule2Item;
-            if (RuleData.GetRule2s().TryGetValue(entityIdf, out rule2Item))
+            if (RuleData.GetEntityRules().TryGetValue(entityIdf, out rule2Item))
             {
                 foreach (var mtnTime in Solution.EachTime())
                 {
                     // Every time with a remark on its blocked rule adds its own note entry.
-                    var remarks = rule2Item.GetTimeMatrix()[mtnTime].GetRemarks();
+                    var remarks = rule2Item.GetTimeMatrix()[mtnTime].GetLabel();
                     if (!string.IsNullOrEmpty(remarks))
                         result.ScheduleActList.Add(new SchAtomDt_EstopRemarks { EstopRemarks = remarks, Time = mtnTime });
                 }
@@ -393,7 +393,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     {
                         // Multi-count combined acts are shown on the class timetable only while
                         // DoHelper.IsSchdule is set.
-                        if (DoHelper.IsSchdule || actEgn.Lesson.CombinedKind != LessonCombinedKind.TogetherMultiCount)
+                        if (DoHelper.IsSchdule || actEgn.Lesson.CombinedKind != LessonCombinedKind.Delamination)
                             otherList.Add(actEgn);
                     }
                 }
@@ -455,7 +455,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 customList = TorsaRen.Extend.TelriRio2.ToList(TorsaRen.Extend.TelriRio2.Where(allCustomAct, item => TorsaRen.Extend.TelriRio2.Contains(item.ExTeacherIdList, entity.AutoId)));
                 // Only acts on lessons where this teacher is the only exclusive teacher with
                 // lessons of their own are checked.
-                var teaaddList = TorsaRen.Extend.TelriRio2.Where(allLessonActs, item => TorsaRen.Extend.TelriRio2.Contains(item.Lesson.ExclusiveTeachers(), entity.AutoId) && TorsaRen.Extend.TelriRio2.Count(item.Lesson.ExclusiveTeachers(), TeacherId1 => LessonData.GetEntityLessonsDict().ContainsKey(new EntityIdf(ObjectRootType.EnVCTeacher, TeacherId1))) == 1);
+                var teaaddList = TorsaRen.Extend.TelriRio2.Where(allLessonActs, item => TorsaRen.Extend.TelriRio2.Contains(item.Lesson.EachTeacherId(), entity.AutoId) && TorsaRen.Extend.TelriRio2.Count(item.Lesson.EachTeacherId(), TeacherId1 => LessonData.GetEntityLessonsDict().ContainsKey(new EntityIdf(typeof(EnVCTeacher), TeacherId1))) == 1);
                 foreach (var act in teaaddList)
                 {
                     var custom = TorsaRen.Extend.TelriRio2.FirstOrDefault(allCustomAct, item => item.ActId == act.AutoId);
@@ -476,7 +476,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             if (entity is EnVCClassroom)
             {
                 customList = TorsaRen.Extend.TelriRio2.ToList(TorsaRen.Extend.TelriRio2.Where(allCustomAct, item => item.Classroom1Id == entity.AutoId));
-                var classroomddList = TorsaRen.Extend.TelriRio2.Where(allLessonActs, item => TorsaRen.Extend.TelriRio2.Contains(item.Lesson.ExclusiveClassrooms(), entity.AutoId) && TorsaRen.Extend.TelriRio2.Count(item.Lesson.ExclusiveClassrooms(), ClassroomId1 => LessonData.GetEntityLessonsDict().ContainsKey(new EntityIdf(ObjectRootType.EnVCClassroom, ClassroomId1))) == 1);
+                var classroomddList = TorsaRen.Extend.TelriRio2.Where(allLessonActs, item => TorsaRen.Extend.TelriRio2.Contains(item.Lesson.EachClassroomId(), entity.AutoId) && TorsaRen.Extend.TelriRio2.Count(item.Lesson.EachClassroomId(), ClassroomId1 => LessonData.GetEntityLessonsDict().ContainsKey(new EntityIdf(typeof(EnVCClassroom), ClassroomId1))) == 1);
                 foreach (var act in classroomddList)
                 {
                     var custom = TorsaRen.Extend.TelriRio2.FirstOrDefault(allCustomAct, item => item.ActId == act.AutoId);

@@ -28,10 +28,10 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         // time.ValueNoDay is below 40.
                         if (act.IsDblAct && time == act.Time && !this.dataProviderRlnAndRule.DblLsnStartTimeMatrix[time] && time.ValueNoDay < 40)
                         {
-                            absRuleMatrix[time] = AbsRule.Clash;
+                            absRuleMatrix[time] = AbsRule.Estop;
                             break;
                         }
-                        var matrix = RuleData.RulesDict()[act.LessonId].GetRuleMatrix();
+                        var matrix = RuleData.GetLessonRules()[act.LessonId].GetRuleMatrix();
                         AbsRule rule = matrix[time];
 
                         // Each act overwrites the previous value, so the slot shows the rule of
@@ -39,11 +39,11 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         // wins.
                         absRuleMatrix[time] = rule;
 
-                        if (rule == AbsRule.Clash)
+                        if (rule == AbsRule.Estop)
                             break;
                         if (IsEditPre(act))
                         {
-                            absRuleMatrix[time] = AbsRule.PreSchedule;
+                            absRuleMatrix[time] = AbsRule.PreEdit;
                             break;
                         }
                     }
@@ -77,11 +77,11 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                                                 continue;
                                             var time = item.Time;
                                             if (act3.IsDblAct && time == act3.Time && !this.dataProviderRlnAndRule.DblLsnStartTimeMatrix[time])
-                                            { absRuleMatrix[time] = AbsRule.Clash; break; }
-                                            var matrix = RuleData.RulesDict()[act3.LessonId].GetRuleMatrix();
+                                            { absRuleMatrix[time] = AbsRule.Estop; break; }
+                                            var matrix = RuleData.GetLessonRules()[act3.LessonId].GetRuleMatrix();
                                             AbsRule rule2 = matrix[time];
                                             absRuleMatrix[time] = rule2;
-                                            if (rule2 == AbsRule.Clash)
+                                            if (rule2 == AbsRule.Estop)
                                                 break;
                                         }
                                         // The slot keeps the rule of the last act checked, unless
@@ -91,24 +91,24 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                                 }
                             }
                         }
-                        absRuleMatrix[item.Time] = AbsRule.Clash;
+                        absRuleMatrix[item.Time] = AbsRule.Estop;
                     }
                     else
                     {
                         var act = item.Value[0];
                         var t = item.Time;
                         if (act.IsDblAct && t == act.Time && !this.dataProviderRlnAndRule.DblLsnStartTimeMatrix[t])
-                            absRuleMatrix[t] = AbsRule.Clash;
+                            absRuleMatrix[t] = AbsRule.Estop;
                         else
                         {
-                            var ruleList = RuleData.RulesDict()[item.Value[0].LessonId].GetRuleMatrix();
+                            var ruleList = RuleData.GetLessonRules()[item.Value[0].LessonId].GetRuleMatrix();
                             AbsRule rule = ruleList[item.Time];
                             absRuleMatrix[t] = rule;
                         }
                         // A pre-scheduled act overrides whatever rule or clash was set for its
                         // slot.
                         if (IsEditPre(act))
-                            absRuleMatrix[t] = AbsRule.PreSchedule;
+                            absRuleMatrix[t] = AbsRule.PreEdit;
                     }
                 }
                 return absRuleMatrix;
@@ -334,10 +334,10 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             // exactly the same slot and kind. The checks below decide which candidates really
             // clash.
             var actList = this.AtEditSchedule.TimeActDict()[timeValue].Values.Where(x =>
-                  x.SquadId.Any(y => curLessonIds.Contains(y)) ||
-                  x.TeacherId.Any(y => curLesson.TchIdList.Contains(y)) ||
-                  x.ClassroomId.Any(y => curLesson.ClassroomIdList.Contains(y)) ||
-                  (x.Lesson.CombinedKind == LessonCombinedKind.Subject1 && x.AutoId != enVCLessonAct.ParentId && enVCLessonAct.Time == x.Time && enVCLessonAct.IsDblAct == x.IsDblAct && x.TimeValue == enVCLessonAct.TimeValue)
+                  x.Lesson.ExSquadIdList.Any(y => curLessonIds.Contains(y)) ||
+                  x.Lesson.ExTeacherIdList.Any(y => curLesson.Lesson.ExTeacherIdList.Contains(y)) ||
+                  x.Lesson.ExClassroomIdList.Any(y => curLesson.Lesson.ExClassroomIdList.Contains(y)) ||
+                  (x.Lesson.CombinedKind == LessonCombinedKind.Assemblage && x.AutoId != enVCLessonAct.ParentId && enVCLessonAct.Time == x.Time && enVCLessonAct.IsDblAct == x.IsDblAct && x.TimeValue == enVCLessonAct.TimeValue)
                   ).ToList();
 
             EnVCLessonActEgn clashLsnActFirst = null;
@@ -374,7 +374,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     // For two lessons that both run on odd or even weeks, the first act in the
                     // other week at the same slot with the same double-lesson kind is not treated
                     // as a clash, because they alternate weeks. Only that first match is skipped.
-                    if (curLessonAct.Lesson.OddEvenWeek != TimeOddEven.Unknown && clashLsnActElement.Lesson.OddEvenWeek != TimeOddEven.Unknown)
+                    if (curLessonAct.Lesson.OddEvenWeek != TimeOddEven.EveryWeek && clashLsnActElement.Lesson.OddEvenWeek != TimeOddEven.EveryWeek)
                     {
                         if (clashLsnActFirst == null && clashLsnActElement.OddEvenWeek != curLessonAct.OddEvenWeek && clashLsnActElement.IsDblAct == curLessonAct.IsDblAct && clashLsnActElement.TimeValue == curLessonAct.TimeValue)
                             clashLsnActFirst = clashLsnActElement;
@@ -385,7 +385,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     }
                     // The parent act of a combined subject lesson is never reported as clashing
                     // with its own child.
-                    if (!(clashLsnActElement.Lesson.CombinedKind == LessonCombinedKind.Subject1 && clashLsnActElement.AutoId == enVCLessonAct.ParentId))
+                    if (!(clashLsnActElement.Lesson.CombinedKind == LessonCombinedKind.Assemblage && clashLsnActElement.AutoId == enVCLessonAct.ParentId))
                         clashList.Add(clashLsnActElement);
                 }
             }
@@ -403,7 +403,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         {
             // The dictionary is emptied first because Add below throws on a lesson id that is
             // already present; every lesson's map is rebuilt from scratch.
-            RuleData.RulesDict().Clear();
+            RuleData.GetLessonRules().Clear();
             foreach (var lesson in this.LessonData.Lessons())
             {
                 var itemRuleMatrix = new LessonRule(this.Solution);
@@ -440,8 +440,8 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
                 foreach (var time in this.Solution.EachTime())
                 {
-                    var r1 = AbsRule.Default;
-                    var r2 = AbsRule.Default;
+                    var r1 = AbsRule.Common;
+                    var r2 = AbsRule.Common;
                     var actScore = new ActScore();
                     string seqSource = null;
                     foreach (var item in itemRuleMatrix.GetRuleSourcesMatrix()[time])
@@ -451,22 +451,22 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         // grades, classrooms, then the grade lesson or the lesson itself.
                         seqSource = seqSource.GetNextStringCode("+-0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ");
                         item.Sequence = seqSource;
-                        if (item.Rule != AbsRule.Default)
+                        if (item.Rule != AbsRule.Common)
                         {
                             // A negative rule always outranks any positive one at the same slot;
                             // positives only count when no negative exists. For example, sources
                             // +1, +2 and -1 give r1 = 2 and r2 = -1, so the slot gets -1. With
                             // only +1 and +2 it gets +2, and with no non-default source it stays
                             // Default.
-                            r1 = (item.Rule > AbsRule.Default && item.Rule > r1) ? item.Rule : r1;
-                            r2 = (item.Rule < AbsRule.Default && item.Rule < r2) ? item.Rule : r2;
+                            r1 = (item.Rule > AbsRule.Common && item.Rule > r1) ? item.Rule : r1;
+                            r2 = (item.Rule < AbsRule.Common && item.Rule < r2) ? item.Rule : r2;
                             actScore.IncreaseType(item.Rule);
                         }
                     }
                     itemRuleMatrix.GetAllSourceScoreMatrix()[time] = actScore;
-                    itemRuleMatrix.GetRuleMatrix()[time] = (r2 != AbsRule.Default) ? r2 : r1;
+                    itemRuleMatrix.GetRuleMatrix()[time] = (r2 != AbsRule.Common) ? r2 : r1;
                 }
-                this.RuleData.RulesDict().Add(lesson.Lesson.AutoId, itemRuleMatrix);
+                this.RuleData.GetLessonRules().Add(lesson.Lesson.AutoId, itemRuleMatrix);
             }
         }
 
@@ -507,7 +507,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 // nothing at all.
                 foreach (var time in this.Solution.EachTime())
                     if (!tmp[time])
-                        vcTimeMatrix[time].Add(new VcLsnActRuleSourceItem() { RuleEntity = islnEntity, Rule = AbsRule.Default });
+                        vcTimeMatrix[time].Add(new VcLsnActRuleSourceItem() { RuleEntity = islnEntity, Rule = AbsRule.Common });
             }
         }
         #endregion

@@ -7,7 +7,6 @@ using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX;//namespace root
 using System.Collections;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.Base;
 using CalnoVia.MINEREX5.ScheduleMng;
 
 namespace CalnoVia.MINEREX4.ScheduleMng
@@ -302,8 +301,8 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             // from the dictionary after the move.
             sourceAct.TimeValue =
                 this.AtEditSchedule.GetAllLessonActDict()[sourceAct.AutoId].TimeValue;
-            UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.rftResetLsnView });
-            UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.rftResetLsnList });
+            UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
+            UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleIsModifiedChanged });
             return new KeyText<DtOperation>(op);
         }
 
@@ -328,8 +327,8 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         detail.From = tmp;
                     }
                     ClearAct(lastop, true);
-                    UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.rftResetLsnView });
-                    UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.rftResetLsnList });
+                    UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
+                    UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleIsModifiedChanged });
                 }
             }
         }
@@ -460,7 +459,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     foreach (var squadid in d.Act.Lesson.ExSquadIdList)
                     {
                         var squadSdl = this.AtEditSchedule.SquadSchedule()[squadid];//班级
-                        squadSdl.Init(this.LessonData.GetLessonActDict());
+                        squadSdl.SetModified(this.LessonData.GetLessonActDict());
                     }
                 }
             //异常检查 

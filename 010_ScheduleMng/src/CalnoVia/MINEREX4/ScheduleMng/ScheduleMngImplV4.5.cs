@@ -2,12 +2,10 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using CalnoVia.MINEREX.BizLogic.VCClientAppCommon.BizLogic;
+using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX5.ScheduleMng;
 using TorsaRen.Extend;
-using TorsaRen.DbMng;
-using TorsaRen.DM.Core;
 
 namespace CalnoVia.MINEREX4.ScheduleMng
 {
@@ -246,12 +244,12 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         item.IsLocked = act;
       }
       // Only the IsLocked column is written, for every passed act, including the unchanged ones.
-      DbHelper.Update_List<EnVCLessonAct>(values, new string[] { CalnoVia.MINEREX.Model.EnVCLessonAct.Fld_IsLocked });
+      VCClientAppCommon.BizLogic.DbHelper.Update_List<EnVCLessonAct>(values, new string[] { CalnoVia.MINEREX.Model.EnVCLessonAct.Fld_IsLocked });
       // Squad schedules are refreshed after the save, and UI listeners are notified after that.
       foreach (var id in squadIds)
-        this.AtEditSchedule.SquadSchedule()[id].OnLockChanged(LessonData.GetLessonActDict());
-      UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.Schedule_LessonEdit });
-      UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.LessonPlan_LessonProc });
+        this.AtEditSchedule.SquadSchedule()[id].SetModified(LessonData.GetLessonActDict());
+      UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.ScheduleChanged });
+      UI.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.LessonChanged });
       // The result is always true. Failures surface only as exceptions.
       return new KeyText<bool>(true);
     }
@@ -285,7 +283,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         var analyItem = matrixOfTaget[value2];
         // A slot with no score is ranked NoAllowWhenTeacherConflict. Every other slot gets the
         // rank of its aggregated score.
-        result.SwapValueMatrix[value2] = analyItem == null ? AbsRule.NoAllowWhenTeacherConflict : CompareRuleRank(analyItem);
+        result.SwapValueMatrix[value2] = analyItem == null ? AbsRule.Estop : CompareRuleRank(analyItem);
       }
       return result;
     }

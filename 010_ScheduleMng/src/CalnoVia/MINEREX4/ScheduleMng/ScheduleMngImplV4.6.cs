@@ -4,15 +4,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-using CalnoVia.MINEREX.Common;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Service;
 using CalnoVia.MINEREX5.ScheduleMng;
 using Newtonsoft.Json;
 using TorsaRen;
 using TorsaRen.Extend;
-using CalnoVia.MINEREX.Model.Interface.ScheduleMng;
-using CalnoVia.MINEREX4.Lib.KotVCSolutionClient;
 
 namespace CalnoVia.MINEREX4.ScheduleMng
 {
@@ -177,7 +173,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     else
                     {
                         // 如果没有达到双重循环，再判一下是否可以放过去。
-                        if (!squadSchedule.Matrix.IsFree(current, act.IsDblAct, CalnoVia.MINEREX.Model.TimeOddEven.ALL))
+                        if (!squadSchedule.Matrix.IsFree(current, act.IsDblAct, CalnoVia.MINEREX.Model.TimeOddEven.EveryWeek))
                         {
                             return null;
                         }
@@ -245,7 +241,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                             // An alternate-week occupant has a partner act with the same lesson
                             // and week flag. It is looked up in the first class's list and given
                             // the same B-to-A move, so the pair stays together.
-                            if(targetActB.OddEvenWeek != TimeOddEven.ALL)
+                            if(targetActB.OddEvenWeek != TimeOddEven.EveryWeek)
                             {
                                 // 先得到原位置课的班级id.
                                 var sqladId = targetActB.Lesson.Squad1Id;
@@ -615,7 +611,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     else
                     {
                         // 如果没有达到双重循环，再判一下是否可以放过去。
-                        if (!squadSchedule.Matrix.IsFree(current, act.IsDblAct, CalnoVia.MINEREX.Model.TimeOddEven.ALL))
+                        if (!squadSchedule.Matrix.IsFree(current, act.IsDblAct, CalnoVia.MINEREX.Model.TimeOddEven.EveryWeek))
                         {
                             return null;
                         }
@@ -688,7 +684,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
                             // An alternate-week occupant brings its partner act from the first
                             // class's list along with it, as in GetActOperation.
-                            if (targetActB.OddEvenWeek != TimeOddEven.ALL)
+                            if (targetActB.OddEvenWeek != TimeOddEven.EveryWeek)
                             {
                                 // 先得到原位置课的班级id.
                                 var sqladId = targetActB.Lesson.Squad1Id;
@@ -1007,7 +1003,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 // An alternate-week act that belongs to exactly one extra class can share a cell
                 // with that class's opposite-week lesson. That case is handled as a swap rather
                 // than a move.
-                if (autoAct.Lesson.ExSquadIdList.Count == 1 && autoAct.OddEvenWeek != TimeOddEven.ALL)
+                if (autoAct.Lesson.ExSquadIdList.Count == 1 && autoAct.OddEvenWeek != TimeOddEven.EveryWeek)
                 {
                     var adSquadSchedule = AtEditSchedule.SquadSchedule()[autoAct.Lesson.ExSquadIdList[0]];
 
@@ -1021,7 +1017,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         {
                             return null;
                         }
-                        else if (adAct.OddEvenWeek != TimeOddEven.ALL && adAct.OddEvenWeek != autoAct.OddEvenWeek && adAct.IsDblAct == autoAct.IsDblAct)
+                        else if (adAct.OddEvenWeek != TimeOddEven.EveryWeek && adAct.OddEvenWeek != autoAct.OddEvenWeek && adAct.IsDblAct == autoAct.IsDblAct)
                         {
                             // Swap the two alternate-week acts instead of displacing one of them.
                             return GetActOperation2(autoAct, adAct);//交换
@@ -1042,7 +1038,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             var autoAct1 = AtEditSchedule.GetAllLessonActDict()[actId];
             // Same alternate-week swap check as in adjust mode, except that temporary acts are not
             // rejected here.
-            if (autoAct1.Lesson.ExSquadIdList.Count == 1 && autoAct1.OddEvenWeek != TimeOddEven.ALL)
+            if (autoAct1.Lesson.ExSquadIdList.Count == 1 && autoAct1.OddEvenWeek != TimeOddEven.EveryWeek)
             {
                 var adSquadSchedule1 = AtEditSchedule.SquadSchedule()[autoAct1.Lesson.ExSquadIdList[0]];
 
@@ -1050,7 +1046,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 if (adLesson1.Count() == 1)
                 {
                     var adAct = adLesson1.FirstOrDefault();
-                    if (adAct.OddEvenWeek != TimeOddEven.ALL && adAct.OddEvenWeek != autoAct1.OddEvenWeek && adAct.IsDblAct == autoAct1.IsDblAct)
+                    if (adAct.OddEvenWeek != TimeOddEven.EveryWeek && adAct.OddEvenWeek != autoAct1.OddEvenWeek && adAct.IsDblAct == autoAct1.IsDblAct)
                     {
                         return GetActOperation2(autoAct1, adAct);//交换
                     }

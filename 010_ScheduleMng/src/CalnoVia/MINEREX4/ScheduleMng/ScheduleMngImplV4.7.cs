@@ -10,15 +10,6 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 {
     public partial class ScheduleMngImplV4
     {
-        internal CalnoVia.MINEREX.Model.DataProviderLesson dataProviderLesson;
-
-        internal CalnoVia.MINEREX.Model.DataProviderRlnAndRule dataProviderRlnAndRule;
-
-        /// <summary>
-        /// 当前正在编辑的课表
-        /// </summary>
-        public LessonActIndex AtEditSchedule { get; set; }
-
         /// <summary>
         /// 根据原课时活动生成调课操作相关的对象
         /// </summary>
@@ -77,11 +68,11 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     {
                         //计算得到原班级冲突因子(求法为：将本班级临时时间槽课时活动的规则因子与原班级所有课时活动的规则因子相加得到)
                         //首先还是获取临时时间槽课时活动的规则因子(深克隆一份)
-                        var tc = RuleData.method_0()[tempActFromSquadSchedule.Lesson.AutoId].GetAllSourceScoreMatrix()[item].Clone();
+                        var tc = RuleData.GetLessonRules()[tempActFromSquadSchedule.Lesson.AutoId].GetAllSourceScoreMatrix()[item].Clone();
                         if (tempActFromSquadSchedule.IsDblAct)//如果为双连课课时活动，则将原时间槽、原时间槽下一个时间槽的规则因子一起加入到因子中
                         {
                             //——————————此时tc为原班级临时时间槽课时活动的规则因子
-                            tc.AddScore(RuleData.method_0()[tempActFromSquadSchedule.Lesson.AutoId].GetAllSourceScoreMatrix()[VcTime.GetNext(item)]);
+                            tc.AddScore(RuleData.GetLessonRules()[tempActFromSquadSchedule.Lesson.AutoId].GetAllSourceScoreMatrix()[VcTime.GetNext(item)]);
                             //——————————此时tc为原班级临时时间槽课时活动的规则矩阵行
                             //再加上条件⑥，禁止安排双连课课时活动在某时间槽上
                             if (!rnar.DblLsnStartTimeMatrix[item]) tc.EstopScore += 1;
@@ -111,14 +102,14 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     //判断该班级主数组中课时活动是否为原班级课时活动，是则略过本轮循环
                     if (acttmp == null || !acttmp.IsPreSchedule && !acttmp.IsLocked)//如果主数组该时间槽未安排课时活动，或者安排的课时活动未预排且未锁定，则进行下列代码的执行
                     {
-                        var tc = RuleData.method_0()[lessonAct.LessonId].GetAllSourceScoreMatrix()[item].Clone();//获取该新课时活动在第item个时间槽上的规则因子副本
+                        var tc = RuleData.GetLessonRules()[lessonAct.LessonId].GetAllSourceScoreMatrix()[item].Clone();//获取该新课时活动在第item个时间槽上的规则因子副本
                         if (lessonAct.IsDblAct)//如果新课时活动是双连课，他还需安排在下一个时间槽
                         {
                             // The next slot's rule score is added only if that slot is enabled.
                             // The start-slot estop below still applies either way.
                             if (Solution.TimeIsEnabled(VcTime.GetNext(item), false))  //如果下一个时间槽可用
                                 //所以他的规则得分矩阵行需要加上下一个时间槽的规则得分
-                                tc.AddScore(RuleData.method_0()[lessonAct.LessonId].GetAllSourceScoreMatrix()[VcTime.GetNext(item)]);
+                                tc.AddScore(RuleData.GetLessonRules()[lessonAct.LessonId].GetAllSourceScoreMatrix()[VcTime.GetNext(item)]);
                             //条件⑥，禁止安排双连课课时活动在某时间槽上
                             if (!rnar.DblLsnStartTimeMatrix[item]) tc.EstopScore += 1;
                         }
@@ -158,12 +149,12 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                             continue;//如果主数组当前安排的课时活动与原课时活动同属一个课程，或者为预排、已锁定，也跳过本轮循环
                         // This scores the occupant of each slot as if swapped into the moved act's
                         // original time, so the rule lookup uses oldTime and not item.
-                        var tc = RuleData.method_0()[acttmp.LessonId].GetAllSourceScoreMatrix()[oldTime].Clone();//获取该时间槽上的课时活动在原时间槽上的规则因子副本
+                        var tc = RuleData.GetLessonRules()[acttmp.LessonId].GetAllSourceScoreMatrix()[oldTime].Clone();//获取该时间槽上的课时活动在原时间槽上的规则因子副本
                         if (acttmp.IsDblAct)//如果该课时活动是双连课，他还需安排在下一个时间槽
                         {
                             if (Solution.TimeIsEnabled(oldTime.GetNext(), false)) //如果下一个时间槽可用
                                 //他的规则得分矩阵行需要加上下一个时间槽的规则得分
-                                tc.AddScore(RuleData.method_0()[acttmp.Lesson.AutoId].GetAllSourceScoreMatrix()[oldTime.GetNext()]);
+                                tc.AddScore(RuleData.GetLessonRules()[acttmp.Lesson.AutoId].GetAllSourceScoreMatrix()[oldTime.GetNext()]);
                             //再加上条件⑥，禁止安排双连课课时活动在某时间槽上
                             if (!rnar.DblLsnStartTimeMatrix[oldTime]) tc.EstopScore += 1;
                         }
@@ -235,22 +226,22 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     times2 += aggregate.GetShareScore().EstopScore > 0 ? aggregate.GetShareScore().EstopScore : 1;
             // Hard conflicts decide first, and soft scores are only compared when both counts are
             // zero or equal. For example, a squad score with EstopScore 2 plus a day score with
-            // only clashes gives times1 = 2 + 1 = 3. The result is Must when the first side has
+            // only clashes gives times1 = 2 + 1 = 3. The result is Best when the first side has
             // more hard conflicts and Estop when the second side has more.
             if (times1 > 0 || times2 > 0)
                 if (times1 != times2)
-                    return times1 > times2 ? AbsRule.Must : AbsRule.Estop;
-            // Each side is weighted with an avoid hit costing four times a prefer or must hit. For
-            // example, one Avoid and two Prefer give -4 + 2 = -2. Must adds with the same weight
-            // as Prefer.
-            int score1 = -this.SumSquadTypeScore(aggregate, AbsRule.Avoid) * 4 + this.SumSquadTypeScore(aggregate, AbsRule.Prefer) + this.SumSquadTypeScore(aggregate, AbsRule.Must);
-            int score2 = -this.SumOtherTypeScore(aggregate, AbsRule.Avoid) * 4 + this.SumOtherTypeScore(aggregate, AbsRule.Prefer) + this.SumOtherTypeScore(aggregate, AbsRule.Must);
-            // None means both sides tie on hard conflicts and on weighted rule score.
+                    return times1 > times2 ? AbsRule.Best : AbsRule.Estop;
+            // Each side is weighted with an Ill hit costing four times a Fine or Best hit. For
+            // example, one Ill and two Fine give -4 + 2 = -2. Best adds with the same weight as
+            // Fine.
+            int score1 = -this.SumSquadTypeScore(aggregate, AbsRule.Ill) * 4 + this.SumSquadTypeScore(aggregate, AbsRule.Fine) + this.SumSquadTypeScore(aggregate, AbsRule.Best);
+            int score2 = -this.SumOtherTypeScore(aggregate, AbsRule.Ill) * 4 + this.SumOtherTypeScore(aggregate, AbsRule.Fine) + this.SumOtherTypeScore(aggregate, AbsRule.Best);
+            // Common means both sides tie on hard conflicts and on weighted rule score.
             if (score1 == score2)
-                return AbsRule.None;
-            // Prefer when the time and share side scores higher, Avoid when the squad and day side
+                return AbsRule.Common;
+            // Fine when the time and share side scores higher, Ill when the squad and day side
             // does.
-            return score2 > score1 ? AbsRule.Prefer : AbsRule.Avoid;
+            return score2 > score1 ? AbsRule.Fine : AbsRule.Ill;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -359,8 +350,8 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 throw new Exception("原始课时活动不在课表中！");
             if (lessonAct.IsDblAct)
             {
-                var srcList1 = new List<VcLsnActRuleSourceItem>(RuleData.method_0()[lessonAct.LessonId].GetRuleSourcesMatrix()[lessonAct.Time]);
-                var srcList2 = new List<VcLsnActRuleSourceItem>(RuleData.method_0()[lessonAct.LessonId].GetRuleSourcesMatrix()[lessonAct.Time.GetNext()]);
+                var srcList1 = new List<VcLsnActRuleSourceItem>(RuleData.GetLessonRules()[lessonAct.LessonId].GetRuleSourcesMatrix()[lessonAct.Time]);
+                var srcList2 = new List<VcLsnActRuleSourceItem>(RuleData.GetLessonRules()[lessonAct.LessonId].GetRuleSourcesMatrix()[lessonAct.Time.GetNext()]);
                 // Both slots of a double lesson must list the same rule entities in the same
                 // order, which is checked item by item below.
                 if (srcList1.Count != srcList2.Count)
@@ -383,7 +374,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             }
             else
             {
-                var srcList1 = new List<VcLsnActRuleSourceItem>(RuleData.method_0()[lessonAct.LessonId].GetRuleSourcesMatrix()[lessonAct.Time]);
+                var srcList1 = new List<VcLsnActRuleSourceItem>(RuleData.GetLessonRules()[lessonAct.LessonId].GetRuleSourcesMatrix()[lessonAct.Time]);
                 return new List<VcLsnActRuleSourceItem>(srcList1);
             }
         }
@@ -437,7 +428,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     list.Add(new DtFailedAndWarnItem()
                     {
                         Act = egn,
-                        Cause = FailedAndWarnCause.NotScheduled
+                        Cause = FailedAndWarnCause.IsTimeVoid
                     });
                     hashSet.Add(egn.AutoId);
                 }
@@ -446,17 +437,17 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 if (act.IsInSchedule && act.IsDblAct && !act.IsPreSchedule && !hashSet.Contains(act.AutoId) && !this.dataProviderRlnAndRule.DblLsnStartTimeMatrix[act.Time])
                     if (act.Time.ValueNoDay < 40)
                     {
-                        list.Add(new DtFailedAndWarnItem() { Act = act, Cause = FailedAndWarnCause.DblLsnStartTimeError });
+                        list.Add(new DtFailedAndWarnItem() { Act = act, Cause = FailedAndWarnCause.BreachDblLsnStartTime });
                         hashSet.Add(act.AutoId);
                     }
 
             foreach (var egn in this.AtEditSchedule.GetAllLessonActDict().Values)
                 if (egn.IsInSchedule && !egn.IsPreSchedule && !hashSet.Contains(egn.AutoId))
                 {
-                    AbsRule absRule = RuleData.method_0()[egn.LessonId].GetRuleMatrix()[egn.Time];
+                    AbsRule absRule = RuleData.GetLessonRules()[egn.LessonId].GetRuleMatrix()[egn.Time];
                     if (absRule == AbsRule.Estop)
                     {
-                        list.Add(new DtFailedAndWarnItem() { Act = egn, Cause = FailedAndWarnCause.RuleEstop });
+                        list.Add(new DtFailedAndWarnItem() { Act = egn, Cause = FailedAndWarnCause.BreachAbsRule });
                         hashSet.Add(egn.AutoId);
                     }
                 }
@@ -471,7 +462,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     {
                         if (entitys.Contains(new EntityIdf(entity)))
                         {
-                            list.Add(new DtFailedAndWarnItem() { Entity = new EntityIdf(entity), Act = enVCLessonActV, Cause = FailedAndWarnCause.MeetingClash });
+                            list.Add(new DtFailedAndWarnItem() { Entity = new EntityIdf(entity), Act = enVCLessonActV, Cause = FailedAndWarnCause.ClashByMeeting });
                             // Only one meeting clash is reported per act and slot, even if several
                             // of its entities are in the meeting.
                             break;
@@ -489,7 +480,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         {
                             if (entitys.Contains(new EntityIdf(entity)))
                             {
-                                list.Add(new DtFailedAndWarnItem() { Entity = new EntityIdf(entity), Act = enVCLessonActV, Cause = FailedAndWarnCause.MeetingClash });
+                                list.Add(new DtFailedAndWarnItem() { Entity = new EntityIdf(entity), Act = enVCLessonActV, Cause = FailedAndWarnCause.ClashByMeeting });
                                 break;
                             }
                         }
@@ -530,9 +521,9 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                             if (!enVCLessonActV.IsInSchedule || (enVCLessonActV.Time != item && (!enVCLessonActV.IsDblAct || enVCLessonActV.Time.GetNext() != item))) continue;
                             LessonManager enVCLessonV = LessonData.LessonsDict()[enVCLessonActV.LessonId];
                             if (enVCLessonV.GetChecker().GetTeachers().Contains(theTeacher))
-                                list5.Add(new DtFailedAndWarnItem() { Act = enVCLessonActV, Cause = FailedAndWarnCause.TeacherClash });
+                                list5.Add(new DtFailedAndWarnItem() { Act = enVCLessonActV, Cause = FailedAndWarnCause.ClashByTeacher });
                         }
-                        bool isForgivable = list5.Count(w => w.Cause == FailedAndWarnCause.OddEvenClash) == 0;
+                        bool isForgivable = list5.Count(w => w.Cause == FailedAndWarnCause.None) == 0;
                         // A pair of clashing acts with different odd or even weeks and the same
                         // double-lesson kind is not reported.
                         if (isForgivable && list5.Count == 2 && list5.GroupBy(g => g.Act.Time.TimeOddEven).Count() == 2 && list5.GroupBy(g => g.Act.IsDblAct).Count() == 1 && list5.GroupBy(g => Math.Abs(g.Act.Time.ValueNoDay - g.Act.Time.ValueNoDay)).Count() == 1) list5.Clear();
@@ -547,9 +538,9 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                             if (!enVCLessonActV.IsInSchedule || (enVCLessonActV.Time != item && (!enVCLessonActV.IsDblAct || enVCLessonActV.Time.GetNext() != item))) continue;
                             LessonManager enVCLessonV = LessonData.LessonsDict()[enVCLessonActV.LessonId];
                             if (enVCLessonV.GetChecker().GetClassrooms().Contains(theClassroom))
-                                list6.Add(new DtFailedAndWarnItem() { Act = enVCLessonActV, Cause = FailedAndWarnCause.ClassroomClash });
+                                list6.Add(new DtFailedAndWarnItem() { Act = enVCLessonActV, Cause = FailedAndWarnCause.ClashByClassroom });
                         }
-                        bool isForgivable = list6.Count(w => w.Cause == FailedAndWarnCause.OddEvenClash) == 0;
+                        bool isForgivable = list6.Count(w => w.Cause == FailedAndWarnCause.None) == 0;
                         // The same odd and even week rule is applied to classroom clashes.
                         if (isForgivable && list6.Count == 2 && list6.GroupBy(g => g.Act.Time.TimeOddEven).Count() == 2 && list6.GroupBy(g => g.Act.IsDblAct).Count() == 1 && list6.GroupBy(g => Math.Abs(g.Act.Time.ValueNoDay - g.Act.Time.ValueNoDay)).Count() == 1) list6.Clear();
                         list.AddRange(list6);
@@ -572,7 +563,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         public IList<DtFailedAndWarnItem> GetWarnActList()
         {
             // Warnings combine the conflict checker items, the failure collector items and placed
-            // acts that sit on an Avoid rule slot.
+            // acts that sit on an Ill rule slot.
             var w1 = new ScheduleConflictChecker(this);
             var list = w1.GetFailedAndWarnItems();
             var w3 = new ScheduleFailureCollector(this);
@@ -581,9 +572,9 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             foreach (var egn in this.AtEditSchedule.GetAllLessonActDict().Values)
                 if (egn.IsInSchedule && !egn.IsPreSchedule)
                 {
-                    var absRule = RuleData.method_0()[egn.LessonId].GetRuleMatrix()[egn.Time];
-                    if (absRule == AbsRule.Avoid)
-                        list.Add(new DtFailedAndWarnItem() { Act = egn, Cause = FailedAndWarnCause.RuleAvoid });
+                    var absRule = RuleData.GetLessonRules()[egn.LessonId].GetRuleMatrix()[egn.Time];
+                    if (absRule == AbsRule.Ill)
+                        list.Add(new DtFailedAndWarnItem() { Act = egn, Cause = FailedAndWarnCause.Warn4AbsRule });
                 }
             return list;
         }

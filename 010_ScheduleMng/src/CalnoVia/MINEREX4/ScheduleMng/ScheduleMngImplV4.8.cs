@@ -259,7 +259,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         }
       }
       foreach (ADtSquadSchedule adtSquadSchedule in AtEditSchedule.SquadSchedule().Values)
-        adtSquadSchedule.method_0(LessonData.GetLessonActDict());
+        adtSquadSchedule.SetModified(LessonData.GetLessonActDict());
       // This method always returns success. A clash is recorded on the act's IsInSchedule flag and
       // is not reported as a failure.
       return new KeyText<bool>(true);
@@ -396,9 +396,9 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal bool IsEveryWeekStandalone(EnVCLesson item)
       {
-        // True only for an every-week lesson (OddEvenWeek None) with no assemblage (AssemblageId
-        // 0).
-        if (item.OddEvenWeek != TimeOddEven.None)
+        // True only for an every-week lesson (OddEvenWeek EveryWeek) with no assemblage
+        // (AssemblageId 0).
+        if (item.OddEvenWeek != TimeOddEven.EveryWeek)
           return false;
         return item.AssemblageId == 0L;
       }
@@ -406,9 +406,8 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal bool IsOddEvenWeekStandalone(EnVCLesson item)
       {
-        // True for any odd/even lesson with no assemblage. All, Odd and every other value except
-        // None count.
-        if (item.OddEvenWeek == TimeOddEven.None)
+        // True for any odd/even lesson with no assemblage. Every value except EveryWeek counts.
+        if (item.OddEvenWeek == TimeOddEven.EveryWeek)
           return false;
         return item.AssemblageId == 0L;
       }
@@ -416,7 +415,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal bool IsDoubleWeekLesson(EnVCLesson item)
       {
-        return item.OddEvenWeek == TimeOddEven.All;
+        return item.OddEvenWeek == TimeOddEven.EvenWeek;
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -428,7 +427,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal bool IsOddWeekLesson(EnVCLesson item)
       {
-        return item.OddEvenWeek == TimeOddEven.Odd;
+        return item.OddEvenWeek == TimeOddEven.OddWeek;
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -440,8 +439,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal bool IsEvenWeekOnly(EnVCLesson item)
       {
-        // Despite its name, this returns true for All, the same test as IsDoubleWeekLesson.
-        return item.OddEvenWeek == TimeOddEven.All;
+        return item.OddEvenWeek == TimeOddEven.EvenWeek;
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -453,7 +451,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal bool IsOddWeekOnly(EnVCLesson item)
       {
-        return item.OddEvenWeek == TimeOddEven.Odd;
+        return item.OddEvenWeek == TimeOddEven.OddWeek;
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -501,7 +499,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal bool IsEveryWeekAct(EnVCLessonActEgn item)
       {
-        return item.OddEvenWeek == TimeOddEven.None;
+        return item.OddEvenWeek == TimeOddEven.EveryWeek;
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -543,7 +541,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal bool IsEgnEveryWeek(EnVCLessonActEgn item)
       {
-        return item.OddEvenWeek == TimeOddEven.None;
+        return item.OddEvenWeek == TimeOddEven.EveryWeek;
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -581,7 +579,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal bool IsFailedActEveryWeek(DtFailedAndWarnItem item)
       {
-        return item.Act.Lesson.OddEvenWeek == TimeOddEven.None;
+        return item.Act.Lesson.OddEvenWeek == TimeOddEven.EveryWeek;
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -605,7 +603,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal bool IsWarnActEveryWeek(DtFailedAndWarnItem item)
       {
-        return item.Act.Lesson.OddEvenWeek == TimeOddEven.None;
+        return item.Act.Lesson.OddEvenWeek == TimeOddEven.EveryWeek;
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]

@@ -183,7 +183,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng {
             {
                 // A conflict needs the same time and Squad1Id but a different act. The other act
                 // must have an odd/even week set that differs from this act's week.
-                if (item.TimeValue != this.enVCLessonActEgn4.TimeValue || item.Lesson.Squad1Id != this.enVCLessonActEgn4.Lesson.Squad1Id || item.AutoId == this.enVCLessonActEgn4.AutoId || item.OddEvenWeek == TimeOddEven.None || item.OddEvenWeek == this.enVCLessonActEgn4.OddEvenWeek)
+                if (item.TimeValue != this.enVCLessonActEgn4.TimeValue || item.Lesson.Squad1Id != this.enVCLessonActEgn4.Lesson.Squad1Id || item.AutoId == this.enVCLessonActEgn4.AutoId || item.OddEvenWeek == TimeOddEven.EveryWeek || item.OddEvenWeek == this.enVCLessonActEgn4.OddEvenWeek)
                 {
                     return false;
                 }
@@ -203,7 +203,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng {
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool IsSameSlotDblConflict(EnVCLessonActEgn item)
             {
-                if (item.TimeValue != this.enVCLessonActEgn4.TimeValue || item.Lesson.Squad1Id != this.enVCLessonActEgn4.Lesson.Squad1Id || item.AutoId == this.enVCLessonActEgn4.AutoId || item.OddEvenWeek == TimeOddEven.None || item.OddEvenWeek == this.enVCLessonActEgn4.OddEvenWeek)
+                if (item.TimeValue != this.enVCLessonActEgn4.TimeValue || item.Lesson.Squad1Id != this.enVCLessonActEgn4.Lesson.Squad1Id || item.AutoId == this.enVCLessonActEgn4.AutoId || item.OddEvenWeek == TimeOddEven.EveryWeek || item.OddEvenWeek == this.enVCLessonActEgn4.OddEvenWeek)
                 {
                     return false;
                 }
@@ -311,7 +311,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             // Any value below Normal wins over values above it, and the lower one is kept. Two
             // values at or above Normal give the higher one. For example, one value below Normal
             // and one above give the one below.
-            if (rule1 < AbsRule.Normal || rule2 < AbsRule.Normal)
+            if (rule1 < AbsRule.Common || rule2 < AbsRule.Common)
             {
                 return rule1 < rule2 ? rule1 : rule2;
             }
@@ -323,8 +323,8 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         {
             // Both bounds start at Normal, so an empty array returns Normal. Values equal to
             // Normal never change either bound.
-            AbsRule minRule = AbsRule.Normal;
-            AbsRule maxRule = AbsRule.Normal;
+            AbsRule minRule = AbsRule.Common;
+            AbsRule maxRule = AbsRule.Common;
 
             for (int i = 0; i < values.Length; i++)
             {
@@ -343,7 +343,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
             // This matches the two-argument overload: anything below Normal takes precedence over
             // every value above it.
-            if (minRule < AbsRule.Normal)
+            if (minRule < AbsRule.Common)
             {
                 return minRule;
             }

@@ -9,7 +9,6 @@ using CalnoVia.MINEREX5.ScheduleMng;
 
 using Data;
 using Data.Rule;
-using CalnoVia.MINEREX5.ScheduleMng.UIExtend;
 
 namespace CalnoVia.MINEREX4.ScheduleMng
 {
@@ -149,13 +148,13 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
                 EntityRuleState method;
                 method = this.CreateEntityRuleSet(entityIdf);
-                this.ApplyEntityRules(entityIdf, RuleSourceKind.EnVCSquad, method.GetTimeMatrix());
+                this.ApplyEntityRules(entityIdf, RuleSourceKind.RuleByEntity, method.GetTimeMatrix());
 
                 // A class also takes the rules of its grade; GradeId 0 or below means it has none.
                 if (entity.GradeId > 0)//班级所属学段的规则
                 {
                     EntityIdf entityIdfGrade = new EntityIdf(typeof(EnVCGrade), entity.GradeId);
-                    this.ApplyEntityRules(entityIdfGrade, RuleSourceKind.EnVCGroupOfRule, method.GetTimeMatrix());
+                    this.ApplyEntityRules(entityIdfGrade, RuleSourceKind.RuleByGroup, method.GetTimeMatrix());
                 }
 
                 IList<EnVCGroupOfRule> list;
@@ -164,7 +163,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 {
                     foreach (var item in list)
                     {
-                        this.ApplyEntityRules(new EntityIdf((ISlnEntity)item), RuleSourceKind.EnVCGroupOfRule, method.GetTimeMatrix());
+                        this.ApplyEntityRules(new EntityIdf((ISlnEntity)item), RuleSourceKind.RuleByGroup, method.GetTimeMatrix());
                     }
                 }
             }
@@ -182,14 +181,14 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
                 EntityRuleState method;
                 method = this.CreateEntityRuleSet(entityIdf);
-                this.ApplyEntityRules(entityIdf, RuleSourceKind.EnVCSquad, method.GetTimeMatrix());
+                this.ApplyEntityRules(entityIdf, RuleSourceKind.RuleByEntity, method.GetTimeMatrix());
                 IList<EnVCGroupOfRule> list;
                 list = this.dataProviderRlnAndRule.TryGetGroupOfRuleListByEntity(entityIdf);
                 if (list != null && list.Count > 0)
                 {
                     foreach (var item in list)
                     {
-                        this.ApplyEntityRules(new EntityIdf((ISlnEntity)item), RuleSourceKind.EnVCGroupOfRule, method.GetTimeMatrix());
+                        this.ApplyEntityRules(new EntityIdf((ISlnEntity)item), RuleSourceKind.RuleByGroup, method.GetTimeMatrix());
                     }
                 }
             }
@@ -207,14 +206,14 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
                 EntityRuleState method;
                 method = this.CreateEntityRuleSet(entityIdf);
-                this.ApplyEntityRules(entityIdf, RuleSourceKind.EnVCSquad, method.GetTimeMatrix());
+                this.ApplyEntityRules(entityIdf, RuleSourceKind.RuleByEntity, method.GetTimeMatrix());
                 IList<EnVCGroupOfRule> list;
                 list = this.dataProviderRlnAndRule.TryGetGroupOfRuleListByEntity(entityIdf);
                 if (list != null && list.Count > 0)
                 {
                     foreach (var item in list)
                     {
-                        this.ApplyEntityRules(new EntityIdf((ISlnEntity)item), RuleSourceKind.EnVCGroupOfRule, method.GetTimeMatrix());
+                        this.ApplyEntityRules(new EntityIdf((ISlnEntity)item), RuleSourceKind.RuleByGroup, method.GetTimeMatrix());
                     }
                 }
                 // Teachers also take the rules of every grade of the classes they manage, applied
@@ -235,13 +234,13 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
                 EntityRuleState method;
                 method = this.CreateEntityRuleSet(entityIdf);
-                this.ApplyEntityRules(entityIdf, RuleSourceKind.EnVCSquad, method.GetTimeMatrix());
+                this.ApplyEntityRules(entityIdf, RuleSourceKind.RuleByEntity, method.GetTimeMatrix());
 
                 // Classrooms take the rules of their area when AreaId is positive.
                 if (entity.AreaId > 0)
                 {
                     EntityIdf entityIdf4 = new EntityIdf(typeof(EnVCArea), entity.AreaId);
-                    this.ApplyEntityRules(entityIdf4, RuleSourceKind.EnVCGroupOfRule, method.GetTimeMatrix());
+                    this.ApplyEntityRules(entityIdf4, RuleSourceKind.RuleByGroup, method.GetTimeMatrix());
                 }
             }
 
@@ -258,7 +257,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
                 EntityRuleState method;
                 method = this.CreateEntityRuleSet(entityIdf);
-                this.ApplyEntityRules(entityIdf, RuleSourceKind.EnVCSquad, method.GetTimeMatrix());
+                this.ApplyEntityRules(entityIdf, RuleSourceKind.RuleByEntity, method.GetTimeMatrix());
             }
 
 
@@ -299,8 +298,8 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                             RuleAssignment baseActInfo = new RuleAssignment();
                             baseActInfo.SetEntity(new EntityIdf((ISlnEntity)item));
                             baseActInfo.SetActTime(time);
-                            baseActInfo.SetRuleSourceKind(RuleSourceKind.EnVCMeeting);
-                            baseActInfo.SetAbsRule(AbsRule.KeepSquadNoClass);
+                            baseActInfo.SetRuleSourceKind(RuleSourceKind.RuleByMeeting);
+                            baseActInfo.SetAbsRule(AbsRule.Estop);
                             method.GetTimeMatrix()[time].GetAssignments().Add(baseActInfo);
                         }
                     }
@@ -327,8 +326,8 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                             RuleAssignment baseActInfo = new RuleAssignment();
                             baseActInfo.SetEntity(new EntityIdf((ISlnEntity)item));
                             baseActInfo.SetActTime(time);
-                            baseActInfo.SetRuleSourceKind(RuleSourceKind.EnVCMeeting);
-                            baseActInfo.SetAbsRule(AbsRule.KeepSquadNoClass);
+                            baseActInfo.SetRuleSourceKind(RuleSourceKind.RuleByMeeting);
+                            baseActInfo.SetAbsRule(AbsRule.Estop);
                             method.GetTimeMatrix()[time].GetAssignments().Add(baseActInfo);
                         }
                     }
@@ -343,7 +342,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
                 foreach (var time in Solution.EachTime())
                 {
-                    RuleCell timeRule = value.GetTimeMatrix()[time];
+                    RuleTimeCell timeRule = value.GetTimeMatrix()[time];
                     ActScore actScore = new ActScore();
                     foreach (var act in timeRule.GetAssignments())
                     {
@@ -354,7 +353,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     timeRule.SetRule(actScore.GetRuleType());
                     // ConflictCount ends up as the number of periods where this entity is not
                     // blocked, that is the periods it could still be taught in.
-                    if (timeRule.GetRule() != AbsRule.KeepSquadNoClass)
+                    if (timeRule.GetRule() != AbsRule.Estop)
                     {
                         value.SetConflictCount(value.GetConflictCount() + 1);
                     }
@@ -364,9 +363,9 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 foreach (var time in Solution.EachTime())
                 {
                     // A start period qualifies for a double period only if the start matrix allows
-                    // it, the next period is enabled, and neither period is held by a
-                    // KeepSquadNoClass rule.
-                    value.GetTimeMatrix()[time].SetEnabled(dataProviderRlnAndRule.DblLsnStartTimeMatrix[time] && Solution.TimeIsEnabled(time.GetNext(), false) && value.GetTimeMatrix()[time].GetRule() != AbsRule.KeepSquadNoClass && value.GetTimeMatrix()[time.GetNext()].GetRule() != AbsRule.KeepSquadNoClass);
+                    // it, the next period is enabled, and neither period is held by an
+                    // Estop rule.
+                    value.GetTimeMatrix()[time].SetEnabled(dataProviderRlnAndRule.DblLsnStartTimeMatrix[time] && Solution.TimeIsEnabled(time.GetNext(), false) && value.GetTimeMatrix()[time].GetRule() != AbsRule.Estop && value.GetTimeMatrix()[time.GetNext()].GetRule() != AbsRule.Estop);
                 }
 
                 //统计可连堂的时段数
@@ -376,7 +375,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     // Greedy count of non-overlapping double periods: once a pair is taken both
                     // periods are flagged, so for usable starts at periods 1, 2 and 3 only the
                     // pairs 1–2 and 3–4 are counted, giving 2.
-                    if (value.GetTimeMatrix()[time].GetRule() != AbsRule.KeepSquadNoClass && value.GetTimeMatrix()[time].IsEnabled() && !flag[time])
+                    if (value.GetTimeMatrix()[time].GetRule() != AbsRule.Estop && value.GetTimeMatrix()[time].IsEnabled() && !flag[time])
                     {
                         value.SetRuleCount(value.GetRuleCount() + 1);
                         flag[time] = true;
@@ -425,25 +424,25 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 // are used only for other entity types.
                 if (entityRuleState.GetSortOrder() > entityRuleState.GetConflictCount() || entityRuleState.GetLessonCount() > entityRuleState.GetRuleCount())
                 {
-                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.EntityOpenLessonTimeLessThanEachTeacherAllOpenLessonTime);
+                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.Impossibly);
                 }
                 else
                 {
-                    entityRuleState.SetAnalysisResult(entityRuleState.GetSortOrder() == entityRuleState.GetConflictCount() ? RuleAnalysisResult.EntityOpenLessonTimeLessThanTimesOfEachTeacherAllOpenLessonTime3OrGreaterThan2 : RuleAnalysisResult.EachTeacherAllOpenLessonTimeMinutesGreaterThanEntityAllOpenLessonTime);
+                    entityRuleState.SetAnalysisResult(entityRuleState.GetSortOrder() == entityRuleState.GetConflictCount() ? RuleAnalysisResult.Common : RuleAnalysisResult.Free);
                 }
             }
             else
             {
                 if ((entityRuleState.GetSortOrder() > entityRuleState.GetConflictCount()) || (entityRuleState.GetLessonCount() > entityRuleState.GetRuleCount()))
                 {
-                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.EntityOpenLessonTimeLessThanEachTeacherAllOpenLessonTime);
+                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.Impossibly);
                     return;
                 }
                 // Only reached when neither demand exceeds supply; both sides must match exactly
                 // to be rated equal.
                 if ((entityRuleState.GetSortOrder() == entityRuleState.GetConflictCount()) && entityRuleState.GetLessonCount() == entityRuleState.GetRuleCount())
                 {
-                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.EntityOpenLessonTimeEqualEachTeacherAllOpenLessonTime);
+                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.Assured);
                     return;
                 }
 
@@ -452,17 +451,17 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 // that side of the test to avoid dividing by zero.
                 if ((entityRuleState.GetSortOrder() > 0 && (entityRuleState.GetConflictCount() / entityRuleState.GetSortOrder()) < 2) || (entityRuleState.GetLessonCount() > 0 && (entityRuleState.GetRuleCount() / entityRuleState.GetLessonCount()) < 2))
                 {
-                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.EntityOpenLessonTimeLessThanTimesOfEachTeacherAllOpenLessonTime2);
+                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.Difficult);
                     return;
                 }
 
                 if ((entityRuleState.GetSortOrder() > 0 && (entityRuleState.GetConflictCount() / entityRuleState.GetSortOrder()) < 4) || (entityRuleState.GetLessonCount() > 0 && (entityRuleState.GetRuleCount() / entityRuleState.GetLessonCount()) < 4))
                 {
-                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.EntityOpenLessonTimeLessThanTimesOfEachTeacherAllOpenLessonTime3OrGreaterThan2);
+                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.Common);
                 }
                 else
                 {
-                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.TimesOfEntityOpenLessonTimeEqualOrGreaterThanTimesOfEachTeacherAllOpenLessonTime3);
+                    entityRuleState.SetAnalysisResult(RuleAnalysisResult.Flexible);
                 }
             }
         }
@@ -472,11 +471,11 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             EntityRuleState method;
             method = new EntityRuleState();
             method.SetEntityId(entityIdf);
-            method.SetTimeMatrix(new VcTimeMatrix<RuleCell>(this.Solution));
-            method.SetAnalysisResult(RuleAnalysisResult.NotAnalyzed);
+            method.SetTimeMatrix(new VcTimeMatrix<RuleTimeCell>(this.Solution));
+            method.SetAnalysisResult(RuleAnalysisResult.Unknown);
             foreach (var time in this.Solution.EachTime())
             {
-                RuleCell cell = new RuleCell();
+                RuleTimeCell cell = new RuleTimeCell();
                 cell.SetAssignments(new List<RuleAssignment>());
                 method.GetTimeMatrix()[time] = cell;
             }
@@ -486,7 +485,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             return method;
         }
 
-        private void AddTeacherGradeRules(EnVCTeacher teacher, VcTimeMatrix<RuleCell> timeMatrix)
+        private void AddTeacherGradeRules(EnVCTeacher teacher, VcTimeMatrix<RuleTimeCell> timeMatrix)
         {
             BaseSet20<long> set;
             EntityIdf entityIdf;
@@ -525,12 +524,12 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         EntityTypeName = typeof(EnVCGrade).Name,
                         EntityId = num2
                     };
-                    this.ApplyEntityRules(entityIdf2, RuleSourceKind.EnVCGradeOfManager, timeMatrix);
+                    this.ApplyEntityRules(entityIdf2, RuleSourceKind.RuleBySquadManager, timeMatrix);
                 }
             }
         }
 
-        private void ApplyEntityRules(EntityIdf entityIdf, RuleSourceKind ruleSourceKind, VcTimeMatrix<RuleCell> timeMatrix)
+        private void ApplyEntityRules(EntityIdf entityIdf, RuleSourceKind ruleSourceKind, VcTimeMatrix<RuleTimeCell> timeMatrix)
         {
             IList<VcTimeAbsRule> list = this.dataProviderRlnAndRule.TryGetAbsRulesListByEntity(entityIdf);
             // An entity with no rules adds nothing, so its cells gain no placeholder rows at all.
@@ -545,22 +544,22 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     baseActInfo.SetRuleSourceKind(ruleSourceKind);
                     // One neutral placeholder is added at every period before any rule is read, so
                     // every cell carries a row for this source even where it has no rule.
-                    baseActInfo.SetAbsRule(AbsRule.none);
+                    baseActInfo.SetAbsRule(AbsRule.Common);
                     collection.Add(baseActInfo);
                 }
                 foreach (VcTimeAbsRule absRule in list)
                 {
-                    // Only rules at enabled periods with a value from -2 to 2 other than none are
+                    // Only rules at enabled periods with a value from -2 to 2 other than Common are
                     // applied; anything outside that range is ignored.
-                    if (this.Solution.TimeIsEnabled(absRule.TimeValue, false) && (int)absRule.RuleValue != (int)AbsRule.none && ((int)absRule.RuleValue >= -2 && (int)absRule.RuleValue <= 2))
+                    if (this.Solution.TimeIsEnabled(absRule.TimeValue, false) && (int)absRule.RuleValue != (int)AbsRule.Common && ((int)absRule.RuleValue >= -2 && (int)absRule.RuleValue <= 2))
                     {
-                        RuleCell timeRule = timeMatrix[absRule.Time];
+                        RuleTimeCell timeRule = timeMatrix[absRule.Time];
                         // This writes into the last assignment of the cell, which is the
                         // placeholder added for this entity by the loop above, so each call only
                         // changes its own row and never one added by an earlier call.
                         timeRule.GetAssignments()[timeRule.GetAssignments().Count - 1].SetAbsRule(absRule.RuleValue);
                         timeRule.GetAssignments()[timeRule.GetAssignments().Count - 1].SetRemark(absRule.Remark);
-                        if (absRule.RuleValue == AbsRule.KeepSquadNoClass)
+                        if (absRule.RuleValue == AbsRule.Estop)
                         {
                             if (!string.IsNullOrEmpty(absRule.Remark))
                             {

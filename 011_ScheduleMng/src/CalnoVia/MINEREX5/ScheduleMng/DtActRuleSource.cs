@@ -46,11 +46,11 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             {
                 // Clash and overflow causes are disjoint sets, so at most one of IsClash and
                 // IsOverflow is true; a cause listed in neither makes both false.
-                return FailedAndWarnCause == FailedAndWarnCause.enWarnCause_ForceTime ||
-                    FailedAndWarnCause == FailedAndWarnCause.enWarnCause_ForceEvn ||
-                    FailedAndWarnCause == FailedAndWarnCause.enWarnCause_ParAndSiFa ||
-                    FailedAndWarnCause == FailedAndWarnCause.enWarnCause_Swapping ||
-                    FailedAndWarnCause == FailedAndWarnCause.enWarnCause_Sepcial;
+                return FailedAndWarnCause == FailedAndWarnCause.ClashByTeacher ||
+                    FailedAndWarnCause == FailedAndWarnCause.ClashByClassroom ||
+                    FailedAndWarnCause == FailedAndWarnCause.ClashByResource ||
+                    FailedAndWarnCause == FailedAndWarnCause.ClashByMeeting ||
+                    FailedAndWarnCause == FailedAndWarnCause.ClashByClassroomManager;
             }
         }
 
@@ -61,8 +61,8 @@ namespace CalnoVia.MINEREX5.ScheduleMng
         {
             get
             {
-                return FailedAndWarnCause == FailedAndWarnCause.enWarnCause_DblOverflow ||
-                    FailedAndWarnCause == FailedAndWarnCause.enWarnCause_LsnOverflow;
+                return FailedAndWarnCause == FailedAndWarnCause.OverflowByClassroom ||
+                    FailedAndWarnCause == FailedAndWarnCause.OverflowByResource;
             }
         }
 
@@ -84,10 +84,10 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             this.RuleSourceKind = quality.GetRuleSourceKind();
             this.RuleValue = quality.GetAbsRule();
             this.Remark = quality.GetRemark();
-            // Only the enOccupy_Falid rule maps to a cause, enFailedCause_TchNotFit; every other
-            // rule leaves the cause at enNoCause, so IsClash and IsOverflow are both false until a
+            // Only the Estop rule maps to a cause, BreachAbsRule; every other
+            // rule leaves the cause at None, so IsClash and IsOverflow are both false until a
             // caller sets FailedAndWarnCause.
-            this.FailedAndWarnCause = quality.GetAbsRule() == AbsRule.enOccupy_Falid ? FailedAndWarnCause.enFailedCause_TchNotFit : FailedAndWarnCause.enNoCause;
+            this.FailedAndWarnCause = quality.GetAbsRule() == AbsRule.Estop ? FailedAndWarnCause.BreachAbsRule : FailedAndWarnCause.None;
         }
 
         public DtActRuleSource Clone()

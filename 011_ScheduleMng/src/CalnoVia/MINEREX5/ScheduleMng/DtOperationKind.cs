@@ -1,6 +1,5 @@
 using System.ComponentModel;
 
-using CalnoVia.MINEREX5.VcPage5.VcPage;
 using CalnoVia.MINEREX.Model;
 
 namespace CalnoVia.MINEREX5.ScheduleMng

@@ -3,13 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TorsaRen;
-using TorsaRen.ControlEx;
-using TorsaRen.MessageDeal;
-using TorsaRen.ContractEx;
-using TorsaRen.Contract.BaseDataMng;
 using System.Collections;
 using TorsaRen.Extend;
-using TorsaRen.TimeTable.v10;
 using CalnoVia.MINEREX.Model;
 
 namespace CalnoVia.MINEREX5.ScheduleMng

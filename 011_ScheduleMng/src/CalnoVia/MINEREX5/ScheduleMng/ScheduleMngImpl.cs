@@ -8,6 +8,8 @@ using PRyNfW6mjuaTGj2S0j;
 
 namespace CalnoVia.MINEREX5.ScheduleMng
 {
+    using StringTable;
+
     public class ScheduleMngImpl
     {
         ////////////////////////////////////////////////////////////////////////////////
@@ -205,7 +207,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
 
                 squadId = lessonRule.GetLesson().Squad1Id;
                 key = lessonRule.GetLesson().GroupForBalance;
-                if (!groupDict.TryGetValue(squadId, key, ref squadGroupLsns))
+                if (!groupDict.TryGetValue(squadId, key, out squadGroupLsns))
                 {
                     squadGroupLsns = new GradeSchedule();
                     groupDict.Add(squadId, key, squadGroupLsns);
@@ -263,13 +265,13 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                     {
                         if (group.GetSlotIndices()[weekday] > 0)
                         {
-                            group.GetFixedLessons()[weekday].AllActTimes = splitter.struct2_0.AllActTimes;
-                            group.GetFixedLessons()[weekday].SglActNum = splitter.struct2_0.SglActNum;
-                            group.GetFixedLessons()[weekday].DblActNum = splitter.struct2_0.DblActNum;
+                            group.GetFixedLessons()[weekday].AllActTimes = splitter.minNum.AllActTimes;
+                            group.GetFixedLessons()[weekday].SglActNum = splitter.minNum.SglActNum;
+                            group.GetFixedLessons()[weekday].DblActNum = splitter.minNum.DblActNum;
 
-                            group.GetPreferredLessons()[weekday].AllActTimes = splitter.struct2_1.AllActTimes;
-                            group.GetPreferredLessons()[weekday].SglActNum = splitter.struct2_1.SglActNum;
-                            group.GetPreferredLessons()[weekday].DblActNum = splitter.struct2_1.DblActNum;
+                            group.GetPreferredLessons()[weekday].AllActTimes = splitter.maxNum.AllActTimes;
+                            group.GetPreferredLessons()[weekday].SglActNum = splitter.maxNum.SglActNum;
+                            group.GetPreferredLessons()[weekday].DblActNum = splitter.maxNum.DblActNum;
                         }
                     }
                 }
@@ -303,7 +305,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             {
                 // Counts every time that is not forbidden, both in total and per day. These counts
                 // become the capacity that the balance split uses.
-                if (lessonPlan.GetTimeMatrix()[time].GetAbsRule() != AbsRule.不能排)
+                if (lessonPlan.GetTimeMatrix()[time].GetAbsRule() != AbsRule.Estop)
                 {
                     lsnRule.SetClassIndex(lsnRule.GetClassIndex() + 1);
                     lsnRule.GetSlotIndices()[time.Day]++;
@@ -340,13 +342,13 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             {
                 if (lsnRule.GetSlotIndices()[day] > 0)
                 {
-                    lsnRule.GetFixedLessons()[day].AllActTimes = splitter.struct2_0.AllActTimes;
-                    lsnRule.GetFixedLessons()[day].SglActNum = splitter.struct2_0.SglActNum;
-                    lsnRule.GetFixedLessons()[day].DblActNum = splitter.struct2_0.DblActNum;
+                    lsnRule.GetFixedLessons()[day].AllActTimes = splitter.minNum.AllActTimes;
+                    lsnRule.GetFixedLessons()[day].SglActNum = splitter.minNum.SglActNum;
+                    lsnRule.GetFixedLessons()[day].DblActNum = splitter.minNum.DblActNum;
 
-                    lsnRule.GetPreferredLessons()[day].AllActTimes = splitter.struct2_1.AllActTimes;
-                    lsnRule.GetPreferredLessons()[day].SglActNum = splitter.struct2_1.SglActNum;
-                    lsnRule.GetPreferredLessons()[day].DblActNum = splitter.struct2_1.DblActNum;
+                    lsnRule.GetPreferredLessons()[day].AllActTimes = splitter.maxNum.AllActTimes;
+                    lsnRule.GetPreferredLessons()[day].SglActNum = splitter.maxNum.SglActNum;
+                    lsnRule.GetPreferredLessons()[day].DblActNum = splitter.maxNum.DblActNum;
                 }
             }
             return lsnRule;
@@ -520,7 +522,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                         if (sources[index].IsClash)
                         {
                             lsnCallData.IsClashValues[index] = true;
-                            lsnCallData.RuleValues[index] = AbsRule.不能排;
+                            lsnCallData.RuleValues[index] = AbsRule.Estop;
                         }
                         else if (sources[index].IsOverflow)
                             lsnCallData.RuleValues[index] = AbsRule.超出;
@@ -531,8 +533,8 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             if (dblRule != null && lsnCallData.LsnAct.IsDblAct)
             {
                 DtActRuleSource source = dblRule.BuildDblActRuleSource(lsnCallData.LsnAct.AutoId);
-                if (source != null && source.RuleValue == AbsRule.不能排)
-                    lsnCallData.RuleValues[0] = AbsRule.不能排;
+                if (source != null && source.RuleValue == AbsRule.Estop)
+                    lsnCallData.RuleValues[0] = AbsRule.Estop;
             }
 
             if (squadRule != null && (entity is EnVCTeacher))
@@ -541,8 +543,8 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 for (int index = 0; index < lsnCallData.LsnAct.Length; index++)
                 {
                     DtActRuleSource source = squadRule.FindSquadConflict(entity.AutoId, atTime);
-                    if (source != null && source.RuleValue == AbsRule.不能排)
-                        lsnCallData.RuleValues[index] = AbsRule.不能排;
+                    if (source != null && source.RuleValue == AbsRule.Estop)
+                        lsnCallData.RuleValues[index] = AbsRule.Estop;
 
                     atTime = atTime.GetNext();
                 }
@@ -576,7 +578,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             {
                 foreach (ActQuality item in entityRule.GetTimeMatrix()[time].GetQualities())
                 {
-                    if (item.GetAbsRule() == AbsRule.正常可排)
+                    if (item.GetAbsRule() == AbsRule.Common)
                         continue;
 
                     sources.Add(new DtActRuleSource(item));
@@ -632,8 +634,8 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 {
                     DtActRuleSource source = new DtActRuleSource()
                     {
-                        RuleSourceKind = RuleSourceKind.发表者,
-                        RuleValue = AbsRule.正常可排,
+                        RuleSourceKind = RuleSourceKind.IsActMemberLocked,
+                        RuleValue = AbsRule.Common,
                         AtEntity = categoryIdf,
                     };
                     sources.Add(source);
@@ -646,8 +648,8 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 {
                     DtActRuleSource source = new DtActRuleSource()
                     {
-                        RuleSourceKind = RuleSourceKind.发表者,
-                        RuleValue = AbsRule.正常可排,
+                        RuleSourceKind = RuleSourceKind.IsActMemberLocked,
+                        RuleValue = AbsRule.Common,
                         AtEntity = idf,
                     };
                     sources.Add(source);
@@ -716,7 +718,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 DtFailedAndWarnItem item = new DtFailedAndWarnItem()
                 {
                     Act = srcAct.Clone(),
-                    Cause = FailedAndWarnCause.原始未完全安排,
+                    Cause = FailedAndWarnCause.IsTimeVoid,
                 };
                 items.Add(item);
                 return;
@@ -778,13 +780,13 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             #region  时间规则导致的禁排
             ActRecord record = this.RuleData.GetTimeRules()[srcAct.LessonId].GetTimeMatrix()[srcAct.Time];
 
-            if (record.GetAbsRule() == AbsRule.不能排)
+            if (record.GetAbsRule() == AbsRule.Estop)
             {
                 DtFailedAndWarnItem item = new DtFailedAndWarnItem()
                 {
                     Entity = record.GetQuality().GetEntity(),
                     Act = srcAct.Clone(),
-                    Cause = FailedAndWarnCause.时间规则禁排,
+                    Cause = FailedAndWarnCause.BreachAbsRule,
                     Time = srcAct.Time,
                 };
                 items.Add(item);
@@ -794,13 +796,13 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             {
                 // The second period of a double act is checked on its own against the time rule.
                 record = this.RuleData.GetTimeRules()[srcAct.LessonId].GetTimeMatrix()[srcAct.Time.GetNext()];
-                if (record.GetAbsRule() == AbsRule.不能排)
+                if (record.GetAbsRule() == AbsRule.Estop)
                 {
                     DtFailedAndWarnItem item = new DtFailedAndWarnItem()
                     {
                         Entity = record.GetQuality().GetEntity(),
                         Act = srcAct.Clone(),
-                        Cause = FailedAndWarnCause.时间规则禁排,
+                        Cause = FailedAndWarnCause.BreachAbsRule,
                         Time = srcAct.Time.GetNext(),
                     };
                     items.Add(item);
@@ -837,18 +839,18 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 {
                     EntityTimeState cacheBag = CreateEntityTimeState(squadIdF);
 
-                    SetAbsRule(squadIdF, RuleSourceKind.实体自身禁排规则, cacheBag.GetTimeMatrix());
+                    SetAbsRule(squadIdF, RuleSourceKind.RuleByEntity, cacheBag.GetTimeMatrix());
 
                     if (squad.GradeId > 0)
                     {
                         EntityIdf gradeIdF = new EntityIdf(typeof(EnVCGrade), squad.GradeId);
-                        SetAbsRule(gradeIdF, RuleSourceKind.年级禁排规则, cacheBag.GetTimeMatrix());
+                        SetAbsRule(gradeIdF, RuleSourceKind.RuleByGroup, cacheBag.GetTimeMatrix());
                     }
 
                     IList<EnVCGroupOfRule> groupOfRuleList = RlnAndRuleDataProvider.TryGetGroupOfRuleListByEntity(squadIdF);
                     if (groupOfRuleList != null && groupOfRuleList.Count > 0)
                         foreach (EnVCGroupOfRule groupOfRule in groupOfRuleList)
-                            SetAbsRule(new EntityIdf((ISlnEntity)groupOfRule), RuleSourceKind.年级禁排规则, cacheBag.GetTimeMatrix());
+                            SetAbsRule(new EntityIdf((ISlnEntity)groupOfRule), RuleSourceKind.RuleByGroup, cacheBag.GetTimeMatrix());
                 }
             }
 
@@ -859,11 +861,11 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 if (LessonData.GetEntityIdfSquads().ContainsKey(subjectIdF))
                 {
                     EntityTimeState cacheBag = CreateEntityTimeState(subjectIdF);
-                    SetAbsRule(subjectIdF, RuleSourceKind.实体自身禁排规则, cacheBag.GetTimeMatrix());
+                    SetAbsRule(subjectIdF, RuleSourceKind.RuleByEntity, cacheBag.GetTimeMatrix());
                     IList<EnVCGroupOfRule> groupOfRuleList = RlnAndRuleDataProvider.TryGetGroupOfRuleListByEntity(subjectIdF);
                     if (groupOfRuleList != null && groupOfRuleList.Count > 0)
                         foreach (EnVCGroupOfRule groupOfRule in groupOfRuleList)
-                            SetAbsRule(new EntityIdf((ISlnEntity)groupOfRule), RuleSourceKind.年级禁排规则, cacheBag.GetTimeMatrix());
+                            SetAbsRule(new EntityIdf((ISlnEntity)groupOfRule), RuleSourceKind.RuleByGroup, cacheBag.GetTimeMatrix());
                 }
             }
 
@@ -873,12 +875,12 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 if (LessonData.GetEntityIdfSquads().ContainsKey(teacherIdF))
                 {
                     EntityTimeState cacheBag = CreateEntityTimeState(teacherIdF);
-                    SetAbsRule(teacherIdF, RuleSourceKind.实体自身禁排规则, cacheBag.GetTimeMatrix());
+                    SetAbsRule(teacherIdF, RuleSourceKind.RuleByEntity, cacheBag.GetTimeMatrix());
 
                     IList<EnVCGroupOfRule> groupOfRuleList = RlnAndRuleDataProvider.TryGetGroupOfRuleListByEntity(teacherIdF);
                     if (groupOfRuleList != null && groupOfRuleList.Count > 0)
                         foreach (EnVCGroupOfRule groupOfRule in groupOfRuleList)
-                            SetAbsRule(new EntityIdf((ISlnEntity)groupOfRule), RuleSourceKind.年级禁排规则, cacheBag.GetTimeMatrix());
+                            SetAbsRule(new EntityIdf((ISlnEntity)groupOfRule), RuleSourceKind.RuleByGroup, cacheBag.GetTimeMatrix());
                     SetRuleByTeacherGrades(teacher, cacheBag.GetTimeMatrix());
                 }
             }
@@ -889,12 +891,12 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 if (LessonData.GetEntityIdfSquads().ContainsKey(classroomIdF))
                 {
                     EntityTimeState cacheBag = CreateEntityTimeState(classroomIdF);
-                    SetAbsRule(classroomIdF, RuleSourceKind.实体自身禁排规则, cacheBag.GetTimeMatrix());
+                    SetAbsRule(classroomIdF, RuleSourceKind.RuleByEntity, cacheBag.GetTimeMatrix());
 
                     if (classroom.AreaId > 0)
                     {
                         EntityIdf areaIdF = new EntityIdf(typeof(EnVCArea), classroom.AreaId);
-                        SetAbsRule(areaIdF, RuleSourceKind.年级禁排规则, cacheBag.GetTimeMatrix());
+                        SetAbsRule(areaIdF, RuleSourceKind.RuleByGroup, cacheBag.GetTimeMatrix());
                     }
                 }
             }
@@ -905,7 +907,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 if (LessonData.GetEntityIdfSquads().ContainsKey(resourceIdF))
                 {
                     EntityTimeState cacheBag = CreateEntityTimeState(resourceIdF);
-                    SetAbsRule(resourceIdF, RuleSourceKind.实体自身禁排规则, cacheBag.GetTimeMatrix());
+                    SetAbsRule(resourceIdF, RuleSourceKind.RuleByEntity, cacheBag.GetTimeMatrix());
                 }
             }
 
@@ -921,7 +923,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                         actScore.AddRule(quality.GetAbsRule());
 
                     entry.SetAbsRule(actScore.GetRuleType());
-                    if (entry.GetAbsRule() != AbsRule.不能排)
+                    if (entry.GetAbsRule() != AbsRule.Estop)
                         item.LsnActCapacity = item.LsnActCapacity + 1;
                 }
 
@@ -930,15 +932,15 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 foreach (VcTime time in Solution.EachTime())
                     item.GetTimeMatrix()[time].SetIsEnabled(RlnAndRuleDataProvider.DblLsnStartTimeMatrix[time] //是双节课安排的可用时间点
                         && Solution.TimeIsEnabled(time.GetNext(), false)
-                        && item.GetTimeMatrix()[time].GetAbsRule() != AbsRule.不能排
-                        && item.GetTimeMatrix()[time.GetNext()].GetAbsRule() != AbsRule.不能排);
+                        && item.GetTimeMatrix()[time].GetAbsRule() != AbsRule.Estop
+                        && item.GetTimeMatrix()[time.GetNext()].GetAbsRule() != AbsRule.Estop);
 
                 // The flags keep double capacity from counting overlapping pairs. For example,
                 // usable starts at periods 1, 2 and 3 give two doubles (1-2 and 3-4), not three.
                 VcTimeMatrix<bool> existsDbl = new VcTimeMatrixFlag(Solution);
                 foreach (VcTime time in Solution.EachTime())
                 {
-                    if (item.GetTimeMatrix()[time].GetAbsRule() != AbsRule.不能排
+                    if (item.GetTimeMatrix()[time].GetAbsRule() != AbsRule.Estop
                         && item.GetTimeMatrix()[time].GetIsEnabled()
                         && !existsDbl[time])
                     {
@@ -954,27 +956,27 @@ namespace CalnoVia.MINEREX5.ScheduleMng
 
                 //每周都上的课程
                 IEnumerable<EnVCLesson> lessonsByDay1 = TelriRio2.Where<EnVCLesson>(lessons,
-                    item1 => item1.OddEvenWeek == TimeOddEven.AllWeek && item1.AssemblageId == 0);
+                    item1 => item1.OddEvenWeek == TimeOddEven.EveryWeek && item1.AssemblageId == 0);
                 //单双周课程
                 IEnumerable<EnVCLesson> lessonsByDay2 = TelriRio2.Where<EnVCLesson>(lessons,
-                    item1 => item1.OddEvenWeek != TimeOddEven.AllWeek && item1.AssemblageId == 0);
+                    item1 => item1.OddEvenWeek != TimeOddEven.EveryWeek && item1.AssemblageId == 0);
 
                 // Odd-week and even-week lessons share slots, so only the larger of the two week
                 // totals is added. For example, 3 on one and 2 on the other adds 3. Lessons with
                 // an assemblage are left out.
                 List<int> crslInDay = new List<int>()
                 {
-                    TelriRio2.Sum<EnVCLesson>(TelriRio2.Where<EnVCLesson>(lessonsByDay2, item1 => item1.OddEvenWeek == TimeOddEven.Double),
+                    TelriRio2.Sum<EnVCLesson>(TelriRio2.Where<EnVCLesson>(lessonsByDay2, item1 => item1.OddEvenWeek == TimeOddEven.EvenWeek),
                         item1 => item1.LessonActCount),
-                    TelriRio2.Sum<EnVCLesson>(TelriRio2.Where<EnVCLesson>(lessonsByDay2, item1 => item1.OddEvenWeek == TimeOddEven.Single),
+                    TelriRio2.Sum<EnVCLesson>(TelriRio2.Where<EnVCLesson>(lessonsByDay2, item1 => item1.OddEvenWeek == TimeOddEven.OddWeek),
                         item1 => item1.LessonActCount),
                 };
 
                 List<int> lsnInDay = new List<int>()
                 {
-                    TelriRio2.Sum<EnVCLesson>(TelriRio2.Where<EnVCLesson>(lessonsByDay2, item1 => item1.OddEvenWeek == TimeOddEven.Double),
+                    TelriRio2.Sum<EnVCLesson>(TelriRio2.Where<EnVCLesson>(lessonsByDay2, item1 => item1.OddEvenWeek == TimeOddEven.EvenWeek),
                         item1 => item1.DblLessonActCount),
-                    TelriRio2.Sum<EnVCLesson>(TelriRio2.Where<EnVCLesson>(lessonsByDay2, item1 => item1.OddEvenWeek == TimeOddEven.Single),
+                    TelriRio2.Sum<EnVCLesson>(TelriRio2.Where<EnVCLesson>(lessonsByDay2, item1 => item1.OddEvenWeek == TimeOddEven.OddWeek),
                         item1 => item1.DblLessonActCount),
                 };
 
@@ -996,31 +998,31 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 if (absRule.LsnActCount > absRule.LsnActCapacity
                     || absRule.DblLsnActCount > absRule.DblLsnActCapacity)//定量分析班级时间规则与课程的匹配情况
                 {
-                    absRule.AnalysisResult = RuleAnalysisResult.课程数与班级规则不符合;
+                    absRule.AnalysisResult = RuleAnalysisResult.Impossibly;
                     return;
                 }
 
                 if (absRule.LsnActCount == absRule.LsnActCapacity)
-                    absRule.AnalysisResult = RuleAnalysisResult.单双调换欠灵活;
+                    absRule.AnalysisResult = RuleAnalysisResult.Common;
                 else
-                    absRule.AnalysisResult = RuleAnalysisResult.课程数少于班级规则;
+                    absRule.AnalysisResult = RuleAnalysisResult.Free;
                 return;
             }
 
             if (absRule.LsnActCount > absRule.LsnActCapacity
                 || absRule.DblLsnActCount > absRule.DblLsnActCapacity)
-                absRule.AnalysisResult = RuleAnalysisResult.课程数与班级规则不符合;
+                absRule.AnalysisResult = RuleAnalysisResult.Impossibly;
             else if (absRule.LsnActCount == absRule.LsnActCapacity
                 && absRule.DblLsnActCount == absRule.DblLsnActCapacity)
-                absRule.AnalysisResult = RuleAnalysisResult.课程数与班级规则相吻合;
+                absRule.AnalysisResult = RuleAnalysisResult.Assured;
             else if (absRule.LsnActCount > 0 && absRule.LsnActCapacity / absRule.LsnActCount < 2
                 || absRule.DblLsnActCount > 0 && absRule.DblLsnActCapacity / absRule.DblLsnActCount < 2)
-                absRule.AnalysisResult = RuleAnalysisResult.双节数量比欠缺;
+                absRule.AnalysisResult = RuleAnalysisResult.Difficult;
             else if (absRule.LsnActCount > 0 && absRule.LsnActCapacity / absRule.LsnActCount < 4
                 || absRule.DblLsnActCount > 0 && absRule.DblLsnActCapacity / absRule.DblLsnActCount < 4)
-                absRule.AnalysisResult = RuleAnalysisResult.单双调换欠灵活;
+                absRule.AnalysisResult = RuleAnalysisResult.Common;
             else
-                absRule.AnalysisResult = RuleAnalysisResult.可以自由安排;
+                absRule.AnalysisResult = RuleAnalysisResult.Flexible;
         }
 
         private EntityTimeState CreateEntityTimeState(EntityIdf entityIdf)
@@ -1029,7 +1031,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
 
             cacheBag.Entity = entityIdf;
             cacheBag.SetTimeMatrix(new VcTimeMatrix<RuleEntry>(Solution));
-            cacheBag.AnalysisResult = RuleAnalysisResult.不进行分析;
+            cacheBag.AnalysisResult = RuleAnalysisResult.Unknown;
 
             foreach (VcTime time in Solution.EachTime())
             {
@@ -1075,7 +1077,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 gradeIdf.EntityTypeName = typeof(EnVCGrade).Name;
                 gradeIdf.EntityId = gradeId;
 
-                SetAbsRule(gradeIdf, RuleSourceKind.年级原生的时间轴规则, matrix);
+                SetAbsRule(gradeIdf, RuleSourceKind.RuleBySquadManager, matrix);
             }
         }
 
@@ -1100,7 +1102,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 quality.SetEntity(entityIdf);
                 quality.SetActTime(time);
                 quality.SetRuleSourceKind(ruleSourceKind);
-                quality.SetAbsRule(AbsRule.正常可排);
+                quality.SetAbsRule(AbsRule.Common);
 
                 qualities.Add(quality);
             }
@@ -1110,11 +1112,11 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 if (!Solution.TimeIsEnabled(item.TimeValue, false))
                     continue;
 
-                if (item.RuleValue == AbsRule.正常可排)
+                if (item.RuleValue == AbsRule.Common)
                     continue;
 
                 // Rule values outside the range from 不能排 to 2 are skipped.
-                if (item.RuleValue < AbsRule.不能排 || (int)item.RuleValue > 2)
+                if (item.RuleValue < AbsRule.Estop || (int)item.RuleValue > 2)
                     continue;//此时间轴规则有错误！
 
                 RuleEntry laar = matrix[item.Time];
@@ -1124,7 +1126,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
 
                 // Remarks for forbidden times are joined onto the cell name, newest first, using a
                 // full-width comma.
-                if (item.RuleValue == AbsRule.不能排 && !string.IsNullOrEmpty(item.Remark))
+                if (item.RuleValue == AbsRule.Estop && !string.IsNullOrEmpty(item.Remark))
                     laar.SetName(string.IsNullOrEmpty(laar.GetName()) ? item.Remark
                                             : item.Remark + "，" + laar.GetName());
             }
@@ -1143,7 +1145,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             LessonPlan lsnRule = new LessonPlan();
             lsnRule.SetLesson(lsn);
             lsnRule.SetTimeMatrix(new VcTimeMatrix<ActRecord>(Solution));
-            lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.不进行分析);
+            lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.Unknown);
 
             foreach (VcTime time in Solution.EachTime())
             {
@@ -1175,20 +1177,20 @@ namespace CalnoVia.MINEREX5.ScheduleMng
 
             //时间轴规则
             if (lsn.GradeLessonId == 0)
-                SetLessonAbsRule(lsnIdf, RuleSourceKind.年级课程记录, lsnRule.GetTimeMatrix());
+                SetLessonAbsRule(lsnIdf, RuleSourceKind.RuleByLesson, lsnRule.GetTimeMatrix());
             else
             {
                 EntityIdf gradeLessonIdf = new EntityIdf();
                 gradeLessonIdf.EntityTypeName = typeof(EnVCGradeLesson).Name;
                 gradeLessonIdf.EntityId = lsn.GradeLessonId;
 
-                SetLessonAbsRule(gradeLessonIdf, RuleSourceKind.年级课程记录, lsnRule.GetTimeMatrix());
+                SetLessonAbsRule(gradeLessonIdf, RuleSourceKind.RuleByLesson, lsnRule.GetTimeMatrix());
             }
 
             IList<EnVCGroupOfRule> groupOfRuleList = RlnAndRuleDataProvider.TryGetGroupOfRuleListByEntity(lsnIdf);
             if (groupOfRuleList != null && groupOfRuleList.Count > 0)
                 foreach (EnVCGroupOfRule groupOfRule in groupOfRuleList)
-                    SetLessonAbsRule(new EntityIdf((ISlnEntity)groupOfRule), RuleSourceKind.年级课程记录, lsnRule.GetTimeMatrix());
+                    SetLessonAbsRule(new EntityIdf((ISlnEntity)groupOfRule), RuleSourceKind.RuleByLesson, lsnRule.GetTimeMatrix());
 
             //汇总规则值，并记录决定规则值的来源
             foreach (VcTime time in Solution.EachTime())
@@ -1200,15 +1202,15 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 // When the merged value is not 正常可排, the first quality carrying that value is
                 // recorded as its source.
                 record.SetAbsRule(record.GetScore().GetRuleType());
-                if (record.GetAbsRule() != AbsRule.正常可排)
+                if (record.GetAbsRule() != AbsRule.Common)
                     record.SetQuality(TelriRio.First<ActQuality>(record.GetQualities(), item => item.GetAbsRule() == record.GetAbsRule()));
             }
 
             foreach (VcTime time in Solution.EachTime())
                 lsnRule.GetTimeMatrix()[time].SetIsValid(RlnAndRuleDataProvider.DblLsnStartTimeMatrix[time] //是双节课安排的可用时间点
                     && Solution.TimeIsEnabled(time.GetNext(), false) //是本方案管辖内的时间
-                    && lsnRule.GetTimeMatrix()[time].GetAbsRule() != AbsRule.不能排
-                    && lsnRule.GetTimeMatrix()[time.GetNext()].GetAbsRule() != AbsRule.不能排);
+                    && lsnRule.GetTimeMatrix()[time].GetAbsRule() != AbsRule.Estop
+                    && lsnRule.GetTimeMatrix()[time.GetNext()].GetAbsRule() != AbsRule.Estop);
 
             AnalysisLessonRule(lsnRule);
         }
@@ -1226,10 +1228,10 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 ActQuality quality = new ActQuality();
                 quality.SetEntity(categoryIdf);
                 quality.SetActTime(time);
-                quality.SetRuleSourceKind(RuleSourceKind.课节分类特殊节次规则);
+                quality.SetRuleSourceKind(RuleSourceKind.RuleByLsnCategoryTime);
                 // A lesson category with a time set allows only those times and forbids every
                 // other time.
-                quality.SetAbsRule(timeSet.Contains(time) ? AbsRule.正常可排 : AbsRule.不能排);
+                quality.SetAbsRule(timeSet.Contains(time) ? AbsRule.Common : AbsRule.Estop);
                 matrix[time].GetQualities().Add(quality);
             }
         }
@@ -1239,7 +1241,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             VcTimeMatrix<bool> existsDbl = new VcTimeMatrixFlag(Solution);
             foreach (VcTime time in Solution.EachTime())
             {
-                if (lsnRule.GetTimeMatrix()[time].GetAbsRule() == AbsRule.不能排)
+                if (lsnRule.GetTimeMatrix()[time].GetAbsRule() == AbsRule.Estop)
                     continue;
 
                 lsnRule.SetActCapacity(lsnRule.GetActCapacity() + 1);
@@ -1256,17 +1258,17 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             // means a precise fit. Otherwise integer ratios under 2 or under 4 give the weaker
             // results.
             if (lsn.LessonActCount > lsnRule.GetActCapacity() || lsn.DblLessonActCount > lsnRule.GetDblActCapacity())
-                lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.课程数与班级规则不符合);
+                lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.Impossibly);
             else if (lsn.LessonActCount == lsnRule.GetActCapacity() && lsn.DblLessonActCount == lsnRule.GetDblActCapacity())
-                lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.课程数与班级规则相吻合);
+                lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.Assured);
             else if (lsn.LessonActCount > 0 && lsnRule.GetActCapacity() / lsn.LessonActCount < 2
                 || lsn.DblLessonActCount > 0 && lsnRule.GetDblActCapacity() / lsn.DblLessonActCount < 2)
-                lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.双节数量比欠缺);
+                lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.Difficult);
             else if (lsn.LessonActCount > 0 && lsnRule.GetActCapacity() / lsn.LessonActCount < 4
                 || lsn.DblLessonActCount > 0 && lsnRule.GetDblActCapacity() / lsn.DblLessonActCount < 4)
-                lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.单双调换欠灵活);
+                lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.Common);
             else
-                lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.可以自由安排);
+                lsnRule.SetRuleAnalysisResult(RuleAnalysisResult.Flexible);
         }
 
         private void SetLessonAbsRule(EntityIdf entityIdf, RuleSourceKind ruleSourceKind, VcTimeMatrix<ActRecord> matrix)
@@ -1284,7 +1286,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 quality.SetEntity(entityIdf);
                 quality.SetActTime(time);
                 quality.SetRuleSourceKind(ruleSourceKind);
-                quality.SetAbsRule(AbsRule.正常可排);
+                quality.SetAbsRule(AbsRule.Common);
 
                 qualities.Add(quality);
             }
@@ -1294,10 +1296,10 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 if (!Solution.TimeIsEnabled(item.TimeValue, false))
                     continue;
 
-                if (item.RuleValue == AbsRule.正常可排)
+                if (item.RuleValue == AbsRule.Common)
                     continue;
 
-                if (item.RuleValue < AbsRule.不能排 || (int)item.RuleValue > 2)
+                if (item.RuleValue < AbsRule.Estop || (int)item.RuleValue > 2)
                     continue;//此时间轴规则有错误！
 
                 ActRecord record = matrix[item.Time];
@@ -1379,7 +1381,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             {
                 DtOperation operation = operationMatrix[timeValue];
                 if (operation == null)
-                    analysis.SwapValueMatrix[timeValue] = AbsRule.不能排;
+                    analysis.SwapValueMatrix[timeValue] = AbsRule.Estop;
                 else
                 {
                     RuleWorkItem workItem = new RuleWorkItem()
@@ -1520,8 +1522,8 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 {
                     EnVCLesson bundleLesson = LessonData.GetBundles()[lsn.AutoId].GetLesson();
                     bool inSet = false;
-                    if (bundleLesson.CombinedKind == LessonCombinedKind.LessonNotSplit
-                        || bundleLesson.CombinedKind == LessonCombinedKind.SquadAssemblage)
+                    if (bundleLesson.CombinedKind == LessonCombinedKind.Standard
+                        || bundleLesson.CombinedKind == LessonCombinedKind.MultiResource)
                         inSet = squadIdSet.Contains(bundleLesson.Squad1Id);
                     else
                     {
@@ -1550,7 +1552,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 foreach (VcTime time in Solution.EachTime())
                 {
                     ActRecord record = lsnRule.GetTimeMatrix()[time];
-                    if (record.GetAbsRule() != AbsRule.正常可排)
+                    if (record.GetAbsRule() != AbsRule.Common)
                         absRule.Items.Add(new VcTimeAbsRule() { TimeValue = time.Value, RuleValue = record.GetAbsRule() });
                 }
 
@@ -1633,8 +1635,8 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                     {
                         EnVCLesson lsn = LessonData.GetBundles()[lessonId].GetLesson();
                         bool inSet = false;
-                        if (lsn.CombinedKind == LessonCombinedKind.LessonNotSplit
-                            || lsn.CombinedKind == LessonCombinedKind.SquadAssemblage)
+                        if (lsn.CombinedKind == LessonCombinedKind.Standard
+                            || lsn.CombinedKind == LessonCombinedKind.MultiResource)
                             inSet = squadIdSet.Contains(lsn.Squad1Id);
                         else
                         {
@@ -1675,7 +1677,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 foreach (VcTime time in Solution.EachTime())
                 {
                     RuleEntry entry = entityRule.GetTimeMatrix()[time];
-                    if (entry.GetAbsRule() != AbsRule.正常可排)
+                    if (entry.GetAbsRule() != AbsRule.Common)
                         absRule.Items.Add(new VcTimeAbsRule() { TimeValue = time.Value, RuleValue = entry.GetAbsRule() });
                 }
 
@@ -1740,13 +1742,13 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             ApplyOperation(operation);
 
             if (this.EditTracker != null)
-                this.EditTracker.method_0(operation);
+                this.EditTracker.Track(operation);
 
             // Copies the new time back onto the caller's act, because the operation was applied to
             // the edit copy.
             sourceAct.TimeValue = this.AtEditSchedule.GetLessonActs()[sourceAct.AutoId].TimeValue;
             if (this.UiRoot != null)
-                this.UiRoot.OnUIEvent(driver, new UIEventArgs { Kind = UIEventKind.日程已经更改 });
+                this.UiRoot.OnUIEvent(driver, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
 
             return new KeyText<DtOperation>(operation);
         }
@@ -1820,7 +1822,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             }
 
             if (this.UiRoot != null)
-                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.日程已经更改 });
+                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
 
             return new KeyText<bool>(true);
         }
@@ -1833,7 +1835,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             }
 
             if (this.UiRoot != null)
-                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.日程已经更改 });
+                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
 
             return new KeyText<bool>(true);
         }
@@ -1857,7 +1859,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             KeyText<bool> result = PrimitiveChangeEntityLock(entity, true);
 
             if (this.UiRoot != null)
-                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.日程已经更改 });
+                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
 
             return result;
         }
@@ -1867,7 +1869,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             KeyText<bool> result = PrimitiveChangeEntityLock(entity, false);
 
             if (this.UiRoot != null)
-                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.日程已经更改 });
+                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
 
             return result;
         }
@@ -1885,14 +1887,14 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 if (!text1.Key)
                 {
                     if (this.UiRoot != null)
-                        this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.日程已经更改 });
+                        this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
 
                     return text1;
                 }
             }
 
             if (this.UiRoot != null)
-                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.日程已经更改 });
+                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
 
             return new KeyText<bool>(true);
         }
@@ -1908,14 +1910,14 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 if (!text1.Key)
                 {
                     if (this.UiRoot != null)
-                        this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.日程已经更改 });
+                        this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
 
                     return text1;
                 }
             }
 
             if (this.UiRoot != null)
-                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.日程已经更改 });
+                this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
 
             return new KeyText<bool>(true);
         }
@@ -2000,7 +2002,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
 
             EntityIdf entityIdf;
             EntityIdf_Exclusive exclusive;
-            if (lsn.CombinedKind == LessonCombinedKind.LessonNotSplit)
+            if (lsn.CombinedKind == LessonCombinedKind.Standard)
             {
                 entityIdf = new EntityIdf();
                 entityIdf.EntityTypeName = typeof(EnVCSquad).Name;
@@ -2289,8 +2291,8 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 OriginalSchedule.GetLessonActs().Add(act.AutoId, act);
 
                 EnVCLesson lsn = LessonData.GetBundles()[act.LessonId].GetLesson();
-                if (lsn.CombinedKind == LessonCombinedKind.LessonNotSplit
-                    || lsn.CombinedKind == LessonCombinedKind.SquadAssemblage)
+                if (lsn.CombinedKind == LessonCombinedKind.Standard
+                    || lsn.CombinedKind == LessonCombinedKind.MultiResource)
                 {
                     if (!OriginalSchedule.GetMatrices().ContainsKey(lsn.Squad1Id))
                     {
@@ -2328,25 +2330,25 @@ namespace CalnoVia.MINEREX5.ScheduleMng
 
             foreach (EnVCLessonAct item in OriginalSchedule.GetLessonActs().Values)
                 if (item.TimeValue != 0)
-                    if (item.IsFree && LessonData.GetBundles()[item.LessonId].GetLesson().CombinedKind != LessonCombinedKind.LessonNotSplit
+                    if (item.IsFree && LessonData.GetBundles()[item.LessonId].GetLesson().CombinedKind != LessonCombinedKind.Standard
                         && !Set_ScheduAct(item, OriginalSchedule.GetMatrices()))
                         ignoredPsActs.Add(item);
 
             foreach (EnVCLessonAct item in OriginalSchedule.GetLessonActs().Values)
                 if (item.TimeValue != 0)
-                    if (item.IsFree && LessonData.GetBundles()[item.LessonId].GetLesson().CombinedKind == LessonCombinedKind.LessonNotSplit
+                    if (item.IsFree && LessonData.GetBundles()[item.LessonId].GetLesson().CombinedKind == LessonCombinedKind.Standard
                         && item.IsDblAct && !Set_ScheduAct(item, OriginalSchedule.GetMatrices()))
                         ignoredPsActs.Add(item);
 
             foreach (EnVCLessonAct item in OriginalSchedule.GetLessonActs().Values)
                 if (item.TimeValue != 0)
-                    if (item.IsFree && LessonData.GetBundles()[item.LessonId].GetLesson().CombinedKind == LessonCombinedKind.SquadAssemblage
+                    if (item.IsFree && LessonData.GetBundles()[item.LessonId].GetLesson().CombinedKind == LessonCombinedKind.MultiResource
                         && !item.IsDblAct && !Set_ScheduAct(item, OriginalSchedule.GetMatrices()))
                         ignoredPsActs.Add(item);
 
             foreach (EnVCLessonAct item in OriginalSchedule.GetLessonActs().Values)
                 if (item.TimeValue != 0)
-                    if (item.IsFree && LessonData.GetBundles()[item.LessonId].GetLesson().CombinedKind == LessonCombinedKind.LessonNotSplit
+                    if (item.IsFree && LessonData.GetBundles()[item.LessonId].GetLesson().CombinedKind == LessonCombinedKind.Standard
                         && !item.IsDblAct && !Set_ScheduAct(item, OriginalSchedule.GetMatrices()))
                         ignoredPsActs.Add(item);
 
@@ -2376,8 +2378,8 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             EnVCLesson lsn = LessonData.GetBundles()[enVCLessonAct.LessonId].GetLesson();
             VcTime time = enVCLessonAct.Time;
             bool isDbl = enVCLessonAct.IsDblAct;
-            if (lsn.CombinedKind == LessonCombinedKind.LessonNotSplit
-                || lsn.CombinedKind == LessonCombinedKind.SquadAssemblage)
+            if (lsn.CombinedKind == LessonCombinedKind.Standard
+                || lsn.CombinedKind == LessonCombinedKind.MultiResource)
             {
                 VcTimeMatrix<EnVCLessonAct> classMatrix = scheduleMatrixDict[lsn.Squad1Id];
 

@@ -1,7 +1,6 @@
 using System;
 using CalnoVia.MINEREX.Model;
 using System.Windows.Forms;
-using CalnoVia.MINEREX.UserControls.UI.Grid;
 using System.Collections.Generic;
 using TorsaRen.Extend;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CalnoVia.MINEREX4.Action;
-using CalnoVia.MINEREX4.Action.Language;
 using TorsaRen.Extend;
 
 

@@ -3,15 +3,14 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 
-using TorsaRen.Framework.AppConfigUtility.WinFormConfig;
 using TorsaRen.Framework.GridBind.WinForm;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Framework;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.Common;
 using Data.Common;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate;
 
 namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng
 {

@@ -6,7 +6,7 @@ using CalnoVia.MINEREX.Model;
 using TorsaRen.Extend;
 
 using BLL = CalnoVia.MINEREX.BizLogic;
-using W = VC4WinFmApp;
+using W = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp;
 using CalnoVia.MINEREX.BizLogic;
 
 namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng

@@ -1,6 +1,5 @@
 using TorsaRen.Excel;
 using TorsaRen.Extend;
-using CalnoVia.MINEREX.ExcelManage.EtpBase;
 
 namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 {

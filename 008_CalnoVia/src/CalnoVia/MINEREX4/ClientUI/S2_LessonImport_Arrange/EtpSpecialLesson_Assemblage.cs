@@ -1,10 +1,6 @@
-using CalnoVia.MINEREX4.ClientUI.S2_Schedule_Arrange;
-using CalnoVia.MINEREX.ClientBLL;
 using CalnoVia.MINEREX.Model;
 using TorsaRen;
 using TorsaRen.Excel;
-using TorsaRen.Misc;
-using TorsaRen.UI;
 namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 {
     /// <summary>

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using TorsaRen.Framework;
-using TorsaRen.Framework.ComponentModel;
-using TorsaRen.Data.Query;
 using TorsaRen.Framework.GridBind;
 using TorsaRen.Framework.GridBind.WinForm;
 
@@ -14,8 +12,6 @@ using TorsaRen.Excel;
 
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.BizLogic.VCClientAppCommon;
-using CalnoVia.MINEREX.BLL.Solution;
 
 namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_YunXiao
 {

@@ -9,7 +9,6 @@ using TorsaRen.Framework.Criterion;
 using TorsaRen.Framework.GridBind.WinForm;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Model.I;
 using CalnoVia.MINEREX4.ClientUI.S2_LessonMng;
 
 namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng

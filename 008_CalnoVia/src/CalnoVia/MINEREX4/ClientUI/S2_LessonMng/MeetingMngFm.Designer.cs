@@ -17,7 +17,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
         private System.Windows.Forms.SplitContainer splitContainer2;
         private System.Windows.Forms.DataGridView MemberGrid;
         private System.Windows.Forms.ToolStripButton ClashCheckTs;
-        private CalnoVia.MINEREX4.ClientUI.S2_LessonMng.AbsTimeEditPanel MeetingTimeEdit;
+        private AbsTimeEditPanel MeetingTimeEdit;
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
@@ -51,7 +51,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.ClashCheckTs = new System.Windows.Forms.ToolStripButton();
             this.splitContainer2 = new System.Windows.Forms.SplitContainer();
-            this.MeetingTimeEdit = new CalnoVia.MINEREX4.ClientUI.S2_LessonMng.AbsTimeEditPanel();
+            this.MeetingTimeEdit = new AbsTimeEditPanel();
             this.MemberGrid = new System.Windows.Forms.DataGridView();
             ((System.ComponentModel.ISupportInitialize)(this.MeetingGrid)).BeginInit();
             this.splitContainer1.Panel1.SuspendLayout();

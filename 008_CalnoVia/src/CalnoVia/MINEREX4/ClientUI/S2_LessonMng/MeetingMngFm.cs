@@ -7,7 +7,6 @@ using CalnoVia.MINEREX.Model;
 using TorsaRen.Framework;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX5.SolutionEngine;
-using CalnoVia.MINEREX.Model.Ext;
 namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
 {
     public partial class MeetingMngFm : Form
@@ -154,7 +153,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
         {
             // Runs on demand over all saved meetings; the result window opens only when at least
             // one clash is found.
-            IList<MeetingClash> clashs = LessonMngImpl.MeetingClashCheck(VC4WinFmApp.SolutionEngine.LessonMng.ListMeeting());
+            IList<MeetingClash> clashs = CalnoVia.MINEREX5.SolutionEngine.LessonMngImpl.MeetingClashCheck(VC4WinFmApp.SolutionEngine.LessonMng.ListMeeting());
             if (clashs.Count == 0)
             {
                 ExUI.ShowInfo("非常好,本课表没有会议冲突！");
@@ -169,7 +168,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
         {
             // The check runs over a fresh list of all meetings from the engine, not over the grid,
             // so it sees every saved meeting; with no clashes the form closes silently.
-            IList<MeetingClash> clashs = LessonMngImpl.MeetingClashCheck(VC4WinFmApp.SolutionEngine.LessonMng.ListMeeting());
+            IList<MeetingClash> clashs = CalnoVia.MINEREX5.SolutionEngine.LessonMngImpl.MeetingClashCheck(VC4WinFmApp.SolutionEngine.LessonMng.ListMeeting());
             if (clashs.Count == 0)
             {
                 return;

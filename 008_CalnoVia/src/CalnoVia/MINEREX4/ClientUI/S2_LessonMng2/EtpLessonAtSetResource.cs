@@ -1,13 +1,9 @@
 using System.Windows.Forms;
 
 using TorsaRen.Framework;
-using TorsaRen.Common;
 using TorsaRen.Excel;
 
 using CalnoVia.MINEREX;
-using CalnoVia.MINEREX.BLL;
-using CalnoVia.MINEREX.AppLib;
-using CalnoVia.MINEREX.Forms;
 using CalnoVia.MINEREX.Model;
 
 namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2

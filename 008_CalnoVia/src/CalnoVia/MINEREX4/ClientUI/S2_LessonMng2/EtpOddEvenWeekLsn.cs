@@ -2,14 +2,10 @@ using System.Windows.Forms;
 
 using TorsaRen.Framework;
 using TorsaRen.Framework.GridBind;
-using TorsaRen.Common;
 using TorsaRen.Excel;
 using TorsaRen.Extend;
 
 using CalnoVia.MINEREX;
-using CalnoVia.MINEREX.BLL;
-using CalnoVia.MINEREX.AppLib;
-using CalnoVia.MINEREX.Forms;
 using CalnoVia.MINEREX.Model;
 
 namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2

@@ -199,7 +199,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             }
 
             //课节中已安排的课时
-            double count = LessonList.Sum(x => x.AtEditTeachers != null && x.AtEditTeachers.Any(t => t.AutoId == teacher.AutoId) ? x.WeekHours : 0);
+            double count = LessonList.Sum(x => x.AtEditTeachers != null && x.AtEditTeachers.Any(t => t.AutoId == teacher.AutoId) ? x.LessonActCount : 0);
 
             //加上自定义活动，并扣除与课节重复的部分
             List<EnVCCustomAct> customActs = VC4WinFmApp.SolutionEngine.BizLogic.SolutionMng.GetCustomActs(VC4WinFmApp.SolutionEngine.Solution.SolutionId);
@@ -323,7 +323,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                 if ((selected == null ? -1 : selected.AutoId) != (current == null ? -1 : current.AutoId))
                 {
                     NameQueryUc_Tch.SetSubjectFilter(current);
-                    NameQueryUc_Tch.Query();
+                    NameQueryUc_Tch.RunQuery();
                 }
 
                 //查找教师矩阵需要检查的教师列表
@@ -378,7 +378,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             if (e.Node.Tag is EnVCSubject)
             {
                 NameQueryUc_Tch.SetSubjectFilter(e.Node.Tag as EnVCSubject);
-                NameQueryUc_Tch.Query();
+                NameQueryUc_Tch.RunQuery();
 
 
                 //得到管理的所有课件的情况
@@ -409,7 +409,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                 if ((selected == null ? -1 : selected.AutoId) != (current == null ? -1 : current.AutoId))
                 {
                     NameQueryUc_Tch.SetSubjectFilter(current);
-                    NameQueryUc_Tch.Query();
+                    NameQueryUc_Tch.RunQuery();
                 }
 
 

@@ -5,31 +5,19 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Aspose.Words;
-using TorsaRen.Anchor;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Framework;
 using TorsaRen.Framework.GridBind.WinForm;
 using TorsaRen.Pub;
-using DataWarehouse.Data.DM;
-using CalnoVia.K12bjElectiveReform.Model;
-using ApplicationSecurity.ClientUI;
-using CalnoVia.K12bjElectiveReform.BizLogic;
 using TorsaRen;
 using System.Xml.Linq;
-using ApplicationSecurity.ClientUI.Properties;
-using TorsaRen.Framework.Misc;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX4.ClientUI.Properties;
 using TorsaRen.Framework.GridBind;
-using DESHelper;
 using System.Runtime;
 using System.Security.Cryptography;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX.BizLogic.Inspect;
-using TorsaRen.Framework.OneselfUseControl;
-using CalnoVia.MINEREX.BizLogic.VCClientAppCommon;
 
 namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 {

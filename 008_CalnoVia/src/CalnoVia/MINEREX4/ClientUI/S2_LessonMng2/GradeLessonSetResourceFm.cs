@@ -5,13 +5,9 @@ using CalnoVia.MINEREX.Model;
 using TorsaRen;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
-using TorsaRen.Framework.ExcelHelper.WinForm;
 using TorsaRen.Framework.GridBind.WinForm;
 using TorsaRen.Pub;
 using CalnoVia.MINEREX.BizLogic;
-using ExcelRWLib;
-using CalnoVia.MINEREX.BizLogic.Common.GridOpt;
-using CalnoVia.MINEREX.BizLogic.GradeSquad;
 
 namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 {
@@ -122,7 +118,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             BindFilterCombos();
 
             LessonGridBind = new GridViewBind<ViewLessonAtSetResource>(LessonGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel);
-            LessonGridBind.SelectionChanged += gridViewBind_0_SelectionChanged;
+            LessonGridBind.SelectionChanged += gridViewBind_ViewLessonAtSetResource_SelectionChanged;
 
             TeacherGridBind = new GridViewBind<EnVCTeacher>(TeacherGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel);
             ClassroomGridBind = new GridViewBind<EnVCClassroom>(ClassroomGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel);
@@ -142,7 +138,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 
             // Null sender and args stand for "no user action"; this syncs the resource panels with
             // whatever lesson row is selected after binding.
-            gridViewBind_0_SelectionChanged(null, null);
+            gridViewBind_ViewLessonAtSetResource_SelectionChanged(null, null);
 
             // From here on, selection changes come from the user.
             autoCheck = false;
@@ -218,7 +214,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             // rows.
             foreach (EnVCLesson lsn in VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(s => s.AvailableSpaces == 0))//只留下非标课的 一对多的课
             {
-                var lls = ViewLessonAtSetResource.GroupByLesson(lsn);
+                var lls = ViewLessonAtSetResource.FromLesson(lsn);
                 foreach (var ll in lls)
                     LessonList.Add(ll);
             }

@@ -10,6 +10,7 @@ using CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange;
 using CalnoVia.MINEREX5.SolutionEngine;
 using TorsaRen.Extend.ControlEx;
 using Strings = StringTable.StringTable;
+using LTC_R6.ViewForm;
 
 namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.BizLogic.VCClientAppCommon;
 using CalnoVia.MINEREX.Model;
 using TorsaRen;
 using TorsaRen.Extend;

@@ -10,9 +10,9 @@ using Data.Common;
 using TorsaRen.Extend;
 
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX5.TransferUI;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX5.SolutionEngine;
+using CalnoVia.MINEREX.UserControls.UI;
 
 namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
 {
@@ -1103,7 +1103,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
             }
             EnVCSubject tempteacher = null;
             SubjectMultiSltFm.SelectedSubjectFilter subject = new SubjectMultiSltFm.SelectedSubjectFilter();
-            var SubjectList = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.QuerySubject();
+            var SubjectList = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.QuerySubject(null);
             if (copyTatget != null)
             {
                 foreach (var item in SubjectList)
@@ -1151,7 +1151,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
             }
             EnVCTeacher tempteacher = null;
             TeacherMultiSltFm.TeacherListFilter tea = new TeacherMultiSltFm.TeacherListFilter();
-           var teacherList = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher();
+           var teacherList = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(null, null);
             if (copyTatget != null)
             {
                 foreach (var item in teacherList)

@@ -1,8 +1,5 @@
 using CalnoVia.MINEREX.Model;
 using TorsaRen.Framework.GridBind;
-using CalnoVia.MINEREX.BLL;
-using TorsaRen.ClientUI;
-using CalnoVia.MINEREX4.ClientUI.Common;
 
 namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
 {
@@ -61,7 +58,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
         /// </summary>
         public ViewGradeLsnAtRule(EnVCGradeLesson value)
         {
-            var v4Data = HsBLLBaseHelper.GetDataProviderBaseData();
+            var v4Data = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData();
             this.Value = value;
             // A grade or subject missing from base data gives empty text rather than an error, so
             // the row still shows. Sequence is a string, so grid sorting on it is by text: "10"

@@ -3,6 +3,8 @@ using CalnoVia.MINEREX.Model;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
 {
+	using StringTable;
+
 	/// <summary>
 	/// A pre-scheduled lesson as shown in the pre-scheduling grid. It adds a grade lesson, a lesson
 	/// and a parent flag to the time slot inherited from ActTime.

@@ -8,6 +8,8 @@ using TorsaRen.Extend;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
 {
+	using StringTable;
+
 	/// <summary>
 	/// One text-box cell of the pre-scheduling grid, bound to a single time slot. It shows the
 	/// generated lesson label, keeps a typed remark, and is coloured by rule.

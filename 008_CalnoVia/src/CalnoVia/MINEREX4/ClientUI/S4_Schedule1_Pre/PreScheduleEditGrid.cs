@@ -381,12 +381,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                     current.SetRemark(null);
                     if (current.Act != null)
                     {
-                        current.Act.GetTimerPanel().Time = default(VcTime);
+                        current.Act.GetCurrentAct().Time = default(VcTime);
                         current.Act = null;
                     }
                     if (current.Act2 != null)
                     {
-                        current.Act2.GetTimerPanel().Time = default(VcTime);
+                        current.Act2.GetCurrentAct().Time = default(VcTime);
                         current.Act2 = null;
                     }
                 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CalnoVia.MINEREX;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.ClientUI;
 using TorsaRen.Extend;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre

@@ -12,10 +12,8 @@ using TorsaRen.Pub;
 
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.SchExtFile;
 using TorsaRen.Framework.GridBind.WinForm;
-using CalnoVia.MINEREX.Data.Common;
-using CalnoVia.MINEREX.BizLogic.Common;
+using Data.Common;
 using CalnoVia.MINEREX5.SolutionEngine;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre

@@ -8,6 +8,8 @@ using TorsaRen.Extend;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 {
+	using StringTable;
+
 	public class SchedulePanel: UserControl, ISchedulePanel
 	{
 		private IContainer components;

@@ -7,15 +7,11 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.BizLogic.ScheduleContent;
-using CalnoVia.MINEREX.Controls;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX3.WinFormApp;
 using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate.Panel;
 using CalnoVia.MINEREX5.SolutionEngine;
 using Data.Common;
 using Newtonsoft.Json.Linq;
-using TorsaRen.Data;
 using TorsaRen.Extend;
 using TorsaRen.Pub;
 using Timer = System.Windows.Forms.Timer;
@@ -216,7 +212,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			// Only the first entity is shown; a null or empty list clears the panel.
 			IRootEntity rootEntity = (e.Value != null && e.Value.Count != 0) ? e.Value.FirstOrDefault<IRootEntity>() : null;
 			this.schedulePanelMain.Entity = rootEntity;
-			LessonAct lessonAct = e.GetLessonAct();
+			EnVCLessonAct lessonAct = e.GetLessonAct();
 			// Focus is moved only when a lesson or a non-default time was passed.
 			bool flag = lessonAct != null || e.GetVcTime() != default(VcTime);
 			if (flag)

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using CalnoVia.MINEREX.Controls;
 using CalnoVia.MINEREX.Model;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate

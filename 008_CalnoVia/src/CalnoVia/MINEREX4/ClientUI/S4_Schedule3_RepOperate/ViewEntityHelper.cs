@@ -1,22 +1,18 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using CalnoVia.MINEREX.BizLogic.ScheduleContent;
-using CalnoVia.MINEREX.Controls;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX4.BizLogic;
-using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate.MainView;
 using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate.Panel;
 using TorsaRen.Pub;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 {
 	// Token: 0x02000093 RID: 147
-	internal class ViewEntityHelper
+	internal static class ViewEntityHelper
 	{
 		// Token: 0x060003C5 RID: 965 RVA: 0x0000E2C4 File Offset: 0x0000C4C4
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static string GetAllName<T>(IList<T> ilist_0) where T : IViewEntity
+		public static string GetAllName<T>(this IList<T> ilist_0) where T : IViewEntity
 		{
 			// Returns null, not an empty string, for a null or empty list.
 			bool flag = ilist_0 == null || ilist_0.Count == 0;

@@ -6,24 +6,10 @@ using CalnoVia.MINEREX.Model;
 using TorsaRen.Framework.GridBind;
 using TorsaRen.Framework.GridBind.WinForm;
 using TorsaRen.Extend;
-using CalnoVia.MINEREX.Business;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.Model.ClientLogic;
-using TorsaRen.Framework.ControlEx;
 
-using CalnoVia.MINEREX.Components.WinFormUI;
-using CalnoVia.MINEREX.Model.As;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Model.Core;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX.Model.Env;
-using CalnoVia.MINEREX.Business.Engine;
-using CalnoVia.MINEREX4.ClientUI.Code;
-using CalnoVia.MINEREX.Model.DataStatistics;
-using TorsaRen.Framework.Core;
-using CalnoVia.MINEREX5.Business;
-using CalnoVia.MINEREX5.BusinessForUI;
-using CalnoVia.MINEREX.BizLogic.Engine;
 namespace CalnoVia.MINEREX4.ClientUI.V4SltFm
 
 {
@@ -47,7 +33,7 @@ namespace CalnoVia.MINEREX4.ClientUI.V4SltFm
 			this.CancelBtn = new System.Windows.Forms.Button();
 			this.OkBtn = new System.Windows.Forms.Button();
 			this.MainGrid = new System.Windows.Forms.DataGridView();
-			this.QueryUc = new CalnoVia.MINEREX4.ClientUI.NameQueryPanel();
+			this.QueryUc = new NameQueryPanel();
 			this.MainTc = new System.Windows.Forms.TabControl();
 			this.GridTp = new System.Windows.Forms.TabPage();
 			this.TreeTp = new System.Windows.Forms.TabPage();

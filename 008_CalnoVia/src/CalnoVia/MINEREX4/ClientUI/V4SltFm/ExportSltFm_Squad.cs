@@ -7,24 +7,10 @@ using TorsaRen.Framework.GridBind;
 using TorsaRen.Framework.GridBind.WinForm;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
-using CalnoVia.MINEREX.Business;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.Model.ClientLogic;
-using TorsaRen.Framework.ControlEx;
-using CalnoVia.MINEREX.Components.WinFormUI;
-using CalnoVia.MINEREX.Model.As;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Model.Core;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX.Model.Env;
-using CalnoVia.MINEREX.Business.Engine;
-using CalnoVia.MINEREX4.ClientUI.Code;
-using CalnoVia.MINEREX.Model.DataStatistics;
-using TorsaRen.Framework.Core;
-using CalnoVia.MINEREX5.Business;
-using CalnoVia.MINEREX5.BusinessForUI;
 using CalnoVia.MINEREX5.SolutionEngine;
-using CalnoVia.MINEREX.BizLogic.Engine;
 namespace CalnoVia.MINEREX4.ClientUI.V4SltFm
 
 {

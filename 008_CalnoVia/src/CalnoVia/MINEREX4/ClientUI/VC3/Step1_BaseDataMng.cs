@@ -9,6 +9,7 @@ using TorsaRen;
 using TorsaRen.Extend;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate;
 namespace CalnoVia.MINEREX4.ClientUI.VC3
 {
     public class Step1_BaseDataMng : Form
@@ -450,7 +451,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
 
         private void SubjectAddSomeTs_Click(object sender, EventArgs e)
         {
-            var frm = new BaseDataMng.SubjectAddSomeFm { };
+            var frm = new S1_BaseDataMng.SubjectAddSomeFm { };
             frm.ShowDialog();
             InitSubject();
             SetSituation();

@@ -3,16 +3,14 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Extend;
-using CalnoVia.MINEREX.BizLogic.ManageKeeper;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange;
 using static CalnoVia.MINEREX.BizLogic.VCClientAppCommon;
-using CalnoVia.MINEREX.Db;
 using TorsaRen.Framework.GridBind.WinForm;
 using TorsaRen.Framework.GridBind;
-using CalnoVia.MINEREX.BizLogic.Datas;
+using CalnoVia.MINEREX4.ClientUI.S2_LessonMng2;
 
 namespace CalnoVia.MINEREX4.ClientUI.VC3
 {
@@ -287,7 +285,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             grade = (grade != null && grade.AutoId != 0) ? grade : null;
 
             GradeLessonAddSomeFm fm = new GradeLessonAddSomeFm();
-            fm.SetBindData(grade);
+            fm.SetGrade(grade);
             fm.StartPosition = FormStartPosition.CenterParent;
             fm.ShowDialog();
             BindData(null);

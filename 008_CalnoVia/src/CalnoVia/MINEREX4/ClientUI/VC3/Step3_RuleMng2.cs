@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
-using CalnoVia.K12.Service;
 using CalnoVia.MINEREX4.ClientUI.S3_RuleMng;
-using CalnoVia.MINEREX4.Model.VC3;
-using CalnoVia.Schedule;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX4.Model;
 
 namespace CalnoVia.MINEREX4.ClientUI.VC3
 {

@@ -1,10 +1,6 @@
 using System.Windows.Forms;
-using CalnoVia.K12.Service;
 using CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre;
-using CalnoVia.MINEREX4.Model;
-using CalnoVia.Schedule;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX4.Model.VC3;
 
 namespace CalnoVia.MINEREX4.ClientUI.VC3
 {

@@ -16,6 +16,8 @@ using CalnoVia.MINEREX5.SolutionEngine;
 using CalnoVia.MINEREX5.ScheduleMng;
 using CalnoVia.MINEREX4;
 using Action;
+using ScheduleKind = CalnoVia.MINEREX.Model.ScheduleKind;
+using DtFailedAndWarnItem = CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem;
 
 namespace CalnoVia.MINEREX4.ClientUI.VC3
 {
@@ -273,7 +275,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // run, which TransAct uses later.
             if (SchedulePara.SubjectIdSet == null || SchedulePara.SubjectIdSet.Distinct().Count == VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.ListSubject().Select(item => item.AutoId).Distinct().Count())
             {
-                VC4WinFmApp.SolutionEngine.scheduleMngImpl.AtEditSchedule = new AdjustEditState(); 
+                VC4WinFmApp.SolutionEngine.scheduleMngImpl.AtEditSchedule = new LessonActIndex(); 
                 VC4WinFmApp.SolutionEngine.ReLoadScheduleMngImpl(false);
             }
             else
@@ -476,7 +478,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
                                     };
                                 VC4WinFmApp.SolutionEngine.scheduleMngImpl.ClearAct(operation, false);
                                 if (needUpdateParentId)
-                                    CalnoVia.MINEREX.BizLogic.VCClientAppCommon.BizLogic.LessonMng.ThisModule.Business.Update(childAct, "ParentId", VcTag.MainTeacherId, VcTag.DefClassId, "TimeValue");
+                                    CalnoVia.MINEREX.BizLogic.VCClientAppCommon.BizLogic.LessonMng.ThisModule.Business.Update(childAct, "ParentId", "IsLocked", "IsPreSchedule", "OddEvenWeek", "TimeValue");
                                 // A matched child is removed so the same act cannot be given to a
                                 // second parent.
                                 oldChildActs.Remove(childAct);
@@ -734,7 +736,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
         {
             IList<EnVCSquad> selectedSquadList = GetSquadList();
             var form = new EntityAbsRuleAnalysisFm();
-            form.SetSquads(selectedSquadList);
+            form.LimitSquadList = selectedSquadList;
             form.ShowDialog();
         }
 

@@ -4,16 +4,13 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using View.ClientUI.Base;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
-using View.ClientUI.Exam;
 using TorsaRen;
 using TorsaRen.Extend;
 using CalnoVia.MINEREX4.ClientUI;
 using Data;
 using View.ClientUI.New;
-using TorsaRen.Logging;
 using CalnoVia.MINEREX4.ClientUI.Export;
 using Newtonsoft.Json;
 using System.IO;
@@ -23,7 +20,7 @@ using Newtonsoft.Json.Linq;
 using View.ClientUI.New.TempAdjust;
 using Data.Restore;
 using View.ClientUI.New.PreSchedule;
-using CalnoVia.MINEREX4.WinApp;
+using CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate;
 
 namespace CalnoVia.MINEREX4.ClientUI.VC3
 {

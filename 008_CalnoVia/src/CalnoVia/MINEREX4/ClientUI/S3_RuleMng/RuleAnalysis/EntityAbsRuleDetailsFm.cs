@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using CalnoVia.MINEREX.UserControls.UI;
 
 namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng.RuleAnalysis
 {
@@ -63,7 +64,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng.RuleAnalysis
             }
             this.InfoTb.Text =  "选中的约束条件，影响排课的排课行数:" + count;
 
-            ViewEntity Entity = ViewBuilder.SolutionEntity(EntityAbsRule.entityIdf);
+            ViewEntity Entity = ViewBuilder.GetEntityView(EntityAbsRule.entityIdf);
 
             this.Text += "\n当前选中的实体（类型:" + Entity.TheTypeText + ":" + Entity.Name;
 
@@ -80,7 +81,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng.RuleAnalysis
 
             foreach (DtEntityAbsRuleSource item in DataList)
             {
-                ViewEntity ent = ViewBuilder.SolutionEntity(item.Entity);
+                ViewEntity ent = ViewBuilder.GetEntityView(item.Entity);
                 // The rule source kind is put before the type text so rows for the same entity
                 // type can be told apart by source.
                 ent.TheTypeText = item.RuleSourceKind.GetDescription() + ":" + ent.TheTypeText;//添加约束条件类型

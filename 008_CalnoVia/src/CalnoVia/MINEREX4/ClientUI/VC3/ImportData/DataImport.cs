@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.Model.Common;
 using TorsaRen.Extend;
 
 namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData

@@ -1,6 +1,4 @@
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX.BLL;
-using CalnoVia.MINEREX.Business;
 using TorsaRen.Excel;
 using TorsaRen.Framework.GridBind;
 using TorsaRen.Extend;

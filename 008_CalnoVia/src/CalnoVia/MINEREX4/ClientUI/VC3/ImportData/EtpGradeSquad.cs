@@ -1,7 +1,5 @@
 using CalnoVia.MINEREX.Model;
 using TorsaRen.Excel;
-using CalnoVia.MINEREX.BLL;
-using CalnoVia.MINEREX.Business;
 using TorsaRen.Framework.GridBind;
 using TorsaRen.Extend;
 

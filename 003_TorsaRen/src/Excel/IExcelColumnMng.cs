@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace TorsaRen.Excel
+{
+    /// <summary>
+    /// Excel列与属性对应管理
+    /// </summary>
+    public interface IExcelColumnMng
+    {
+        string GetSheetName(Type type);
+
+        IList<ExcelColumnAndPropertyMap> ListClmPropertyMap(Type type);
+    }
+}

@@ -1,0 +1,449 @@
+using CalnoVia.MINEREX.BizLogic;
+using CalnoVia.MINEREX.Model;
+using CalnoVia.MINEREX4.ClientUI;
+using TorsaRen.Extend;
+using TorsaRen.Extend.ControlEx;
+using TorsaRen.Framework.GridBind;
+using TorsaRen.Framework.GridBind.WinForm;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+internal class ClassroomSingleSltFm : Form
+{
+    private IGridViewBind<EnVCClassroom> classroomGridBind;
+    private IContainer components;
+    protected DataGridView MainGrid;
+    private Panel panel1;
+    protected Button CancelBtn;
+    protected Button OkBtn;
+    protected Button ClearBtn;
+    private NameQueryPanel QueryUc;
+    private TabControl MainTc;
+    private TabPage GridTp;
+    private TabPage TreeTp;
+    private TreeView MainTv;
+    private ToolStrip toolStrip3;
+    private ToolStripButton TreeExpandTx;
+    private ToolStripButton TreeCollapseTs;
+    private EnVCClassroom initialClassroom;
+    private EnVCClassroom resultClassroom;
+    private bool clearVisible;
+    private EntityTreeTarget treeTarget;
+    /// <summary>
+    /// Static, so every instance in the process shares it and the next dialog opens on the tab last
+    /// used, even if that dialog was cancelled.
+    /// </summary>
+    private static int lastTabIndex;
+
+    public ClassroomSingleSltFm()
+    {
+        InitializeComponent();
+    }
+
+    public EnVCClassroom GetInitialClassroom()
+    {
+        return this.initialClassroom;
+    }
+
+    public void SetInitialClassroom(EnVCClassroom classroom)
+    {
+        this.initialClassroom = classroom;
+    }
+
+    public EnVCClassroom GetResultClassroom()
+    {
+        return this.resultClassroom;
+    }
+
+    private void SetResultClassroom(EnVCClassroom classroom)
+    {
+        this.resultClassroom = classroom;
+    }
+
+    public bool IsShowClearButton()
+    {
+        return this.clearVisible;
+    }
+
+    public void SetShowClearButton(bool visible)
+    {
+        this.clearVisible = visible;
+    }
+
+    public EntityTreeTarget GetTreeTarget()
+    {
+        return this.treeTarget;
+    }
+
+    public void SetTreeTarget(EntityTreeTarget target)
+    {
+        this.treeTarget = target;
+    }
+
+    private static int GetLastTabIndex()
+    {
+        return ClassroomSingleSltFm.lastTabIndex;
+    }
+
+    private static void SetLastTabIndex(int index)
+    {
+        ClassroomSingleSltFm.lastTabIndex = index;
+    }
+
+    private void ClassroomSingleSltFm_Load(object sender, EventArgs e)
+    {
+        this.ClearBtn.Visible = this.IsShowClearButton();
+        // Switching to the tree tab here raises SelectedIndexChanged before classroomGridBind exists.
+        // This works only because the tree branch of UpdateOkEnabled never touches the grid
+        // binding.
+        this.MainTc.SelectedIndex = ClassroomSingleSltFm.GetLastTabIndex();
+        this.classroomGridBind = new GridViewBind<EnVCClassroom>(this.MainGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel, 0, null);
+        this.classroomGridBind.Comparison = new Comparison<EnVCClassroom>(CalnoVia.MINEREX.Model.MINEREXCommon.SlnEntityAutoIdComparison<EnVCClassroom>);
+        this.LoadClassroomTree();
+        // The first node is a default selection. The preselection below replaces it when a classroom
+        // was given.
+        if (this.MainTv.Nodes != null && this.MainTv.Nodes.Count > 0)
+        {
+            this.MainTv.SelectedNode = this.MainTv.Nodes[0];
+        }
+        this.QueryUc.RunQuery();
+        // Matching is by AutoId, not by reference. If nothing matches, FirstOrDefault returns null
+        // and the grid or tree ends up with no selection.
+        if (this.GetInitialClassroom() != null)
+        {
+            this.classroomGridBind.Current = TelriRio.FirstOrDefault<EnVCClassroom>(this.classroomGridBind.DataSource, new PKFunc<EnVCClassroom, bool>(this.IsSelectedClassroom));
+            this.MainTv.SelectedNode = TelriRio.FirstOrDefault<TreeNode>(this.EnumerateNodes(this.MainTv.Nodes), new PKFunc<TreeNode, bool>(this.IsSelectedClassroomNode));
+        }
+        this.UpdateOkEnabled();
+        new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);
+    }
+
+    private void QueryUc_Reload(object sender, QueryEventArgs e)
+    {
+        IList<EnVCClassroom> source = VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.QueryClassroom(e.Name);
+        this.classroomGridBind.Binding(source, VC4WinFmApp.SolutionEngine.Solution.Name + "的所有教室");
+        this.UpdateOkEnabled();
+    }
+
+    private void LoadClassroomTree()
+    {
+        CalnoVia.MINEREX5.SolutionEngine.EntityTreeNode entityTreeNode = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileClassroomTree(this.GetTreeTarget());
+        foreach (CalnoVia.MINEREX5.SolutionEngine.EntityTreeNode current in entityTreeNode.Nodes)
+        {
+            this.MainTv.Nodes.Add(this.CreateTreeNode(current));
+        }
+        this.MainTv.ExpandAll();
+    }
+
+    /// <summary>
+    /// Builds the subtree recursively. Group nodes get no Tag, and only member leaves carry an
+    /// EnVCClassroom in Tag. UpdateOkEnabled and IsSelectedClassroomNode rely on that to tell a classroom from
+    /// a group.
+    /// </summary>
+    private TreeNode CreateTreeNode(CalnoVia.MINEREX5.SolutionEngine.EntityTreeNode entityNode)
+    {
+        TreeNode treeNode = new TreeNode();
+        treeNode.Text = entityNode.Name;
+        if (entityNode.Nodes != null && entityNode.Nodes.Count > 0)
+        {
+            foreach (CalnoVia.MINEREX5.SolutionEngine.EntityTreeNode current in entityNode.Nodes)
+            {
+                treeNode.Nodes.Add(this.CreateTreeNode(current));
+            }
+        }
+        if (entityNode.MemberList != null && entityNode.MemberList.Count > 0)
+        {
+            foreach (EntityIdf current2 in entityNode.MemberList)
+            {
+                EnVCClassroom classroom = VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.GetClassroom(current2.EntityId);
+                TreeNode treeNode2 = new TreeNode
+                {
+                    Text = classroom.Name,
+                    Tag = classroom
+                };
+                treeNode.Nodes.Add(treeNode2);
+            }
+        }
+        return treeNode;
+    }
+
+    /// <summary>
+    /// Lazy, depth-first, pre-order walk: each node comes before its children.
+    /// </summary>
+    private IEnumerable<TreeNode> EnumerateNodes(TreeNodeCollection nodes)
+    {
+        foreach (TreeNode treeNode in nodes)
+        {
+            yield return treeNode;
+            if (treeNode.Nodes != null && treeNode.Nodes.Count > 0)
+            {
+                foreach (TreeNode current in this.EnumerateNodes(treeNode.Nodes))
+                {
+                    yield return current;
+                }
+            }
+        }
+        yield break;
+    }
+
+    private void TreeExpandTx_Click(object sender, EventArgs e)
+    {
+        this.MainTv.ExpandAll();
+    }
+
+    private void TreeCollapseTs_Click(object sender, EventArgs e)
+    {
+        this.MainTv.CollapseAll();
+    }
+
+    private void MainTc_SelectedIndexChanged(object sender, EventArgs e)
+    {
+        this.UpdateOkEnabled();
+    }
+
+    /// <summary>
+    /// The grid's DoubleClick is wired here as well, so double-clicking either view confirms
+    /// through the OK button.
+    /// </summary>
+    private void MainTv_DoubleClick(object sender, EventArgs e)
+    {
+        ExControl.ControlClick(this.OkBtn);
+    }
+
+    private void MainTv_AfterSelect(object sender, TreeViewEventArgs e)
+    {
+        this.UpdateOkEnabled();
+    }
+
+    private void UpdateOkEnabled()
+    {
+        // The OK rule depends on the active tab, so this runs again on tab, grid and tree
+        // selection changes.
+        if (this.MainTc.TabPages[this.MainTc.SelectedIndex] == this.TreeTp)
+        {
+            // With the clear option shown, OK stays enabled even with nothing chosen, and closing
+            // then yields a null result.
+            this.OkBtn.Enabled = (this.IsShowClearButton() || (this.MainTv.SelectedNode != null && this.MainTv.SelectedNode.Tag != null));
+            return;
+        }
+        this.OkBtn.Enabled = (this.IsShowClearButton() || this.classroomGridBind.IsOnlyOneSelect);
+    }
+
+    /// <summary>
+    /// Both selections are cleared before OK is clicked, so FormClosing reads null from whichever
+    /// tab is active.
+    /// </summary>
+    private void ClearBtn_Click(object sender, EventArgs e)
+    {
+        this.classroomGridBind.ClearSelection();
+        this.MainTv.SelectedNode = null;
+        ExWinFm.ControlClick(this.OkBtn);
+    }
+
+    private void ClassroomSingleSltFm_FormClosing(object sender, FormClosingEventArgs e)
+    {
+        // The tab index is saved before the result check, so it is stored for cancelled closes
+        // too.
+        ClassroomSingleSltFm.SetLastTabIndex(this.MainTc.SelectedIndex);
+        if (base.DialogResult != DialogResult.OK)
+        {
+            this.SetResultClassroom(null);
+            return;
+        }
+        // Only the active tab decides the result. A selection left on the other tab is ignored.
+        if (this.MainTc.TabPages[this.MainTc.SelectedIndex] == this.TreeTp)
+        {
+            // A group node has a null Tag, so choosing a group gives a null result.
+            this.SetResultClassroom((this.MainTv.SelectedNode == null) ? null : (this.MainTv.SelectedNode.Tag as EnVCClassroom));
+            return;
+        }
+        this.SetResultClassroom(this.classroomGridBind.CurrentSelect);
+    }
+
+    private void MainGrid_SelectionChanged(object sender, EventArgs e)
+    {
+        this.UpdateOkEnabled();
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && this.components != null)
+        {
+            this.components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+
+    private void InitializeComponent()
+    {
+        ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(ClassroomSingleSltFm));
+        this.MainGrid = new DataGridView();
+        this.panel1 = new Panel();
+        this.ClearBtn = new Button();
+        this.CancelBtn = new Button();
+        this.OkBtn = new Button();
+        this.QueryUc = new NameQueryPanel();
+        this.MainTc = new TabControl();
+        this.GridTp = new TabPage();
+        this.TreeTp = new TabPage();
+        this.MainTv = new TreeView();
+        this.toolStrip3 = new ToolStrip();
+        this.TreeExpandTx = new ToolStripButton();
+        this.TreeCollapseTs = new ToolStripButton();
+        ((ISupportInitialize)this.MainGrid).BeginInit();
+        this.panel1.SuspendLayout();
+        this.MainTc.SuspendLayout();
+        this.GridTp.SuspendLayout();
+        this.TreeTp.SuspendLayout();
+        this.toolStrip3.SuspendLayout();
+        base.SuspendLayout();
+        this.MainGrid.AllowUserToAddRows = false;
+        this.MainGrid.AllowUserToDeleteRows = false;
+        this.MainGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+        this.MainGrid.Dock = DockStyle.Fill;
+        this.MainGrid.Location = new Point(3, 56);
+        this.MainGrid.MultiSelect = false;
+        this.MainGrid.Name = "MainGrid";
+        this.MainGrid.ReadOnly = true;
+        this.MainGrid.RowTemplate.Height = 23;
+        this.MainGrid.Size = new Size(478, 236);
+        this.MainGrid.TabIndex = 1;
+        this.MainGrid.SelectionChanged += this.MainGrid_SelectionChanged;
+        this.MainGrid.DoubleClick += this.MainTv_DoubleClick;
+        this.panel1.Controls.Add(this.ClearBtn);
+        this.panel1.Controls.Add(this.CancelBtn);
+        this.panel1.Controls.Add(this.OkBtn);
+        this.panel1.Dock = DockStyle.Bottom;
+        this.panel1.Location = new Point(0, 320);
+        this.panel1.Name = "panel1";
+        this.panel1.Size = new Size(492, 53);
+        this.panel1.TabIndex = 10;
+        this.ClearBtn.Location = new Point(40, 18);
+        this.ClearBtn.Name = "ClearBtn";
+        this.ClearBtn.Size = new Size(66, 23);
+        this.ClearBtn.TabIndex = 2;
+        this.ClearBtn.Text = "不选任何教室";
+        this.ClearBtn.UseVisualStyleBackColor = true;
+        this.ClearBtn.Click += this.ClearBtn_Click;
+        this.CancelBtn.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
+        this.CancelBtn.DialogResult = DialogResult.Cancel;
+        this.CancelBtn.Location = new Point(394, 18);
+        this.CancelBtn.Name = "CancelBtn";
+        this.CancelBtn.Size = new Size(66, 23);
+        this.CancelBtn.TabIndex = 4;
+        this.CancelBtn.Text = "取消";
+        this.CancelBtn.UseVisualStyleBackColor = true;
+        this.OkBtn.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
+        this.OkBtn.DialogResult = DialogResult.OK;
+        this.OkBtn.Location = new Point(322, 18);
+        this.OkBtn.Name = "OkBtn";
+        this.OkBtn.Size = new Size(66, 23);
+        this.OkBtn.TabIndex = 3;
+        this.OkBtn.Text = "确定";
+        this.OkBtn.UseVisualStyleBackColor = true;
+        this.QueryUc.Dock = DockStyle.Top;
+        this.QueryUc.Location = new Point(3, 3);
+        this.QueryUc.Name = "QueryUc";
+        this.QueryUc.Size = new Size(478, 53);
+        this.QueryUc.TabIndex = 0;
+        this.QueryUc.AddQueryHandler(new EventHandler<QueryEventArgs>(this.QueryUc_Reload));
+        this.MainTc.Controls.Add(this.GridTp);
+        this.MainTc.Controls.Add(this.TreeTp);
+        this.MainTc.Dock = DockStyle.Fill;
+        this.MainTc.Location = new Point(0, 0);
+        this.MainTc.Name = "MainTc";
+        this.MainTc.SelectedIndex = 0;
+        this.MainTc.Size = new Size(492, 320);
+        this.MainTc.TabIndex = 11;
+        this.MainTc.SelectedIndexChanged += this.MainTc_SelectedIndexChanged;
+        this.GridTp.Controls.Add(this.MainGrid);
+        this.GridTp.Controls.Add(this.QueryUc);
+        this.GridTp.Location = new Point(4, 21);
+        this.GridTp.Name = "GridTp";
+        this.GridTp.Padding = new Padding(3);
+        this.GridTp.Size = new Size(484, 295);
+        this.GridTp.TabIndex = 0;
+        this.GridTp.Text = "教室列表";
+        this.GridTp.UseVisualStyleBackColor = true;
+        this.TreeTp.Controls.Add(this.MainTv);
+        this.TreeTp.Controls.Add(this.toolStrip3);
+        this.TreeTp.Location = new Point(4, 21);
+        this.TreeTp.Name = "TreeTp";
+        this.TreeTp.Padding = new Padding(3);
+        this.TreeTp.Size = new Size(484, 295);
+        this.TreeTp.TabIndex = 1;
+        this.TreeTp.Text = "教室节点树";
+        this.TreeTp.UseVisualStyleBackColor = true;
+        this.MainTv.Dock = DockStyle.Fill;
+        this.MainTv.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 134);
+        this.MainTv.HideSelection = false;
+        this.MainTv.ItemHeight = 20;
+        this.MainTv.Location = new Point(3, 28);
+        this.MainTv.Name = "MainTv";
+        this.MainTv.Size = new Size(478, 264);
+        this.MainTv.TabIndex = 6;
+        this.MainTv.AfterSelect += this.MainTv_AfterSelect;
+        this.MainTv.DoubleClick += this.MainTv_DoubleClick;
+        this.toolStrip3.Items.AddRange(new ToolStripItem[]
+        {
+            this.TreeExpandTx,
+            this.TreeCollapseTs
+        });
+        this.toolStrip3.Location = new Point(3, 3);
+        this.toolStrip3.Name = "toolStrip3";
+        this.toolStrip3.Size = new Size(478, 25);
+        this.toolStrip3.TabIndex = 5;
+        this.toolStrip3.Text = "toolStrip3";
+        this.TreeExpandTx.DisplayStyle = ToolStripItemDisplayStyle.Text;
+        this.TreeExpandTx.ImageTransparentColor = Color.Magenta;
+        this.TreeExpandTx.Name = "TreeExpandTx";
+        this.TreeExpandTx.Size = new Size(35, 22);
+        this.TreeExpandTx.Text = "展开";
+        this.TreeExpandTx.Click += this.TreeExpandTx_Click;
+        this.TreeCollapseTs.DisplayStyle = ToolStripItemDisplayStyle.Text;
+        this.TreeCollapseTs.ImageTransparentColor = Color.Magenta;
+        this.TreeCollapseTs.Name = "TreeCollapseTs";
+        this.TreeCollapseTs.Size = new Size(35, 22);
+        this.TreeCollapseTs.Text = "折叠";
+        this.TreeCollapseTs.Click += this.TreeCollapseTs_Click;
+        base.AutoScaleDimensions = new SizeF(6f, 12f);
+        base.AutoScaleMode = AutoScaleMode.Font;
+        base.ClientSize = new Size(492, 373);
+        base.Controls.Add(this.MainTc);
+        base.Controls.Add(this.panel1);
+        this.MinimizeBox = false;
+        this.MinimumSize = new Size(500, 400);
+        base.Name = "ClassroomSingleSltFm";
+        this.Text = "选择教室";
+        base.FormClosing += this.ClassroomSingleSltFm_FormClosing;
+        base.Load += this.ClassroomSingleSltFm_Load;
+        ((ISupportInitialize)this.MainGrid).EndInit();
+        this.panel1.ResumeLayout(false);
+        this.MainTc.ResumeLayout(false);
+        this.GridTp.ResumeLayout(false);
+        this.TreeTp.ResumeLayout(false);
+        this.TreeTp.PerformLayout();
+        this.toolStrip3.ResumeLayout(false);
+        this.toolStrip3.PerformLayout();
+        base.ResumeLayout(false);
+    }
+
+    private bool IsSelectedClassroom(EnVCClassroom classroom)
+    {
+        return classroom.AutoId == this.GetInitialClassroom().AutoId;
+    }
+
+    private bool IsSelectedClassroomNode(TreeNode node)
+    {
+        // Group nodes have no Tag and never match.
+        if (node.Tag != null)
+        {
+            return (node.Tag as EnVCClassroom).AutoId == this.GetInitialClassroom().AutoId;
+        }
+        return false;
+    }
+}
