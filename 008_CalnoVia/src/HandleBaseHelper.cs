@@ -167,7 +167,7 @@ internal static class HandleBaseHelper
                 VC4WinFmApp.TrySynchronizationClientModule();
                 break;
             case 5001:
-                new RuleEditFm_BaseData().ShowDialog();
+                new EntityRuleFm_BaseData().ShowDialog();
                 VC4WinFmApp.TrySynchronizationClientModule();
                 break;
             case 5002:

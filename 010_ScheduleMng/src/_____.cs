@@ -32,7 +32,7 @@ class ScheduleOperationLog
     /// </summary>
     public string GetScheduleTypeStr()
     {
-        if (ScheduleType == ScheduleType.批量排课算法)
+        if (ScheduleType == ScheduleType.优化)
             return "批量";
         if (ScheduleType == ScheduleType.排课并优化)
             return "排优";

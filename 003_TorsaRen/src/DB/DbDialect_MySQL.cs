@@ -16,11 +16,11 @@ namespace TorsaRen.DB
 
         public string GetDBDataTypeString(Type pt, int stringValueSize)
         {
-            // A size of 0 means unbounded text and maps to TEXT; otherwise NVARCHAR of that
+            // A size of 0 means unbounded text and maps to LONGTEXT; otherwise NVARCHAR of that
             // length, e.g. 50 gives NVARCHAR(50).
             if (pt == typeof(string))
                 if (stringValueSize == 0)
-                    return "TEXT";
+                    return "LONGTEXT";
                 else
                     return "NVARCHAR(" + stringValueSize + ")";
             else if (pt.IsEnum)

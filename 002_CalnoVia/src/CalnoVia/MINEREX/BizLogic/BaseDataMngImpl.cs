@@ -78,7 +78,7 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <returns>操作结果</returns>
         public KeyText<bool> DeleteGrade(EnVCGrade value)
         {
-            // The groups under the grade are loaded, and DeleteLessons is run on each of them and on
+            // The groups under the grade are loaded, and DeleteLessons runs on each of them and on
             // the grade before the transaction starts. Those calls are not rolled back if a later
             // delete fails.
             var squadList = ThisModule.DbHelper.Query<EnVCSquad>(new WhereList(new WhereNodeInt(EnVCSquad.FLD_N_SOLUTIONID, value.SolutionId),
@@ -360,8 +360,8 @@ namespace CalnoVia.MINEREX.BizLogic
                 foreach (var item in value.GradeList)
                 {
                     // Items are processed in list order, and the DbCrud key picks the operation. A
-                    // key that is none of Add, Delete or Update is skipped silently.
-                    if (item.Key == DbCrud.Add)
+                    // key that is none of Create, Delete or Update is skipped silently.
+                    if (item.Key == DbCrud.Create)
                     {
                         item.Value.SolutionId = solution.AutoId;
                         item.Value.cTime = Data.TimeHelper.GetTime();
@@ -406,7 +406,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 var repetitionAreaList = ThisModule.DbHelper.Query<EnVCArea>(where).ToRBTreeSet(o => o.AutoId);
                 foreach (var item in value.AreaList)
                 {
-                    if (item.Key == DbCrud.Add)
+                    if (item.Key == DbCrud.Create)
                     {
                         item.Value.SolutionId = solution.AutoId;
                         var insertResult = ThisModule.Business.Insert(item.Value);
@@ -457,11 +457,11 @@ namespace CalnoVia.MINEREX.BizLogic
                     // SolutionId is forced onto every imported group, whatever its operation, so
                     // every record lands in the target solution.
                     item.Value.SolutionId = solution.AutoId;
-                    // Grade references are resolved only for Add and Update. A positive GradeId
+                    // Grade references are resolved only for Create and Update. A positive GradeId
                     // must exist in this solution. Otherwise a non-empty GradeName is matched by
                     // exact name against the solution's grades and replaced by that grade's
                     // AutoId. With neither set, the group keeps whatever GradeId it already has.
-                    if (item.Key == DbCrud.Add || item.Key == DbCrud.Update)
+                    if (item.Key == DbCrud.Create || item.Key == DbCrud.Update)
                     {
                         if (item.Value.GradeId > 0)
                         {
@@ -478,7 +478,7 @@ namespace CalnoVia.MINEREX.BizLogic
                         }
                     }
 
-                    if (item.Key == DbCrud.Add)
+                    if (item.Key == DbCrud.Create)
                     {
                         item.Value.cTime = Data.TimeHelper.GetTime();
                         var insertResult = ThisModule.Business.Insert(item.Value);
@@ -523,7 +523,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 foreach (var item in value.SubjectList)
                 {
                     item.Value.SolutionId = solution.AutoId;
-                    if (item.Key == DbCrud.Add)
+                    if (item.Key == DbCrud.Create)
                     {
                         item.Value.cTime = Data.TimeHelper.GetTime();
                         var insertResult = ThisModule.Business.Insert(item.Value);
@@ -559,7 +559,7 @@ namespace CalnoVia.MINEREX.BizLogic
                     // cTime is set on teachers for every operation, including Update and Delete.
                     // No other section does this.
                     item.Value.cTime = Data.TimeHelper.GetTime();
-                    if (item.Key == DbCrud.Add)
+                    if (item.Key == DbCrud.Create)
                     {
                         var insertResult = ThisModule.Business.Insert(item.Value);
                         if (!insertResult.Key) return new KeyText<bool>(insertResult);
@@ -596,7 +596,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 foreach (var item in value.ClassroomList)
                 {
                     item.Value.SolutionId = solution.AutoId;
-                    if (item.Key == DbCrud.Add || item.Key == DbCrud.Update)
+                    if (item.Key == DbCrud.Create || item.Key == DbCrud.Update)
                     {
                         if (item.Value.AreaId > 0)
                         {
@@ -610,7 +610,7 @@ namespace CalnoVia.MINEREX.BizLogic
                             item.Value.AreaId = enVCArea.AutoId;
                         }
                     }
-                    if (item.Key == DbCrud.Add)
+                    if (item.Key == DbCrud.Create)
                     {
                         item.Value.cTime = Data.TimeHelper.GetTime();
                         var insertResult = ThisModule.Business.Insert(item.Value);
@@ -645,7 +645,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 foreach (var item in value.ResourceList)
                 {
                     item.Value.SolutionId = solution.AutoId;
-                    if (item.Key == DbCrud.Add)
+                    if (item.Key == DbCrud.Create)
                     {
                         item.Value.cTime = Data.TimeHelper.GetTime();
                         var insertResult = ThisModule.Business.Insert(item.Value);
@@ -874,8 +874,8 @@ namespace CalnoVia.MINEREX.BizLogic
                     return new KeyText<EnVCSquad>(null, "年级Id不正确");
             }
             // The insert and CreateSquadGradeLessons share one transaction, so a group is not left
-            // inserted when it throws. When the insert fails, CreateSquadGradeLessons is skipped, the transaction still
-            // commits, and null is returned along with the insert message.
+            // inserted when it throws. When the insert fails, CreateSquadGradeLessons is skipped,
+            // the transaction still commits, and null is returned along with the insert message.
             using (var tran = ThisModule.GetTransactionProvider())
             {
                 tran.Begin();
@@ -902,8 +902,8 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <returns>操作结果</returns>
         public KeyText<bool> DeleteSquad(EnVCSquad value)
         {
-            // DeleteLessons runs outside the transaction. Only DispatchEntityCleanup and the row delete are rolled
-            // back together.
+            // DeleteLessons runs outside the transaction. Only DispatchEntityCleanup and the row
+            // delete are rolled back together.
             ThisModule.RlnAndRuleMng.DeleteLessons(value);
             using (var tran = ThisModule.GetTransactionProvider())
             {

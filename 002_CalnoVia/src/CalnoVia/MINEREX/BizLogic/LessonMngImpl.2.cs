@@ -17,17 +17,17 @@ namespace CalnoVia.MINEREX.BizLogic
             // Periods, relations and rules, and pre-schedules are removed before the course row
             // itself.
             this.ThisModule.DbHelper.Delete_Where<EnVCLessonAct>(
-                new TorsaRen.Framework.Criterion.WhereList()
-                    .Add(new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_SolutionId,
-                        value.SolutionId))
-                    .Add(new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_LessonId,
+                new TorsaRen.Framework.Criterion.WhereList(
+                    new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_SolutionId,
+                        value.SolutionId),
+                    new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_LessonId,
                         value.AutoId)));
             this.ThisModule.RlnAndRuleMng.DeleteLessons(value);
             this.ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(
-                new TorsaRen.Framework.Criterion.WhereList()
-                    .Add(new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_SolutionId,
-                        value.SolutionId))
-                    .Add(new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_LessonId,
+                new TorsaRen.Framework.Criterion.WhereList(
+                    new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_SolutionId,
+                        value.SolutionId),
+                    new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_LessonId,
                         value.AutoId)));
             this.ThisModule.DbHelper.Delete<EnVCLesson>(value);
         }
@@ -46,15 +46,15 @@ namespace CalnoVia.MINEREX.BizLogic
             // 查询所有的教学班
             var lessonsQuery =
                 this.ThisModule.DbHelper.Query<EnVCLesson>(
-                    new TorsaRen.Framework.Criterion.WhereList().Add(
+                    new TorsaRen.Framework.Criterion.WhereList(
                         new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLesson.FN_SolutionId, solutionId)));
             // 查询需要排课的课程
             var lessons =
                 this.ThisModule.DbHelper.Query<EnVCLesson>(
-                    new TorsaRen.Framework.Criterion.WhereList()
-                        .Add(new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLesson.FN_SolutionId,
-                            solutionId))
-                        .Add(new TorsaRen.Framework.Criterion.WhereNodeBoolean(
+                    new TorsaRen.Framework.Criterion.WhereList(
+                        new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLesson.FN_SolutionId,
+                            solutionId),
+                        new TorsaRen.Framework.Criterion.WhereNodeBoolean(
                             EnVCLesson.FN_IsOutOfSync, true)));
             // Nothing is out of sync, which counts as success.
             if (lessons.Count == 0)
@@ -83,7 +83,7 @@ namespace CalnoVia.MINEREX.BizLogic
             }
             var model = new VcSolution(solution);
             var actList0 = this.ThisModule.DbHelper.Query<EnVCLessonAct>(
-                new TorsaRen.Framework.Criterion.WhereList().Add(
+                new TorsaRen.Framework.Criterion.WhereList(
                     new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_SolutionId, solutionId)));
             // Pre-planned times are computed once for all out-of-sync courses.
             // AssignPreScheduleTimes removes the entries it matches from these lists.
@@ -95,7 +95,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 // deleted periods, including child periods of other courses.
                 actList0 =
                     this.ThisModule.DbHelper.Query<EnVCLessonAct>(
-                        new TorsaRen.Framework.Criterion.WhereList().Add(
+                        new TorsaRen.Framework.Criterion.WhereList(
                             new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_SolutionId, solutionId)));
                 var lesson = group;
                 // A course inside an assemblage loses its own top-level periods. Only periods
@@ -193,7 +193,7 @@ namespace CalnoVia.MINEREX.BizLogic
                                 var squad = lesson3.ExSquadIdList[j];
                                 var subject = lesson3.ExSubjectIdList[i];
                                 var lesson2 =
-                                    TelriRio2.FirstOrDefault(lqu, sa => sa.SquadIdList.Contains(squad) && sa.SubjectId == subject);
+                                    TelriRio2.FirstOrDefault(lqu, sa => sa.ExSquadIdList.Contains(squad) && sa.Subject1Id == subject);
                                 var act2 = TelriRio2.FirstOrDefault(actList0, sa => sa.LessonId == lesson2.AutoId && sa.ParentId == act.AutoId);
                                 // A child keeps the single or double kind of its parent. An
                                 // existing child is relinked instead of duplicated.
@@ -226,7 +226,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 ThisModule.Business.Update(lesson, EnVCLesson.FN_IsOutOfSync);
                 // Every period of the course takes the course's odd/even week setting.
                 this.ThisModule.Business.DbHelper.Update_Where<EnVCLessonAct>(
-                    new TorsaRen.Framework.Criterion.WhereList().Add(
+                    new TorsaRen.Framework.Criterion.WhereList(
                         new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_LessonId, lesson.AutoId)),
                     new TorsaRen.Extend.KeyValue<string, object>(EnVCLessonAct.FN_OddEvenWeek, lesson.OddEvenWeek));
             }

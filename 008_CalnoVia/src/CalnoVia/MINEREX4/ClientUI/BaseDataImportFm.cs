@@ -226,7 +226,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 			try
 			{
 				ImportDataContainerBaseData idcBaseData = this.importSession.BuildContainer();
-				var rmsg = VC4WinFmApp.SolutionEngine.Solution.ImportBaseData(idcBaseData, frm.Progress);
+				var rmsg = VC4WinFmApp.SolutionEngine.GetSolutionImportMng().ImportBaseData(idcBaseData, frm.Progress);
 				if (rmsg.Key)
 				{
 					ExUI.ShowInfo("导入数据成功。");

@@ -228,7 +228,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                     // Base data (classes and related records) is imported before lesson
                     // arrangements, since the arrangements are built by the same planner and are
                     // imported only after base data succeeds or is skipped for being empty.
-                    KeyText<bool> keyText2 = VC4WinFmApp.SolutionEngine.method_11().ImportBaseData(importData, progressFm.Progress);
+                    KeyText<bool> keyText2 = VC4WinFmApp.SolutionEngine.GetSolutionImportMng().ImportBaseData(importData, progressFm.Progress);
 					if (!keyText2.Key)
 					{
 						// On failure the planner is rebound to a fresh snapshot of the solution,
@@ -243,7 +243,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 					}
 				}
 				ImportDataContainerLsnArrange importData2 = GetPlanner().BuildLessonDataContainer();
-                KeyText<bool> keyText3 = VC4WinFmApp.SolutionEngine.method_11().ImportLsnArrange(importData2, progressFm.Progress);
+                KeyText<bool> keyText3 = VC4WinFmApp.SolutionEngine.GetSolutionImportMng().ImportLsnArrange(importData2, progressFm.Progress);
 				if (!keyText3.Key)
 				{
 					LessonImportData currentData2 = LessonImportData.Build(false);

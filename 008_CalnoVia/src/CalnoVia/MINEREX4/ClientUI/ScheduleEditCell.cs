@@ -234,7 +234,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                 {
                     // This setting chooses between an inline text box and a cell control for
                     // lesson atoms.
-                    bool isEditAtLeftAndCut = VC4WinFmApp.SolutionEngine.method_18().IsEditAtLeftAndCut;
+                    bool isEditAtLeftAndCut = VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsEditAtLeftAndCut;
                     if (isEditAtLeftAndCut)
                     {
                         LessonActTextBox textBox = new LessonActTextBox();

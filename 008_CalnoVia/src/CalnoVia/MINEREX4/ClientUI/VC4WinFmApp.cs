@@ -164,7 +164,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             var fm = new SolutionEngine(UIRoot, VCClientAppCommon.BizLogic, enVCSolution.AutoId, null);
             // The engine is published only after it initializes. The OpenedClose event fires
             // either way so the UI can refresh.
-            if (fm.InitializeOk())
+            if (fm.IsInitSucceeded())
             {
                 SolutionEngine = fm;
                 UIRoot.OnUIEvent(null, new CalnoVia.MINEREX.Model.UIEventArgs() { Kind = UIEventKind.OpenedClose });

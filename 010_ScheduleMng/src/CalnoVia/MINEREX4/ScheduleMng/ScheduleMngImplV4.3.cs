@@ -127,7 +127,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 var preSList = new List<string>();
                 foreach (var lesson in nlist)
                 {
-                    var preStr = dl.Where(z => z.LessonIdList.Contains(lesson.AutoId.ToString())).Select(v => v.PreStr).FirstOrDefault();
+                    var preStr = dl.Where(z => z.LessonId == lesson.AutoId).Select(v => v.ActTimeList).FirstOrDefault();
                     if (preStr != null)
                     {
                         string[] arry = preStr.Split(';');

@@ -157,7 +157,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             {
                 // An entity matches when its AutoId and its runtime type are both equal; the same
                 // id on a different type does not match.
-                var result = lsnM.EachEntitys != null && lsnM.EachEntitys.Any(e => e.AutoId == entityIdf.AutoId && e.GetType() == entityIdf.GetType());
+                var result = lsnM.EachEntitys != null && lsnM.EachEntitys.Any(e => e.AutoId == entityIdf.EntityId && e.GetType() == entityIdf.EntityType);
                 if (result)
                     lsns.Add(lsnM.Lesson);
             }

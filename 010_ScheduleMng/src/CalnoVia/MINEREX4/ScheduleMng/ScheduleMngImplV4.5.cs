@@ -281,7 +281,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       foreach (var value2 in this.Solution.EachTimeValue())
       {
         var analyItem = matrixOfTaget[value2];
-        // A slot with no score is ranked NoAllowWhenTeacherConflict. Every other slot gets the
+        // A slot with no score is ranked Estop. Every other slot gets the
         // rank of its aggregated score.
         result.SwapValueMatrix[value2] = analyItem == null ? AbsRule.Estop : CompareRuleRank(analyItem);
       }

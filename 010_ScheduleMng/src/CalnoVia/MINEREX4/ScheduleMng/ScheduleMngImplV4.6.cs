@@ -247,7 +247,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                                 var sqladId = targetActB.Lesson.Squad1Id;
                                 var scheduleOfsquad = this.AtEditSchedule.GetSqladsSchedule()[sqladId];
                                 // 得到要移出的课的所有信息。
-                                var moveOutAct = scheduleOfsquad.ActList.FirstOrDefault(x => x.IsValid == true && 
+                                var moveOutAct = scheduleOfsquad.ActList.FirstOrDefault(x => x.IsInSchedule == true && 
                                                                                               x.LessonId == targetActB.LessonId &&
                                                                                               x.OddEvenWeek == targetActB.OddEvenWeek);
                                 // No matching act means nothing extra is added, and the swap goes
@@ -690,7 +690,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                                 var sqladId = targetActB.Lesson.Squad1Id;
                                 var scheduleOfsquad = this.AtEditSchedule.GetSqladsSchedule()[sqladId];
                                 // 得到要移出的课的所有信息。
-                                var moveOutAct = scheduleOfsquad.ActList.FirstOrDefault(x => x.IsValid == true &&
+                                var moveOutAct = scheduleOfsquad.ActList.FirstOrDefault(x => x.IsInSchedule == true &&
                                                                                               x.LessonId == targetActB.LessonId &&
                                                                                               x.OddEvenWeek == targetActB.OddEvenWeek);
                                 if (moveOutAct != null)

@@ -104,7 +104,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             {
                 foreach (EnVCTempChangeAct tempAct in list)
                 {
-                    EnVCLessonActEgn editact = adjustschedule.ActList.FirstOrDefault(item => item.SourceEntityIdf.EntityId == tempAct.ActId);
+                    EnVCLessonActEgn editact = adjustschedule.ActList.FirstOrDefault(item => item.AutoId == tempAct.ActId);
                     if (editact != null)
                     {
                         // Assumes the lesson data still holds the act; the indexer throws

@@ -525,7 +525,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                             lsnCallData.RuleValues[index] = AbsRule.Estop;
                         }
                         else if (sources[index].IsOverflow)
-                            lsnCallData.RuleValues[index] = AbsRule.超出;
+                            lsnCallData.RuleValues[index] = AbsRule.Ill;
                     }
                 }
             }

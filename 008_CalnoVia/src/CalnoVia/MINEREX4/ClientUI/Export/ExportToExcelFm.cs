@@ -234,7 +234,7 @@ namespace CalnoVia.MINEREX4.ClientUI.Export
 			while (true)
 			{
 				string nodeText = treeNode.Text;
-				if (nodeText.ToLower().Contains(text) || (VCClientAppCommon.HzPyConvert != null && VCClientAppCommon.HzPyConvert.IsKnowTheHz(nodeText, text, matchHzPy: true)))
+				if (nodeText.ToLower().Contains(text) || (VCClientAppCommon.HzPyConvert != null && VCClientAppCommon.HzPyConvert.IsKnowTheHz(nodeText, text, 1)))
 				{
 					break;
 				}

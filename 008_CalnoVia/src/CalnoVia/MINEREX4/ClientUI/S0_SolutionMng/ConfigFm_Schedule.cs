@@ -73,9 +73,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S0_SolutionMng
 		{
 			this.Text = LanK.LVC.VCFm_Config + ":" + VC4WinFmApp.SolutionEngine.Solution.Name;
 
-			NewScheduleFmIsActivateCb.Checked = VC4WinFmApp.SolutionEngine.GetPersonalCfg().IsActivateAtNewScheduleFm;
-			IsShowScheduleFloatInfoCb.Checked = VC4WinFmApp.SolutionEngine.GetPersonalCfg().IsShowScheduleFloatInfo;
-			RefAtLeftAndCutCb.Checked = VC4WinFmApp.SolutionEngine.GetPersonalCfg().IsRefAtLeftAndCut;
+			NewScheduleFmIsActivateCb.Checked = VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsActivateAtNewScheduleFm;
+			IsShowScheduleFloatInfoCb.Checked = VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsShowScheduleFloatInfo;
+			RefAtLeftAndCutCb.Checked = VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsRefAtLeftAndCut;
 			RefAtCenterAndWordWrapCb.Checked = !RefAtLeftAndCutCb.Checked;
 
 			this.UI_SplitOfProperty.Items.Clear();
@@ -201,9 +201,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S0_SolutionMng
 				this.ViewGridPrint.EndEdit();
 				this.ViewGridExport.EndEdit();
 
-				VC4WinFmApp.SolutionEngine.GetPersonalCfg().IsActivateAtNewScheduleFm = NewScheduleFmIsActivateCb.Checked;
-				VC4WinFmApp.SolutionEngine.GetPersonalCfg().IsShowScheduleFloatInfo = IsShowScheduleFloatInfoCb.Checked;
-				VC4WinFmApp.SolutionEngine.GetPersonalCfg().IsRefAtLeftAndCut = RefAtLeftAndCutCb.Checked;
+				VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsActivateAtNewScheduleFm = NewScheduleFmIsActivateCb.Checked;
+				VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsShowScheduleFloatInfo = IsShowScheduleFloatInfoCb.Checked;
+				VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsRefAtLeftAndCut = RefAtLeftAndCutCb.Checked;
 
 				// Fresh clones are taken here and fields not on this dialog keep their stored
 				// values; the grids' own items are then copied in per data kind.

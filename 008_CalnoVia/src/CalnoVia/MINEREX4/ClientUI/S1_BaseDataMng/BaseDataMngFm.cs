@@ -278,7 +278,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng
             var owner = new GradeEditFm();
             // The dialog edits the grid's current grade. The edit button is enabled only with a
             // selection, so Current is expected to be set here.
-            owner.Set(this.gradeGridViewBind.Current);
+            owner.SetGrade(this.gradeGridViewBind.Current);
             owner.ShowDialog();
             this.LoadGradeGridViewBind();
             // The squad grid is reloaded too, so squad rows are read again after a grade changes.
@@ -319,7 +319,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng
             // The dialog edits the grid's current squad, then the grid is reloaded to show the
             // changes.
             var owner = new SquadEditForm();
-            owner.Set(this.gradeSquadGridViewBind.Current);
+            owner.SetEditingSquad(this.gradeSquadGridViewBind.Current);
             owner.ShowDialog();
             this.LoadGradeSquadGridView();
             this.UpdateUI();

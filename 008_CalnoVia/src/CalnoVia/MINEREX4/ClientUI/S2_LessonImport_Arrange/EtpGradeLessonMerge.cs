@@ -64,7 +64,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
             get
             {
                 if (NewValue != null)
-                    return NewValue.Order.ToString().ToUniform_LFill(6);
+                    return NewValue.Order.ToString().ToUniform_LFill(6, ' ');
                 else
                     return null;
             }

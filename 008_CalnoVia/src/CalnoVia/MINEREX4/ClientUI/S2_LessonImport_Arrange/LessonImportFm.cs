@@ -280,7 +280,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
                     // Base data is imported before the lesson arrangement, which is built next
                     // from the same planner. If this step fails, the preview is rebuilt against
                     // the engine's current data so the grids show what actually landed.
-                    KeyText<bool> KT_BData = VC4WinFmApp.SolutionEngine.method_11().ImportBaseData(IDContainer_BaseData, ImportProgressFm.Progress);
+                    KeyText<bool> KT_BData = VC4WinFmApp.SolutionEngine.GetSolutionImportMng().ImportBaseData(IDContainer_BaseData, ImportProgressFm.Progress);
                     if (KT_BData.Key == false)
                     {
                         LessonImportData EData = LessonImportData.Build(false);
@@ -300,7 +300,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 
                 // Failure here also re-merges against fresh engine data, because the base data
                 // step may already have changed the plan.
-                KeyText<bool> KT2 = VC4WinFmApp.SolutionEngine.method_11().ImportLsnArrange(IDContainer_Lsn, ImportProgressFm.Progress);
+                KeyText<bool> KT2 = VC4WinFmApp.SolutionEngine.GetSolutionImportMng().ImportLsnArrange(IDContainer_Lsn, ImportProgressFm.Progress);
                 if (KT2.Key == false)
                 {
                     LessonImportData EData = LessonImportData.Build(false);

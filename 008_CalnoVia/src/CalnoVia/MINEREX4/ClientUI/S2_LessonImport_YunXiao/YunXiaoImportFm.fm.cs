@@ -123,7 +123,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_YunXiao
                 // earlier steps are not undone.
                 if (baseDataContainer.HasData)
                 {
-                    KeyText<bool> reuslt_bd = VC4WinFmApp.SolutionEngine.GetImporter().ImportBaseData(baseDataContainer, fm.Progress);
+                    KeyText<bool> reuslt_bd = VC4WinFmApp.SolutionEngine.GetSolutionImportMng().ImportBaseData(baseDataContainer, fm.Progress);
                     if (!reuslt_bd.Key)
                     {
                         ExUI.ShowErrInfo("导入基础数据失败 : " + reuslt_bd.Text);
@@ -134,7 +134,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_YunXiao
 
                 // 导入课时安排
                 ImportDataContainerLsnArrange lessonArrangeContainer = LessonImportHelper.BuildLessonImportContainer(_GradeLessonBind.DataSource);
-                KeyText<bool> reuslt_la = VC4WinFmApp.SolutionEngine.GetImporter().ImportLsnArrange(lessonArrangeContainer, fm.Progress);
+                KeyText<bool> reuslt_la = VC4WinFmApp.SolutionEngine.GetSolutionImportMng().ImportLsnArrange(lessonArrangeContainer, fm.Progress);
 
                 if (!reuslt_la.Key)
                 {

@@ -195,7 +195,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
                 else if (lesson.CombinedKind == LessonCombinedKind.条件合班课)
                 {
                     LessonEditFm_Assemblage_1 fm = new LessonEditFm_Assemblage_1();
-                    fm.SetLesson(viewBind.Current.Value);
+                    fm.Lesson = viewBind.Current.Value;
                     fm.LessonAdded += (sender1, e1) =>
                     {
                         viewBind.Add(ViewBuilder.BuilderViewLesson(e1.Value));

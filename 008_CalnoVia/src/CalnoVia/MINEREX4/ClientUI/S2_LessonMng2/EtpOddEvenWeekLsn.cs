@@ -82,7 +82,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
     {
         //行号
         [GridBindColumn(Title = "行号")]
-        public string Order { get { return NewValue.Order.ToString().ToUniform_LFill(6); } }
+        public string Order { get { return NewValue.Order.ToString().ToUniform_LFill(6, ' '); } }
 
         //旧数据
         public EtpOddEvenWeekLsn OldValue { get; set; }

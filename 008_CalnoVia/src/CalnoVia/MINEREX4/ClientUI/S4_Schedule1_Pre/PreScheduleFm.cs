@@ -89,7 +89,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
             while (true)
             {
                 var nodeText = curNode.Text;
-                if (nodeText.ToLower().Contains(find) || (VCClientAppCommon.HzPyConvert?.IsKnowTheHz(nodeText, find) ?? false))
+                if (nodeText.ToLower().Contains(find) || (VCClientAppCommon.HzPyConvert?.IsKnowTheHz(nodeText, find, 1) ?? false))
                 {
                     ScheduleListTreeView.SelectedNode = curNode;
                     return;

@@ -987,7 +987,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                {
                    string txt = node.Text;
                    if (txt.ToLower().Contains(name) 
-                       || (VCClientAppCommon.HzPyConvert != null && VCClientAppCommon.HzPyConvert.IsKnowTheHz(txt, name)))
+                       || (VCClientAppCommon.HzPyConvert != null && VCClientAppCommon.HzPyConvert.IsKnowTheHz(txt, name, 1)))
                    {
                        ScheduleListTreeView.SelectedNode = node;
                        return;

@@ -132,7 +132,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng.Import
         /// 序号
         /// </summary>
         [GridBindColumn(Title = "行号")]
-        public string Order => NewValue.Order.ToString().ToUniform_LFill(6);
+        public string Order => NewValue.Order.ToString().ToUniform_LFill(6, ' ');
         /// <summary>
         /// 合并结果
         /// </summary>
