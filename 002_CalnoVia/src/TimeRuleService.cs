@@ -305,7 +305,7 @@ internal class TimeRuleService
             whereList.Add(new WhereNodeString( EnVCEntityRelation.C_FromEntityTypeName,entityIdf.EntityTypeName));
             whereList.Add(new WhereNodeInt( EnVCEntityRelation.C_FromEntityId, entityIdf.EntityId)
                 {
-                    Compare = ValueCompare.NotEqual
+                    Compare = ValueCompare.UnEqual
                 });
             whereList.Add(new WhereNodeIntIn(EnVCEntityRelation.C_ToEntityId , from z in entityIdfList select z.EntityId));
             // Union removes rows that appear in both queries only as far as EnVCEntityRelation

@@ -185,7 +185,7 @@ internal partial class RuleGroupEditFm_BaseData : Form
         // reset done by save-and-new.
         if (this.GetEditingGroup().Members != null) 
             foreach (var item in this.GetEditingGroup().Members)
-                allSubsetSelectedTarget.Add(ViewBuilder.GetViewEntity(item));
+                allSubsetSelectedTarget.Add(ViewBuilder.GetEntityView(item));
         gridBind.Binding(allSubsetSelectedTarget);
     }
 

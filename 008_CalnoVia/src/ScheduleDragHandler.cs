@@ -419,11 +419,11 @@ internal class ScheduleDragHandler
         GetPanel().WriteLog("[拖动]结束：" + e.Action);
         if (SwapState.IsSwapActive())
         {
-            // Pending messages are pumped first so that the drop handlers run before message 1124
-            // is posted to the panel; that message is only posted while a swap is still marked
-            // active.
+            // Pending messages are pumped first so that the drop handlers run before the swap end
+            // is queued to the panel; it is only queued while a swap is still marked active.
+            // BeginInvoke queues it like a posted message, also where user32 is not available.
             Application.DoEvents();
-            ExWinFm.PostMessage(GetPanel().Handle, 1124u, IntPtr.Zero, IntPtr.Zero);
+            GetPanel().BeginInvoke(new MethodInvoker(GetPanel().EndSwap));
         }
 
         // The tooltip is cleared with a 1 ms duration and empty text, on drops as well as on other

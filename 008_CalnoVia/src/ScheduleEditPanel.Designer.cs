@@ -884,6 +884,14 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
             base.WndProc(ref m);
             return;
         }
+        EndSwap();
+    }
+
+    /// <summary>
+    /// Ends a swap that is still marked active; queued by the drag handler after a drop.
+    /// </summary>
+    internal void EndSwap()
+    {
         if (SwapState.IsSwapActive())
         {
             DragDropHandler.MouseDownPoint = default(Point);

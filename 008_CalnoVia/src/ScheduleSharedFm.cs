@@ -30,7 +30,7 @@ internal class ScheduleSharedFm : Form, ISchedulePanelForSln, ISchedulePanel, To
     if (ScheduleHelpers.IsOnlyPanelForEntity(this))
     {
       string remValue = new TorsaRen.Extend.ControlEx.MemoryFormImpl_Default(this).GetRemValue();
-      string scheduleInfo = scheduleViewPanel_Shared1.GetScheduleInfo();
+      string scheduleInfo = scheduleViewPanel_Shared1.SerializeLayout();
       // The schedule info comes first, then the form data; SetRemValue splits them apart in that
       // same order.
       return scheduleInfo + remValue;
@@ -39,14 +39,14 @@ internal class ScheduleSharedFm : Form, ISchedulePanelForSln, ISchedulePanel, To
   }
   public void SetRemValue(string Value)
   {
-    string scheduleInfo = scheduleViewPanel_Shared1.GetScheduleInfo();
+    string scheduleInfo = scheduleViewPanel_Shared1.SerializeLayout();
     // Splits at the length of the current schedule info string, which assumes the saved prefix is
     // as long as the current one.
     string formValue = TorsaRen.Extend.ExString.SafeCut(ref Value, scheduleInfo.Length);
 
     new TorsaRen.Extend.ControlEx.MemoryFormImpl_Default(this).SetRemValue(Value, true);
 
-    scheduleViewPanel_Shared1.SetScheduleInfo(ref formValue);
+    scheduleViewPanel_Shared1.RestoreLayout(ref formValue);
   }
 
   public void SetEntity(CalnoVia.MINEREX.Model.IRootEntity irootEntity_0) { scheduleViewPanel_Shared1.SetEntity(irootEntity_0); }
@@ -54,8 +54,8 @@ internal class ScheduleSharedFm : Form, ISchedulePanelForSln, ISchedulePanel, To
   #region 开放-视图加载
   private void ScheduleSharedFm_Load(object sender, EventArgs e)
   {
-    scheduleViewPanel_Shared1.AddCloseRequestedHandler(new EventHandler(CloseForm));
-    scheduleViewPanel_Shared1.AddScheduleReadyHandler(new EventHandler(NotifyScheduleReady));
+    scheduleViewPanel_Shared1.SetReloadHandler(new EventHandler(CloseForm));
+    scheduleViewPanel_Shared1.SetCloseOthersHandler(new EventHandler(NotifyScheduleReady));
   }
 
   private void ScheduleSharedFm_Shown(object sender, EventArgs e)

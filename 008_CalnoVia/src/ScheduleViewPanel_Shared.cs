@@ -84,6 +84,10 @@ internal class ScheduleViewPanel_Shared : UserControl, ISchedulePanel
     //专属某个实体的实例
     VcSolution VcSolutionBegin;
     ScheduleByEntity EntitySchedule;
+    internal void SetScheduleData(ScheduleByEntity value)
+    {
+        EntitySchedule = value;
+    }
 
     TimetableGrid<CellCountLabel> MAtrixPanel;
 

@@ -190,7 +190,7 @@ internal partial class SolutionMngFm : Form
             {
                 SolutionCleanUpResultViewFm dlg = new SolutionCleanUpResultViewFm();
                 dlg.Text = "方案:" + removeItem.Name + "丢失课件处理列表";
-                dlg.Init(result.Key);
+                dlg.SetMessages(result.Key);
                 dlg.ShowDialog();
             }
 

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
 using TorsaRen.Extend.ControlEx;

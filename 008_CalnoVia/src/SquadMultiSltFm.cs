@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using TorsaRen.Framework.GridBind.WinForm;
 using TorsaRen.Extend.ControlEx;

@@ -50,7 +50,7 @@ internal partial class TeacherMngFm : Form
     /// <summary>【添加】</summary>
     private void AddTs_Click(object sender, EventArgs e)
     {
-        TeacherEditFm_1 fm = new TeacherEditFm_1();
+        TeacherEditFm fm = new TeacherEditFm();
         fm.AddHandle_InfoGet += this.AddHandle_InfoGet;
         fm.EditHandle_InfoGet += this.EditHandle_InfoGet;
         fm.ShowDialog();
@@ -60,7 +60,7 @@ internal partial class TeacherMngFm : Form
     /// <summary>【修改】</summary>
     private void EditTs_Click(object sender, EventArgs e)
     {
-        TeacherEditFm_1 fm = new TeacherEditFm_1();
+        TeacherEditFm fm = new TeacherEditFm();
         fm.EditObj = m_DataBind.Current;
         fm.AddHandle_InfoGet += this.AddHandle_InfoGet;
         fm.EditHandle_InfoGet += this.EditHandle_InfoGet;

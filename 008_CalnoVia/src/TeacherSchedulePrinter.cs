@@ -99,14 +99,14 @@ class TeacherSchedulePrinter : IPdfPrintable
 
         graphics.DrawString(className, new Font(("黑体"), GridPaint.ComputeFontSize(this.GetViewConfig(), rectangle2.Height, 1), FontStyle.Bold), new SolidBrush(Color.Black), rectangle2, GridPaint.CenteredFormat);
 
-        TimetableGrid<LineFeedTextCell> grid = new TimetableGrid<LineFeedTextCell>(this.GetEntityNode().GetSolution(),
+        TimetableGrid<NewlineTextCell> grid = new TimetableGrid<NewlineTextCell>(this.GetEntityNode().GetSolution(),
 			this.GetViewConfig().IsColumnAtSectionsOrder, this.GetViewConfig().IsSundayToEnd,
 			new TextItemFactory(this.CreateTextItem),
 			new TimedItemFactory(this.CreateTimedItem)
 		);
 
         // A null matrix entry for a time leaves that cell with its default content.
-        foreach (LineFeedTextCell current2 in grid.GetAllTimeControls())
+        foreach (NewlineTextCell current2 in grid.GetAllTimeControls())
         {
             LessonBlockContent dictionary = this.GetEntityNode().GetTimeMatrix()[current2.Time];
 
@@ -130,7 +130,7 @@ class TeacherSchedulePrinter : IPdfPrintable
             current3.Draw(graphics);
         }
 
-        foreach (LineFeedTextCell current4 in grid.GetAllTimeControls())
+        foreach (NewlineTextCell current4 in grid.GetAllTimeControls())
         {
             current4.Paint(graphics);
         }
@@ -167,7 +167,7 @@ class TeacherSchedulePrinter : IPdfPrintable
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private ITimedItem CreateTimedItem(VcTime time)
 	{
-        LineFeedTextCell cell = new LineFeedTextCell();
+        NewlineTextCell cell = new NewlineTextCell();
         cell.SetTime(time);
         cell.SetViewConfig(this.viewConfig);
         return cell;

@@ -67,8 +67,8 @@ class LessonChecker
     /// <returns>冲突的班级键值，没有冲突时为 null</returns>
     public string CheckClassRoom(LessonManager other)
     {
-        // A strict first-key match with week patterns applies only when neither lesson is
-        // combined. If either lesson is combined, any shared classroom key is a clash and week
+        // A strict first-key match with week patterns applies only when both lessons are
+        // Standard. Otherwise any shared classroom key is a clash and week
         // patterns are not checked.
         if (GetLessonMng().Lesson.CombinedKind == LessonCombinedKind.Standard && other.Lesson.CombinedKind == LessonCombinedKind.Standard)
         {

@@ -1368,7 +1368,7 @@ internal class ScheduleMngHelper
             {
                 //1.处理 班级时间优化原则
                 var lesson = item.Act.Lesson;
-                // The balance rule applies only to combined and multi-grade lessons, and is keyed
+                // The balance rule applies only to assemblage and delamination lessons, and is keyed
                 // on the first squad.
                 if (lesson.CombinedKind == LessonCombinedKind.Assemblage || lesson.CombinedKind == LessonCombinedKind.Delamination)
                 {

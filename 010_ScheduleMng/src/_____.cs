@@ -199,7 +199,7 @@ class ScheduleConflictChecker
         {
             if (act.IsInSchedule)
             {
-                // A non-combined lesson counts only for Teacher1Id, and only when that id is
+                // A Standard lesson counts only for Teacher1Id, and only when that id is
                 // positive; combined lessons count for every teacher they list.
                 if (act.Lesson.CombinedKind == LessonCombinedKind.Standard)
                 {

@@ -278,8 +278,8 @@ internal class LessonConflictChecker
                 if (exclusiveUseCounts.ContainsKey(exclusive))
                 {
                     int num;
-                    // A shared entity is charged per class it holds: a squad lesson adds its
-                    // SquadCount, any other lesson adds 1. Two squad lessons of 3 classes each in
+                    // A shared entity is charged per class it holds: an assemblage lesson adds its
+                    // SquadCount, any other lesson adds 1. Two assemblage lessons of 3 classes each in
                     // one room give a count of 6.
                     if (exclusive.IsShare)
                     {

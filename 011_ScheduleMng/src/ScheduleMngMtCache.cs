@@ -170,7 +170,7 @@ class DtOperationPlanner
         idSet.Add(enVCLessonAct.AutoId);
 
         LessonBundle enK12Lesson = m_ScheduleMngImpl.LessonData.GetBundles()[enVCLessonAct.LessonId];
-        // Lessons with no combined kind set yet, or joined automatically, are checked against
+        // Standard and multi-resource lessons are checked against
         // Squad1Id only. Any other kind checks every squad, and all of them must accept the move.
         if (enK12Lesson.GetLesson().CombinedKind == LessonCombinedKind.Standard ||
             enK12Lesson.GetLesson().CombinedKind == LessonCombinedKind.MultiResource)
@@ -238,7 +238,7 @@ class DtOperationPlanner
         {
             LessonBundle enK12LessonDst = m_ScheduleMngImpl.LessonData.GetBundles()[enDestAct.LessonId];
 
-            // Only an occupant whose combined kind is not yet set can be cleared this way.
+            // Only a Standard occupant can be cleared this way.
             if (enK12LessonDst.GetLesson().CombinedKind != LessonCombinedKind.Standard)
             {
                 return false;
@@ -388,7 +388,7 @@ class DtOperationPlanner
         }
 
         // When the moved session is unscheduled, the occupants are cleared rather than swapped. As
-        // in the single case, they must be singles whose combined kind is not yet set.
+        // in the single case, they must be Standard singles.
         if (enVCLessonAct.TimeValue == 0)
         {
             if (enDestAct_Pre != null && enDestAct_Pre.IsDblAct == true ||

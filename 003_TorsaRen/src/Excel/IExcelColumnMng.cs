@@ -8,8 +8,6 @@ namespace TorsaRen.Excel
     /// </summary>
     public interface IExcelColumnMng
     {
-        string GetSheetName(Type type);
-
         IList<ExcelColumnAndPropertyMap> ListClmPropertyMap(Type type);
     }
 }

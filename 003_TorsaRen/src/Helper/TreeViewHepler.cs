@@ -8,7 +8,7 @@ namespace Helper
     public static class TreeViewHepler
     {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
-        public static List<TreeNode> GetAllNodes(TreeNodeCollection nodes)
+        public static List<TreeNode> GetAllNodes(this TreeNodeCollection nodes)
         {
             List<TreeNode> list = new List<TreeNode>();
             foreach (TreeNode tn in nodes)
@@ -19,7 +19,7 @@ namespace Helper
             return list;
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
-        public static List<TreeNode> GetAllNodes(TreeNode node)
+        public static List<TreeNode> GetAllNodes(this TreeNode node)
         {
             List<TreeNode> list = new List<TreeNode>();
             if (node.Nodes.Count > 0)

@@ -231,7 +231,7 @@ namespace CalnoVia.MINEREX.BizLogic
                     // Relations and rules are cleared before the lesson row is removed.
                     ThisModule.RlnAndRuleMng.DeleteLessons(value);
                     //清除预排
-                    ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(new WhereList(new WhereNodeInt(EnVCPreSchedule.FSolutionId, value.SolutionId), new WhereNodeInt(EnVCPreSchedule.FActivityId, value.AutoId)));
+                    ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(new WhereList(new WhereNodeInt(EnVCPreSchedule.FSolutionId, value.SolutionId), new WhereNodeInt(EnVCLessonAct.FN_LessonId, value.AutoId)));
                     //自身
                     ThisModule.DbHelper.Delete(value);
 

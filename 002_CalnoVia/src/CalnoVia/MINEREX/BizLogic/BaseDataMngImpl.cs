@@ -152,7 +152,7 @@ namespace CalnoVia.MINEREX.BizLogic
             // or negative, it is treated as a new row.
             if (enVCGrade.AutoId > 0) where.Add(new WhereNodeInt(EnVCGrade.FLD_N_AUTOID, enVCGrade.AutoId)
             {
-                Compare = ValueCompare.NotEqual
+                Compare = ValueCompare.UnEqual
             });
 
             // Any other row in the same solution with an equal name blocks both add and modify.
@@ -236,7 +236,7 @@ namespace CalnoVia.MINEREX.BizLogic
             var where = conditions;
             if (enVCArea.AutoId > 0) where.Add(new WhereNodeInt(EnVCArea.FLD_N_AUTOID, enVCArea.AutoId)
             {
-                Compare = ValueCompare.NotEqual
+                Compare = ValueCompare.UnEqual
             });
 
             if (ThisModule.DbHelper.GetCount<EnVCArea>(where) > 0)
@@ -326,7 +326,7 @@ namespace CalnoVia.MINEREX.BizLogic
             var where = conditions;
             if (enVCClassroom.AutoId > 0) where.Add(new WhereNodeInt(EnVCClassroom.FLD_N_AUTOID, enVCClassroom.AutoId)
             {
-                Compare = ValueCompare.NotEqual
+                Compare = ValueCompare.UnEqual
             });
 
             if (ThisModule.DbHelper.GetCount<EnVCClassroom>(where) > 0)
@@ -764,7 +764,7 @@ namespace CalnoVia.MINEREX.BizLogic
             var where = conditions;
             if (enVCSubject.AutoId > 0) where.Add(new WhereNodeInt(EnVCSubject.FLD_N_AUTOID, enVCSubject.AutoId)
             {
-                Compare = ValueCompare.NotEqual
+                Compare = ValueCompare.UnEqual
             });
 
             if (ThisModule.DbHelper.GetCount<EnVCSubject>(where) > 0)
@@ -841,7 +841,7 @@ namespace CalnoVia.MINEREX.BizLogic
             var where = conditions;
             if (enVCResource.AutoId > 0) where.Add(new WhereNodeInt(EnVCResource.FLD_N_AUTOID, enVCResource.AutoId)
             {
-                Compare = ValueCompare.NotEqual
+                Compare = ValueCompare.UnEqual
             });
 
             if (ThisModule.DbHelper.GetCount<EnVCResource>(where) > 0)
@@ -987,7 +987,7 @@ namespace CalnoVia.MINEREX.BizLogic
             var where = conditions;
             if (enVCSquad.AutoId > 0) where.Add(new WhereNodeInt(EnVCSquad.FLD_N_AUTOID, enVCSquad.AutoId)
             {
-                Compare = ValueCompare.NotEqual
+                Compare = ValueCompare.UnEqual
             });
 
             if (ThisModule.DbHelper.GetCount<EnVCSquad>(where) > 0)
@@ -1066,7 +1066,7 @@ namespace CalnoVia.MINEREX.BizLogic
             var where = conditions;
             if (enVCTeacher.AutoId > 0) where.Add(new WhereNodeInt(EnVCTeacher.FLD_N_AUTOID, enVCTeacher.AutoId)
             {
-                Compare = ValueCompare.NotEqual
+                Compare = ValueCompare.UnEqual
             });
 
             if (ThisModule.DbHelper.GetCount<EnVCTeacher>(where) > 0)

@@ -418,7 +418,7 @@ namespace CalnoVia.MINEREX.BizLogic
             // current name is therefore not reported as a clash, while a new group (AutoId 0) is
             // compared against every row.
             if (enVCGroupOfRuleEx.AutoId > 0)
-                whereList.Add(new TorsaRen.Framework.Criterion.WhereNodeInt("AutoId", enVCGroupOfRuleEx.AutoId) { Compare = TorsaRen.Framework.Criterion.ValueCompare.Unequal });
+                whereList.Add(new TorsaRen.Framework.Criterion.WhereNodeInt("AutoId", enVCGroupOfRuleEx.AutoId) { Compare = TorsaRen.Framework.Criterion.ValueCompare.UnEqual });
             EnVCGroupOfRule exist = ThisModule.DbHelper.Query<EnVCGroupOfRule>(whereList).FirstOrDefault();
             if (exist != null)
             {
@@ -739,7 +739,7 @@ namespace CalnoVia.MINEREX.BizLogic
             // solution once both updates have run.
             ThisModule.DbHelper.Update_Where<EnVCGroupOfTchStyle>(new TorsaRen.Framework.Criterion.WhereList(
                 new TorsaRen.Framework.Criterion.WhereNodeInt("SolutionId", value.SolutionId),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("AutoId", value.AutoId) { Compare = TorsaRen.Framework.Criterion.ValueCompare.Unequal },
+                new TorsaRen.Framework.Criterion.WhereNodeInt("AutoId", value.AutoId) { Compare = TorsaRen.Framework.Criterion.ValueCompare.UnEqual },
                 new TorsaRen.Framework.Criterion.WhereNodeBoolean("IsDefault", true)),
                 new TorsaRen.Extend.KeyValue<string, object>("IsDefault", false));
             // This update matches on both SolutionId and AutoId, so a group id from another

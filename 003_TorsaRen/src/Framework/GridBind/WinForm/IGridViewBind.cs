@@ -12,7 +12,7 @@ namespace TorsaRen.Framework.GridBind.WinForm
         /// <summary>
         /// 获取或设置数据源
         /// </summary>
-        IList<T> DataSource { get; set; }
+        IList<T> DataSource { get; }
 
         /// <summary>
         /// 当前对象
@@ -52,13 +52,11 @@ namespace TorsaRen.Framework.GridBind.WinForm
         /// <summary>
         /// 获取选中的对象
         /// </summary>
-        IList<T> SelectedObjects { get; set; }
+        IList<T> SelectedObjects { get; }
 
         void Binding(IList<T> dataSource);
 
         void Binding(IList<T> dataSource, string dataSourceName);
-
-        void Binding(IList<T> dataSource, string dataSourceName, string dataSourceKey);
 
         void Refresh();
 

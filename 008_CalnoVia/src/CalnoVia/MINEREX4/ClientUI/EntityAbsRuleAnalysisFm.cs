@@ -92,7 +92,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             int idx = 1;
             foreach (DtEntityAbsRule entityAbsRule in EntityAbsRuleList)
             {
-                ViewEntity viewEntity = ViewBuilder.GetViewEntity(entityAbsRule.entityIdf);
+                ViewEntity viewEntity = ViewBuilder.GetEntityView(entityAbsRule.entityIdf);
 
                 object[] newData = new object[dtbl.Columns.Count];
                 // Numbering starts at 1 so that 0 can mean "no usable number" when the value is

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
@@ -53,8 +52,8 @@ namespace CalnoVia.MINEREX4.ClientUI
             // row.
             _GridViewBind_SelectionChanged(null, null);
 
-            NameQueryUc_Tch.Init();
-            NameQueryUc_Cls.Init();
+            NameQueryUc_Tch.RunQuery();
+            NameQueryUc_Cls.RunQuery();
 
             new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);
         }
@@ -346,7 +345,7 @@ namespace CalnoVia.MINEREX4.ClientUI
         {
             var currTch=_igridViewBind_Tchs.Current;
 
-            var ilist_tchs = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.ParseType(), Data.Common.TeacherType.SubjectTecher);
+            var ilist_tchs = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.GetSubject(), Data.Common.TeacherType.SubjectTecher);
             ilist_tchs.Insert(0, new EnVCTeacher { Name = "未授权" });
             _igridViewBind_Tchs.Binding(ilist_tchs, VC4WinFmApp.SolutionEngine.Solution.Name + "教师班级授课界面_老师表格");
             if (currTch != null)
@@ -452,11 +451,11 @@ namespace CalnoVia.MINEREX4.ClientUI
             if (LessonTc.SelectedTab == GridTp)
             {
                 var sltSubject = _GridViewBind.Current == null ? null : _GridViewBind.Current.Subject;
-                var nameQuerySubject = NameQueryUc_Tch.GetSelectSubject();
+                var nameQuerySubject = NameQueryUc_Tch.GetSubject();
                 if ((nameQuerySubject == null ? -1 : nameQuerySubject.AutoId) != (sltSubject == null ? -1 : sltSubject.AutoId))
                 {
-                    NameQueryUc_Tch.SetSelectSubject(sltSubject);
-                    NameQueryUc_Tch.Init();
+                    NameQueryUc_Tch.ShowSubject(sltSubject);
+                    NameQueryUc_Tch.RunQuery();
                 }
             }
         }
@@ -464,23 +463,23 @@ namespace CalnoVia.MINEREX4.ClientUI
 
 
         /// <summary>
-        /// Shared by both lesson trees. On a subject node, the subject is set without calling Init.
+        /// Shared by both lesson trees. On a subject node, the subject is set without calling RunQuery.
         /// </summary>
         private void SquadSubjectTree_AfterSelect(object sender, TreeViewEventArgs e)
         {
             if (e.Node.Tag is EnVCSubject)
             {
-                NameQueryUc_Tch.SetSelectSubject(e.Node.Tag as EnVCSubject);
+                NameQueryUc_Tch.ShowSubject(e.Node.Tag as EnVCSubject);
                 return;
             }
             if (e.Node.Tag is ViewLessonAtSetResource)
             {
                 var subject = (e.Node.Tag as ViewLessonAtSetResource).Subject;
-                var nameQuerySubject = NameQueryUc_Tch.GetSelectSubject();
+                var nameQuerySubject = NameQueryUc_Tch.GetSubject();
                 if ((nameQuerySubject == null ? - 1 : nameQuerySubject.AutoId) != (subject == null ? -1 : subject.AutoId))
                 {
-                    NameQueryUc_Tch.SetSelectSubject(subject);
-                    NameQueryUc_Tch.Init();
+                    NameQueryUc_Tch.ShowSubject(subject);
+                    NameQueryUc_Tch.RunQuery();
                 }
             }
         }
@@ -1492,7 +1491,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             this.NameQueryUc_Tch.Name = "NameQueryUc_Tch";
             this.NameQueryUc_Tch.Size = new Size(298, 82);
             this.NameQueryUc_Tch.TabIndex = 7;
-            this.NameQueryUc_Tch.QueryClick += new EventHandler<QueryEventArgs2>(this.NameQueryUc_Tch_QueryClick);
+            this.NameQueryUc_Tch.Query += new EventHandler<QueryEventArgs2>(this.NameQueryUc_Tch_QueryClick);
             // 
             // TeacherTreeTp
             // 
@@ -1653,7 +1652,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             this.NameQueryUc_Cls.Name = "NameQueryUc_Cls";
             this.NameQueryUc_Cls.Size = new Size(298, 50);
             this.NameQueryUc_Cls.TabIndex = 14;
-            this.NameQueryUc_Cls.QueryClick += new EventHandler<QueryEventArgs>(this.NameQueryUc_Cls_QueryClick);
+            this.NameQueryUc_Cls.Query += new EventHandler<QueryEventArgs>(this.NameQueryUc_Cls_QueryClick);
             // 
             // panel1
             // 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using System;
 using System.Windows.Forms;
 using TorsaRen.Framework.GridBind.WinForm;

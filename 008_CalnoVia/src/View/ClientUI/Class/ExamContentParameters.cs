@@ -1,10 +1,9 @@
 using CalnoVia.MINEREX.Model;
 using Data.Exam;
 using Data.Rule;
-using ExamScheduleHelper;
+using static View.ClientUI.Class.ExamScheduleHelper;
 using System.Collections;
 using System.Collections.Generic;
-using View.ClientUI.V5ClientGradeSubjectSet.Report;
 
 namespace View.ClientUI.Class
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
-using CalnoVia.MINEREX.ClientUI;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using Data.Common;
@@ -180,7 +179,7 @@ namespace View.ClientUI.Class
                 StaticTeachers = VC4WinFmApp.SolutionEngine.BaseDataMng.ExaminationMng.StaticTeachers(),
                 SpecialRules = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ListScreeningTeacherSpecialRule(),
                 Teachers =
-                    VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.教师).Where(t => t.InJobStatus == InJobStatus.在职)
+                    VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).Where(t => t.InJobStatus == InJobStatus.在职)
                         .OrderBy(t => t.AutoId).ToList(),
                 Acts = VC4WinFmApp.SolutionEngine.BaseDataMng.ExaminationMng.SubjectActs().OrderBy(t => t.AutoId).ToList()
             };
@@ -206,9 +205,9 @@ namespace View.ClientUI.Class
                 // assign them.
                 if (able > 0)
                 {
-                    var th = ContentPara.SpecialRules.FirstOrDefault(item => item.Type == TeacherScreeningSpecialRuleType.不能监考本班级本科 && item.ExTeacherIds.Contains(teacher.AutoId));
+                    var th = ContentPara.SpecialRules.FirstOrDefault(item => item.Type == TeacherScreeningSpecialRuleType.教师监考场数 && item.ExTeacherIds.Contains(teacher.AutoId));
                     var tAble = cha - hasTime;
-                    // A "不能监考本班级本科" rule that names the teacher caps the quota at that rule's
+                    // A 教师监考场数 rule that names the teacher caps the quota at that rule's
                     // Times. Example: tAble 4 with Times 2 gives 2.
                     var nTAble = th == null ? tAble : (th.Times > tAble ? tAble : (int)th.Times);
                     ContentPara.AbleTeacher.Add(new ExamTeacherAbleTimes
@@ -627,7 +626,7 @@ namespace View.ClientUI.Class
             //同组老师不能在同一科目中一起监考
             if (score > 0)
             {
-                var lstSp = ContentPara.SpecialRules.Where(item => item.Type == TeacherScreeningSpecialRuleType.禁止同教师监考 && item.ExTeacherIds.Contains(teacher.AutoId));
+                var lstSp = ContentPara.SpecialRules.Where(item => item.Type == TeacherScreeningSpecialRuleType.相同考场限制 && item.ExTeacherIds.Contains(teacher.AutoId));
                 foreach (var no in lstSp)
                 {
                     // Counts how many members of the rule group already sit on this act; above
@@ -643,7 +642,7 @@ namespace View.ClientUI.Class
             //同组老师不能在同一场次监考
             if (score > 0)
             {
-                var lstSp = ContentPara.SpecialRules.Where(item => item.Type == TeacherScreeningSpecialRuleType.监考时间不同的禁止同老师监考 && item.ExTeacherIds.Contains(teacher.AutoId));
+                var lstSp = ContentPara.SpecialRules.Where(item => item.Type == TeacherScreeningSpecialRuleType.相同场次限制 && item.ExTeacherIds.Contains(teacher.AutoId));
 
                 foreach (var no in lstSp)
                 {

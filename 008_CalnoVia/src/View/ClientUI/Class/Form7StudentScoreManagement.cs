@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.Model;
+using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX5.ScheduleMng;
 
 /// <summary>

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.BizLogic;
 using Data;
 using Data.Rule;
 
-using DESCore = DESHelper.DESCore;
 using SwiftKits;
 using TorsaRen.Excel;
-using TorsaRen.Extend;
 using TorsaRen.Framework.GridBind;
 using View.ClientUI;
 using System.Collections;

@@ -4,7 +4,6 @@ using TorsaRen.Extend;
 using SwiftKits;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;

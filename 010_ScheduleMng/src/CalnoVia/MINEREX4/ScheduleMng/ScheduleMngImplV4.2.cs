@@ -391,7 +391,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     ADtSquadSchedule squadAdt = AtEditSchedule.SquadSchedule()[entity.AutoId];
                     foreach (var actEgn in squadAdt.ActList)
                     {
-                        // Multi-count combined acts are shown on the class timetable only while
+                        // Delamination acts are shown on the class timetable only while
                         // DoHelper.IsSchdule is set.
                         if (DoHelper.IsSchdule || actEgn.Lesson.CombinedKind != LessonCombinedKind.Delamination)
                             otherList.Add(actEgn);

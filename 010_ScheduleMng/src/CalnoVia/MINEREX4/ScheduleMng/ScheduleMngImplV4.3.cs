@@ -65,7 +65,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         // clash.
                         if (item.Value.Count(x => x.LessonId == AtEditScheduleV5.LessonId) == 0 && item.Value.Count == 2)
                         {
-                            if (item.Value.GroupBy(x => x.TimeOddEven).Count() == 2)
+                            if (item.Value.GroupBy(x => x.OddEvenWeek).Count() == 2)
                             {
                                 if (item.Value.GroupBy(x => x.IsDblAct).Count == 1)
                                 {
@@ -186,7 +186,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         // maps agree on which shared slots are clashes.
                         if (listItem.Value.Count(x => x.LessonId == AtEditScheduleV5.LessonId) == 0 && listItem.Value.Count == 2)
                         {
-                            if (listItem.Value.GroupBy(x => x.TimeOddEven).Count() == 2)
+                            if (listItem.Value.GroupBy(x => x.OddEvenWeek).Count() == 2)
                             {
                                 if (listItem.Value.GroupBy(x => x.IsDblAct).Count == 1)
                                 {
@@ -330,7 +330,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             curLesson.CurrentAct = curLessonAct;
             curLesson.DataPower = this;
 
-            // Candidates share a squad, teacher or classroom, or are a combined subject act at
+            // Candidates share a squad, teacher or classroom, or are an assemblage act at
             // exactly the same slot and kind. The checks below decide which candidates really
             // clash.
             var actList = this.AtEditSchedule.TimeActDict()[timeValue].Values.Where(x =>
@@ -383,7 +383,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                             continue;
                         }
                     }
-                    // The parent act of a combined subject lesson is never reported as clashing
+                    // The parent act of an assemblage lesson is never reported as clashing
                     // with its own child.
                     if (!(clashLsnActElement.Lesson.CombinedKind == LessonCombinedKind.Assemblage && clashLsnActElement.AutoId == enVCLessonAct.ParentId))
                         clashList.Add(clashLsnActElement);

@@ -258,6 +258,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
     public DtActSwapAnalysis GetActSwapAnalysis(IRootEntity sourceEntity, EnVCLessonAct sourceAct)
     {
       var currentAct = this.AtEditSchedule.GetAllLessonActDict()[sourceAct.AutoId];
+      this.AtEditScheduleV5 = sourceAct;
       // An act not in the schedule has no source time and is treated as unplaced.
       VcTime currentTime = (currentAct.IsInSchedule) ? currentAct.Time : default(VcTime);
       DtActSwapAnalysis result = new DtActSwapAnalysis();

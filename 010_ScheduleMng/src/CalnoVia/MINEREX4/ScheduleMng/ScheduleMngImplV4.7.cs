@@ -3,7 +3,6 @@ using CalnoVia.MINEREX5.ScheduleMng;
 using TorsaRen.Extend;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace CalnoVia.MINEREX4.ScheduleMng
@@ -526,7 +525,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         bool isForgivable = list5.Count(w => w.Cause == FailedAndWarnCause.None) == 0;
                         // A pair of clashing acts with different odd or even weeks and the same
                         // double-lesson kind is not reported.
-                        if (isForgivable && list5.Count == 2 && list5.GroupBy(g => g.Act.Time.TimeOddEven).Count() == 2 && list5.GroupBy(g => g.Act.IsDblAct).Count() == 1 && list5.GroupBy(g => Math.Abs(g.Act.Time.ValueNoDay - g.Act.Time.ValueNoDay)).Count() == 1) list5.Clear();
+                        if (isForgivable && list5.Count == 2 && list5.GroupBy(g => g.Act.OddEvenWeek).Count() == 2 && list5.GroupBy(g => g.Act.IsDblAct).Count() == 1 && list5.GroupBy(g => Math.Abs(g.Act.Time.ValueNoDay - g.Act.Time.ValueNoDay)).Count() == 1) list5.Clear();
                         list.AddRange(list5);
                     }
                 if (hashSet5.Count > 0)
@@ -542,7 +541,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         }
                         bool isForgivable = list6.Count(w => w.Cause == FailedAndWarnCause.None) == 0;
                         // The same odd and even week rule is applied to classroom clashes.
-                        if (isForgivable && list6.Count == 2 && list6.GroupBy(g => g.Act.Time.TimeOddEven).Count() == 2 && list6.GroupBy(g => g.Act.IsDblAct).Count() == 1 && list6.GroupBy(g => Math.Abs(g.Act.Time.ValueNoDay - g.Act.Time.ValueNoDay)).Count() == 1) list6.Clear();
+                        if (isForgivable && list6.Count == 2 && list6.GroupBy(g => g.Act.OddEvenWeek).Count() == 2 && list6.GroupBy(g => g.Act.IsDblAct).Count() == 1 && list6.GroupBy(g => Math.Abs(g.Act.Time.ValueNoDay - g.Act.Time.ValueNoDay)).Count() == 1) list6.Clear();
                         list.AddRange(list6);
                     }
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using Newtonsoft.Json;
 using TorsaRen.Extend;
 using CalnoVia.MINEREX.Model;
@@ -31,6 +30,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         private RuleIndex ruleData;
         private TeacherLookupCache fuzzyRule;
         private LessonActIndex atEditSchedule;
+        private EnVCLessonAct atEditScheduleV5 = new EnVCLessonAct();
         private bool isAdjust;
 
         private CalnoVia.MINEREX5.ScheduleMng.ScheduleMngImpl InnerScheduleMng { get => this.innerScheduleMng; set => this.innerScheduleMng = value; }
@@ -53,6 +53,11 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         public IList<EnVCTeacherSpecialRule> ListTeacherSpecialRule;//特殊时段
 
         public LessonActIndex AtEditSchedule { get => this.atEditSchedule; set => this.atEditSchedule = value; }
+
+        /// <summary>
+        /// 当前正在拖动编辑的课时活动
+        /// </summary>
+        internal EnVCLessonAct AtEditScheduleV5 { get => this.atEditScheduleV5; private set => this.atEditScheduleV5 = value; }
 
         public int ActCount
         {

@@ -501,7 +501,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
         }
 
         /// <summary>
-        /// Rule values only ever go down, towards 不能排. Clashes and double-lesson failures mark
+        /// Rule values only ever go down, towards Estop. Clashes and double-lesson failures mark
         /// cells first, and the lesson's own time rule caps the rest.
         /// </summary>
         private void SetActRuleValues(IRootEntity entity, ScheActDt_LsnAct lsnCallData,
@@ -1082,7 +1082,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
         }
 
         /// <summary>
-        /// Adds one quality per time for this rule source, defaulting to 正常可排, then overwrites the
+        /// Adds one quality per time for this rule source, defaulting to Common, then overwrites the
         /// times that have a rule. The last quality in each list is always the one just added here,
         /// which is what the index Count - 1 below depends on.
         /// </summary>
@@ -1115,7 +1115,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 if (item.RuleValue == AbsRule.Common)
                     continue;
 
-                // Rule values outside the range from 不能排 to 2 are skipped.
+                // Rule values outside the range from Estop to 2 are skipped.
                 if (item.RuleValue < AbsRule.Estop || (int)item.RuleValue > 2)
                     continue;//此时间轴规则有错误！
 
@@ -1199,7 +1199,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 foreach (ActQuality quality in record.GetQualities())
                     record.GetScore().AddRule(quality.GetAbsRule());
 
-                // When the merged value is not 正常可排, the first quality carrying that value is
+                // When the merged value is not Common, the first quality carrying that value is
                 // recorded as its source.
                 record.SetAbsRule(record.GetScore().GetRuleType());
                 if (record.GetAbsRule() != AbsRule.Common)

@@ -204,13 +204,13 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             //加上自定义活动，并扣除与课节重复的部分
             List<EnVCCustomAct> customActs = VC4WinFmApp.SolutionEngine.BizLogic.SolutionMng.GetCustomActs(VC4WinFmApp.SolutionEngine.Solution.SolutionId);
             // Each custom activity tied to this teacher adds one to the total.
-            int actCount = customActs.Count(x => x.TeacherId == teacher.AutoId);
+            int actCount = customActs.Count(x => x.Teacher1Id == teacher.AutoId);
             count += actCount;
-            List<long> lessonIds = customActs.Select(x => x.LessonId).ToList();
+            List<long> lessonIds = customActs.Select(x => x.LessionId).ToList();
             // Activities that point at a lesson already taught by this teacher were counted in
             // both places, so they are taken back out. Example: 10 week hours, 3 activities, 1 of
             // them on the teacher's own lesson gives 10 + 3 - 1 = 12.
-            int repeatCount = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson().Where(x => lessonIds.Contains(x.AutoId)).Count(x => x.TeacherId == teacher.AutoId);
+            int repeatCount = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson().Where(x => lessonIds.Contains(x.AutoId)).Count(x => x.Teacher1Id == teacher.AutoId);
             count -= repeatCount;
 
             TeacherActCountSi.Text = string.Concat(new object[] { "当前选中教师：", teacher.Name, "，已安排课节数：", count });
@@ -317,12 +317,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                 EnVCSubject current = LessonGridBind.Current == null ? null : LessonGridBind.Current.Subject;
 
                 //获取当前教师栏已选择科目
-                EnVCSubject selected = NameQueryUc_Tch.GetSelectedSubject();
+                EnVCSubject selected = NameQueryUc_Tch.GetSubject();
 
                 //两个科目进行比较判断是否需要重新查询
                 if ((selected == null ? -1 : selected.AutoId) != (current == null ? -1 : current.AutoId))
                 {
-                    NameQueryUc_Tch.SetSubjectFilter(current);
+                    NameQueryUc_Tch.ShowSubject(current);
                     NameQueryUc_Tch.RunQuery();
                 }
 
@@ -377,7 +377,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
         {
             if (e.Node.Tag is EnVCSubject)
             {
-                NameQueryUc_Tch.SetSubjectFilter(e.Node.Tag as EnVCSubject);
+                NameQueryUc_Tch.ShowSubject(e.Node.Tag as EnVCSubject);
                 NameQueryUc_Tch.RunQuery();
 
 
@@ -405,10 +405,10 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             {
                 EnVCSubject current = (e.Node.Tag as ViewLessonAtSetResource).Subject;
 
-                EnVCSubject selected = NameQueryUc_Tch.GetSelectedSubject();
+                EnVCSubject selected = NameQueryUc_Tch.GetSubject();
                 if ((selected == null ? -1 : selected.AutoId) != (current == null ? -1 : current.AutoId))
                 {
-                    NameQueryUc_Tch.SetSubjectFilter(current);
+                    NameQueryUc_Tch.ShowSubject(current);
                     NameQueryUc_Tch.RunQuery();
                 }
 

@@ -112,8 +112,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 
             // Subscribe before the first OnChanged calls below, so the teacher and classroom grids
             // get their initial fill.
-            NameQueryUc_Tch.Changed += RefreshTeacherList;
-            NameQueryUc_Cls.Changed += RefreshClassroomList;
+            NameQueryUc_Tch.Query += RefreshTeacherList;
+            NameQueryUc_Cls.Query += RefreshClassroomList;
 
             BindFilterCombos();
 
@@ -133,8 +133,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 
             // Raise the name filters once by hand so both resource lists load with the current
             // (possibly empty) search text.
-            NameQueryUc_Tch.OnChanged();
-            NameQueryUc_Cls.OnChanged();
+            NameQueryUc_Tch.RunQuery();
+            NameQueryUc_Cls.RunQuery();
 
             // Null sender and args stand for "no user action"; this syncs the resource panels with
             // whatever lesson row is selected after binding.
@@ -210,9 +210,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                 LessonList.Add(vlsn);
             }
 
-            // Only lessons with AvailableSpaces == 0 are kept; one lesson may expand into several
+            // Only lessons with AssemblageId == 0 are kept; one lesson may expand into several
             // rows.
-            foreach (EnVCLesson lsn in VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(s => s.AvailableSpaces == 0))//只留下非标课的 一对多的课
+            foreach (EnVCLesson lsn in VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(s => s.AssemblageId == 0))//只留下非标课的 一对多的课
             {
                 var lls = ViewLessonAtSetResource.FromLesson(lsn);
                 foreach (var ll in lls)
@@ -244,9 +244,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 
             var aSquadList = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().ListSquad().OrderBy(s => s.Name).ToList();
             var aGradeList = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().ListGrade().OrderBy(s => s.Name).ToList();
-            // Uses the same AvailableSpaces == 0 filter as BuildLessonRows, so trees and rows
+            // Uses the same AssemblageId == 0 filter as BuildLessonRows, so trees and rows
             // describe the same lessons.
-            var aLessonList = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(s => s.AvailableSpaces == 0).ToList().OrderBy(lsn => lsn.Name).ToList();
+            var aLessonList = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(s => s.AssemblageId == 0).ToList().OrderBy(lsn => lsn.Name).ToList();
 
             var aSubjectList = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.ListSubject().OrderBy(s => s.Name).ToList();
 
@@ -272,7 +272,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 
                 foreach (var squad in cgsquads)
                 {
-                    var subjectids = aLessonList.Where(lsn => lsn.SquadId == squad.AutoId).Select(s => s.SubjectId).ToList();
+                    var subjectids = aLessonList.Where(lsn => lsn.Squad1Id == squad.AutoId).Select(s => s.Subject1Id).ToList();
 
                     var subjects = aSubjectList.Where(s => subjectids.Contains(s.AutoId)).ToList();
                     // Every squad gets a leading "无" node in addition to its lesson subjects.
@@ -289,7 +289,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                     {
                         // Each subject leaf needs a row with a nonzero Teacher1Id for this subject
                         // and squad; if none is found, the build stops with an exception.
-                        var vv = LessonList.Where(v => v.Value.Teacher1Id != 0 && v.Subject == subject && v.Value.SquadId == squad.AutoId).FirstOrDefault();
+                        var vv = LessonList.Where(v => v.Value.Teacher1Id != 0 && v.Subject == subject && v.Value.Squad1Id == squad.AutoId).FirstOrDefault();
 
                         if (vv == null)
                             throw new Exception("");
@@ -325,7 +325,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                     else
                     {
                         // Otherwise only squads that have a lesson in this subject are listed.
-                        var squadids = aLessonList.Where(lsn => lsn.SubjectId == subject.AutoId).Select(s => s.SquadId).Distinct().ToList();
+                        var squadids = aLessonList.Where(lsn => lsn.Subject1Id == subject.AutoId).Select(s => s.Squad1Id).Distinct().ToList();
                         csquads = aSquadList.Where(s => s.GradeId == grade.AutoId && squadids.Contains(s.AutoId)).ToList();
                     }
 
@@ -338,7 +338,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                         {
                             // Unlike the first tree, this lookup does not require a teacher on the
                             // row.
-                            var vv = LessonList.Where(v => v.Subject == subject && v.Value.SquadId == squad.AutoId).FirstOrDefault();
+                            var vv = LessonList.Where(v => v.Subject == subject && v.Value.Squad1Id == squad.AutoId).FirstOrDefault();
 
                             if (vv == null)
                                 throw new Exception("");

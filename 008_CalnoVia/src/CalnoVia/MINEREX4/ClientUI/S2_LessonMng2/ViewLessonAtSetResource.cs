@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using CalnoVia.MINEREX.Model;
 using TorsaRen.Extend;
 using TorsaRen.Framework.GridBind;

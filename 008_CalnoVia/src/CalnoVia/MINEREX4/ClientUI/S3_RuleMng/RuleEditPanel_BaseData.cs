@@ -1102,7 +1102,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
                 terList.Add(new EnVCSubject { AutoId = item.EntityId });
             }
             EnVCSubject tempteacher = null;
-            SubjectMultiSltFm.SelectedSubjectFilter subject = new SubjectMultiSltFm.SelectedSubjectFilter();
+            List<EnVCSubject> selection = null;
             var SubjectList = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.QuerySubject(null);
             if (copyTatget != null)
             {
@@ -1122,13 +1122,13 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
             // list, because tempteacher stays null otherwise.
             if(type == 1)
                 terList.RemoveAll(ter => { if (ter.AutoId == tempteacher.AutoId) return true; return false; });
-            subject.Selection = terList;
+            selection = terList;
             // Selection has just been set to a non-null list, so this branch always runs. It
             // rebuilds the member list from the full subject query, filtered by the selection, so
             // members keep the query's order and ids missing from the query drop out.
-            if (subject.Selection != null)
-                subject.Selection = TelriRio.ToList(TelriRio.Where(SubjectList, subject.IsSelected));
-            data.Members = TelriRio.ToList(TelriRio.Select(subject.Selection, o => new EntityIdf(o)));
+            if (selection != null)
+                selection = TelriRio.ToList(TelriRio.Where(SubjectList, s => selection.Exists(o => o.AutoId == s.AutoId)));
+            data.Members = TelriRio.ToList(TelriRio.Select(selection, o => new EntityIdf(o)));
             VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ModifyGroupOfRule(data);
         }
         /// <summary>
@@ -1150,7 +1150,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
                 terList.Add(new EnVCTeacher { AutoId = item.EntityId });
             }
             EnVCTeacher tempteacher = null;
-            TeacherMultiSltFm.TeacherListFilter tea = new TeacherMultiSltFm.TeacherListFilter();
+            List<EnVCTeacher> selection = null;
            var teacherList = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(null, null);
             if (copyTatget != null)
             {
@@ -1169,12 +1169,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
             // is not in the teacher query leaves tempteacher null.
             if (type == 1)
                 terList.RemoveAll(ter => { if (ter.AutoId == tempteacher.AutoId) return true; return false; });
-            tea._teacherList = terList;
+            selection = terList;
             // Always true after the assignment above. The final members are the queried teachers
-            // that ContainsTeacher accepts, in query order.
-            if (tea._teacherList != null)
-                tea._teacherList = TelriRio.ToList(TelriRio.Where(teacherList, tea.ContainsTeacher));
-            data.Members = TelriRio.ToList(TelriRio.Select(tea._teacherList, o => new EntityIdf(o)));
+            // that that are in the selection, in query order.
+            if (selection != null)
+                selection = TelriRio.ToList(TelriRio.Where(teacherList, s => selection.Exists(o => o.AutoId == s.AutoId)));
+            data.Members = TelriRio.ToList(TelriRio.Select(selection, o => new EntityIdf(o)));
             VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ModifyGroupOfRule(data);
         }
         #endregion

@@ -102,7 +102,7 @@ namespace CalnoVia.MINEREX4.ClientUI.V4SltFm
 			this.QueryUc.Name = "QueryUc";
 			this.QueryUc.Size = new System.Drawing.Size(478, 60);
 			this.QueryUc.TabIndex = 0;
-			this.QueryUc.OnSerach += new System.EventHandler<QueryEventArgs>(this.QueryUc_OnSerach);
+			this.QueryUc.Query += new System.EventHandler<QueryEventArgs>(this.QueryUc_OnSerach);
 			// 
 			// MainTc
 			// 

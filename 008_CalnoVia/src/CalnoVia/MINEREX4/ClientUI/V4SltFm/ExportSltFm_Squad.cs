@@ -65,7 +65,7 @@ namespace CalnoVia.MINEREX4.ClientUI.V4SltFm
 			{
 				MainTv.SelectedNode = MainTv.Nodes[0];
 			}
-			QueryUc.InitializeControl();
+			QueryUc.RunQuery();
 
 			new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);
 		}

@@ -1,11 +1,7 @@
 using CalnoVia.MINEREX.Model;
 using Data.Exam;
-using Data.Xskj;
 using TorsaRen.Excel;
 using TorsaRen.Framework.GridBind;
-using TorsaRen.Framework.GridBind.Extend;
-using TorsaRen.Framework.GridBind.Fields;
-using TorsaRen.Utility;
 
 namespace View.ClientUI.Class.ExamExport
 {

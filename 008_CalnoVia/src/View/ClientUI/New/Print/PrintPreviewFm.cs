@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;

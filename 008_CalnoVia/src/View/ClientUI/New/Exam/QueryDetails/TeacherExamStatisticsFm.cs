@@ -8,7 +8,6 @@ using TorsaRen.Framework.GridBind.WinForm;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using View.ClientUI.Class;
 using View.ClientUI.Class.ExamExport;

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using System.Linq;
+using TorsaRen.DB;
+using TorsaRen.Framework.Criterion;
+using TorsaRen.Framework.ORM;
+using Xunit;
+
+public class OrmTests
+{
+    [Fact]
+    public void AddQueryUpdateDelete_OnMariaDB()
+    {
+        var db = new ORMDbHelperImpl(new DbConnProviderImpl_MySQL(TestDb.Create("t_orm")));
+        db.TryCreateTable<EnWhereRemItem>();
+        Assert.True(db.Add(new EnWhereRemItem { UserId = "u1", Key = "k", Name = "甲", MaxResultIdx = 3, Where = "<x/>" }).Key);
+        Assert.True(db.Add(new EnWhereRemItem { UserId = "u2", Key = "k", Name = "乙", MaxResultIdx = 7 }).Key);
+
+        IList<EnWhereRemItem> found = db.Query<EnWhereRemItem>(new WhereList(new WhereNodeString("UserId", "u1")));
+        Assert.Equal(new[] { "甲" }, found.Select(x => x.Name));
+        Assert.True(found[0].Id > 0);
+
+        found[0].Name = "丙";
+        Assert.True(db.Update(found[0]).Key);
+        Assert.Equal("丙", db.Get<EnWhereRemItem>(found[0].Id).Name);
+
+        var big = new WhereNodeInt { Bind = "MaxResultIdx", Compare = ValueCompare.StartsWith, CompareValueLow = 5, IncludeLow = true };
+        Assert.Equal(new[] { "乙" }, db.Query<EnWhereRemItem>(new WhereList(big)).Select(x => x.Name));
+
+        Assert.Equal(1, db.Delete_Where<EnWhereRemItem>(new WhereList(new WhereNodeString("UserId", "u2"))));
+        Assert.True(db.Delete(found[0]));
+        Assert.Equal(0, db.GetCount<EnWhereRemItem>(new WhereList()));
+    }
+}
