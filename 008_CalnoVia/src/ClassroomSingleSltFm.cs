@@ -115,8 +115,8 @@ internal class ClassroomSingleSltFm : Form
         // and the grid or tree ends up with no selection.
         if (this.GetInitialClassroom() != null)
         {
-            this.classroomGridBind.Current = TelriRio.FirstOrDefault<EnVCClassroom>(this.classroomGridBind.DataSource, new PKFunc<EnVCClassroom, bool>(this.IsSelectedClassroom));
-            this.MainTv.SelectedNode = TelriRio.FirstOrDefault<TreeNode>(this.EnumerateNodes(this.MainTv.Nodes), new PKFunc<TreeNode, bool>(this.IsSelectedClassroomNode));
+            this.classroomGridBind.Current = TelriRio2.FirstOrDefault<EnVCClassroom>(this.classroomGridBind.DataSource, new PKFunc<EnVCClassroom, bool>(this.IsSelectedClassroom));
+            this.MainTv.SelectedNode = TelriRio2.FirstOrDefault<TreeNode>(this.EnumerateNodes(this.MainTv.Nodes), new PKFunc<TreeNode, bool>(this.IsSelectedClassroomNode));
         }
         this.UpdateOkEnabled();
         new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);

@@ -119,7 +119,7 @@ internal class GradeEditFm : Form
         {
             // The grade may have been deleted since the dialog opened, so the old record is looked
             // up again by id rather than taken from the grade passed in.
-            EnVCGrade gradeOld = TelriRio.FirstOrDefault<EnVCGrade>(VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListGrade(),(EnVCGrade x) =>{ return x.AutoId == enVCGrade.AutoId; });
+            EnVCGrade gradeOld = TelriRio2.FirstOrDefault<EnVCGrade>(VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListGrade(),(EnVCGrade x) =>{ return x.AutoId == enVCGrade.AutoId; });
             bool flag3 = gradeOld == null;
             if (flag3)
             {
@@ -138,7 +138,7 @@ internal class GradeEditFm : Form
                 {
                     // gradeOld is read before renaming the classes because its Name is the prefix
                     // to strip; enVCGrade already holds the new name.
-                    IEnumerable<EnVCSquad> list = TelriRio.Where<EnVCSquad>(VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad(),(EnVCSquad x) =>{ return x.GradeId == gradeOld.AutoId; });
+                    IEnumerable<EnVCSquad> list = TelriRio2.Where<EnVCSquad>(VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad(),(EnVCSquad x) =>{ return x.GradeId == gradeOld.AutoId; });
 
                     foreach (EnVCSquad enVCSquad in list)
                     {

@@ -68,7 +68,7 @@ internal partial class GradeLessonAddSomeForm : Form
 
                 ViewGradeLessonAtAddSome viewGradeLessonAtAddSome = new ViewGradeLessonAtAddSome() { Grade = enVCGrade, Subject = enVCSubject };
                 // Only grade-subject pairs with no existing lesson setting are offered.
-                if (!TelriRio.Any(gradeLessons, l => l.GradeId == enVCGrade.AutoId && l.SubjectId == enVCSubject.AutoId))
+                if (!TelriRio2.Any(gradeLessons, l => l.GradeId == enVCGrade.AutoId && l.SubjectId == enVCSubject.AutoId))
                     vGradeLessonList.Add(viewGradeLessonAtAddSome);
             }
         }

@@ -415,7 +415,7 @@ class GradeLessonEditFm : Form
         this.textBox5.TabIndex = 91;
         this.textBox5.TabStop = false;
         this.textBox5.Text = "";
-        // GradeLessonEditForm
+        // GradeLessonEditFm
         this.AutoScaleDimensions = new SizeF(6F, 12F);
         this.AutoScaleMode = AutoScaleMode.Font;
         this.ClientSize = new Size(461, 344);

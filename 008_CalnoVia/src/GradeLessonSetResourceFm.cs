@@ -31,7 +31,7 @@ internal partial class GradeLessonSetResourceFm : System.Windows.Forms.Form
 			{
 				LessonCheckFilter = new PKFunc<ViewLessonAtSetResource, bool>(IsResourceModifiedFilter);
 			}
-			if (TelriRio.Any<ViewLessonAtSetResource>(this.LessonList, LessonCheckFilter))
+			if (TelriRio2.Any<ViewLessonAtSetResource>(this.LessonList, LessonCheckFilter))
 			{
 				// Only a plain user close of a cancelled dialog asks first; other close paths save
 				// without a prompt.

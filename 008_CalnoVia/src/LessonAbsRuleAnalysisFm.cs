@@ -90,7 +90,7 @@ internal class LessonAbsRuleAnalysisFm : Form
             .GetLessonAbsRules(treeSet));
         // Rules are sorted by analysis result before the rows are built, and the row number given
         // below depends on this final order.
-        this.SetRules(TelriRio.ToList(TelriRio.OrderBy(this.GetRules(),
+        this.SetRules(TelriRio2.ToList(TelriRio2.OrderBy(this.GetRules(),
             r => r.AnalysisResult)));
 
         DataTable data = new DataTable("分析课时规则");

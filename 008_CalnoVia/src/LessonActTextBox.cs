@@ -97,7 +97,7 @@ internal class LessonActTextBox : TextBox, ILessonCellHost, IEditCellHost
 		{
 			toolTipFieldFilter = IsToolTipField;
 		}
-		FieldInfo field = TelriRio.FirstOrDefault(fields, toolTipFieldFilter);
+		FieldInfo field = TelriRio2.FirstOrDefault(fields, toolTipFieldFilter);
 		ToolTip result = ((field != null) ? (field.GetValue(parentForm) as ToolTip) : null);
 		toolTip = result;
 		return toolTip;

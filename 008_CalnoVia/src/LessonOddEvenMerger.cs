@@ -159,7 +159,7 @@ internal static class LessonOddEvenMerger
 			}
 			context.mergeItem.Value = keyText.Key;
 			// If several stored lessons fit the slot, only the first one is used.
-			context.mergeItem.OldValue = TelriRio.FirstOrDefault(list2, context.IsSameSlot);
+			context.mergeItem.OldValue = TelriRio2.FirstOrDefault(list2, context.IsSameSlot);
 			if (context.mergeItem.OldValue == null)
 			{
 				// With no stored match, a count of 0 has nothing to delete, so it is an input

@@ -1762,7 +1762,7 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
             {
                 Entity as EnVCSquad
             };
-            SchedulePara.CleanType = CleanType.Squad;
+            SchedulePara.CleanType = CleanType.班级;
         }
         if (Entity.GetType() == typeof(EnVCTeacher))
         {
@@ -1770,7 +1770,7 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
             {
                 Entity as EnVCTeacher
             };
-            SchedulePara.CleanType = CleanType.Teacher;
+            SchedulePara.CleanType = CleanType.教师;
         }
         if (Entity.GetType() == typeof(EnVCClassroom))
         {
@@ -1778,7 +1778,7 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
             {
                 Entity as EnVCClassroom
             };
-            SchedulePara.CleanType = CleanType.Classroom;
+            SchedulePara.CleanType = CleanType.教学场所;
         }
         bool confirm2 = VC4WinFmApp.Confirm("【清空】将会删除数据源为排课的活动实例!!!" + VC4WinFmApp.ProgrameConfirmStr);
         if (confirm2)

@@ -96,16 +96,16 @@ class SolutionEditFm : Form
     {
         VcSolution solution = new VcSolution(enVCSolution);
         NameTb.Text = solution.Name;
-        IsSingleWeeksRbtn.Checked = solution.RecycleMode == TimeRecycleMode.ByWeek;
-        IsDoubleWeeksRbtn.Checked = solution.RecycleMode == TimeRecycleMode.ByDoubleWeek;
-        IsSDWeeksRbtn.Checked = solution.RecycleMode == TimeRecycleMode.ByWeekInTwoMonth;
+        IsSingleWeeksRbtn.Checked = solution.RecycleMode == TimeRecycleMode.SingleWeek;
+        IsDoubleWeeksRbtn.Checked = solution.RecycleMode == TimeRecycleMode.DoubleWeeks;
+        IsSDWeeksRbtn.Checked = solution.RecycleMode == TimeRecycleMode.OddAndEvenWeeks;
         // The day items must be rebuilt for the loaded cycle before SetItemChecked below.
         // Otherwise indexes 7 to 13 would not exist for a fortnightly scheme.
         IsSingleWeeksRbtn_CheckedChanged(null, null);
 
         // For a fortnightly scheme this reads 14 entries from ActiveDayArr, and for other cycles
         // it reads 7.
-        for (int count = 0; count < 7 || (count < 14 && solution.RecycleMode == TimeRecycleMode.ByDoubleWeek); count++)
+        for (int count = 0; count < 7 || (count < 14 && solution.RecycleMode == TimeRecycleMode.DoubleWeeks); count++)
             ActiveWeekCl.SetItemChecked(count, solution.ActiveDayArr[count]);
 
         LessonNumber0.Value = solution.SectionSizeArr[0];
@@ -147,14 +147,14 @@ class SolutionEditFm : Form
         // Items are cleared, so the count check below always passes. Checked days are kept by
         // index through the set above, so going from 14 to 7 days keeps only indexes 0 to 6.
         ActiveWeekCl.Items.Clear();
-        TimeRecycleMode recytleMode = IsSingleWeeksRbtn.Checked ? TimeRecycleMode.ByWeek :
-            (IsDoubleWeeksRbtn.Checked ? TimeRecycleMode.ByDoubleWeek : TimeRecycleMode.ByWeekInTwoMonth);
+        TimeRecycleMode recytleMode = IsSingleWeeksRbtn.Checked ? TimeRecycleMode.SingleWeek :
+            (IsDoubleWeeksRbtn.Checked ? TimeRecycleMode.DoubleWeeks : TimeRecycleMode.OddAndEvenWeeks);
         if (ActiveWeekCl.Items.Count == 0)
         {
-            for (int count = 0; count < 7 || (count < 14 && recytleMode == TimeRecycleMode.ByDoubleWeek); count++)
+            for (int count = 0; count < 7 || (count < 14 && recytleMode == TimeRecycleMode.DoubleWeeks); count++)
             {
                 ActiveWeekCl.Items.Add(VcTime.DayToText(count,
-                    recytleMode == TimeRecycleMode.ByWeekInTwoMonth ? TimeRecycleMode.ByWeek : recytleMode));
+                    recytleMode == TimeRecycleMode.OddAndEvenWeeks ? TimeRecycleMode.SingleWeek : recytleMode));
                 ActiveWeekCl.SetItemChecked(count, hash.Contains(count));
             }
         }
@@ -173,14 +173,14 @@ class SolutionEditFm : Form
         solution.SectionSizeArr[2] = (int)LessonNumber2.Value;
         solution.SectionSizeArr[3] = (int)LessonNumber3.Value;
         solution.SectionSizeArr[4] = (int)LessonNumber4.Value;
-        TimeRecycleMode recytleMode = IsSingleWeeksRbtn.Checked ? TimeRecycleMode.ByWeek :
-            (IsDoubleWeeksRbtn.Checked ? TimeRecycleMode.ByDoubleWeek : TimeRecycleMode.ByWeekInTwoMonth);
+        TimeRecycleMode recytleMode = IsSingleWeeksRbtn.Checked ? TimeRecycleMode.SingleWeek :
+            (IsDoubleWeeksRbtn.Checked ? TimeRecycleMode.DoubleWeeks : TimeRecycleMode.OddAndEvenWeeks);
         int count = 0;
         // The loop runs over 7 days, or 14 in the fortnightly cycle. This must match the item
         // count built in IsSingleWeeksRbtn_CheckedChanged, or GetItemChecked goes out of range.
-        for (; count < 7 || (count < 14 && recytleMode == TimeRecycleMode.ByDoubleWeek); count++)
+        for (; count < 7 || (count < 14 && recytleMode == TimeRecycleMode.DoubleWeeks); count++)
             solution.ActiveDayArr[count] = ActiveWeekCl.GetItemChecked(count);
-        if (recytleMode == TimeRecycleMode.ByWeekInTwoMonth)
+        if (recytleMode == TimeRecycleMode.OddAndEvenWeeks)
         {
             for (count = 0; count < 7; count++)
                 solution.ActiveDayArr[count + 7] = solution.ActiveDayArr[count];

@@ -81,11 +81,11 @@ class SolutionEditFmVC3 : Form
     {
         VcSolution solution = new VcSolution(enVCSolution);
         this.NameTb.Text = solution.Name;
-        solution.RecycleMode = TimeRecycleMode.SevenDays;
+        solution.RecycleMode = TimeRecycleMode.SingleWeek;
         // The day list has to be rebuilt before the loop below calls SetItemChecked. On first load
         // it is empty, and checking an index that does not exist would throw.
         this.InitActiveWeekCl(null, null);
-        for (int ii = 0; ii < 7 || (ii < 14 && solution.RecycleMode == TimeRecycleMode.FourteenDays); ii++)
+        for (int ii = 0; ii < 7 || (ii < 14 && solution.RecycleMode == TimeRecycleMode.DoubleWeeks); ii++)
             this.ActiveWeekCl.SetItemChecked(ii, solution.ActiveDayArr[ii]);
         // ActiveDays maps to index ActiveDays - 1, because the list starts at "1". For example, 5
         // days selects index 4.
@@ -136,11 +136,11 @@ class SolutionEditFmVC3 : Form
 
         // The mode is fixed to SevenDays here, so only seven entries are ever added. The
         // FourteenDays and SwitchingWeeks branches are never taken in this dialog.
-        TimeRecycleMode recycleMode = TimeRecycleMode.SevenDays;
+        TimeRecycleMode recycleMode = TimeRecycleMode.SingleWeek;
         if (this.ActiveWeekCl.Items.Count == 0)
-            for (int ii = 0; ii < 7 || (ii < 14 && recycleMode == TimeRecycleMode.FourteenDays); ii++)
+            for (int ii = 0; ii < 7 || (ii < 14 && recycleMode == TimeRecycleMode.DoubleWeeks); ii++)
             {
-                this.ActiveWeekCl.Items.Add(VcTime.DayToText(ii, recycleMode == TimeRecycleMode.SwitchingWeeks ? TimeRecycleMode.SevenDays : recycleMode));
+                this.ActiveWeekCl.Items.Add(VcTime.DayToText(ii, recycleMode == TimeRecycleMode.OddAndEvenWeeks ? TimeRecycleMode.SingleWeek : recycleMode));
                 this.ActiveWeekCl.SetItemChecked(ii, intHashSet.Contains(ii));
             }
     }
@@ -162,12 +162,12 @@ class SolutionEditFmVC3 : Form
         solution.ActiveDayCount = cbActityDays.SelectedIndex + 1;
         // The index equals the rest-day count, because the list runs from "0" to "7".
         solution.HolidayCount = cobHolidays.SelectedIndex;
-        TimeRecycleMode recycleMode = TimeRecycleMode.SevenDays;
+        TimeRecycleMode recycleMode = TimeRecycleMode.SingleWeek;
         int ii = 0;
         // The loop copies exactly seven check states, one per list item built in InitActiveWeekCl.
-        for (; ii < 7 || (ii < 14 && recycleMode == TimeRecycleMode.FourteenDays); ii++)
+        for (; ii < 7 || (ii < 14 && recycleMode == TimeRecycleMode.DoubleWeeks); ii++)
             solution.ActiveDayArr[ii] = this.ActiveWeekCl.GetItemChecked(ii);
-        if (recycleMode == TimeRecycleMode.SwitchingWeeks)
+        if (recycleMode == TimeRecycleMode.OddAndEvenWeeks)
             for (ii = 0; ii < 7; ii++)
                 solution.ActiveDayArr[ii + 7] = solution.ActiveDayArr[ii];
 

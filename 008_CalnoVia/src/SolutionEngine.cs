@@ -60,7 +60,7 @@ public class SolutionEngine : ISolutionEngine
 		}
 	}
 
-	internal SolutionCheckResult CreateDuplicateConflictResult()
+	internal SolutionCheckResult CheckSolution()
 	{
 		SolutionCheckResult result = new SolutionCheckResult();
 		// The conflict result always carries the id of the originally loaded solution.

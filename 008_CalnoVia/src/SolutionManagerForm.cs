@@ -49,7 +49,7 @@ internal partial class SolutionMngFm : Form
         if (VC4WinFmApp.SolutionEngine != null)
         {
             // Preselect the row of the solution that is already open, matched by AutoId.
-            var solution = TelriRio.FirstOrDefault(slist, (a) =>
+            var solution = TelriRio2.FirstOrDefault(slist, (a) =>
             {
                 return a.AutoId == VC4WinFmApp.SolutionEngine.Solution.AutoId;
             });

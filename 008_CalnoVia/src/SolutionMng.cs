@@ -126,27 +126,27 @@ internal class SolutionMng
         IList<EnVCSquad> list3 = VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad();
 
         Dictionary<EntityType, List<EnVCEntityWeight>> result = new Dictionary<EntityType, List<EnVCEntityWeight>>();
-        result[EntityType.Teacher] = TelriRio2.ToList<EnVCEntityWeight>(TelriRio2.Select<EnVCTeacher, EnVCEntityWeight>(list2, (item) =>
+        result[EntityType.教师] = TelriRio2.ToList<EnVCEntityWeight>(TelriRio2.Select<EnVCTeacher, EnVCEntityWeight>(list2, (item) =>
         {
-            EnVCEntityWeight weight = TelriRio2.FirstOrDefault<EnVCEntityWeight>(weights, (w) => { return w.EntityId == item.AutoId && w.EntityType == EntityType.Teacher; });
+            EnVCEntityWeight weight = TelriRio2.FirstOrDefault<EnVCEntityWeight>(weights, (w) => { return w.EntityId == item.AutoId && w.EntityType == EntityType.教师; });
             // The stored weight object itself gets Entity attached rather than a copy, so any
             // later change to it reaches the list returned by GetAllWeight.
             if (weight != null) weight.Entity = item;
-            else weight = new EnVCEntityWeight() { EntityId = item.AutoId, EntityType = EntityType.Teacher, Weight = 1.0, Entity = item };
+            else weight = new EnVCEntityWeight() { EntityId = item.AutoId, EntityType = EntityType.教师, Weight = 1.0, Entity = item };
             return weight;
         }));
-        result[EntityType.Subject] = TelriRio2.ToList<EnVCEntityWeight>(TelriRio2.Select<EnVCSubject, EnVCEntityWeight>(list, (item) =>
+        result[EntityType.学科] = TelriRio2.ToList<EnVCEntityWeight>(TelriRio2.Select<EnVCSubject, EnVCEntityWeight>(list, (item) =>
         {
-            EnVCEntityWeight weight = TelriRio2.FirstOrDefault<EnVCEntityWeight>(weights, (w) => { return w.EntityId == item.AutoId && w.EntityType == EntityType.Subject; });
+            EnVCEntityWeight weight = TelriRio2.FirstOrDefault<EnVCEntityWeight>(weights, (w) => { return w.EntityId == item.AutoId && w.EntityType == EntityType.学科; });
             if (weight != null) weight.Entity = item;
-            else weight = new EnVCEntityWeight() { EntityId = item.AutoId, EntityType = EntityType.Subject, Weight = 1.0, Entity = item };
+            else weight = new EnVCEntityWeight() { EntityId = item.AutoId, EntityType = EntityType.学科, Weight = 1.0, Entity = item };
             return weight;
         }));
-        result[EntityType.Squad] = TelriRio2.ToList<EnVCEntityWeight>(TelriRio2.Select<EnVCSquad, EnVCEntityWeight>(list3, (item) =>
+        result[EntityType.班级] = TelriRio2.ToList<EnVCEntityWeight>(TelriRio2.Select<EnVCSquad, EnVCEntityWeight>(list3, (item) =>
         {
-            EnVCEntityWeight weight = TelriRio2.FirstOrDefault<EnVCEntityWeight>(weights, (w) => { return w.EntityId == item.AutoId && w.EntityType == EntityType.Squad; });
+            EnVCEntityWeight weight = TelriRio2.FirstOrDefault<EnVCEntityWeight>(weights, (w) => { return w.EntityId == item.AutoId && w.EntityType == EntityType.班级; });
             if (weight != null) weight.Entity = item;
-            else weight = new EnVCEntityWeight() { EntityId = item.AutoId, EntityType = EntityType.Squad, Weight = 1.0, Entity = item };
+            else weight = new EnVCEntityWeight() { EntityId = item.AutoId, EntityType = EntityType.班级, Weight = 1.0, Entity = item };
             return weight;
         }));
         return result;
@@ -310,7 +310,7 @@ internal class SolutionMng
     {
 		return VCClientAppCommon.BizLogic.SolutionMng.CloneSolution(solution, name, new DtScheduleTransient
 		{
-			ActList = TelriRio.ToList<EnVCLessonAct>(acts)
+			ActList = TelriRio2.ToList<EnVCLessonAct>(acts)
 		});
     }
 

@@ -115,8 +115,8 @@ internal class SquadSingleSltFm : Form
         // and the grid or tree ends up with no selection.
         if (this.GetSelectedSquad() != null)
         {
-            this.squadGridBind.Current = TelriRio.FirstOrDefault<EnVCSquad>(this.squadGridBind.DataSource, new PKFunc<EnVCSquad, bool>(this.IsSelectedSquad));
-            this.MainTv.SelectedNode = TelriRio.FirstOrDefault<TreeNode>(this.EnumerateNodes(this.MainTv.Nodes), new PKFunc<TreeNode, bool>(this.IsSelectedSquadNode));
+            this.squadGridBind.Current = TelriRio2.FirstOrDefault<EnVCSquad>(this.squadGridBind.DataSource, new PKFunc<EnVCSquad, bool>(this.IsSelectedSquad));
+            this.MainTv.SelectedNode = TelriRio2.FirstOrDefault<TreeNode>(this.EnumerateNodes(this.MainTv.Nodes), new PKFunc<TreeNode, bool>(this.IsSelectedSquadNode));
         }
         this.UpdateOkEnabled();
         new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);

@@ -987,7 +987,7 @@ class SquadWizardFm : System.Windows.Forms.Form
                     string text = kvp.Key + "第" + (i++) + "班";
                     // A candidate counts as a duplicate if it matches either the full name or the
                     // short name of any class, in any grade.
-                    var squad = TelriRio.FirstOrDefault<EnVCSquad>(TelriRio2.Where<EnVCSquad>(VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad(), item => item.Name == text || item.ShortName == text));
+                    var squad = TelriRio2.FirstOrDefault<EnVCSquad>(TelriRio2.Where<EnVCSquad>(VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad(), item => item.Name == text || item.ShortName == text));
                     if (squad == null)
                     {
                         var add = VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.AddSquad(

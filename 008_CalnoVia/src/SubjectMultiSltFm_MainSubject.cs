@@ -60,16 +60,16 @@ internal partial class SubjectMultiSltFm_MainSubject : System.Windows.Forms.Form
 		subjects.Insert(0, new CalnoVia.MINEREX.Model.EnVCSubject { AutoId = -1L, Name = StringTable.StringTable.GetString(2162) });
 		// Matching ignores case and accepts Name or ShortName. A name that fits several subjects
 		// ticks all of them.
-		IEnumerable<CalnoVia.MINEREX.Model.EnVCSubject> matchedSubjects = TorsaRen.Extend.TelriRio.Where<CalnoVia.MINEREX.Model.EnVCSubject>(subjects, subject =>
-			TorsaRen.Extend.TelriRio.Any<string>(selectedNames, name =>
+		IEnumerable<CalnoVia.MINEREX.Model.EnVCSubject> matchedSubjects = TorsaRen.Extend.TelriRio2.Where<CalnoVia.MINEREX.Model.EnVCSubject>(subjects, subject =>
+			TorsaRen.Extend.TelriRio2.Any<string>(selectedNames, name =>
 				TorsaRen.Extend.ExString.SafeToLower(subject.Name) == TorsaRen.Extend.ExString.SafeToLower(name)
 				|| TorsaRen.Extend.ExString.SafeToLower(subject.ShortName) == TorsaRen.Extend.ExString.SafeToLower(name)));
 		// Excluded by AutoId so the Union lists each subject once, with the matched ones on top.
-		IEnumerable<CalnoVia.MINEREX.Model.EnVCSubject> otherSubjects = TorsaRen.Extend.TelriRio.Where<CalnoVia.MINEREX.Model.EnVCSubject>(subjects, subject =>
+		IEnumerable<CalnoVia.MINEREX.Model.EnVCSubject> otherSubjects = TorsaRen.Extend.TelriRio2.Where<CalnoVia.MINEREX.Model.EnVCSubject>(subjects, subject =>
 			matchedSubjects == null
-			|| !TorsaRen.Extend.TelriRio.Any<CalnoVia.MINEREX.Model.EnVCSubject>(matchedSubjects, selected => selected.AutoId == subject.AutoId));
-		gridCheckBind.Binding(TorsaRen.Extend.TelriRio.ToList<CalnoVia.MINEREX.Model.EnVCSubject>(TorsaRen.Extend.TelriRio.Union<CalnoVia.MINEREX.Model.EnVCSubject>(matchedSubjects, otherSubjects)), CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.Name + StringTable.StringTable.GetString(28774));
-		gridCheckBind.SelectedObjects = TorsaRen.Extend.TelriRio.ToList<CalnoVia.MINEREX.Model.EnVCSubject>(matchedSubjects);
+			|| !TorsaRen.Extend.TelriRio2.Any<CalnoVia.MINEREX.Model.EnVCSubject>(matchedSubjects, selected => selected.AutoId == subject.AutoId));
+		gridCheckBind.Binding(TorsaRen.Extend.TelriRio2.ToList<CalnoVia.MINEREX.Model.EnVCSubject>(TorsaRen.Extend.TelriRio2.Union<CalnoVia.MINEREX.Model.EnVCSubject>(matchedSubjects, otherSubjects)), CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.Name + StringTable.StringTable.GetString(28774));
+		gridCheckBind.SelectedObjects = TorsaRen.Extend.TelriRio2.ToList<CalnoVia.MINEREX.Model.EnVCSubject>(matchedSubjects);
 	}
 
 	private void QueryUc_LoadingQueryName(object sender, QueryEventArgs e)
@@ -79,10 +79,10 @@ internal partial class SubjectMultiSltFm_MainSubject : System.Windows.Forms.Form
 		IList<CalnoVia.MINEREX.Model.EnVCSubject> selectedSubjects = gridCheckBind.SelectedObjects;
 		IList<CalnoVia.MINEREX.Model.EnVCSubject> subjects = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.QuerySubject(e.Name);
 		subjects.Insert(0, new CalnoVia.MINEREX.Model.EnVCSubject { AutoId = -1L, Name = StringTable.StringTable.GetString(2162) });
-		IEnumerable<CalnoVia.MINEREX.Model.EnVCSubject> unselectedSubjects = TorsaRen.Extend.TelriRio.Where<CalnoVia.MINEREX.Model.EnVCSubject>(subjects, subject =>
+		IEnumerable<CalnoVia.MINEREX.Model.EnVCSubject> unselectedSubjects = TorsaRen.Extend.TelriRio2.Where<CalnoVia.MINEREX.Model.EnVCSubject>(subjects, subject =>
 			selectedSubjects == null
-			|| !TorsaRen.Extend.TelriRio.Any<CalnoVia.MINEREX.Model.EnVCSubject>(selectedSubjects, selected => selected.AutoId == subject.AutoId));
-		List<CalnoVia.MINEREX.Model.EnVCSubject> allSubjects = TorsaRen.Extend.TelriRio.ToList<CalnoVia.MINEREX.Model.EnVCSubject>(TorsaRen.Extend.TelriRio.Union<CalnoVia.MINEREX.Model.EnVCSubject>(selectedSubjects, unselectedSubjects));
+			|| !TorsaRen.Extend.TelriRio2.Any<CalnoVia.MINEREX.Model.EnVCSubject>(selectedSubjects, selected => selected.AutoId == subject.AutoId));
+		List<CalnoVia.MINEREX.Model.EnVCSubject> allSubjects = TorsaRen.Extend.TelriRio2.ToList<CalnoVia.MINEREX.Model.EnVCSubject>(TorsaRen.Extend.TelriRio2.Union<CalnoVia.MINEREX.Model.EnVCSubject>(selectedSubjects, unselectedSubjects));
 		gridCheckBind.Binding(allSubjects, CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.Name + StringTable.StringTable.GetString(28774));
 		gridCheckBind.SelectedObjects = selectedSubjects;
 	}

@@ -174,12 +174,12 @@ internal class TeacherMultiSltFm : System.Windows.Forms.Form
 			// Narrows the passed selection to teachers present in the full list, matched by
 			// AutoId, so the selection holds the list's own instances and entries without a match
 			// are dropped.
-			_teacherList = TelriRio.ToList<EnVCTeacher>(TelriRio.Where<EnVCTeacher>(allTeachers, (EnVCTeacher teacher) => TelriRio.Any<EnVCTeacher>(_teacherList, (EnVCTeacher other) => other.AutoId == teacher.AutoId)));
+			_teacherList = TelriRio2.ToList<EnVCTeacher>(TelriRio2.Where<EnVCTeacher>(allTeachers, (EnVCTeacher teacher) => TelriRio2.Any<EnVCTeacher>(_teacherList, (EnVCTeacher other) => other.AutoId == teacher.AutoId)));
 		}
-		IEnumerable<EnVCTeacher> unselectedTeachers = TelriRio.Where<EnVCTeacher>(allTeachers, (EnVCTeacher teacher) => _teacherList == null || !TelriRio.Any<EnVCTeacher>(_teacherList, (EnVCTeacher other) => other.AutoId == teacher.AutoId));
+		IEnumerable<EnVCTeacher> unselectedTeachers = TelriRio2.Where<EnVCTeacher>(allTeachers, (EnVCTeacher teacher) => _teacherList == null || !TelriRio2.Any<EnVCTeacher>(_teacherList, (EnVCTeacher other) => other.AutoId == teacher.AutoId));
 		// Selected teachers go first and the rest follow, each teacher once, so checked rows lead
 		// the grid.
-		mainGridCheckBind.Binding(TelriRio.ToList<EnVCTeacher>(TelriRio.Union<EnVCTeacher>(_teacherList, unselectedTeachers)), CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.Name + "教师（未授权）");
+		mainGridCheckBind.Binding(TelriRio2.ToList<EnVCTeacher>(TelriRio2.Union<EnVCTeacher>(_teacherList, unselectedTeachers)), CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.Name + "教师（未授权）");
 		mainGridCheckBind.SelectedObjects = _teacherList;
 	}
 
@@ -188,11 +188,11 @@ internal class TeacherMultiSltFm : System.Windows.Forms.Form
 		// The current selection is read before rebinding, because Binding replaces the grid's rows
 		// and the checks would otherwise be lost.
 		IList<EnVCTeacher> currentSelection = mainGridCheckBind.SelectedObjects;
-		IList<EnVCTeacher> queriedTeachers = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.method_0(), teacherType);
+		IList<EnVCTeacher> queriedTeachers = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.GetSubject(), teacherType);
 		// Teachers already selected are left out here and added in front by the Union, so a new
 		// search never drops a checked teacher even when the search no longer matches them.
-		IEnumerable<EnVCTeacher> unselectedTeachers = TelriRio.Where<EnVCTeacher>(queriedTeachers, (EnVCTeacher teacher) => currentSelection == null || !TelriRio.Any<EnVCTeacher>(currentSelection, (EnVCTeacher other) => other.AutoId == teacher.AutoId));
-		mainGridCheckBind.Binding(TelriRio.ToList<EnVCTeacher>(TelriRio.Union<EnVCTeacher>(currentSelection, unselectedTeachers)), CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.Name + "教师（未授权）");
+		IEnumerable<EnVCTeacher> unselectedTeachers = TelriRio2.Where<EnVCTeacher>(queriedTeachers, (EnVCTeacher teacher) => currentSelection == null || !TelriRio2.Any<EnVCTeacher>(currentSelection, (EnVCTeacher other) => other.AutoId == teacher.AutoId));
+		mainGridCheckBind.Binding(TelriRio2.ToList<EnVCTeacher>(TelriRio2.Union<EnVCTeacher>(currentSelection, unselectedTeachers)), CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.Name + "教师（未授权）");
 		mainGridCheckBind.SelectedObjects = currentSelection;
 	}
 
@@ -231,7 +231,7 @@ internal class TeacherMultiSltFm : System.Windows.Forms.Form
 				};
 				// Tree checks are set while nodes are built, before AfterCheck can fire for them,
 				// so no cascade or parent roll-up runs for these initial checks.
-				if (GetSelectedTeachers() != null && TelriRio.Any<EnVCTeacher>(GetSelectedTeachers(), (EnVCTeacher other) => other.AutoId == teacher.AutoId))
+				if (GetSelectedTeachers() != null && TelriRio2.Any<EnVCTeacher>(GetSelectedTeachers(), (EnVCTeacher other) => other.AutoId == teacher.AutoId))
 				{
 					memberNode.Checked = true;
 				}
@@ -373,7 +373,7 @@ internal class TeacherMultiSltFm : System.Windows.Forms.Form
 			}
 			// Group nodes have no Tag and are skipped; a teacher under two groups appears once per
 			// checked node.
-			SetChosenTeachers(TelriRio.ToList<EnVCTeacher>(TelriRio.Select<TreeNode, EnVCTeacher>(source, filter, nodeTeacherSelector)));
+			SetChosenTeachers(TelriRio2.ToList<EnVCTeacher>(TelriRio2.Select<TreeNode, EnVCTeacher>(source, filter, nodeTeacherSelector)));
 		}
 		else
 		{

@@ -168,7 +168,7 @@ class TeacherSingleSltFm : Form
     private void QueryUc_OnSearch(object sender, QueryEventArgs2 e)
     {
         // Searches return only teachers of type BanJiMng, the same filter used to build the tree.
-        var slns = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.Number, TeacherType.BanJiMng);
+        var slns = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.GetSubject(), TeacherType.BanJiMng);
         slnEntities.Binding(slns, VC4WinFmApp.SolutionEngine.Solution.Name + "教师单选树");
         Button_Resize();
     }

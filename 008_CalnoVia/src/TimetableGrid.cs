@@ -249,7 +249,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
                 {
                     // Break times are matched by section*10 + period. For example, section 2,
                     // period 1 is 21.
-                    var pub_times = TelriRio2.Where<Data.EnVCPublicTime>(pub_time, item => item.TimeValue == k * 10 + l && item.LocationType == Data.LocationTypeEnum.BeforeSection);
+                    var pub_times = TelriRio2.Where<Data.EnVCPublicTime>(pub_time, item => item.TimeValue == k * 10 + l && item.LocationType == Data.LocationTypeEnum.之前);
                     if (TelriRio2.Count<Data.EnVCPublicTime>(pub_times) > 0)
                     {
                         // Before-section breaks fill slots from 0 up, ahead of period 1's header
@@ -316,7 +316,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
                 // Assigned in build order, so periods are numbered left to right across sections.
                 section.ClassIndex = classIndex++;
 
-                var pub_times1 = TelriRio2.Where<Data.EnVCPublicTime>(pub_time, item => item.TimeValue == k * 10 + l && item.LocationType == Data.LocationTypeEnum.AfterSection);
+                var pub_times1 = TelriRio2.Where<Data.EnVCPublicTime>(pub_time, item => item.TimeValue == k * 10 + l && item.LocationType == Data.LocationTypeEnum.之后);
                 if (TelriRio2.Count<Data.EnVCPublicTime>(pub_times1) > 0)
                 {
                     int index = 0;
@@ -488,7 +488,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
                 // Finds the period header through the slot formula from BuildCells. Its ClassIndex
                 // and WhiteSpaceCount give the column and the break space to its left.
                 GridCell section = this.cellGrid[(int)vt.Section, vt.SectionsOrder * 3 - 1];
-                var item = TelriRio.First<GridCell>(this.columnCells, cc => cc != null && cc.SolutionDay() == vt.Day);
+                var item = TelriRio2.First<GridCell>(this.columnCells, cc => cc != null && cc.SolutionDay() == vt.Day);
                 int left = AllBouding.Left + ColumnWidth * section.ClassIndex + ColumnHeight + CellHeight * section.WhiteSpaceCount;
                 int top = AllBouding.Top + RowHeight * CellHeightCount * item.DayIndex();
                 int width = ColumnWidth;
@@ -502,7 +502,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
         {
             // In double-week mode, days before index 7 are shifted by 2 pixels, and all cells are
             // narrowed by 2 pixels. This leaves a visible seam between the two weeks.
-            bool doubleWeek = solution.RecycleMode == TimeRecycleMode.DoubleWeek;
+            bool doubleWeek = solution.RecycleMode == TimeRecycleMode.DoubleWeeks;
             for (int i = 0; i < this.columnCells.Length; i++)
             {
                 GridCell day = this.columnCells[i];
@@ -549,7 +549,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
                 if (ConfigItem != null && ConfigItem.Resource == ViewPropertyKind.Hide && (vt.Section == TimeDaysSection.Start || vt.Section == TimeDaysSection.End))
                     continue;
 
-                var item = TelriRio.First<GridCell>(this.columnCells, cc => cc != null && cc.SolutionDay() == vt.Day);
+                var item = TelriRio2.First<GridCell>(this.columnCells, cc => cc != null && cc.SolutionDay() == vt.Day);
                 GridCell section = this.cellGrid[(int)vt.Section, vt.SectionsOrder * 3 - 1];
                 int left = AllBouding.Left + ColumnWidth * item.DayIndex() + (doubleWeek && item.SolutionDay() < 7 ? 2 : 0) - ColumnWidth + ColumnHeight;
                 int top = AllBouding.Top + RowHeight * section.VerticaIndex();
@@ -569,7 +569,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
         int RowHeight = AllBouding.Height / DayNum;
 
         AllRectangle = new System.Drawing.Rectangle(AllBouding.X, AllBouding.Y, ColumnWidth * VerticalMinCellCount, RowHeight * DayNum);
-        bool doubleWeek = solution.RecycleMode == TimeRecycleMode.DoubleWeek;
+        bool doubleWeek = solution.RecycleMode == TimeRecycleMode.DoubleWeeks;
         foreach (GridCell day in this.columnCells)
         {
             if (day != null)
@@ -602,7 +602,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
             if (ConfigItem != null && ConfigItem.Resource == ViewPropertyKind.Hide && (vt.Section == TimeDaysSection.Start || vt.Section == TimeDaysSection.End))
                 continue;
 
-            var item1 = TelriRio.First<GridCell>(this.columnCells, cc => cc != null && cc.SolutionDay() == vt.Day);
+            var item1 = TelriRio2.First<GridCell>(this.columnCells, cc => cc != null && cc.SolutionDay() == vt.Day);
             GridCell section = this.cellGrid[(int)vt.Section, vt.SectionsOrder * 3 - 1];
 
             int left = AllBouding.Left + ColumnWidth * section.VerticaIndex();

@@ -176,7 +176,7 @@ class TeacherCostEvaluator : IMatrixBuilder
                 // grade lesson appears in that entry, are scored; everyone else contributes
                 // nothing.
                 if ( GetScheduleMng().FuzzyRule.GetTeacherGradelessons().ContainsKey(lessonmanager.Lesson.Teacher1Id) &&
-                    TelriRio.Any<GradeLesson>(GetScheduleMng().FuzzyRule.GetTeacherGradelessons()[lessonmanager.Lesson.Teacher1Id],
+                    TelriRio2.Any<GradeLesson>(GetScheduleMng().FuzzyRule.GetTeacherGradelessons()[lessonmanager.Lesson.Teacher1Id],
                         gradeLesson => {
                         return gradeLesson.GetGradeLessonId()  == lessonmanager.Lesson.GradeLessonId;
                     }))
@@ -206,7 +206,7 @@ class TeacherCostEvaluator : IMatrixBuilder
                     }                       
             }
             // The acts are sorted by time value so the grade-lesson check sees them in order.
-            lessonActs = TelriRio.ToList<EnVCLessonActEgn>(TelriRio.OrderBy<EnVCLessonActEgn, int>(lessonActs, foo => foo.TimeValue));
+            lessonActs = TelriRio2.ToList<EnVCLessonActEgn>(TelriRio2.OrderBy<EnVCLessonActEgn, int>(lessonActs, foo => foo.TimeValue));
             int score = 0;
             foreach (GradeLesson cs in gl)
             {      
@@ -251,7 +251,7 @@ class TeacherCostEvaluator : IMatrixBuilder
                     }
                 }
 
-                lessonActs = TelriRio.ToList<EnVCLessonActEgn>(TelriRio.OrderBy<EnVCLessonActEgn, int>(lessonActs, foo => foo.TimeValue));
+                lessonActs = TelriRio2.ToList<EnVCLessonActEgn>(TelriRio2.OrderBy<EnVCLessonActEgn, int>(lessonActs, foo => foo.TimeValue));
 
                 IList<GradeLesson> gl = GetScheduleMng().FuzzyRule.GetTeacherGradelessons()[sid];
                 foreach (GradeLesson cs in gl)

@@ -214,7 +214,7 @@ internal class ScheduleCostCalculator : IMatrixBuilder
 		int penalty = 0;
 		// The busiest day sets the target; a day may be up to one lesson lighter for free. With a
 		// maximum of 5, a day with 2 adds 2.
-		int maxBusy = TelriRio.Max((IEnumerable<int>)busyPerDay);
+		int maxBusy = TelriRio2.Max((IEnumerable<int>)busyPerDay);
 		for (int i = 0; i < 30; i++)
 		{
 			// Days with no slots under the mask are ignored, so unused array entries do not count

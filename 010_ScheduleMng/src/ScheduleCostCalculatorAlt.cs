@@ -166,7 +166,7 @@ internal class ScheduleCostCalculatorAlt : IMatrixBuilder
 			}
 		}
 		int penalty = 0;
-		int maxBusy = TelriRio.Max((IEnumerable<int>)busyPerDay);
+		int maxBusy = TelriRio2.Max((IEnumerable<int>)busyPerDay);
 		for (int i = 0; i < 30; i++)
 		{
 			// Each day more than one lesson below the busiest day adds the shortfall minus one;

@@ -323,7 +323,7 @@ internal class ScheduleMngHelper
         // be fixed here and are not counted.
         IEnumerable<CalnoVia.MINEREX4.ScheduleMng.DtFailedAndWarnItem> failedActList = this.scheduleMngImpl.GetFailedActList();
         //需要优化的课件必须是可被排过的课件
-        RBTreeSet20<long> canScheduleTargetActIds = TelriRio.ToRBTreeSet(failedActList, item => schedultContentPara.CanClearActIds.Contains(item.Act.AutoId), item => item.Act.AutoId);
+        RBTreeSet20<long> canScheduleTargetActIds = TelriRio2.ToRBTreeSet(failedActList, item => schedultContentPara.CanClearActIds.Contains(item.Act.AutoId), item => item.Act.AutoId);
         //优化当前方案
         if (schedultContentPara.CurrentOperation == null)
         {
@@ -766,7 +766,7 @@ internal class ScheduleMngHelper
     {
         var result = new HashSet20<long>();//不可处理的老课件
         IEnumerable<EnVCSquad> squads = para.SquadList;
-        var rSquadIds = TelriRio.ToRBTreeSet(squads, s => s.AutoId); //当前排课班级
+        var rSquadIds = TelriRio2.ToRBTreeSet(squads, s => s.AutoId); //当前排课班级
 
         foreach (var act in this.scheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values)
         {
@@ -819,7 +819,7 @@ internal class ScheduleMngHelper
     {
         var result = new HashSet20<long>();
         IEnumerable<EnVCTeacher> teachers = para.TeacherList;
-        var rTeacherIds = TelriRio.ToRBTreeSet(teachers, s => s.AutoId);//当前排课教师
+        var rTeacherIds = TelriRio2.ToRBTreeSet(teachers, s => s.AutoId);//当前排课教师
         foreach (var act in this.scheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values)
         {
             if (!act.IsFree)
@@ -866,7 +866,7 @@ internal class ScheduleMngHelper
     {
         var result = new HashSet20<long>();
         IEnumerable<EnVCClassroom> classrooms = para.ClassroomList;
-        var rClassroomIds = TelriRio.ToRBTreeSet(classrooms, s => s.AutoId); //当前排课教室
+        var rClassroomIds = TelriRio2.ToRBTreeSet(classrooms, s => s.AutoId); //当前排课教室
         foreach (var act in this.scheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values)
         {
             if (!act.IsFree)

@@ -166,11 +166,11 @@ class ScheduleTimeMatrixBuilder2 : IMatrixBuilder
                     }
                 // The score is the penalty before the move minus the penalty after it. For
                 // example, a before-penalty of 3 and an after-penalty of 1 give 2.
-                int pendingValue = TelriRio.Sum(fromValues, new PKFunc<Values<IScheduleSource, LessonsNum[]>, int>(CalcPenalty))
-                    - TelriRio.Sum(toValues, new PKFunc<Values<IScheduleSource, LessonsNum[]>, int>(CalcToPenalty));
+                int pendingValue = TelriRio2.Sum(fromValues, new PKFunc<Values<IScheduleSource, LessonsNum[]>, int>(CalcPenalty))
+                    - TelriRio2.Sum(toValues, new PKFunc<Values<IScheduleSource, LessonsNum[]>, int>(CalcToPenalty));
                 if (DicForAllZxk.Count > 0)
-                    pendingValue += TelriRio.Sum(groupfromVs, new PKFunc<Values<IScheduleSource, LessonsNum[]>, int>(CalcGroupFromPenalty))
-                        - TelriRio.Sum(grouptoVs, new PKFunc<Values<IScheduleSource, LessonsNum[]>, int>(CalcGroupToPenalty));
+                    pendingValue += TelriRio2.Sum(groupfromVs, new PKFunc<Values<IScheduleSource, LessonsNum[]>, int>(CalcGroupFromPenalty))
+                        - TelriRio2.Sum(grouptoVs, new PKFunc<Values<IScheduleSource, LessonsNum[]>, int>(CalcGroupToPenalty));
                 // Any move that makes things worse is clamped to -999, so every worsening time
                 // gets the same mark whatever its size.
                 if (pendingValue < 0) pendingValue = -999;

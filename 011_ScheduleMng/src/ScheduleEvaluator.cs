@@ -277,12 +277,12 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
                     }
                 }
                 // 计算班级课时变化前后的分数差
-                Int32 delta = TelriRio.Sum<Values<ILessonScheduleInfo, LessonsNum[]>>(originalList, new PKFunc<Values<ILessonScheduleInfo, LessonsNum[]>, Int32>(ScoreOriginal)) - TelriRio.Sum<Values<ILessonScheduleInfo, LessonsNum[]>>(movedList, new PKFunc<Values<ILessonScheduleInfo, LessonsNum[]>, Int32>(ScoreMoved));
+                Int32 delta = TelriRio2.Sum<Values<ILessonScheduleInfo, LessonsNum[]>>(originalList, new PKFunc<Values<ILessonScheduleInfo, LessonsNum[]>, Int32>(ScoreOriginal)) - TelriRio2.Sum<Values<ILessonScheduleInfo, LessonsNum[]>>(movedList, new PKFunc<Values<ILessonScheduleInfo, LessonsNum[]>, Int32>(ScoreMoved));
                 // 计算关联班级课时变化前后的分数差
                 if (groupCounts.Count > 0)
                 {
                     // The group delta is only added when some class rule feeds a group.
-                    Int32 gradeDelta = TelriRio.Sum<Values<ILessonScheduleInfo, LessonsNum[]>>(gradeOriginalList, new PKFunc<Values<ILessonScheduleInfo, LessonsNum[]>, Int32>(ScoreGradeOriginal)) - TelriRio.Sum<Values<ILessonScheduleInfo, LessonsNum[]>>(gradeMovedList, new PKFunc<Values<ILessonScheduleInfo, LessonsNum[]>, Int32>(ScoreGradeMoved));
+                    Int32 gradeDelta = TelriRio2.Sum<Values<ILessonScheduleInfo, LessonsNum[]>>(gradeOriginalList, new PKFunc<Values<ILessonScheduleInfo, LessonsNum[]>, Int32>(ScoreGradeOriginal)) - TelriRio2.Sum<Values<ILessonScheduleInfo, LessonsNum[]>>(gradeMovedList, new PKFunc<Values<ILessonScheduleInfo, LessonsNum[]>, Int32>(ScoreGradeMoved));
                     // The result is the score before the move minus the score after. A positive
                     // value means the move lowers the penalty. For example, 6 before and 2 after
                     // gives 4.
@@ -566,12 +566,12 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
             shortage[day] = MaxOf(minimum.AllActTimes - current.AllActTimes, minimum.SglActNum - current.SglActNum, minimum.DblActNum - current.DblActNum);
         }
         // Days not returned by EachDay keep 0, so the maximum is never below 0.
-        matcher.Target = TelriRio.Max(excess);
+        matcher.Target = TelriRio2.Max(excess);
         // When several days share the top excess, IndexOf picks the earliest one.
         if (matcher.Target > 0)
         {
             // 偏差最大的一天
-            Int32 worstDay = TelriRio.IndexOf<Int32>(excess, new PKFunc<Int32, Boolean>(matcher.Matches));
+            Int32 worstDay = TelriRio2.IndexOf<Int32>(excess, new PKFunc<Int32, Boolean>(matcher.Matches));
             foreach (LessonBundle bundle in bundles)
             {
                 foreach (EnVCLessonAct act in bundle.GetLessonActs())
@@ -599,7 +599,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
         }
         // Level for every shortage item is the largest shortage over all days, not the shortage of
         // that item's day.
-        Int32 maxShortage = TelriRio.Max(shortage);
+        Int32 maxShortage = TelriRio2.Max(shortage);
         if (maxShortage > 0)
         {
             foreach (Int32 day in ScheduleMng().Solution.EachDay())
@@ -701,7 +701,7 @@ internal class ScheduleEvaluator : ITimeMatrixBuilder
     [MethodImpl(MethodImplOptions.NoInlining)]
     private Int32 MaxOf(params Int32[] values)
     {
-        return TelriRio.Max(values);
+        return TelriRio2.Max(values);
     }
 
     /// <summary>

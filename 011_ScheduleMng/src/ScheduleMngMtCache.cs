@@ -287,7 +287,7 @@ class DtOperationPlanner
             if (enK12LessonDst.GetLesson().CombinedKind != LessonCombinedKind.Standard &&
                 enK12LessonDst.GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
             {
-                if (TelriRio.Any(enK12LessonDst.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12Lesson.GetLesson().EachSquadId(), q => q == p)))
+                if (TelriRio2.Any(enK12LessonDst.GetLesson().EachSquadId(), p => !TelriRio2.Any(enK12Lesson.GetLesson().EachSquadId(), q => q == p)))
                 {
                     return false;
                 }
@@ -508,7 +508,7 @@ class DtOperationPlanner
             if (enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.Standard &&
                 enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
             {
-                if (TelriRio.Any(enK12LessonDst_Next2.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
+                if (TelriRio2.Any(enK12LessonDst_Next2.GetLesson().EachSquadId(), p => !TelriRio2.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
                 {
                     return false;
                 }
@@ -534,7 +534,7 @@ class DtOperationPlanner
             if (enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.Standard &&
                 enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
             {
-                if (TelriRio.Any(enK12LessonDst_Pre2.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
+                if (TelriRio2.Any(enK12LessonDst_Pre2.GetLesson().EachSquadId(), p => !TelriRio2.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
                 {
                     return false;
                 }
@@ -560,7 +560,7 @@ class DtOperationPlanner
             if (enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.Standard &&
                 enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
             {
-                if (TelriRio.Any(enK12LessonDst_Pre2.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
+                if (TelriRio2.Any(enK12LessonDst_Pre2.GetLesson().EachSquadId(), p => !TelriRio2.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
                 {
                     return false;
                 }
@@ -586,7 +586,7 @@ class DtOperationPlanner
             if (enDestAct_Pre != null && enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.Standard &&
                 enK12LessonDst_Pre2.GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
             {
-                if (TelriRio.Any(enK12LessonDst_Pre2.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
+                if (TelriRio2.Any(enK12LessonDst_Pre2.GetLesson().EachSquadId(), p => !TelriRio2.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
                 {
                     return false;
                 }
@@ -594,7 +594,7 @@ class DtOperationPlanner
 
             if (enDestAct_Next != null && enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.Standard)
             {
-                if (TelriRio.Any(enK12LessonDst_Next2.GetLesson().EachSquadId(), p => !TelriRio.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
+                if (TelriRio2.Any(enK12LessonDst_Next2.GetLesson().EachSquadId(), p => !TelriRio2.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
                 {
                     return false;
                 }

@@ -1,4 +1,4 @@
-// Stand-in for the hidden string tables the code calls (StringTable.StringTable, StringTable.Strings, their Get,
+// Stand-in for the hidden string tables the code calls (StringTable.StringTable, StringTable.Strings, their Get/GetString,
 // ResourceText.StringTable, PRyNfW6mjuaTGj2S0j.x2e4SAFyXo7xT4t2H1) and for the hidden resources
 // CalnoVia.MINEREX4.Properties.Resources._cdc682b/_6f74625 and CalnoVia.MINEREX.Model.StringResource. The texts are not in the code base and are
 // not decoded: every call returns a placeholder made from its id, the same id giving the same text.
@@ -9,6 +9,8 @@ namespace StringTable
         public static string x18ZyIKtY(int id) { return "S" + id; }
 
         public static string Get(int id) { return x18ZyIKtY(id); }
+
+        public static string GetString(int id) { return x18ZyIKtY(id); }
     }
 
     public static class Strings

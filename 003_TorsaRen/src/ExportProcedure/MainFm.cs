@@ -113,14 +113,14 @@ namespace ExportProcedure
             StringBuilder procedureNameSb = new StringBuilder();
             // The set removes duplicate names, since each source line arrives as its own row, and
             // the names are then emitted in ascending order.
-            HashSet20<string> procedureNameSet = new HashSet20<string>(TelriRio.Select(values, x => x.NAME));
-            foreach (string procedureName in TelriRio.OrderBy(procedureNameSet, x => x))
+            HashSet20<string> procedureNameSet = new HashSet20<string>(TelriRio2.Select(values, x => x.NAME));
+            foreach (string procedureName in TelriRio2.OrderBy(procedureNameSet, x => x))
             {
                 procedureNameSb.Append(procedureName);
                 procedureNameSb.Append("\r\n");
                 // Rows are sorted by LINE so that each procedure's text comes out in source order,
                 // whatever order the query returned them in.
-                IEnumerable<dba_source> list = TelriRio.OrderBy(TelriRio.Where(values, x => x.NAME == procedureName), x => x.LINE);
+                IEnumerable<dba_source> list = TelriRio2.OrderBy(TelriRio2.Where(values, x => x.NAME == procedureName), x => x.LINE);
                 foreach (dba_source source in list)
                 {
                     string line = source.TEXT;

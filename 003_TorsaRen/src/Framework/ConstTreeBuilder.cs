@@ -33,7 +33,7 @@ namespace TorsaRen.Framework
 				return sourceTree;
 			}
 
-			var sceneSet = TelriRio.ToHashSet<int>(sceneList);
+			var sceneSet = TelriRio2.ToHashSet<int>(sceneList);
 			var all = ExIList.ToList<ConstTreeNode>(sourceTree.EachAllChild());
 			foreach (var item in all)
 			{
@@ -41,7 +41,7 @@ namespace TorsaRen.Framework
 				// start unchecked.
 				item.Checked = item.SceneAttribute != null &&
 				               item.SceneAttribute.SceneIds != null &&
-				               TelriRio.Any<int>(item.SceneAttribute.SceneIds, x => sceneSet.Contains(x));
+				               TelriRio2.Any<int>(item.SceneAttribute.SceneIds, x => sceneSet.Contains(x));
 			}
 			if (sourceTree.Items != null && sourceTree.Items.Count > 0)
 			{
@@ -226,7 +226,7 @@ namespace TorsaRen.Framework
 			}
 
 			/// 遍历基类型的嵌套类型
-			var allTypes = TelriRio.ToList<Type>(type.GetNestedTypes(BindingFlags.Public));
+			var allTypes = TelriRio2.ToList<Type>(type.GetNestedTypes(BindingFlags.Public));
 			/// 不要用递归，会导致无论是重复引用了基类/接口中的同名子类或子类重写接口都会导致重复数据
 			for (var load = type.BaseType; load != typeof(object); load = load.BaseType)
 			{

@@ -257,7 +257,7 @@ namespace TorsaRen.Framework.Criterion {
                 name = ExString.SafeTrim(name);
                 // An existing item with the same trimmed name is overwritten in place instead of
                 // being added twice.
-                var item = TelriRio.FirstOrDefault(WhereCb.Items, x => (x as WhereRemItem).Name == name) as WhereRemItem;
+                var item = TelriRio2.FirstOrDefault(WhereCb.Items, x => (x as WhereRemItem).Name == name) as WhereRemItem;
                 if (item == null) item = new WhereRemItem();
                 item.Name = name;
                 item.Key = Key;

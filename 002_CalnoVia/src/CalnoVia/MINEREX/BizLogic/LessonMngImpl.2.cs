@@ -128,7 +128,7 @@ namespace CalnoVia.MINEREX.BizLogic
                     }
                 }
                 var actList =
-                    TelriRio.ToList(TelriRio.Where(actList0, sa => sa.LessonId == lesson.AutoId));
+                    TelriRio2.ToList(TelriRio2.Where(actList0, sa => sa.LessonId == lesson.AutoId));
                 var neddDeleteActList =
                     new List<EnVCLessonAct>();
                 var hashIds = new HashSet20<long>();
@@ -239,8 +239,8 @@ namespace CalnoVia.MINEREX.BizLogic
             // double and 3 singles.
             var dblCount = lesson.DblLessonActCount;
             var normalCount = lesson.LessonActCount - dblCount * 2;
-            var dblC = TelriRio.Count(actList, a => a.IsDblAct);
-            var normalC = TelriRio.Count(actList, a => !a.IsDblAct);
+            var dblC = TelriRio2.Count(actList, a => a.IsDblAct);
+            var normalC = TelriRio2.Count(actList, a => !a.IsDblAct);
             // The holding list exists only when something is surplus. The creation branches below
             // check for null before using it.
             var tmpActList = (dblC <= dblCount && normalC <= normalCount) ? null : new List<EnVCLessonAct>();
@@ -349,7 +349,7 @@ namespace CalnoVia.MINEREX.BizLogic
             for (var i = times.Count - 1; i >= 0; i--)
             {
                 var actTime = times[i];
-                var data = TelriRio.FirstOrDefault(actList, sa => sa.TimeValue == actTime.Time && !matchedIds.Contains(sa.AutoId));
+                var data = TelriRio2.FirstOrDefault(actList, sa => sa.TimeValue == actTime.Time && !matchedIds.Contains(sa.AutoId));
                 if (data == null)
                     continue;
                 if (data.IsPreSchedule == false)
@@ -366,13 +366,13 @@ namespace CalnoVia.MINEREX.BizLogic
                 // neither pre-scheduled nor locked, then one that is unlocked, then any. The
                 // chosen period is moved to that time and unlocked.
                 var data =
-                    TelriRio.FirstOrDefault(actList, sa => !matchedIds.Contains(sa.AutoId) && !sa.IsPreSchedule && sa.IsLocked == false);
+                    TelriRio2.FirstOrDefault(actList, sa => !matchedIds.Contains(sa.AutoId) && !sa.IsPreSchedule && sa.IsLocked == false);
                 if (data == null)
                     data =
-                    TelriRio.FirstOrDefault(actList, sa => !matchedIds.Contains(sa.AutoId) && !sa.IsLocked);
+                    TelriRio2.FirstOrDefault(actList, sa => !matchedIds.Contains(sa.AutoId) && !sa.IsLocked);
                 if (data == null)
                     data =
-                    TelriRio.FirstOrDefault(actList, sa => !matchedIds.Contains(sa.AutoId));
+                    TelriRio2.FirstOrDefault(actList, sa => !matchedIds.Contains(sa.AutoId));
                 // When there are more times than periods, the extra times are left unassigned.
                 if (data == null) continue;
                 data.IsLocked = false;

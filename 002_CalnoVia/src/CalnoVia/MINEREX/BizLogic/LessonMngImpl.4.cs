@@ -192,7 +192,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 matcher.GradeLesson = enVCGradeLesson;
                 // Matching is by subject, and only the first remaining lesson for a subject is
                 // taken.
-                int index = TorsaRen.Extend.TelriRio.IndexOf<EnVCLesson>(list, new PKFunc<EnVCLesson, bool>(matcher.MatchesSubject));
+                int index = TorsaRen.Extend.TelriRio2.IndexOf<EnVCLesson>(list, new PKFunc<EnVCLesson, bool>(matcher.MatchesSubject));
                 if (index >= 0)
                 {
                     EnVCLesson enVCLesson = list[index];
@@ -228,18 +228,18 @@ namespace CalnoVia.MINEREX.BizLogic
             }
             // After the filter, list holds only the lessons that no grade lesson claimed. These
             // are the ones to delete.
-            list = TorsaRen.Extend.TelriRio.ToList<EnVCLesson>(TorsaRen.Extend.TelriRio.Where<EnVCLesson>(list, LessonFilter ?? (LessonFilter = new PKFunc<EnVCLesson, bool>(IsLessonPresent))));
+            list = TorsaRen.Extend.TelriRio2.ToList<EnVCLesson>(TorsaRen.Extend.TelriRio2.Where<EnVCLesson>(list, LessonFilter ?? (LessonFilter = new PKFunc<EnVCLesson, bool>(IsLessonPresent))));
             ORMDbHelperImpl dbHelper2 = ThisModule.DbHelper;
             WhereList whereList4 = new WhereList();
             whereList4.Add(new WhereNodeInt(StringTable.Strings.x18ZyIKtY(0), squad.SolutionId));
-            whereList4.Add(new WhereNodeIntIn(StringTable.Strings.x18ZyIKtY(604), TorsaRen.Extend.TelriRio.Select<EnVCLesson, long>(list, LessonCategoryIdSelector ?? (LessonCategoryIdSelector = new PKFunc<EnVCLesson, long>(GetLessonAutoId20)))));
+            whereList4.Add(new WhereNodeIntIn(StringTable.Strings.x18ZyIKtY(604), TorsaRen.Extend.TelriRio2.Select<EnVCLesson, long>(list, LessonCategoryIdSelector ?? (LessonCategoryIdSelector = new PKFunc<EnVCLesson, long>(GetLessonAutoId20)))));
             // Acts and pre-schedules are removed before their lessons, so no rows are left
             // pointing at deleted lessons.
             dbHelper2.Delete_Where<EnVCLessonAct>(whereList4);
             ORMDbHelperImpl dbHelper3 = ThisModule.DbHelper;
             WhereList whereList5 = new WhereList();
             whereList5.Add(new WhereNodeInt(StringTable.Strings.x18ZyIKtY(0), squad.SolutionId));
-            whereList5.Add(new WhereNodeIntIn(StringTable.Strings.x18ZyIKtY(604), TorsaRen.Extend.TelriRio.Select<EnVCLesson, long>(list, LessonActCountSelector ?? (LessonActCountSelector = new PKFunc<EnVCLesson, long>(GetLessonAutoId21)))));
+            whereList5.Add(new WhereNodeIntIn(StringTable.Strings.x18ZyIKtY(604), TorsaRen.Extend.TelriRio2.Select<EnVCLesson, long>(list, LessonActCountSelector ?? (LessonActCountSelector = new PKFunc<EnVCLesson, long>(GetLessonAutoId21)))));
             dbHelper3.Delete_Where<EnVCPreSchedule>(whereList5);
             foreach (EnVCLesson lessonModel in list)
             {
@@ -284,7 +284,7 @@ namespace CalnoVia.MINEREX.BizLogic
             ORMDbHelperImpl dbHelper = ThisModule.DbHelper;
             WhereList whereList3 = new WhereList();
             whereList3.Add(new WhereNodeInt(StringTable.Strings.x18ZyIKtY(0), squad.SolutionId));
-            whereList3.Add(new WhereNodeIntIn(StringTable.Strings.x18ZyIKtY(604), TorsaRen.Extend.TelriRio.Select<EnVCLesson, long>(list, LessonActIdSelector ?? (LessonActIdSelector = new PKFunc<EnVCLesson, long>(GetLessonAutoId22)))));
+            whereList3.Add(new WhereNodeIntIn(StringTable.Strings.x18ZyIKtY(604), TorsaRen.Extend.TelriRio2.Select<EnVCLesson, long>(list, LessonActIdSelector ?? (LessonActIdSelector = new PKFunc<EnVCLesson, long>(GetLessonAutoId22)))));
             dbHelper.Delete_Where<EnVCLessonAct>(whereList3);
             foreach (EnVCLesson lessonModel in list)
             {

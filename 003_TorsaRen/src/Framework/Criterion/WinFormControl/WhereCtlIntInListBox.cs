@@ -145,7 +145,7 @@ namespace TorsaRen.Framework.Criterion.WinFormControl
 
                 // Keys are put in a set so each item is checked in constant time. Keys with no
                 // matching item are ignored.
-                HashSet20<long> codeHash = TelriRio.ToHashSet<long>(value.CompareValue);
+                HashSet20<long> codeHash = TelriRio2.ToHashSet<long>(value.CompareValue);
                 for (int i = 0; i < this.ItemsListBox.Items.Count; i++)
                 {
                     this.ItemsListBox.SetItemChecked(i, codeHash.Contains((this.ItemsListBox.Items[i] as KeyText<long>).Key));

@@ -131,6 +131,7 @@ namespace TorsaRen.Framework.GridBind.WinForm {
             this.topControl = grid.GetTopControl();
             //首先绑定，以后才能在数据绑定后设置。
             grid.DataError += new DataGridViewDataErrorEventHandler(GridDataError);
+            grid.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(GridDataBindingComplete);
             InitCustomPupMenu();
             if (toExcel != null)
                 InitExportToExcelPupMenu();
@@ -405,6 +406,13 @@ namespace TorsaRen.Framework.GridBind.WinForm {
             return x.DisplayIndex - y.DisplayIndex;
         }
 
+        private void GridDataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e) {
+            // The columns exist only when binding completes, which for a grid not yet shown is
+            // after Binding has returned.
+            if(e.ListChangedType == ListChangedType.Reset)
+                InitColumns();
+        }
+
         private void GridDataError(object sender, DataGridViewDataErrorEventArgs e) {
             // Only an IndexOutOfRangeException thrown from CurrencyManager.PositionChanged
             // produces a message. Every other data error passes through untouched.
@@ -479,7 +487,6 @@ namespace TorsaRen.Framework.GridBind.WinForm {
             if (grid.FirstDisplayedScrollingRowIndex >= 0)
                 idx = grid.FirstDisplayedScrollingRowIndex; 
             grid.DataSource = ConvertDataSource(dataSource);
-            InitColumns();
             if (grid.Rows.Count > idx)
                 grid.FirstDisplayedScrollingRowIndex = grid.Rows[idx].Index;
             if (countChanged != null)

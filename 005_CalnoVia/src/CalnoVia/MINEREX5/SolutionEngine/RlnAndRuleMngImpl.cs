@@ -53,7 +53,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             Model.EntityIdf entityIdf = new EntityIdf(entity);
             // Lookup is by EntityIdf equality, not by object identity, so any instance describing
             // the same entity finds the same cache entry.
-            Model.EntityAbsRules item = TelriRio.FirstOrDefault(ClientDataBuf.EntityAbsRuleList, o => o.Entity == entityIdf);
+            Model.EntityAbsRules item = TelriRio2.FirstOrDefault(ClientDataBuf.EntityAbsRuleList, o => o.Entity == entityIdf);
             // Returns a new list so callers can edit it without touching the cache; null means no
             // rules are stored, which callers must tell apart from an empty list.
             if (item != null && item.Values != null)
@@ -75,7 +75,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             if (ret.Key)
             {
                 EntityIdf entityIdf = new EntityIdf(entity);
-                EntityAbsRules item = TelriRio.FirstOrDefault(ClientDataBuf.EntityAbsRuleList, o => o.Entity == entityIdf);
+                EntityAbsRules item = TelriRio2.FirstOrDefault(ClientDataBuf.EntityAbsRuleList, o => o.Entity == entityIdf);
                 // Adds the entry the first time rules are set for this entity and replaces the
                 // list afterwards; the list is copied so later changes to the caller's list do not
                 // leak into the cache.
@@ -146,7 +146,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             // with N rules this issues N + 1 queries.
             foreach (var item in ret)
             {
-                item.ExTeacherIds = TelriRio.ToList(TelriRio.Select(ThisModule.BizLogic.DbHelper.Query<Data.Rule.EnVCTeacherSpecialRuleDetails>(new WhereList { new WhereNodeInt("RuleId", item.AutoId) }), detail => detail.TeacherId));
+                item.ExTeacherIds = TelriRio2.ToList(TelriRio2.Select(ThisModule.BizLogic.DbHelper.Query<Data.Rule.EnVCTeacherSpecialRuleDetails>(new WhereList { new WhereNodeInt("RuleId", item.AutoId) }), detail => detail.TeacherId));
             }
 
             return ret;
@@ -184,7 +184,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             foreach (var item in ret)
             {
-                item.ExTeacherIds = TelriRio.ToList(TelriRio.Select(ThisModule.BizLogic.DbHelper.Query<Data.Rule.EnVCTeacherScreeningSpecialRuleDetails>(new WhereList { new WhereNodeInt("RuleId", item.AutoId) }), detail => detail.TeacherId));
+                item.ExTeacherIds = TelriRio2.ToList(TelriRio2.Select(ThisModule.BizLogic.DbHelper.Query<Data.Rule.EnVCTeacherScreeningSpecialRuleDetails>(new WhereList { new WhereNodeInt("RuleId", item.AutoId) }), detail => detail.TeacherId));
             }
 
             return ret;
@@ -204,7 +204,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             if (grade.SolutionId != ThisModule.Solution.AutoId) throw new Exception("实体实例与方案对象不匹配。");
             EntityIdf entityIdf = new EntityIdf(grade);
 
-            EntityAbsRules item = TelriRio.FirstOrDefault(ClientDataBuf.SquadManagerRuleList, o => o.Entity == entityIdf);
+            EntityAbsRules item = TelriRio2.FirstOrDefault(ClientDataBuf.SquadManagerRuleList, o => o.Entity == entityIdf);
             if (item != null && item.Values != null)
                 return new List<VcTimeAbsRule>(item.Values);
             else
@@ -223,7 +223,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             if (ret.Key)
             {
                 EntityIdf entityIdf = new EntityIdf(grade);
-                EntityAbsRules item = TelriRio.FirstOrDefault(ClientDataBuf.SquadManagerRuleList, o => o.Entity == entityIdf);
+                EntityAbsRules item = TelriRio2.FirstOrDefault(ClientDataBuf.SquadManagerRuleList, o => o.Entity == entityIdf);
                 if (item == null)
                     ClientDataBuf.SquadManagerRuleList.Add(new EntityAbsRules() { Entity = entityIdf, Values = new List<VcTimeAbsRule>(values) });
                 else
@@ -270,7 +270,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         {
             // No solution check on the grade here; a grade with no stored fixed times yields null.
             EntityIdf entityIdf = new EntityIdf(grade);
-            EntityTimes item = TelriRio.FirstOrDefault(ClientDataBuf.SquadMangerFixedTimeList, o => o.Entity == entityIdf);
+            EntityTimes item = TelriRio2.FirstOrDefault(ClientDataBuf.SquadMangerFixedTimeList, o => o.Entity == entityIdf);
             if (item != null && item.Values != null)
                 return new List<VcTime>(item.Values);
             else
@@ -283,7 +283,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             if (ret.Key)
             {
                 EntityIdf entityIdf = new EntityIdf(grade);
-                EntityTimes item = TelriRio.FirstOrDefault(ClientDataBuf.SquadMangerFixedTimeList, o => o.Entity == entityIdf);
+                EntityTimes item = TelriRio2.FirstOrDefault(ClientDataBuf.SquadMangerFixedTimeList, o => o.Entity == entityIdf);
                 if (item == null)
                 {
                     // New entries are created with the kind SquadManagerFixedTime; existing entries
@@ -315,7 +315,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             // Results are clones ordered by Sequence, so callers cannot alter cached groups by
             // editing them.
-            return TelriRio.ToList(TelriRio.OrderBy(list, entity => entity.Sequence));
+            return TelriRio2.ToList(TelriRio2.OrderBy(list, entity => entity.Sequence));
         }
 
         public bool ExistGroupOfRule(EnVCGroupOfRuleEx value)
@@ -360,9 +360,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             // First throws if the group is missing from the cache, which after a successful store
             // delete means the cache was out of step.
-            var entity = TelriRio.First(ClientDataBuf.GroupOfRuleList, o => o.AutoId == value.AutoId);
+            var entity = TelriRio2.First(ClientDataBuf.GroupOfRuleList, o => o.AutoId == value.AutoId);
             var entityIdf = new EntityIdf(value);
-            var item = TelriRio.FirstOrDefault(ClientDataBuf.EntityAbsRuleList, o => o.Entity == entityIdf);
+            var item = TelriRio2.FirstOrDefault(ClientDataBuf.EntityAbsRuleList, o => o.Entity == entityIdf);
             if (item != null)
                 ClientDataBuf.EntityAbsRuleList.Remove(item);
 
@@ -386,9 +386,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var ret = ThisModule.BizLogic.RlnAndRuleMng.ModifyGroupOfRule(value);
             if (!ret.Key) return ret;
 
-            var entity = TelriRio.First(ClientDataBuf.GroupOfRuleList, o => o.AutoId == value.AutoId);
+            var entity = TelriRio2.First(ClientDataBuf.GroupOfRuleList, o => o.AutoId == value.AutoId);
             var entityIdf = new EntityIdf(value);
-            var item = TelriRio.FirstOrDefault(ClientDataBuf.EntityAbsRuleList, o => o.Entity == entityIdf);
+            var item = TelriRio2.FirstOrDefault(ClientDataBuf.EntityAbsRuleList, o => o.Entity == entityIdf);
             if (item == null)
             {
                 item = new EntityAbsRules { Entity = entityIdf };
@@ -425,12 +425,12 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             // only lowered, so a cached name with surrounding spaces never matches. The group's
             // own AutoId is excluded so a rename to its own name is not a clash.
             string name = TorsaRen.Extend.ExString.SafeTrim(TorsaRen.Extend.ExString.SafeToLower(value.Name));
-            return TelriRio.Any(ClientDataBuf.GroupOfRuleList, o => TorsaRen.Extend.ExString.SafeToLower(o.Name) == name && o.AutoId != value.AutoId);
+            return TelriRio2.Any(ClientDataBuf.GroupOfRuleList, o => TorsaRen.Extend.ExString.SafeToLower(o.Name) == name && o.AutoId != value.AutoId);
         }
 
         public EnVCGroupOfRule GetGroupOfRule(long id)
         {
-            var ret = TelriRio.FirstOrDefault(ClientDataBuf.GroupOfRuleList, o => o.AutoId == id);
+            var ret = TelriRio2.FirstOrDefault(ClientDataBuf.GroupOfRuleList, o => o.AutoId == id);
             if (ret != null) return ret.Clone();
             return null;
         }
@@ -443,23 +443,23 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             // Compares memberType.Name directly, without the GetProtogenesisType mapping used in
             // ListGroupOfRule, and throws when memberType is null.
-            var item = TelriRio.FirstOrDefault(ClientDataBuf.GroupOfRuleList, o => o.MemberTypeName == memberType.Name && TorsaRen.Extend.ExString.SafeToLower(o.Name) == groupName);
+            var item = TelriRio2.FirstOrDefault(ClientDataBuf.GroupOfRuleList, o => o.MemberTypeName == memberType.Name && TorsaRen.Extend.ExString.SafeToLower(o.Name) == groupName);
             return item == null ? null : item.Clone();
         }
 
         public EnVCGroupOfRuleEx GetGroupOfRuleEx(long id)
         {
-            var ret = TelriRio.FirstOrDefault(ClientDataBuf.GroupOfRuleList, o => o.AutoId == id);
+            var ret = TelriRio2.FirstOrDefault(ClientDataBuf.GroupOfRuleList, o => o.AutoId == id);
             if (ret == null) return null;
 
             // Members always starts as an empty list, while Rules stays null when no rules are
             // cached.
             var ret2 = new EnVCGroupOfRuleEx(ret) { Members = new List<EntityIdf>() };
             var entityIdf = new EntityIdf(ret2);
-            var item2 = TelriRio.FirstOrDefault(ClientDataBuf.EntityAbsRuleList, o => o.Entity == entityIdf);
+            var item2 = TelriRio2.FirstOrDefault(ClientDataBuf.EntityAbsRuleList, o => o.Entity == entityIdf);
             if (item2 != null && item2.Values != null)
                 ret2.Rules = new List<VcTimeAbsRule>(item2.Values);
-            foreach (var item in TelriRio.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
+            foreach (var item in TelriRio2.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
             {
                 ret2.Members.Add(item.To.Clone());
             }
@@ -470,14 +470,14 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         #region 周课时顺序
         public EnVCGroupOfLsnSeries GetGroupOfLsnSeries(long id)
         {
-            var ret = TelriRio.FirstOrDefault(ClientDataBuf.GroupOfLsnSeriesList, o => o.AutoId == id);
+            var ret = TelriRio2.FirstOrDefault(ClientDataBuf.GroupOfLsnSeriesList, o => o.AutoId == id);
             if (ret == null) return null;
             return ret.Clone();
         }
 
         public IList<EnVCGroupOfLsnSeries> ListGroupOfLsnSeries()
         {
-            return TelriRio.ToList(TelriRio.Select(ClientDataBuf.GroupOfLsnSeriesList, entity => entity.Clone()));
+            return TelriRio2.ToList(TelriRio2.Select(ClientDataBuf.GroupOfLsnSeriesList, entity => entity.Clone()));
         }
 
         /// <summary>
@@ -504,7 +504,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var ret = ThisModule.BizLogic.RlnAndRuleMng.DeleteGroupOfLsnSeries(value);
             if (ret.Key)
             {
-                var entity = TelriRio.First(ClientDataBuf.GroupOfLsnSeriesList, o => o.AutoId == value.AutoId);
+                var entity = TelriRio2.First(ClientDataBuf.GroupOfLsnSeriesList, o => o.AutoId == value.AutoId);
                 ClientDataBuf.GroupOfLsnSeriesList.Remove(entity);
                 IsModified = true;
             }
@@ -518,7 +518,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var ret = ThisModule.BizLogic.RlnAndRuleMng.ModifyGroupOfLsnSeries(value);
             if (ret.Key)
             {
-                var entity = TelriRio.First(ClientDataBuf.GroupOfLsnSeriesList, o => o.AutoId == value.AutoId);
+                var entity = TelriRio2.First(ClientDataBuf.GroupOfLsnSeriesList, o => o.AutoId == value.AutoId);
                 ExClone.CopyProperty(value, entity, new string[0]);
                 IsModified = true;
             }
@@ -529,16 +529,16 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         #region 教职异类的组
         public EnVCGroupOfTchMutexEx GetGroupOfTchMutex(long id)
         {
-            var ret = TelriRio.FirstOrDefault(ClientDataBuf.GroupOfTchMutexList, o => o.AutoId == id);
+            var ret = TelriRio2.FirstOrDefault(ClientDataBuf.GroupOfTchMutexList, o => o.AutoId == id);
             if (ret == null) return null;
 
             var ret2 = new EnVCGroupOfTchMutexEx(ret) { ExMembers = new List<EnVCTeacher>() };
             var entityIdf = new EntityIdf(ret2);
             // Only time entries of kind AtypicalGroupTime count as the group's ExTimes.
-            var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf && o.Kind == EntityTimeCellKind.AtypicalGroupTime);
+            var item = TelriRio2.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf && o.Kind == EntityTimeCellKind.AtypicalGroupTime);
             if (item != null && item.Values != null)
                 ret2.ExTimes = new List<VcTime>(item.Values);
-            foreach (var item2 in TelriRio.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
+            foreach (var item2 in TelriRio2.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
             {
                 // Members are resolved back to entities; an idf that does not resolve to an
                 // EnVCTeacher is added as null.
@@ -549,7 +549,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
         public IList<EnVCGroupOfTchMutex> ListGroupOfTchMutex()
         {
-            return TelriRio.ToList(TelriRio.Select(ClientDataBuf.GroupOfTchMutexList, entity => entity.Clone()));
+            return TelriRio2.ToList(TelriRio2.Select(ClientDataBuf.GroupOfTchMutexList, entity => entity.Clone()));
         }
 
         public KeyText<EnVCGroupOfTchMutex> AddGroupOfTchMutex(EnVCGroupOfTchMutexEx value)
@@ -584,10 +584,10 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var ret = ThisModule.BizLogic.RlnAndRuleMng.DeleteGroupOfTchMutex(value);
             if (!ret.Key) return ret;
 
-            var entity = TelriRio.First(ClientDataBuf.GroupOfTchMutexList, o => o.AutoId == value.AutoId);
+            var entity = TelriRio2.First(ClientDataBuf.GroupOfTchMutexList, o => o.AutoId == value.AutoId);
             var entityIdf = new EntityIdf(value);
             // The time entry is found by entity alone, without the kind filter used when reading.
-            var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf);
+            var item = TelriRio2.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf);
             if (item != null)
                 ClientDataBuf.AtypicalGroupTimeList.Remove(item);
 
@@ -611,9 +611,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var ret = ThisModule.BizLogic.RlnAndRuleMng.ModifyGroupOfTchMutex(value2);
             if (!ret.Key) return ret;
 
-            var entity = TelriRio.First(ClientDataBuf.GroupOfTchMutexList, o => o.AutoId == value.AutoId);
+            var entity = TelriRio2.First(ClientDataBuf.GroupOfTchMutexList, o => o.AutoId == value.AutoId);
             var entityIdf = new EntityIdf(value);
-            var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf);
+            var item = TelriRio2.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf);
             if (item == null)
             {
                 item = new EntityTimes { Kind = EntityTimeCellKind.AtypicalGroupTime, Entity = entityIdf };
@@ -644,12 +644,12 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         #region 教职活动风格的组
         public EnVCGroupOfTchStyleEx GetGroupOfTchStyle(long id)
         {
-            var ret = TelriRio.FirstOrDefault(ClientDataBuf.GroupOfTchStyleList, o => o.AutoId == id);
+            var ret = TelriRio2.FirstOrDefault(ClientDataBuf.GroupOfTchStyleList, o => o.AutoId == id);
             if (ret == null) return null;
 
             var ret2 = new EnVCGroupOfTchStyleEx(ret) { ExMembers = new List<EnVCTeacher>() };
             var entityIdf = new EntityIdf(ret2);
-            foreach (var item2 in TelriRio.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
+            foreach (var item2 in TelriRio2.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
             {
                 ret2.ExMembers.Add(EntityCommonFun.GetEntityFromIdf(ThisModule, item2.To) as EnVCTeacher);
             }
@@ -658,7 +658,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
         public IList<EnVCGroupOfTchStyle> ListGroupOfTchStyle()
         {
-            return TelriRio.ToList(TelriRio.Select(ClientDataBuf.GroupOfTchStyleList, entity => entity.Clone()));
+            return TelriRio2.ToList(TelriRio2.Select(ClientDataBuf.GroupOfTchStyleList, entity => entity.Clone()));
         }
 
         public KeyText<EnVCGroupOfTchStyle> AddGroupOfTchStyle(EnVCGroupOfTchStyleEx value)
@@ -682,7 +682,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                     var entityRelation = ClientDataBuf.GroupMemberRelationList[i];
                     // The inner Any builds a new EntityIdf per member for every relation, costing
                     // relations × members comparisons.
-                    if (entityRelation.From.EntityTypeName == entityId.EntityTypeName && TelriRio.Any(value.ExMembers, enVCTeacher => entityRelation.To == new EntityIdf(enVCTeacher)))
+                    if (entityRelation.From.EntityTypeName == entityId.EntityTypeName && TelriRio2.Any(value.ExMembers, enVCTeacher => entityRelation.To == new EntityIdf(enVCTeacher)))
                         ClientDataBuf.GroupMemberRelationList.RemoveAt(i);
                 }
                 foreach (var item in value.ExMembers)
@@ -700,7 +700,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var ret = ThisModule.BizLogic.RlnAndRuleMng.DeleteGroupOfTchStyle(value);
             if (!ret.Key) return ret;
 
-            var entity = TelriRio.First(ClientDataBuf.GroupOfTchStyleList, o => o.AutoId == value.AutoId);
+            var entity = TelriRio2.First(ClientDataBuf.GroupOfTchStyleList, o => o.AutoId == value.AutoId);
             var entityIdf = new EntityIdf(value);
             for (int i = ClientDataBuf.GroupMemberRelationList.Count - 1; i >= 0; i--)
             {
@@ -721,14 +721,14 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var ret = ThisModule.BizLogic.RlnAndRuleMng.ModifyGroupOfTchStyle(value);
             if (!ret.Key) return ret;
 
-            var entity = TelriRio.First(ClientDataBuf.GroupOfTchStyleList, o => o.AutoId == value.AutoId);
+            var entity = TelriRio2.First(ClientDataBuf.GroupOfTchStyleList, o => o.AutoId == value.AutoId);
             var entityIdf = new EntityIdf(value);
             for (int i = ClientDataBuf.GroupMemberRelationList.Count - 1; i >= 0; i--)
             {
                 var entityRelation = ClientDataBuf.GroupMemberRelationList[i];
                 // Removes this group's own relations and also any same-type group's relations to
                 // the incoming teachers, then re-adds the members to this group.
-                if (entityRelation.From == entityIdf || (value.ExMembers != null && entityRelation.From.EntityTypeName == entityIdf.EntityTypeName && TelriRio.Any(value.ExMembers, enVCTeacher => entityRelation.To == new EntityIdf(enVCTeacher))))
+                if (entityRelation.From == entityIdf || (value.ExMembers != null && entityRelation.From.EntityTypeName == entityIdf.EntityTypeName && TelriRio2.Any(value.ExMembers, enVCTeacher => entityRelation.To == new EntityIdf(enVCTeacher))))
                     ClientDataBuf.GroupMemberRelationList.RemoveAt(i);
             }
             if (value.ExMembers != null)
@@ -748,15 +748,15 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         #region 教职活动累计平均间隔风格限制的组
         public EnVCGroupOfTchActSumSmoothEx GetGroupOfTchActSumSmooth(long id)
         {
-            var ret = TelriRio.FirstOrDefault(ClientDataBuf.GroupOfTchActSumSmoothList, o => o.AutoId == id);
+            var ret = TelriRio2.FirstOrDefault(ClientDataBuf.GroupOfTchActSumSmoothList, o => o.AutoId == id);
             if (ret == null) return null;
 
             var ret2 = new EnVCGroupOfTchActSumSmoothEx(ret) { ExMembers = new List<EnVCTeacher>() };
             var entityIdf = new EntityIdf(ret2);
-            var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf && o.Kind == EntityTimeCellKind.AtypicalGroupTime);
+            var item = TelriRio2.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf && o.Kind == EntityTimeCellKind.AtypicalGroupTime);
             if (item != null && item.Values != null)
                 ret2.ExTimes = new List<VcTime>(item.Values);
-            foreach (var item2 in TelriRio.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
+            foreach (var item2 in TelriRio2.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
             {
                 ret2.ExMembers.Add(EntityCommonFun.GetEntityFromIdf(ThisModule, item2.To) as EnVCTeacher);
             }
@@ -765,7 +765,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
         public IList<EnVCGroupOfTchActSumSmooth> ListGroupOfTchActSumSmooth()
         {
-            return TelriRio.ToList(TelriRio.Select(ClientDataBuf.GroupOfTchActSumSmoothList, entity => entity.Clone()));
+            return TelriRio2.ToList(TelriRio2.Select(ClientDataBuf.GroupOfTchActSumSmoothList, entity => entity.Clone()));
         }
 
         public KeyText<EnVCGroupOfTchActSumSmooth> AddGroupOfTchActSumSmooth(EnVCGroupOfTchActSumSmoothEx value)
@@ -799,9 +799,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var ret = ThisModule.BizLogic.RlnAndRuleMng.DeleteGroupOfTchActSumSmooth(value);
             if (!ret.Key) return ret;
 
-            var entity = TelriRio.First(ClientDataBuf.GroupOfTchActSumSmoothList, o => o.AutoId == value.AutoId);
+            var entity = TelriRio2.First(ClientDataBuf.GroupOfTchActSumSmoothList, o => o.AutoId == value.AutoId);
             var entityIdf = new EntityIdf(value);
-            var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf);
+            var item = TelriRio2.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf);
             if (item != null)
                 ClientDataBuf.AtypicalGroupTimeList.Remove(item);
 
@@ -825,9 +825,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var ret = ThisModule.BizLogic.RlnAndRuleMng.ModifyGroupOfTchActSumSmooth(value2);
             if (!ret.Key) return ret;
 
-            var entity = TelriRio.First(ClientDataBuf.GroupOfTchActSumSmoothList, o => o.AutoId == value.AutoId);
+            var entity = TelriRio2.First(ClientDataBuf.GroupOfTchActSumSmoothList, o => o.AutoId == value.AutoId);
             var entityIdf = new EntityIdf(value);
-            var item = TelriRio.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf);
+            var item = TelriRio2.FirstOrDefault(ClientDataBuf.AtypicalGroupTimeList, o => o.Entity == entityIdf);
             if (item == null)
             {
                 item = new EntityTimes { Kind = EntityTimeCellKind.AtypicalGroupTime, Entity = entityIdf };
@@ -919,7 +919,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         {
             var entityIdf = new EntityIdf(enVCGroupOfRule);
             var list = new List<EnVCLesson>();
-            foreach (var item in TelriRio.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
+            foreach (var item in TelriRio2.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
             {
                 // Looks each member up as a lesson by EntityId without checking its type; a member
                 // that is not a lesson yields whatever GetLesson returns for that id.
@@ -932,7 +932,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         {
             var entityIdf = new EntityIdf(enVCGroupOfRule);
             var list = new List<EntityIdf>();
-            foreach (var item in TelriRio.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
+            foreach (var item in TelriRio2.Where(ClientDataBuf.GroupMemberRelationList, o => o.From == entityIdf))
             {
                 // Unlike the lesson variant, this skips null or empty member idfs.
                 if (item.To != null && item.To.HasValue)
@@ -947,7 +947,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
         internal EnVCGroupOfViewEx GetGroupOfView(long id)
         {
-            var ret = TelriRio.FirstOrDefault(ClientDataBuf.GroupOfViewList, o => o.AutoId == id);
+            var ret = TelriRio2.FirstOrDefault(ClientDataBuf.GroupOfViewList, o => o.AutoId == id);
             if (ret == null) return null;
 
             // ExMembers is always returned empty here; no member relations are read for view

@@ -41,7 +41,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 var allGrade = this.ThisModule.BaseDataMng.GradeAndSquadMng.ListGrade();
                 // Highest existing grade code; each generated code continues from it, so the
                 // numbering follows the stored records.
-                var seqGrade = TelriRio.Max(allGrade, grade => grade.Sequence);
+                var seqGrade = TelriRio2.Max(allGrade, grade => grade.Sequence);
                 foreach (var o in data.GradeList)
                 {
                     // Both created and restored grades must not clash with an existing grade;
@@ -70,7 +70,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 var allSquad = this.ThisModule.BaseDataMng.GradeAndSquadMng.ListSquad();
                 // Same scheme as grades: new class codes continue from the highest stored class
                 // code.
-                var seqSquad = TelriRio.Max(allSquad, squad => squad.Sequence);
+                var seqSquad = TelriRio2.Max(allSquad, squad => squad.Sequence);
                 foreach (var o in data.SquadList)
                 {
                     if (o.Key == DbCrud.Create || o.Key == DbCrud.Reverse)
@@ -94,7 +94,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             {
                 var allSubject = this.ThisModule.BaseDataMng.SubjectMng.ListSubject();
                 // New subject codes continue from the highest stored subject code.
-                var seqSubject = TelriRio.Max(allSubject, subject => subject.Sequence);
+                var seqSubject = TelriRio2.Max(allSubject, subject => subject.Sequence);
                 foreach (var o in data.SubjectList)
                 {
                     if (o.Key == DbCrud.Create || o.Key == DbCrud.Reverse)
@@ -117,7 +117,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             {
                 var allArea = this.ThisModule.BaseDataMng.AreaAndClassroomMng.ListArea();
                 // New area codes continue from the highest stored area code.
-                var seqArea = TelriRio.Max(allArea, area => area.Sequence);
+                var seqArea = TelriRio2.Max(allArea, area => area.Sequence);
                 foreach (var o in data.AreaList)
                 {
                     if (o.Key == DbCrud.Create || o.Key == DbCrud.Reverse)
@@ -140,7 +140,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 var allClassroom = this.ThisModule.BaseDataMng.AreaAndClassroomMng.ListClassroom();
                 // New classroom codes continue from the highest stored classroom code, separate
                 // from the area sequence.
-                var seqClassroom = TelriRio.Max(allClassroom, room => room.Sequence);
+                var seqClassroom = TelriRio2.Max(allClassroom, room => room.Sequence);
                 foreach (var o in data.ClassroomList)
                 {
                     if (o.Key == DbCrud.Create || o.Key == DbCrud.Reverse)
@@ -161,7 +161,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             {
                 var allResource = this.ThisModule.BaseDataMng.ResourceMng.ListResource();
                 // New resource codes continue from the highest stored resource code.
-                var seqResource = TelriRio.Max(allResource, room => room.Sequence);
+                var seqResource = TelriRio2.Max(allResource, room => room.Sequence);
                 foreach (var o in data.ResourceList)
                 {
                     if (o.Key == DbCrud.Create || o.Key == DbCrud.Reverse)

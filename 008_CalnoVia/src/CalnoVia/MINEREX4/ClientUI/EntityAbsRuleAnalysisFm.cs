@@ -62,7 +62,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             // An empty or null limit list passes null rather than an empty set to
             // GetEntityAbsRules.
             RBTreeSet20<long> squadIdfs = LimitSquadList != null && LimitSquadList.Count > 0
-                ? TelriRio.ToRBTreeSet(LimitSquadList, enVCSquad => enVCSquad.AutoId)
+                ? TelriRio2.ToRBTreeSet(LimitSquadList, enVCSquad => enVCSquad.AutoId)
                 : null;
 
             setEntityAbsRuleList(VC4WinFmApp.SolutionEngine.scheduleMngImpl.GetEntityAbsRules(squadIdfs));
@@ -71,7 +71,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
             // Sorting must happen before rows are numbered, because the details view maps a row's
             // "No" back into this sorted list by position.
-            setEntityAbsRuleList(TelriRio.ToList(TelriRio.OrderBy(enumerable, dtEntityAbsRule => dtEntityAbsRule.AnalysisResult)));
+            setEntityAbsRuleList(TelriRio2.ToList(TelriRio2.OrderBy(enumerable, dtEntityAbsRule => dtEntityAbsRule.AnalysisResult)));
 
             DataTable dtbl = new DataTable("EntityAbsRuleAnalysis");
             dtbl.Columns.Add(new DataColumn("No", typeof(long)));

@@ -90,7 +90,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                             };
                             // With no grade set, every grade is listed. Otherwise only pairs whose
                             // grade AutoId matches are listed.
-                            if (((this.GetGrade() == null) || (gradeScope.Grade.AutoId == this.GetGrade().AutoId)) && !TelriRio.Any<EnVCGradeLesson>(gradeLessons, new PKFunc<EnVCGradeLesson, bool>(subjectScope.MatchesGradeSubject)))
+                            if (((this.GetGrade() == null) || (gradeScope.Grade.AutoId == this.GetGrade().AutoId)) && !TelriRio2.Any<EnVCGradeLesson>(gradeLessons, new PKFunc<EnVCGradeLesson, bool>(subjectScope.MatchesGradeSubject)))
                             {
                                 ViewGradeLessonAtAddSome item = new ViewGradeLessonAtAddSome {
                                     Grade = gradeScope.Grade,

@@ -349,7 +349,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                     gradeSubject.m_subject = subject;
                     // Only the first matching grade lesson is used when several share a grade and
                     // subject.
-                    EnVCGradeLesson gradeLesson = TelriRio.FirstOrDefault<EnVCGradeLesson>(gradeLessons, new PKFunc<EnVCGradeLesson, bool>(gradeSubject.matched));
+                    EnVCGradeLesson gradeLesson = TelriRio2.FirstOrDefault<EnVCGradeLesson>(gradeLessons, new PKFunc<EnVCGradeLesson, bool>(gradeSubject.matched));
                     if (gradeLesson == null)
                     {
                         // Subjects with no grade lesson produce no rows and do not count toward
@@ -402,7 +402,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                         };
                         // Only the first lesson for this grade lesson and class is taken, and only
                         // its first classroom and first teacher are named.
-                        EnVCLesson lesson = TelriRio.FirstOrDefault<EnVCLesson>(lessons, new PKFunc<EnVCLesson, bool>(gradeSquad.matched));
+                        EnVCLesson lesson = TelriRio2.FirstOrDefault<EnVCLesson>(lessons, new PKFunc<EnVCLesson, bool>(gradeSquad.matched));
                         if (lesson != null)
                         {
                             resource.Value = lesson;

@@ -207,7 +207,7 @@ namespace View.ClientUI.Class
     /// <summary>
     /// Helpers for temporary lesson swaps.
     /// </summary>
-    public class TempAdjustHelper
+    public static class TempAdjustHelper
     {
         /// <summary>
         /// 获取要删除的记录
@@ -216,7 +216,7 @@ namespace View.ClientUI.Class
         /// <param name="act"></param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<EnVCTempChangeAct> GetDeleteList(List<EnVCTempChangeAct> source, EnVCTempChangeAct act)
+        public static List<EnVCTempChangeAct> GetDeleteList(this List<EnVCTempChangeAct> source, EnVCTempChangeAct act)
         {
             var list = new List<EnVCTempChangeAct>();
             list.Add(act);

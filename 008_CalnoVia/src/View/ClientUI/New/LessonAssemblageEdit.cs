@@ -10,12 +10,8 @@ using CalnoVia.MINEREX4.ClientUI;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using CalnoVia.MINEREX5.SolutionEngine;
-using View.ClientUI.Section;
-using View.ClientUI.Base;
 using View.ClientUI.Class;
-using View.ClientUI.Part;
 using View.ClientUI.NewControl;
-using CalnoVia.MINEREX5.CacheService;
 using Helper;
 
 namespace View.ClientUI.New
@@ -313,14 +309,14 @@ namespace View.ClientUI.New
 
                 // Pairing is tried only for a single-class lesson on an odd or even week that has
                 // a remark.
-                if(lesson1.OddEvenWeek == TimeOddEven.Everyweek || string.IsNullOrEmpty(lesson1.Remark) || lesson1.ExSquadIdList.Count != 1)
+                if(lesson1.OddEvenWeek == TimeOddEven.EveryWeek || string.IsNullOrEmpty(lesson1.Remark) || lesson1.ExSquadIdList.Count != 1)
                     break;
 
                 var squadId = lesson1.Squad1Id;
 
                 // The partner is the same class's lesson in another subject on the opposite
                 // alternating week with an equal remark. It must be unique.
-                var lessons2 = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson().Where(item => squadId == item.Squad1Id && item.Subject1Id != subjectid && item.OddEvenWeek != TimeOddEven.Everyweek && item.OddEvenWeek != lesson1.OddEvenWeek && string.Equals(item.Remark, lesson1.Remark)).ToList();
+                var lessons2 = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson().Where(item => squadId == item.Squad1Id && item.Subject1Id != subjectid && item.OddEvenWeek != TimeOddEven.EveryWeek && item.OddEvenWeek != lesson1.OddEvenWeek && string.Equals(item.Remark, lesson1.Remark)).ToList();
 
                 if(lessons2.Count != 1)
                     break;
@@ -334,7 +330,7 @@ namespace View.ClientUI.New
 
                 // Collects the partner subject's single-class lessons in the chosen classes. Their
                 // count must equal the first set's, so that each class has a counterpart.
-                lessons2 = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson().Where(item => (item.ExSubjectIdList.Count == 1 && item.Subject1Id == suId1 && item.ExSquadIdList.Count == 1 && string.Equals(item.Remark, l2.Remark) && item.OddEvenWeek != TimeOddEven.Everyweek && item.ExSquadIdList.Any(ss => squadIds.Contains(ss)))).ToList();
+                lessons2 = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson().Where(item => (item.ExSubjectIdList.Count == 1 && item.Subject1Id == suId1 && item.ExSquadIdList.Count == 1 && string.Equals(item.Remark, l2.Remark) && item.OddEvenWeek != TimeOddEven.EveryWeek && item.ExSquadIdList.Any(ss => squadIds.Contains(ss)))).ToList();
 
                 if(lessons2.Count != lessons.Count)
                     break;

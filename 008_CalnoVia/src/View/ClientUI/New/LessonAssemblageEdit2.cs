@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CalnoVia.MINEREX;using CalnoVia.MINEREX.BizLogic;using CalnoVia.MINEREX.Model;using CalnoVia.MINEREX4.ClientUI;using CalnoVia.MINEREX5.SolutionEngine;using TorsaRen.Container;using TorsaRen.Extend;using TorsaRen.Extend.ControlEx;using TorsaRen.Pub;using Helper;using View.ClientUI.Class;
+using CalnoVia.MINEREX;using CalnoVia.MINEREX.BizLogic;using CalnoVia.MINEREX.Model;using CalnoVia.MINEREX4.ClientUI;using CalnoVia.MINEREX5.SolutionEngine;using TorsaRen.Extend;using TorsaRen.Extend.ControlEx;using TorsaRen.Pub;using Helper;using View.ClientUI.Class;
 
 namespace View.ClientUI.New
 {
@@ -253,7 +253,7 @@ namespace View.ClientUI.New
                     ExClassroomIdList = lessonssel.Select( item => item.Classroom1Id ).Distinct( ).ToList() ,
                     ExTeacherIdList = lessonssel.SelectAny( item => item.ExTeacherIdList ).Distinct( ).ToList() ,
                     ExSubjectIdList = subjectids,
-                    CombinedKind = LessonCombinedKind.LCK_CombinedForStudy,
+                    CombinedKind = LessonCombinedKind.Assemblage,
                     DblLessonActCount = lesson.DblLessonActCount * subjectids.Count,
                     GroupForBalance = System.Guid.NewGuid( ).ToString( ),
                     LessonActCount = lesson.LessonActCount * subjectids.Count,

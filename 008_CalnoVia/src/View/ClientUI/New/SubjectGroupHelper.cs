@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.Common;
 using Data.Common;
 
 namespace View.ClientUI.New
@@ -78,7 +77,7 @@ namespace View.ClientUI.New
                 {
                     isOpen = true;
                     List<EnVCLesson> dbLessonList = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson().ToList();
-                    List<EnVCTeacher> dbTechList = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.Normal).ToList();
+                    List<EnVCTeacher> dbTechList = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).ToList();
                     if (isOpen)
                         NoSyncLessons = dbLessonList;
                     else

@@ -147,12 +147,12 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 // Example: a requirement of 2 with 0 placed gives 2.
                 statistics2[i] = Max(lnm2.AllActTimes - lnm1.AllActTimes, lnm2.SglActNum - lnm1.SglActNum, lnm2.DblActNum - lnm1.DblActNum);
             }
-            int maxSt1 = TelriRio.Max(statistics1);
+            int maxSt1 = TelriRio2.Max(statistics1);
             if (maxSt1 > 0)
             {
                 // Only the first day with the largest excess is reported, and its level is that
                 // excess.
-                int k = TelriRio.IndexOf(statistics1, i => i == maxSt1);
+                int k = TelriRio2.IndexOf(statistics1, i => i == maxSt1);
                 foreach (LessonManager lesson in lessons)
                 {
                     foreach (EnVCLessonAct a2 in lesson.GetLessonActs())
@@ -168,7 +168,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     }
                 }
             }
-            int maxSt2 = TelriRio.Max(statistics2);
+            int maxSt2 = TelriRio2.Max(statistics2);
             if (maxSt2 > 0)
             {
                 foreach (int i in _mngv4.Solution.EachDay())
@@ -242,7 +242,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
         int Max(params int[] vs)
         {
-            return TelriRio.Max(vs);
+            return TelriRio2.Max(vs);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     }
                     // Each teacher keeps one GradeLesson per grade lesson id, and each qualifying
                     // lesson adds its first squad to it.
-                    var gl = TorsaRen.Extend.TelriRio.FirstOrDefault(list, item => item.GetGradeLessonId() == manager.Lesson.GradeLessonId);
+                    var gl = TorsaRen.Extend.TelriRio2.FirstOrDefault(list, item => item.GetGradeLessonId() == manager.Lesson.GradeLessonId);
                     if (gl == null)
                     {
                         gl = new GradeLesson();
@@ -113,7 +113,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 var clashItemIndexes = rulesquadLessonAllNumItem.GetAllowedDays();
                 // Counts the days that carry any entry in the summed allowed-days table. Zero
                 // means no day in the group is restricted.
-                var clashCount = TorsaRen.Extend.TelriRio.Count(clashItemIndexes, item => item > 0);
+                var clashCount = TorsaRen.Extend.TelriRio2.Count(clashItemIndexes, item => item > 0);
                 if (clashCount == 0)//若资源完全充足
                 {
                     // The 30 entries match the day arrays set up in CreateLessonSchedule.
@@ -218,7 +218,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                     rule2Item.SetSquadCount(rule2Item.GetSquadCount() + 1);
                     rule2Item.GetAllowedDays()[time.Day]++;
                 }
-            var enableDays = TorsaRen.Extend.TelriRio.Count(rule2Item.GetAllowedDays(), item => item > 0);
+            var enableDays = TorsaRen.Extend.TelriRio2.Count(rule2Item.GetAllowedDays(), item => item > 0);
             // With no usable time at all, optional slots get the same fixed limits as an
             // unrestricted squad group.
             if (enableDays == 0)//循环时间片下无冲突
@@ -286,7 +286,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 // entities have at most one manager.
                 var managerIdfs = dataProviderLesson.TryGetManagerOfList(entityIdf, dataProviderBaseData);
                 result.ManagerInfo = managerIdfs != null && managerIdfs.Count > 0
-                                         ? string.Join(TeacherLevel.Level1, TorsaRen.Extend.TelriRio.ToArray(TorsaRen.Extend.TelriRio.Select(managerIdfs, item => item.Name)))
+                                         ? string.Join(TeacherLevel.Level1, TorsaRen.Extend.TelriRio2.ToArray(TorsaRen.Extend.TelriRio2.Select(managerIdfs, item => item.Name)))
                                          : null;
             }
             else

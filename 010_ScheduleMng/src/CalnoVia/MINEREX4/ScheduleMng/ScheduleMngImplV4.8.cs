@@ -189,7 +189,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         if (ScheduleMngImplV4.ActToLongSelector == null)
           ScheduleMngImplV4.ActToLongSelector = new PKFunc<EnVCLessonAct, long>(GetActAutoId);
         PKFunc<EnVCLessonAct, long> selector = ScheduleMngImplV4.ActToLongSelector;
-        transientActs = TelriRio.ToSortedDictionary<long, EnVCLessonAct>(actList, selector);
+        transientActs = TelriRio2.ToSortedDictionary<long, EnVCLessonAct>(actList, selector);
       }
       else
         transientActs = (SortedDictionary<long, EnVCLessonAct>) null;

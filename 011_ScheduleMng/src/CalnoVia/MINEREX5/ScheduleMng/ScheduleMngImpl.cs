@@ -145,7 +145,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                         FuzzyRule.GetTeacherGradeLessons().Add(lsn.Teacher1Id, groupLsnList);
                     }
 
-                    GradeLesson groupedLsn = TelriRio.FirstOrDefault<GradeLesson>(groupLsnList,
+                    GradeLesson groupedLsn = TelriRio2.FirstOrDefault<GradeLesson>(groupLsnList,
                         x => x.GetGradeLessonId() == bundle.GetLesson().GradeLessonId);
                     if (groupedLsn == null)
                     {
@@ -228,7 +228,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             //计算当前值
             foreach (GradeSchedule group in groupDict.Values)
             {
-                int dayCount = TelriRio.Count<int>(group.GetSlotIndices(), item => item > 0);
+                int dayCount = TelriRio2.Count<int>(group.GetSlotIndices(), item => item > 0);
                 // When no day has a usable slot, every one of the 30 days gets the preferred
                 // fallback of 60/60/30, and the splitter is skipped.
                 if (dayCount == 0)
@@ -312,7 +312,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 }
             }
 
-            int dayCount = TelriRio.Count<int>(lsnRule.GetSlotIndices(), item => item > 0);
+            int dayCount = TelriRio2.Count<int>(lsnRule.GetSlotIndices(), item => item > 0);
             if (dayCount == 0)
             {
                 for (int day = 0; day < 30; day++)
@@ -374,7 +374,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             {
                 IList<EntityIdf> managers = LessonDataProvider.TryGetManagerOfList(entityIdf, BaseDataProvider);
                 ss.ManagerInfo = (managers == null || managers.Count == 0) ? null
-                    : string.Join("，", TelriRio.ToArray<string>(TelriRio.Select<EntityIdf, string>(managers, e => e.Name)));
+                    : string.Join("，", TelriRio2.ToArray<string>(TelriRio2.Select<EntityIdf, string>(managers, e => e.Name)));
             }
             else
             {
@@ -1203,7 +1203,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 // recorded as its source.
                 record.SetAbsRule(record.GetScore().GetRuleType());
                 if (record.GetAbsRule() != AbsRule.Common)
-                    record.SetQuality(TelriRio.First<ActQuality>(record.GetQualities(), item => item.GetAbsRule() == record.GetAbsRule()));
+                    record.SetQuality(TelriRio2.First<ActQuality>(record.GetQualities(), item => item.GetAbsRule() == record.GetAbsRule()));
             }
 
             foreach (VcTime time in Solution.EachTime())
@@ -2163,7 +2163,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
 
             SortedDictionary<EntityIdf, EntityLock> entityLockIndex;
             if (transient != null && transient.EntityLockList != null && transient.EntityLockList.Count != 0)
-                entityLockIndex = TelriRio.ToSortedDictionary<EntityIdf, EntityLock>(transient.EntityLockList, item => item.Entity);
+                entityLockIndex = TelriRio2.ToSortedDictionary<EntityIdf, EntityLock>(transient.EntityLockList, item => item.Entity);
             else
                 entityLockIndex = null;
 
@@ -2191,7 +2191,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
 
             SortedDictionary<long, EnVCLessonAct> changedActIndex;
             if (transient != null && transient.ActList != null)
-                changedActIndex = TelriRio.TryToSortedDictionary<long, EnVCLessonAct>(transient.ActList, item => item.AutoId);
+                changedActIndex = TelriRio2.TryToSortedDictionary<long, EnVCLessonAct>(transient.ActList, item => item.AutoId);
             else
                 changedActIndex = null;
 

@@ -245,7 +245,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                 // The stored record is matched by name alone with exact string equality, so names
                 // differing only in case or spacing count as new. The Count check skips the lookup
                 // when nothing is stored.
-                item.OldValue = _db.Squads.Count == 0 ? null : TelriRio.FirstOrDefault(_db.Squads, etpSquad_0 => etpSquad_0.Name == item.NewValue.Name);
+                item.OldValue = _db.Squads.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Squads, etpSquad_0 => etpSquad_0.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
                     item.MergeResult = DataMergeResult.导入新增;
@@ -291,7 +291,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
 
                 treeSet.Add(item.NewValue.Name);
 
-                item.OldValue = _db.Subjects.Count == 0 ? null : TelriRio.FirstOrDefault(_db.Subjects, etpSubject_0 => etpSubject_0.Name == item.NewValue.Name);
+                item.OldValue = _db.Subjects.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Subjects, etpSubject_0 => etpSubject_0.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
                     item.MergeResult = DataMergeResult.导入新增;
@@ -331,7 +331,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
 
                 treeSet.Add(item.NewValue.Name);
 
-                item.OldValue = _db.Teachers.Count == 0 ? null : TelriRio.FirstOrDefault(_db.Teachers, etpTeacher_0 => etpTeacher_0.Name == item.NewValue.Name);
+                item.OldValue = _db.Teachers.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Teachers, etpTeacher_0 => etpTeacher_0.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
                     item.MergeResult = DataMergeResult.导入新增;
@@ -370,7 +370,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
 
                 treeSet.Add(item.NewValue.Name);
 
-                item.OldValue = _db.Classrooms.Count == 0 ? null : TelriRio.FirstOrDefault(_db.Classrooms, etpClassroom_0 => etpClassroom_0.Name == item.NewValue.Name);
+                item.OldValue = _db.Classrooms.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Classrooms, etpClassroom_0 => etpClassroom_0.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
                     item.MergeResult = DataMergeResult.导入新增;
@@ -423,13 +423,13 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
             // one teacher with an empty name gives 3.
             int num = 0;
             if (SquadMerges != null)
-                num += TelriRio.Count(SquadMerges, item => IsPending(item.MergeResult));
+                num += TelriRio2.Count(SquadMerges, item => IsPending(item.MergeResult));
             if (SubjectMerges != null)
-                num += TelriRio.Count(SubjectMerges, item => IsPending(item.MergeResult));
+                num += TelriRio2.Count(SubjectMerges, item => IsPending(item.MergeResult));
             if (TeacherMerges != null)
-                num += TelriRio.Count(TeacherMerges, item => IsPending(item.MergeResult));
+                num += TelriRio2.Count(TeacherMerges, item => IsPending(item.MergeResult));
             if (ClassroomMerges != null)
-                num += TelriRio.Count(ClassroomMerges, item => IsPending(item.MergeResult));
+                num += TelriRio2.Count(ClassroomMerges, item => IsPending(item.MergeResult));
             return num;
         }
 

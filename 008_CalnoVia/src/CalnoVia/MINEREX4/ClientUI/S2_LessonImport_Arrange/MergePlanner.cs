@@ -71,7 +71,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			bool flag = this.GetSquadMerges() != null;
 			if (flag)
 			{
-				num += TelriRio.Count(this.GetSquadMerges(), delegate(EtpGradeSquadMerge merge)
+				num += TelriRio2.Count(this.GetSquadMerges(), delegate(EtpGradeSquadMerge merge)
 				{
 					return merge.MergeResult == DataMergeResult.Duplicate || merge.MergeResult == DataMergeResult.PropertyError || merge.MergeResult == DataMergeResult.RelationError;
 				});
@@ -79,7 +79,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			bool flag2 = this.GetGradeLessonMerges() != null;
 			if (flag2)
 			{
-				num += TelriRio.Count(this.GetGradeLessonMerges(), delegate(EtpGradeLessonMerge merge)
+				num += TelriRio2.Count(this.GetGradeLessonMerges(), delegate(EtpGradeLessonMerge merge)
 				{
 					return merge.MergeResult == DataMergeResult.Duplicate || merge.MergeResult == DataMergeResult.PropertyError || merge.MergeResult == DataMergeResult.RelationError;
 				});
@@ -87,7 +87,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			bool flag3 = this.GetUnitaryLessonMerges() != null;
 			if (flag3)
 			{
-				num += TelriRio.Count(this.GetUnitaryLessonMerges(), delegate(EtpUnitaryLessonMerge merge)
+				num += TelriRio2.Count(this.GetUnitaryLessonMerges(), delegate(EtpUnitaryLessonMerge merge)
 				{
 					return merge.MergeResult == DataMergeResult.Duplicate || merge.MergeResult == DataMergeResult.PropertyError || merge.MergeResult == DataMergeResult.RelationError;
 				});
@@ -95,7 +95,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			bool flag4 = this.GetSpecialLessonMerges() != null;
 			if (flag4)
 			{
-				num += TelriRio.Count(this.GetSpecialLessonMerges(), delegate(EtpSpecialLesson_SquadMerge merge)
+				num += TelriRio2.Count(this.GetSpecialLessonMerges(), delegate(EtpSpecialLesson_SquadMerge merge)
 				{
 					return merge.MergeResult == DataMergeResult.Duplicate || merge.MergeResult == DataMergeResult.PropertyError || merge.MergeResult == DataMergeResult.RelationError;
 				});
@@ -330,7 +330,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 								}
 								else
 								{
-									baseValue = TelriRio.FirstOrDefault(this.existingData.GetGradeSquads(), (EtpGradeSquad squad) => squad.SquadName == squadMerge.NewValue.SquadName);
+									baseValue = TelriRio2.FirstOrDefault(this.existingData.GetGradeSquads(), (EtpGradeSquad squad) => squad.SquadName == squadMerge.NewValue.SquadName);
 								}
 								squadMerge.OldValue = baseValue;
 								bool flag4 = squadMerge.OldValue == null;
@@ -395,7 +395,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 									}
 									else
 									{
-										baseValue = TelriRio.FirstOrDefault(this.existingData.GetGradeLessons(), (EtpGradeLesson lesson) => lesson.GradeName == lessonMerge.NewValue.GradeName && lesson.SubjectName == lessonMerge.NewValue.SubjectName);
+										baseValue = TelriRio2.FirstOrDefault(this.existingData.GetGradeLessons(), (EtpGradeLesson lesson) => lesson.GradeName == lessonMerge.NewValue.GradeName && lesson.SubjectName == lessonMerge.NewValue.SubjectName);
 									}
 									lessonMerge.OldValue = baseValue;
 									bool flag5 = lessonMerge.OldValue == null;
@@ -514,13 +514,13 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 									// The squad is looked up in the imported squads first and then
 									// in the existing ones. A squad introduced by this same import
 									// therefore resolves its grade.
-									etpGradeSquad = TelriRio.FirstOrDefault(this.SourceData.GetGradeSquads(), (EtpGradeSquad squad) => squad.SquadName == unitaryMerge.SquadName);
+									etpGradeSquad = TelriRio2.FirstOrDefault(this.SourceData.GetGradeSquads(), (EtpGradeSquad squad) => squad.SquadName == unitaryMerge.SquadName);
 								}
 								EtpGradeSquad etpGradeSquad2 = etpGradeSquad;
 								bool flag4 = etpGradeSquad2 == null && this.existingData.GetGradeSquads().Count > 0;
 								if (flag4)
 								{
-									etpGradeSquad2 = TelriRio.FirstOrDefault(this.existingData.GetGradeSquads(), (EtpGradeSquad squad) => squad.SquadName == unitaryMerge.SquadName);
+									etpGradeSquad2 = TelriRio2.FirstOrDefault(this.existingData.GetGradeSquads(), (EtpGradeSquad squad) => squad.SquadName == unitaryMerge.SquadName);
 								}
 								bool flag5 = etpGradeSquad2 == null;
 								if (flag5)
@@ -557,13 +557,13 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 										// The grade lesson is resolved from the imported rows
 										// before the existing ones, so its counts and group take
 										// precedence.
-										etpGradeLesson = TelriRio.FirstOrDefault(this.SourceData.GetGradeLessons(), (EtpGradeLesson lesson) => lesson.GradeName == unitaryMerge.NewValue.GradeName && lesson.SubjectName == unitaryMerge.NewValue.SubjectName);
+										etpGradeLesson = TelriRio2.FirstOrDefault(this.SourceData.GetGradeLessons(), (EtpGradeLesson lesson) => lesson.GradeName == unitaryMerge.NewValue.GradeName && lesson.SubjectName == unitaryMerge.NewValue.SubjectName);
 									}
 									EtpGradeLesson etpGradeLesson2 = etpGradeLesson;
 									bool flag8 = etpGradeLesson2 == null && this.existingData.GetGradeLessons().Count > 0;
 									if (flag8)
 									{
-										etpGradeLesson2 = TelriRio.FirstOrDefault(this.existingData.GetGradeLessons(), (EtpGradeLesson lesson) => lesson.GradeName == unitaryMerge.NewValue.GradeName && lesson.SubjectName == unitaryMerge.NewValue.SubjectName);
+										etpGradeLesson2 = TelriRio2.FirstOrDefault(this.existingData.GetGradeLessons(), (EtpGradeLesson lesson) => lesson.GradeName == unitaryMerge.NewValue.GradeName && lesson.SubjectName == unitaryMerge.NewValue.SubjectName);
 									}
 									bool flag9 = etpGradeLesson2 == null;
 									if (flag9)
@@ -595,7 +595,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 										}
 										else
 										{
-											baseValue = TelriRio.FirstOrDefault(this.existingData.GetUnitaryLessons(), (EtpUnitaryLesson unitary) => unitary.SquadName == unitaryMerge.NewValue.SquadName && unitary.SubjectName == unitaryMerge.NewValue.SubjectName);
+											baseValue = TelriRio2.FirstOrDefault(this.existingData.GetUnitaryLessons(), (EtpUnitaryLesson unitary) => unitary.SquadName == unitaryMerge.NewValue.SquadName && unitary.SubjectName == unitaryMerge.NewValue.SubjectName);
 										}
 										EtpUnitaryLesson etpUnitaryLesson = baseValue;
 										// The zero check runs after the counts are overwritten, so
@@ -672,7 +672,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 								// squad, subject and count, then on squad and subject. A row
 								// matched in an earlier pass is no longer None, so a later, looser
 								// pass cannot claim it.
-								etpSpecialLesson_Squad = TelriRio.FirstOrDefault(this.existingData.GetSquadSpecialLessons(), (EtpSpecialLesson_Squad special) => special.SquadName == specialMerge.NewValue.SquadName && special.SubjectName == specialMerge.NewValue.SubjectName && special.LessonActCount == specialMerge.NewValue.LessonActCount && special.TeacherName == specialMerge.NewValue.TeacherName);
+								etpSpecialLesson_Squad = TelriRio2.FirstOrDefault(this.existingData.GetSquadSpecialLessons(), (EtpSpecialLesson_Squad special) => special.SquadName == specialMerge.NewValue.SquadName && special.SubjectName == specialMerge.NewValue.SubjectName && special.LessonActCount == specialMerge.NewValue.LessonActCount && special.TeacherName == specialMerge.NewValue.TeacherName);
 							}
 							EtpSpecialLesson_Squad etpSpecialLesson_Squad2 = etpSpecialLesson_Squad;
 							bool flag3 = etpSpecialLesson_Squad2 != null;
@@ -708,7 +708,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							}
 							else
 							{
-								etpSpecialLesson_Squad = TelriRio.FirstOrDefault(this.existingData.GetSquadSpecialLessons(), (EtpSpecialLesson_Squad special) => special.SquadName == specialMerge.NewValue.SquadName && special.SubjectName == specialMerge.NewValue.SubjectName && special.LessonActCount == specialMerge.NewValue.LessonActCount);
+								etpSpecialLesson_Squad = TelriRio2.FirstOrDefault(this.existingData.GetSquadSpecialLessons(), (EtpSpecialLesson_Squad special) => special.SquadName == specialMerge.NewValue.SquadName && special.SubjectName == specialMerge.NewValue.SubjectName && special.LessonActCount == specialMerge.NewValue.LessonActCount);
 							}
 							EtpSpecialLesson_Squad etpSpecialLesson_Squad3 = etpSpecialLesson_Squad;
 							bool flag6 = etpSpecialLesson_Squad3 != null;
@@ -746,7 +746,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							{
 								// This last pass is the only one that compares LessonActCount. A
 								// zero count here becomes NeedDelete instead of an update.
-								etpSpecialLesson_Squad = TelriRio.FirstOrDefault(this.existingData.GetSquadSpecialLessons(), (EtpSpecialLesson_Squad special) => special.SquadName == specialMerge.NewValue.SquadName && special.SubjectName == specialMerge.NewValue.SubjectName);
+								etpSpecialLesson_Squad = TelriRio2.FirstOrDefault(this.existingData.GetSquadSpecialLessons(), (EtpSpecialLesson_Squad special) => special.SquadName == specialMerge.NewValue.SquadName && special.SubjectName == specialMerge.NewValue.SubjectName);
 							}
 							EtpSpecialLesson_Squad etpSpecialLesson_Squad4 = etpSpecialLesson_Squad;
 							bool flag9 = etpSpecialLesson_Squad4 != null;

@@ -1127,8 +1127,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
             // rebuilds the member list from the full subject query, filtered by the selection, so
             // members keep the query's order and ids missing from the query drop out.
             if (selection != null)
-                selection = TelriRio.ToList(TelriRio.Where(SubjectList, s => selection.Exists(o => o.AutoId == s.AutoId)));
-            data.Members = TelriRio.ToList(TelriRio.Select(selection, o => new EntityIdf(o)));
+                selection = TelriRio2.ToList(TelriRio2.Where(SubjectList, s => selection.Exists(o => o.AutoId == s.AutoId)));
+            data.Members = TelriRio2.ToList(TelriRio2.Select(selection, o => new EntityIdf(o)));
             VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ModifyGroupOfRule(data);
         }
         /// <summary>
@@ -1173,8 +1173,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
             // Always true after the assignment above. The final members are the queried teachers
             // that that are in the selection, in query order.
             if (selection != null)
-                selection = TelriRio.ToList(TelriRio.Where(teacherList, s => selection.Exists(o => o.AutoId == s.AutoId)));
-            data.Members = TelriRio.ToList(TelriRio.Select(selection, o => new EntityIdf(o)));
+                selection = TelriRio2.ToList(TelriRio2.Where(teacherList, s => selection.Exists(o => o.AutoId == s.AutoId)));
+            data.Members = TelriRio2.ToList(TelriRio2.Select(selection, o => new EntityIdf(o)));
             VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ModifyGroupOfRule(data);
         }
         #endregion

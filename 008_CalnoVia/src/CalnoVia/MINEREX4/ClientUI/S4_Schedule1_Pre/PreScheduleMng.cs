@@ -541,8 +541,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                         ,
                         ActTimeList = String.Join(
                         StringTable.StringTable.x18ZyIKtY(33752),
-                        TorsaRen.Extend.TelriRio.ToArray(
-                            TorsaRen.Extend.TelriRio.Select(
+                        TorsaRen.Extend.TelriRio2.ToArray(
+                            TorsaRen.Extend.TelriRio2.Select(
                                 item.GetCurrentActs()
                                 , x => x.Time != new VcTime()
                                 , t => t.GetValue()))

@@ -488,7 +488,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
         private void BuilderViewPreScheduleActSumary(List<ViewPreScheduleActSumary> list, PreScheduleAct4UI act)
         {
             //先到list里找是否存在可以合并的（合并 一课要合并的都是同一实体）
-            ViewPreScheduleActSumary viewPreScheduleActSumary = TelriRio.FirstOrDefault(list, (ViewPreScheduleActSumary item) => item.Values[0].GradeLessonId == act.GradeLessonId && (item.Values[0].LessonId == act.LessonId && item.Values[0].IsDblAct == act.IsDblAct));
+            ViewPreScheduleActSumary viewPreScheduleActSumary = TelriRio2.FirstOrDefault(list, (ViewPreScheduleActSumary item) => item.Values[0].GradeLessonId == act.GradeLessonId && (item.Values[0].LessonId == act.LessonId && item.Values[0].IsDblAct == act.IsDblAct));
             if (viewPreScheduleActSumary != null)
             {
                 viewPreScheduleActSumary.Values.Add(act);

@@ -113,7 +113,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             {
                 // Rows that no longer exist in the fresh list are skipped here, so deleted records
                 // drop out without a gap and the surviving rows keep their relative order.
-                EnVCGrade enVCCourse = TelriRio.FirstOrDefault(list, o => o.AutoId == id);
+                EnVCGrade enVCCourse = TelriRio2.FirstOrDefault(list, o => o.AutoId == id);
                 if (enVCCourse != null) vciList.Add(enVCCourse);
             }
             foreach (EnVCGrade enVCVCourse in list)
@@ -143,7 +143,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             List<EnVCSquad> vciList = new List<EnVCSquad>();
             foreach (long id in OldIds)
             {
-                EnVCSquad enVCCourse = TelriRio.FirstOrDefault(list, o => o.AutoId == id);
+                EnVCSquad enVCCourse = TelriRio2.FirstOrDefault(list, o => o.AutoId == id);
                 if (enVCCourse != null) vciList.Add(enVCCourse);
             }
             foreach (EnVCSquad enVCVCourse in list)
@@ -171,7 +171,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             List<EnVCSubject> vciList = new List<EnVCSubject>();
             foreach (long id in OldIds)
             {
-                EnVCSubject enVCCourse = TelriRio.FirstOrDefault(list, o => o.AutoId == id);
+                EnVCSubject enVCCourse = TelriRio2.FirstOrDefault(list, o => o.AutoId == id);
                 if (enVCCourse != null) vciList.Add(enVCCourse);
             }
             foreach (EnVCSubject enVCVCourse in list)
@@ -201,7 +201,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             List<EnVCTeacher> vciList = new List<EnVCTeacher>();
             foreach (long id in OldIds)
             {
-                EnVCTeacher enVCCourse = TelriRio.FirstOrDefault(list, o => o.AutoId == id);
+                EnVCTeacher enVCCourse = TelriRio2.FirstOrDefault(list, o => o.AutoId == id);
                 if (enVCCourse != null) vciList.Add(enVCCourse);
             }
             foreach (EnVCTeacher enVCVCourse in list)
@@ -234,7 +234,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             List<EnVCClassroom> vciList = new List<EnVCClassroom>();
             foreach (long id in OldIds)
             {
-                EnVCClassroom enVCCourse = TelriRio.FirstOrDefault(list, o => o.AutoId == id);
+                EnVCClassroom enVCCourse = TelriRio2.FirstOrDefault(list, o => o.AutoId == id);
                 if (enVCCourse != null) vciList.Add(enVCCourse);
             }
             foreach (EnVCClassroom enVCVCourse in list)

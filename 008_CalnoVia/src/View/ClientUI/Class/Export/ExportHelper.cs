@@ -69,7 +69,7 @@ namespace View.ClientUI.Class.Export
             {
                 if (isDouble)
                 {
-                    setting = ExcelSettingAlls.AllSetting[ExcelSettingType.DoubleWeek];
+                    setting = ExcelSettingAlls.AllSetting[ExcelSettingType.横向双排];
                     // Two-up mode writes every timetable onto one sheet named after the school and
                     // solution. BeginDate and Remarks are not written there.
                     return DoubleEntity(entitys, config, EntityType, BeginDate, Remarks, setting, vcSolution, classTimes, tmpPath);
@@ -225,7 +225,7 @@ namespace View.ClientUI.Class.Export
                     int indexRow = isNewAllStyle ? defaultRow + j + 1 : defaultRow;
                     int indexCol = isNewAllStyle ? defaultVcol : defaultVcol + j + 1;
 
-                    sheet.Cells[indexRow, indexCol].PutValue(VcTime.DayToText(j, TimeRecycleMode.DateRecycle, vcSolution.ActiveDayCount));
+                    sheet.Cells[indexRow, indexCol].PutValue(VcTime.DayToText(j, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount));
                     sheet.Cells[indexRow, indexCol].Style.Font.Size = setting.Header3Font.Size;
                     sheet.Cells[indexRow, indexCol].Style.Font.IsBold = setting.Header3Font.IsBold;
                     sheet.Cells[indexRow, indexCol].Style.Font.Name = setting.Header3Font.Name;
@@ -271,7 +271,7 @@ namespace View.ClientUI.Class.Export
                             // Break entries tied to this period with position "前面" come before the
                             // period row or column. Each takes a full merged row (old style) or
                             // column (new style) and a 0 slot in _ordered.
-                            var publicTimes1 = publicTimes.Where(item1 => item1.TimeValue == (i * 10 + j) && item1.LocationType == LocationTypeEnum.前面);
+                            var publicTimes1 = publicTimes.Where(item1 => item1.TimeValue == (i * 10 + j) && item1.LocationType == LocationTypeEnum.之前);
                             if (publicTimes1.Count() > 0)
                             {
                                 foreach (var a in publicTimes1)
@@ -317,7 +317,7 @@ namespace View.ClientUI.Class.Export
                             VcTime vcTime = new VcTime(timeValue);
                             string time = VC4WinFmApp.SolutionMng.GetClassTimeName((int)vcTime.Section, vcTime.SectionsOrder).Name;
                             string time2 = "";
-                            if (config.ClassTime == ViewPropertyKind.FullName)
+                            if (config.ClassTime == ViewPropertyKind.Name)
                             {
                                 // Class time records are keyed by 100 + the period's time value.
                                 // For example, period 13 looks up 113.
@@ -363,7 +363,7 @@ namespace View.ClientUI.Class.Export
                             #region 后面时间
                             // Break entries placed after this period. They are handled the same
                             // way as the leading ones but drawn after the period slot.
-                            var publicTimes2 = publicTimes.Where(item1 => item1.TimeValue == (i * 10 + j) && item1.LocationType == LocationTypeEnum.后面);
+                            var publicTimes2 = publicTimes.Where(item1 => item1.TimeValue == (i * 10 + j) && item1.LocationType == LocationTypeEnum.之后);
                             if (publicTimes2.Count() > 0)
                             {
                                 foreach (var a in publicTimes2)
@@ -481,9 +481,9 @@ namespace View.ClientUI.Class.Export
 
                                         // For short names, an empty full teacher list is used as
                                         // is. Otherwise the short names are taken.
-                                        string tmpTeacher = config.Teacher == ViewPropertyKind.None ? "" : config.Teacher == ViewPropertyKind.FullName ? ViewLesson.TeacherNames : (string.IsNullOrEmpty(ViewLesson.TeacherNames) ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames);
+                                        string tmpTeacher = config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? ViewLesson.TeacherNames : (string.IsNullOrEmpty(ViewLesson.TeacherNames) ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames);
 
-                                        string tmpClass = config.Squad == ViewPropertyKind.None ? "" : config.Squad == ViewPropertyKind.FullName ? ViewLesson.SquadNames : ViewLesson.SquadShortNames;
+                                        string tmpClass = config.Squad == ViewPropertyKind.Invalid ? "" : config.Squad == ViewPropertyKind.Name ? ViewLesson.SquadNames : ViewLesson.SquadShortNames;
 
                                         text2 += string.IsNullOrEmpty(tmpClass) ? "" : (tmpClass + "|");
                                         #region 临时活动
@@ -493,7 +493,7 @@ namespace View.ClientUI.Class.Export
                                         LsnAct = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLessonAct(LsnAct.AutoId);
                                         if (LsnAct != null && LsnAct.IsTemp)
                                         {
-                                            if (LsnAct.TempType == TempActType.TempLesson)
+                                            if (LsnAct.TempType == TempActType.代课)
                                             {
                                                 var subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(LsnAct.TempSubjectId);
                                                 var teacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.GetTeacher(LsnAct.TempTeacherId);
@@ -501,15 +501,15 @@ namespace View.ClientUI.Class.Export
                                                 // Temp lessons put the separator in front of the new
                                                 // entry rather than after it. Either way the text
                                                 // ends without a trailing bar for this part.
-                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.FullName ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.Every ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
+                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
 
-                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.None ? "" : config.Teacher == ViewPropertyKind.FullName ? teacher.Name : teacher.ShortName) + "";
+                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? teacher.Name : teacher.ShortName) + "";
                                             }
                                             else
                                             {
-                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.FullName ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.Every ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
+                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
 
-                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.None ? "" : config.Teacher == ViewPropertyKind.FullName ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames) + "";
+                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames) + "";
                                             }
                                         }
                                         #endregion
@@ -517,10 +517,10 @@ namespace View.ClientUI.Class.Export
                                         {
                                             #region 临时教师
                                             EnVCClassroom mineclassroom = VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.GetClassroom(cumstom.Classroom1Id);
-                                            var mineteacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.Unspecified).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
+                                            var mineteacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
 
                                             var subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(cumstom.Subject1Id);
-                                            text += (config.Subject == ViewPropertyKind.FullName ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.Every ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
+                                            text += (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
 
                                             text3 += mineclassroom?.Name + "|";
 
@@ -531,11 +531,11 @@ namespace View.ClientUI.Class.Export
                                         {
                                             // When rooms are hidden, nothing is appended, not even
                                             // a separator.
-                                            text3 += config.Classroom == ViewPropertyKind.None ? "" : (string.IsNullOrEmpty(ViewLesson.ClassroomNames) ? "" : ViewLesson.ClassroomNames) + "|";
+                                            text3 += config.Classroom == ViewPropertyKind.Invalid ? "" : (string.IsNullOrEmpty(ViewLesson.ClassroomNames) ? "" : ViewLesson.ClassroomNames) + "|";
 
                                             text5 += (string.IsNullOrEmpty(tmpTeacher) ? "" : tmpTeacher) + "|";
 
-                                            text += (config.Subject == ViewPropertyKind.FullName ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.Every ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
+                                            text += (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
                                         }
                                     }
                                 }
@@ -608,7 +608,7 @@ namespace View.ClientUI.Class.Export
         /// defaultMsg.
         /// </summary>
         public static void addTitleImage(Worksheet worksheet, int x, int y, int xCount = 1, int yCount = 1,
-            List<string> msg = null)
+            IList<string> msg = null)
         {
             MemoryStream stream = new MemoryStream();
             Resource.back1.Save(stream, ImageFormat.Png);
@@ -762,7 +762,7 @@ namespace View.ClientUI.Class.Export
                     int indexRow = isNewAllStyle ? defaultRow + j + 1 : defaultRow;
                     int indexCol = isNewAllStyle ? defaultVcol : defaultVcol + j + 1;
 
-                    sheet.Cells[indexRow, indexCol].PutValue(VcTime.DayToText(j, TimeRecycleMode.DateRecycle, vcSolution.ActiveDayCount));
+                    sheet.Cells[indexRow, indexCol].PutValue(VcTime.DayToText(j, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount));
                     sheet.Cells[indexRow, indexCol].Style.Font.Size = setting.Header3Font.Size;
                     sheet.Cells[indexRow, indexCol].Style.Font.IsBold = setting.Header3Font.IsBold;
                     sheet.Cells[indexRow, indexCol].Style.Font.Name = setting.Header3Font.Name;
@@ -802,7 +802,7 @@ namespace View.ClientUI.Class.Export
                             // Break entries placed before this period. Each one spans the full
                             // table width or height and reserves a 0 slot so that periods keep
                             // their offsets.
-                            var publicTimes1 = publicTimes.Where(item1 => item1.TimeValue == (i * 10 + j) && item1.LocationType == LocationTypeEnum.前面);
+                            var publicTimes1 = publicTimes.Where(item1 => item1.TimeValue == (i * 10 + j) && item1.LocationType == LocationTypeEnum.之前);
                             if (publicTimes1.Count() > 0)
                             {
                                 foreach (var a in publicTimes1)
@@ -839,7 +839,7 @@ namespace View.ClientUI.Class.Export
                             VcTime vcTime = new VcTime(timeValue);
                             string time = VC4WinFmApp.SolutionMng.GetClassTimeName((int)vcTime.Section, vcTime.SectionsOrder).Name;
                             string time2 = "";
-                            if (config.ClassTime == ViewPropertyKind.FullName)
+                            if (config.ClassTime == ViewPropertyKind.Name)
                             {
                                 var ct = classTimes.FirstOrDefault(item1 => item1.TimeValue == 100 + timeValue);
                                 if (ct != null)
@@ -876,7 +876,7 @@ namespace View.ClientUI.Class.Export
                             #region 后面时间
                             // Trailing break entries for this period. They get a 0 slot in
                             // _ordered just like the leading ones.
-                            var publicTimes2 = publicTimes.Where(item1 => item1.TimeValue == (i * 10 + j) && item1.LocationType == LocationTypeEnum.后面);
+                            var publicTimes2 = publicTimes.Where(item1 => item1.TimeValue == (i * 10 + j) && item1.LocationType == LocationTypeEnum.之后);
                             if (publicTimes2.Count() > 0)
                             {
                                 foreach (var a in publicTimes2)
@@ -968,29 +968,29 @@ namespace View.ClientUI.Class.Export
                                         var lesson = a.LsnAct.Lesson;
                                         var ViewLesson = new ViewLesson(lesson);
 
-                                        string tmpTeacher = config.Teacher == ViewPropertyKind.None ? "" : config.Teacher == ViewPropertyKind.FullName ? ViewLesson.TeacherNames : (string.IsNullOrEmpty(ViewLesson.TeacherNames) ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames);
+                                        string tmpTeacher = config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? ViewLesson.TeacherNames : (string.IsNullOrEmpty(ViewLesson.TeacherNames) ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames);
 
-                                        string tmpClass = config.Squad == ViewPropertyKind.None ? "" : config.Squad == ViewPropertyKind.FullName ? ViewLesson.SquadNames : ViewLesson.SquadShortNames;
+                                        string tmpClass = config.Squad == ViewPropertyKind.Invalid ? "" : config.Squad == ViewPropertyKind.Name ? ViewLesson.SquadNames : ViewLesson.SquadShortNames;
 
                                         text2 += string.IsNullOrEmpty(tmpClass) ? "" : (tmpClass + "|");
                                         #region 临时活动
                                         LsnAct = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLessonAct(LsnAct.AutoId);
                                         if (LsnAct != null && LsnAct.IsTemp)
                                         {
-                                            if (LsnAct.TempType == TempActType.TempLesson)
+                                            if (LsnAct.TempType == TempActType.代课)
                                             {
                                                 var subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(LsnAct.TempSubjectId);
                                                 var teacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.GetTeacher(LsnAct.TempTeacherId);
 
-                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.FullName ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.Every ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
+                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
 
-                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.None ? "" : config.Teacher == ViewPropertyKind.FullName ? teacher.Name : teacher.ShortName) + "";
+                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? teacher.Name : teacher.ShortName) + "";
                                             }
                                             else
                                             {
-                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.FullName ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.Every ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
+                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
 
-                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.None ? "" : config.Teacher == ViewPropertyKind.FullName ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames) + "";
+                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames) + "";
                                             }
                                         }
                                         #endregion
@@ -998,10 +998,10 @@ namespace View.ClientUI.Class.Export
                                         {
                                             #region 临时教师
                                             EnVCClassroom mineclassroom = VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.GetClassroom(cumstom.Classroom1Id);
-                                            var mineteacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.Unspecified).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
+                                            var mineteacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
 
                                             var subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(cumstom.Subject1Id);
-                                            text += (config.Subject == ViewPropertyKind.FullName ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.Every ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
+                                            text += (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
                                             text3 += mineclassroom?.Name + "|";
 
                                             text5 += string.Join("、", mineteacher.Select(ii => ii.Name).Distinct().ToArray()) + "|";
@@ -1009,11 +1009,11 @@ namespace View.ClientUI.Class.Export
                                         }
                                         else
                                         {
-                                            text3 += config.Classroom == ViewPropertyKind.None ? "" : (string.IsNullOrEmpty(ViewLesson.ClassroomNames) ? "" : ViewLesson.ClassroomNames) + "|";
+                                            text3 += config.Classroom == ViewPropertyKind.Invalid ? "" : (string.IsNullOrEmpty(ViewLesson.ClassroomNames) ? "" : ViewLesson.ClassroomNames) + "|";
 
                                             text5 += (string.IsNullOrEmpty(tmpTeacher) ? "" : tmpTeacher) + "|";
 
-                                            text += (config.Subject == ViewPropertyKind.FullName ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.Every ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
+                                            text += (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
                                         }
                                     }
                                 }

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using CalnoVia.MINEREX.Model;
 using Helper;
 using CalnoVia.MINEREX.BizLogic;
-using View.ClientUI.Teacher;
 using View.ClientUI.Class;
 using TorsaRen;
 using TorsaRen.Extend;

@@ -58,8 +58,8 @@ namespace View.ClientUI.New.Exam
         }
         private void BathSetBanTeacherFm_Load(object sender, EventArgs e)
         {
-            IList<EnVCTeacher> teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.Subject);
-            EntityTreeNode rootNode = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.InExamTeacher, TeacherType.WxtTeacher);
+            IList<EnVCTeacher> teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All);
+            EntityTreeNode rootNode = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.AbsRuleMngSltMember, TeacherType.All);
             foreach (EntityTreeNode node in rootNode.Nodes)
             {
                 TreeNode newNode = BuildChildren(node);

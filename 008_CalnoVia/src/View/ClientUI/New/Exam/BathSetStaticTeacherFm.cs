@@ -43,8 +43,8 @@ namespace View.ClientUI.New.Exam
         private void BathSetBanTeacherFm_Load(object sender, EventArgs e)
         {
             //初始化学校教师树
-            var teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.全部);
-            var entityTreeNode = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.学校教师, TeacherType.通用教师);
+            var teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All);
+            var entityTreeNode = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.AbsRuleMngSltMember, TeacherType.All);
             foreach (var item in entityTreeNode.Nodes)
             {
                 // The root from the builder is skipped; its children become the top-level nodes.

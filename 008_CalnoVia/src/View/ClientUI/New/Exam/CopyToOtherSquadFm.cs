@@ -1,7 +1,5 @@
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.BizLogic.CommonDal;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.MINEREX3.ClientUI;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX5.SolutionEngine;
 using Data.Exam;
@@ -131,7 +129,7 @@ namespace View.ClientUI.New.Exam
 				return;
 			}
 			WhereList whereList = new WhereList();
-			whereList.Add(new WhereNodeInt("ExaminationId", VC4WinFmApp.SolutionEngine.Examination.AutoId));
+			whereList.Add(new WhereNodeInt("ExamId", VC4WinFmApp.SolutionEngine.Examination.AutoId));
 			whereList.Add(new WhereNodeInt("SquadId", this.Squad.EntityId));
 			WhereList whatList = whereList;
 			IList<EnVCExamSubject> list = VC4WinFmApp.SolutionEngine.BaseDataMng.ExaminationMng.QueryScreeningSubject(whatList);
@@ -160,7 +158,7 @@ namespace View.ClientUI.New.Exam
 			}
 			WhereList whereList2 = new WhereList();
 			whereList2.Add(new WhereNodeInt("SolutionId", VC4WinFmApp.SolutionEngine.Solution.AutoId));
-			whereList2.Add(new WhereNodeInt("ExaminationId", VC4WinFmApp.SolutionEngine.Examination.AutoId));
+			whereList2.Add(new WhereNodeInt("ExamId", VC4WinFmApp.SolutionEngine.Examination.AutoId));
 			whereList2.Add(new WhereNodeIntIn("SquadId", list3));
 			WhereList criterion = whereList2;
 

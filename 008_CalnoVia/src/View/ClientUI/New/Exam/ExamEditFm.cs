@@ -96,7 +96,7 @@ namespace View.ClientUI.New.Exam
             // The record's own AutoId is excluded, so an edited period never clashes with itself.
             // A clash is any other period in the same solution with exactly the same begin and end
             // dates.
-            whereList.Add(new WhereNodeInt("AutoId", exam.AutoId) { Compare = ValueCompare.NotEqual });
+            whereList.Add(new WhereNodeInt("AutoId", exam.AutoId) { Compare = ValueCompare.UnEqual });
             whereList.Add(new WhereNodeDateTime("BeginTime", exam.BeginTime));
             whereList.Add(new WhereNodeDateTime("EndTime", exam.EndTime));
             whereList.Add(new WhereNodeInt("SolutionId", exam.SolutionId));

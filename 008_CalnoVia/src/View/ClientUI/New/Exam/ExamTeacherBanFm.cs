@@ -13,8 +13,6 @@ using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;
 
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.Model.Base;
-using CalnoVia.Framework.System.Bindings;
 using System.Resources;
 using CalnoVia.MINEREX.Model;
 using View.ClientUI.Class;
@@ -159,7 +157,7 @@ namespace View.ClientUI.New.Exam
             var curData = (sender as Button).Tag as ExamBanTeacher;
             // The current bans are passed as the preselected teachers; a null result means the
             // dialog was cancelled and nothing is saved.
-            var selectedTeacher = EntitySelectors.SelectTeachers("选择禁排教师", EntityTreeTarget.SchoolExam, null, curData.Teachers, 0, TeacherType.Teacher);
+            var selectedTeacher = EntitySelectors.SelectTeachers("选择禁排教师", EntityTreeTarget.AbsRuleMngSltMember, null, curData.Teachers, 0, TeacherType.All);
             if (selectedTeacher != null)
             {
                 var tempData = (sender as Button).Tag as ExamBanTeacher;

@@ -4,17 +4,14 @@ using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX5.SolutionEngine;
 using Data.Exam;
 using Helper;
-using ServRef.SoltnMng;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
-using TorsaRen.Extend.Data;
 using TorsaRen.Pub;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using View.ClientUI.NewControl;
-using WinApiHelper.RecycleList;
 
 namespace View.ClientUI.New.Exam
 {
@@ -36,7 +33,7 @@ namespace View.ClientUI.New.Exam
             FormMemoryImpl memry = new FormMemoryImpl(this, VCClientAppCommon.ClientAppConfig);
         }
         private void LoadTeachers() {
-            IList<EnVCTeacher> allTeachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.None);
+            IList<EnVCTeacher> allTeachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.All);
             Teachers = allTeachers.Where(item => Ids.Contains(item.AutoId)).ToList();//本次设置已设置的老师
             // By convention the first id is the main invigilator, and btnOk_Click writes it back
             // in that order. An empty list gives 0, which matches no teacher and leaves no main
@@ -238,7 +235,7 @@ namespace View.ClientUI.New.Exam
             // rule that the first item is the main invigilator.
             if (mainTeacher != null)
             {
-                Control item = btns.FirstOrDefault(control => ((control as Button).Tag as EnVCTeacher).AutoId == mainTeacher.AutoId);
+                Control item = btns.FirstOrDefault<Control>(control => ((control as Button).Tag as EnVCTeacher).AutoId == mainTeacher.AutoId);
                 if (item != null)
                 {
                     btns.Remove(item);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.Model;
-using TorsaRen.Core;
 using TorsaRen.Extend;
 
 namespace View.ClientUI.New.Print

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using View.ClientUI.Class.Print;
-using CalnoVia.MINEREX.BizLogic.VCClientAppCommon;
+using static CalnoVia.MINEREX.BizLogic.VCClientAppCommon;
 namespace View.ClientUI.New.Print
 {
    
@@ -134,13 +134,14 @@ namespace View.ClientUI.New.Print
         }
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // Each level is saved as "name,size,bold,italic" with the flags as 1 or 0, so Arial at
-            // 10.5 pt, bold and not italic, becomes "Arial,10.5,1,0". Underline and strikeout are
+            // Each level is saved as "name|size|bold|italic" with the flags as 1 or 0, the form
+            // FontHelper.GetFont reads, so Arial at 10.5 pt, bold and not italic, becomes
+            // "Arial|10.5|1|0". Underline and strikeout are
             // not written.
-            UserEnv.UserConfig.WriteString("PrintBook", "PrintReport_FontArg1", this.Font1.Name + "," + this.Font1.Size + "," + ((this.Font1.Bold != false) ? 1 : 0) + "," + ((this.Font1.Italic != false) ? 1 : 0), "FontArg1Note");
-            UserEnv.UserConfig.WriteString("PrintBook", "PrintReport_FontArg2", this.Font2.Name + "," + this.Font2.Size + "," + ((this.Font2.Bold != false) ? 1 : 0) + "," + ((this.Font2.Italic != false) ? 1 : 0), "FontArg2Note");
-            UserEnv.UserConfig.WriteString("PrintBook", "PrintReport_FontArg3", this.Font3.Name + "," + this.Font3.Size + "," + ((this.Font3.Bold != false) ? 1 : 0) + "," + ((this.Font3.Italic != false) ? 1 : 0), "FontArg3Note");
-            UserEnv.UserConfig.WriteString("PrintBook", "PrintReport_FontArg4", this.Font4.Name + "," + this.Font4.Size + "," + ((this.Font4.Bold != false) ? 1 : 0) + "," + ((this.Font4.Italic != false) ? 1 : 0), "FontArg4Note");
+            UserEnv.UserConfig.WriteString("PrintBook", "PrintReport_FontArg1", this.Font1.Name + "|" + this.Font1.Size + "|" + ((this.Font1.Bold != false) ? 1 : 0) + "|" + ((this.Font1.Italic != false) ? 1 : 0), "FontArg1Note");
+            UserEnv.UserConfig.WriteString("PrintBook", "PrintReport_FontArg2", this.Font2.Name + "|" + this.Font2.Size + "|" + ((this.Font2.Bold != false) ? 1 : 0) + "|" + ((this.Font2.Italic != false) ? 1 : 0), "FontArg2Note");
+            UserEnv.UserConfig.WriteString("PrintBook", "PrintReport_FontArg3", this.Font3.Name + "|" + this.Font3.Size + "|" + ((this.Font3.Bold != false) ? 1 : 0) + "|" + ((this.Font3.Italic != false) ? 1 : 0), "FontArg3Note");
+            UserEnv.UserConfig.WriteString("PrintBook", "PrintReport_FontArg4", this.Font4.Name + "|" + this.Font4.Size + "|" + ((this.Font4.Bold != false) ? 1 : 0) + "|" + ((this.Font4.Italic != false) ? 1 : 0), "FontArg4Note");
             // Setting DialogResult closes the modal form, and only after all four levels are
             // written. Cancel closes through its own DialogResult and saves nothing.
             this.DialogResult = DialogResult.OK;

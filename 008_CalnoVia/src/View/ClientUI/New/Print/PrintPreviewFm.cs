@@ -6,10 +6,8 @@ using System.Drawing.Printing;
 using System.Reflection;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.Core;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.CommonUI;
 using CalnoVia.MINEREX5.ScheduleMng;
 using Core;
 using Data;
@@ -506,7 +504,7 @@ namespace View.ClientUI.New.Print
                     // A fixed break is keyed by segment×10 + section. For example, segment 1,
                     // section 3 gives 13. Breaks marked as coming before this section are drawn as
                     // full-width rows above it.
-                    var publicTime = PublicTimes.Where(item => item.TimeValue == i * 10 + j && item.LocationType == LocationTypeEnum.在此之前);
+                    var publicTime = PublicTimes.Where(item => item.TimeValue == i * 10 + j && item.LocationType == LocationTypeEnum.之前);
                     if (publicTime.Count() > 0)
                         foreach (var time in publicTime)
                         {
@@ -538,7 +536,7 @@ namespace View.ClientUI.New.Print
                     // The begin–end time is only shown when the class-time option is on. When it
                     // shows, the section name moves to the upper half of the side cell and the
                     // time goes in the lower half.
-                    if (time2 != null && PrintConfig.ClassTime == ViewPropertyKind.Default)
+                    if (time2 != null && PrintConfig.ClassTime == ViewPropertyKind.Name)
                         time3 = time2.BeginTime + "-" + time2.EndTime;
                     int timeH = CellHeight / 2;
                     titleRect = new RectangleF { X = LeftX, Y = top, Height = (string.IsNullOrEmpty(time3) ? CellHeight : timeH), Width = TitleWidth };
@@ -613,9 +611,9 @@ namespace View.ClientUI.New.Print
 
                                             // Several lessons in one cell are joined with commas
                                             // on each line. A hidden field adds an empty piece.
-                                            day2 = (string.IsNullOrEmpty(day2) ? "" : day2 + ",") + (PrintConfig.Squad == ViewPropertyKind.Disable ? "" : view.SquadShortNames);
+                                            day2 = (string.IsNullOrEmpty(day2) ? "" : day2 + ",") + (PrintConfig.Squad == ViewPropertyKind.Invalid ? "" : view.SquadShortNames);
 
-                                            day3 = (string.IsNullOrEmpty(day3) ? "" : day3 + ",") + (PrintConfig.Classroom == ViewPropertyKind.Disable ? "" : view.ClassroomNames);
+                                            day3 = (string.IsNullOrEmpty(day3) ? "" : day3 + ",") + (PrintConfig.Classroom == ViewPropertyKind.Invalid ? "" : view.ClassroomNames);
 
                                             // The act is fetched again from the current lesson
                                             // data provider, so its temporary status comes from
@@ -625,7 +623,7 @@ namespace View.ClientUI.New.Print
                                                 lsnAct.AutoId);
                                             if (lsnAct != null && lsnAct.IsTemp)
                                             {
-                                                if (lsnAct.TempType == TempActType.Temp)
+                                                if (lsnAct.TempType == TempActType.代课)
                                                 {
                                                     // A temporary act is labelled temporary, or activity
                                                     // when it has a linked temporary act. Subject and
@@ -647,11 +645,11 @@ namespace View.ClientUI.New.Print
                                                         : btn + ",")
                                                           +
                                                           (PrintConfig.Subject ==
-                                                           ViewPropertyKind.Default
+                                                           ViewPropertyKind.Name
                                                             ? tempSubject.Name
                                                             : tempSubject.ShortName) +
                                                           (lesson.OddEvenWeek !=
-                                                           TimeOddEven.Default
+                                                           TimeOddEven.EveryWeek
                                                             ? view.GetOddEvenWeek
                                                                 (PrintConfig.Subject)
                                                             : "");
@@ -660,7 +658,7 @@ namespace View.ClientUI.New.Print
                                                         : day1 + ",")
                                                            +
                                                            (PrintConfig.Teacher ==
-                                                            ViewPropertyKind.Disable
+                                                            ViewPropertyKind.Invalid
                                                              ? ""
                                                              :
                                                              radTeacherFullName
@@ -681,12 +679,12 @@ namespace View.ClientUI.New.Print
                                                         : btn + ",")
                                                           +
                                                           (PrintConfig.Subject ==
-                                                           ViewPropertyKind.Default
+                                                           ViewPropertyKind.Name
                                                             ? view.SubjectNames
                                                             : view.
                                                                   SubjectShortNames) +
                                                           (lesson.OddEvenWeek !=
-                                                           TimeOddEven.Default
+                                                           TimeOddEven.EveryWeek
                                                             ? view.GetOddEvenWeek
                                                                 (PrintConfig.Subject)
                                                             : "");
@@ -695,7 +693,7 @@ namespace View.ClientUI.New.Print
                                                         : day1 + ",")
                                                            +
                                                            (PrintConfig.Teacher ==
-                                                            ViewPropertyKind.Disable
+                                                            ViewPropertyKind.Invalid
                                                              ? ""
                                                              :
                                                              radTeacherFullName
@@ -710,9 +708,9 @@ namespace View.ClientUI.New.Print
                                             else if (cumstom != null)
                                             {
                                                 var classroom = VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.GetClassroom(cumstom.Classroom1Id);
-                                                var teacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.Default).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
+                                                var teacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.All).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
                                                 var subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(cumstom.Subject1Id);
-                                                btn = (string.IsNullOrEmpty(btn) ? "" : btn + ",") + (PrintConfig.Subject == ViewPropertyKind.Default ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.Default ? view.GetOddEvenWeek(PrintConfig.Subject) : "");
+                                                btn = (string.IsNullOrEmpty(btn) ? "" : btn + ",") + (PrintConfig.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? view.GetOddEvenWeek(PrintConfig.Subject) : "");
                                                 day3 = classroom?.Name;
                                                 day1 = string.Join(",", teacher.Select(ii => ii.Name).Distinct().ToArray());
                                             }
@@ -723,7 +721,7 @@ namespace View.ClientUI.New.Print
                                                     : day1 + ",")
                                                        +
                                                        (PrintConfig.Teacher ==
-                                                        ViewPropertyKind.Disable
+                                                        ViewPropertyKind.Invalid
                                                          ? ""
                                                          :
                                                          radTeacherFullName
@@ -738,12 +736,12 @@ namespace View.ClientUI.New.Print
                                                     : btn + ",")
                                                       +
                                                       (PrintConfig.Subject ==
-                                                       ViewPropertyKind.Default
+                                                       ViewPropertyKind.Name
                                                         ? view.SubjectNames
                                                         : view
                                                               .SubjectShortNames) +
                                                       (lesson.OddEvenWeek !=
-                                                       TimeOddEven.Default
+                                                       TimeOddEven.EveryWeek
                                                         ? view.GetOddEvenWeek
                                                             (PrintConfig.Subject)
                                                         : "");
@@ -837,7 +835,7 @@ namespace View.ClientUI.New.Print
 
                     // Breaks marked as coming after this section are drawn as full-width rows
                     // below it.
-                    var lbPublicTime = PublicTimes.Where(item => item.TimeValue == i * 10 + j && item.LocationType == LocationTypeEnum.在此之后);
+                    var lbPublicTime = PublicTimes.Where(item => item.TimeValue == i * 10 + j && item.LocationType == LocationTypeEnum.之后);
                     if (lbPublicTime.Count() > 0)
                         foreach (var time in lbPublicTime)
                         {
@@ -965,7 +963,7 @@ namespace View.ClientUI.New.Print
                     // Each section column starts again at the table top. X keeps advancing across
                     // the page.
                     top = MarginTop;
-                    var publicTime = PublicTimes.Where(item => item.TimeValue == i * 10 + j && item.LocationType == LocationTypeEnum.在此之前);
+                    var publicTime = PublicTimes.Where(item => item.TimeValue == i * 10 + j && item.LocationType == LocationTypeEnum.之前);
                     if (publicTime.Count() > 0)
                         foreach (var time in publicTime)
                         {
@@ -991,7 +989,7 @@ namespace View.ClientUI.New.Print
                     int timeValue = 100 + i * 10 + j;
                     var time2 = ClassTimes.FirstOrDefault(item => item.TimeValue == timeValue);
                     string time3 = "";
-                    if (time2 != null && PrintConfig.ClassTime == ViewPropertyKind.Default)
+                    if (time2 != null && PrintConfig.ClassTime == ViewPropertyKind.Name)
                         time3 = time2.BeginTime + "-" + time2.EndTime;
                     int timeH = TitleHeight / 2;
                     titleRect = new RectangleF { X = LeftX, Y = top, Height = (string.IsNullOrEmpty(time3) ? TitleHeight : timeH), Width = CellWidth };
@@ -1048,44 +1046,44 @@ namespace View.ClientUI.New.Print
                                         var view = new ViewLesson(lesson);
                                         // The odd/even week suffix is worked out once per lesson
                                         // and added to the subject text in every branch.
-                                        string oddEven = lesson.OddEvenWeek != TimeOddEven.Default ? view.GetOddEvenWeek(PrintConfig.Subject) : "";
+                                        string oddEven = lesson.OddEvenWeek != TimeOddEven.EveryWeek ? view.GetOddEvenWeek(PrintConfig.Subject) : "";
 
-                                        day2 = (string.IsNullOrEmpty(day2) ? "" : day2 + ",") + (PrintConfig.Squad == ViewPropertyKind.Disable ? "" : view.SquadShortNames);
-                                        day3 = (string.IsNullOrEmpty(day3) ? "" : day3 + ",") + (PrintConfig.Classroom == ViewPropertyKind.Disable ? "" : view.ClassroomNames);
+                                        day2 = (string.IsNullOrEmpty(day2) ? "" : day2 + ",") + (PrintConfig.Squad == ViewPropertyKind.Invalid ? "" : view.SquadShortNames);
+                                        day3 = (string.IsNullOrEmpty(day3) ? "" : day3 + ",") + (PrintConfig.Classroom == ViewPropertyKind.Invalid ? "" : view.ClassroomNames);
 
                                         lsnAct = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLessonAct(lsnAct.AutoId);
                                         if (lsnAct != null && lsnAct.IsTemp)
                                         {
-                                            if (lsnAct.TempType == TempActType.Temp)
+                                            if (lsnAct.TempType == TempActType.代课)
                                             {
                                                 day4 = "临时课程";
                                                 if (lsnAct.TempAct != null && lsnAct.TempAct.LinkTempAct != null)
                                                     day4 = "活动课程";
                                                 var tempSubject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(lsnAct.TempSubjectId);
                                                 var tempTacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.GetTeacher(lsnAct.TempTeacherId);
-                                                btn = (string.IsNullOrEmpty(btn) ? "" : btn + ",") + (PrintConfig.Subject == ViewPropertyKind.Default ? tempSubject.Name : tempSubject.ShortName) + oddEven;
-                                                day1 = (string.IsNullOrEmpty(day1) ? "" : day1 + ",") + (PrintConfig.Teacher == ViewPropertyKind.Disable ? "" : radTeacherFullName.Checked ? tempTacher.Name : tempTacher.ShortName);
+                                                btn = (string.IsNullOrEmpty(btn) ? "" : btn + ",") + (PrintConfig.Subject == ViewPropertyKind.Name ? tempSubject.Name : tempSubject.ShortName) + oddEven;
+                                                day1 = (string.IsNullOrEmpty(day1) ? "" : day1 + ",") + (PrintConfig.Teacher == ViewPropertyKind.Invalid ? "" : radTeacherFullName.Checked ? tempTacher.Name : tempTacher.ShortName);
                                             }
                                             else
                                             {
                                                 day4 = "报销课程";
-                                                btn = (string.IsNullOrEmpty(btn) ? "" : btn + ",") + (PrintConfig.Subject == ViewPropertyKind.Default ? view.SubjectNames : view.SubjectShortNames) + oddEven;
-                                                day1 = (string.IsNullOrEmpty(day1) ? "" : day1 + ",") + (PrintConfig.Teacher == ViewPropertyKind.Disable ? "" : radTeacherFullName.Checked ? view.TeacherNames : view.TeacherShortNames);
+                                                btn = (string.IsNullOrEmpty(btn) ? "" : btn + ",") + (PrintConfig.Subject == ViewPropertyKind.Name ? view.SubjectNames : view.SubjectShortNames) + oddEven;
+                                                day1 = (string.IsNullOrEmpty(day1) ? "" : day1 + ",") + (PrintConfig.Teacher == ViewPropertyKind.Invalid ? "" : radTeacherFullName.Checked ? view.TeacherNames : view.TeacherShortNames);
                                             }
                                         }
                                         else if (cumstom != null)
                                         {
                                             var classroom = VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.GetClassroom(cumstom.Classroom1Id);
-                                            var teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.Default).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
+                                            var teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.All).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
                                             var subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(cumstom.Subject1Id);
-                                            btn = (string.IsNullOrEmpty(btn) ? "" : btn + ",") + (PrintConfig.Subject == ViewPropertyKind.Default ? subject.Name : subject.ShortName) + oddEven;
+                                            btn = (string.IsNullOrEmpty(btn) ? "" : btn + ",") + (PrintConfig.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + oddEven;
                                             day3 = classroom?.Name;
                                             day1 = string.Join(",", teachers.Select(ii => ii.Name).Distinct().ToArray());
                                         }
                                         else
                                         {
-                                            day1 = (string.IsNullOrEmpty(day1) ? "" : day1 + ",") + (PrintConfig.Teacher == ViewPropertyKind.Disable ? "" : radTeacherFullName.Checked ? view.TeacherNames : view.TeacherShortNames);
-                                            btn = (string.IsNullOrEmpty(btn) ? "" : btn + ",") + (PrintConfig.Subject == ViewPropertyKind.Default ? view.SubjectNames : view.SubjectShortNames) + oddEven;
+                                            day1 = (string.IsNullOrEmpty(day1) ? "" : day1 + ",") + (PrintConfig.Teacher == ViewPropertyKind.Invalid ? "" : radTeacherFullName.Checked ? view.TeacherNames : view.TeacherShortNames);
+                                            btn = (string.IsNullOrEmpty(btn) ? "" : btn + ",") + (PrintConfig.Subject == ViewPropertyKind.Name ? view.SubjectNames : view.SubjectShortNames) + oddEven;
                                         }
                                     }
                                     cellRowList.Add(btn);
@@ -1150,7 +1148,7 @@ namespace View.ClientUI.New.Print
                     LeftX += CellWidth;
                     top = MarginTop;
 
-                    var lbPublicTime = PublicTimes.Where(item => item.TimeValue == i * 10 + j && item.LocationType == LocationTypeEnum.在此之后);
+                    var lbPublicTime = PublicTimes.Where(item => item.TimeValue == i * 10 + j && item.LocationType == LocationTypeEnum.之后);
                     if (lbPublicTime.Count() > 0)
                         foreach (var time in lbPublicTime)
                         {
@@ -1280,26 +1278,26 @@ namespace View.ClientUI.New.Print
                 {
                     Squad =
                         cbSquad.Checked
-                            ? ViewPropertyKind.Default
-                            : ViewPropertyKind.Disable,
+                            ? ViewPropertyKind.Name
+                            : ViewPropertyKind.Invalid,
                     Classroom =
                         cbClassroom.Checked
-                            ? ViewPropertyKind.Default
-                            : ViewPropertyKind.Disable,
+                            ? ViewPropertyKind.Name
+                            : ViewPropertyKind.Invalid,
                     Teacher =
                         cbTeacher.Checked
                             ? (radTeacherFullName.Checked
-                                ? ViewPropertyKind.Default
-                                : ViewPropertyKind.Disable2)
-                            : ViewPropertyKind.Disable,
+                                ? ViewPropertyKind.Name
+                                : ViewPropertyKind.ShortName)
+                            : ViewPropertyKind.Invalid,
                     Subject =
                         radSubjectFullName.Checked
-                            ? ViewPropertyKind.Default
-                            : ViewPropertyKind.Disable2,
+                            ? ViewPropertyKind.Name
+                            : ViewPropertyKind.ShortName,
                     ClassTime =
                         cbClassTime.Checked
-                            ? ViewPropertyKind.Default
-                            : ViewPropertyKind.Disable
+                            ? ViewPropertyKind.Name
+                            : ViewPropertyKind.Invalid
                 };
             }
 
@@ -1308,13 +1306,13 @@ namespace View.ClientUI.New.Print
             switch (EntityType)
             {
                 case TreeTypeEnum.班级:
-                    PrintConfig.Squad = ViewPropertyKind.Disable;
+                    PrintConfig.Squad = ViewPropertyKind.Invalid;
                     break;
                 case TreeTypeEnum.教师:
-                    PrintConfig.Teacher = ViewPropertyKind.Disable;
+                    PrintConfig.Teacher = ViewPropertyKind.Invalid;
                     break;
                 case TreeTypeEnum.教学场所:
-                    PrintConfig.Classroom = ViewPropertyKind.Disable;
+                    PrintConfig.Classroom = ViewPropertyKind.Invalid;
                     break;
             }
 
@@ -1361,10 +1359,10 @@ namespace View.ClientUI.New.Print
             }
             catch (Exception) { }
 
-            // Either landscape option selects whole-load export. Portrait selects row-by-row
-            // export.
-            if (radX.Checked || radXDouble.Checked) PrintConfig.PagerType = ExcelSettingType.全加载;
-            else PrintConfig.PagerType = ExcelSettingType.按行加载;
+            // Either landscape option selects the landscape A4 layout. Portrait selects the
+            // portrait A4 layout.
+            if (radX.Checked || radXDouble.Checked) PrintConfig.PagerType = ExcelSettingType.单A4横向;
+            else PrintConfig.PagerType = ExcelSettingType.单A4纵向;
 
             #endregion
 

@@ -362,22 +362,22 @@ namespace View.ClientUI.New.Print
                                                 subject = (string.IsNullOrEmpty(subject)
                                                     ? ""
                                                     : subject + " ") +
-                                                          (PrintConfig.Subject == ViewPropertyKind.FullName
+                                                          (PrintConfig.Subject == ViewPropertyKind.Name
                                                               ? view.SubjectNames
                                                               : view.SubjectShortNames) +
-                                                          (act.OddEvenWeek == TimeOddEven.NoOddEven
+                                                          (act.OddEvenWeek == TimeOddEven.EveryWeek
                                                               ? ""
                                                               : view.GetOddEvenWeek(PrintConfig.Subject));
                                                 squad = (string.IsNullOrEmpty(squad) ? "" : squad + " ") +
-                                                        (PrintConfig.Squad == ViewPropertyKind.NoShow
+                                                        (PrintConfig.Squad == ViewPropertyKind.Invalid
                                                             ? ""
                                                             : view.SquadShortNames);
                                                 teacher = (string.IsNullOrEmpty(teacher) ? "" : teacher + " ") +
-                                                        (PrintConfig.Teacher == ViewPropertyKind.NoShow
+                                                        (PrintConfig.Teacher == ViewPropertyKind.Invalid
                                                             ? ""
                                                             : (this.radTeacherFullName.Checked ? view.TeacherNames : view.TeacherShortNames));
                                                 classroom = (string.IsNullOrEmpty(classroom) ? "" : classroom + " ") +
-                                                          (PrintConfig.Classroom == ViewPropertyKind.NoShow
+                                                          (PrintConfig.Classroom == ViewPropertyKind.Invalid
                                                               ? ""
                                                               : view.ClassroomNames);
 
@@ -609,10 +609,10 @@ namespace View.ClientUI.New.Print
                 // document_PrintPage.
                 PrintConfig = new VcViewConfigItem
                 {
-                    Squad = cbSquad.Checked ? ViewPropertyKind.FullName : ViewPropertyKind.NoShow,
-                    Classroom = cbClassroom.Checked ? ViewPropertyKind.FullName : ViewPropertyKind.NoShow,
-                    Teacher = cbTeacher.Checked ? (radTeacherFullName.Checked ? ViewPropertyKind.FullName : ViewPropertyKind.ShortName) : ViewPropertyKind.NoShow,
-                    Subject = radSubjectFullName.Checked ? ViewPropertyKind.FullName : ViewPropertyKind.ShortName
+                    Squad = cbSquad.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid,
+                    Classroom = cbClassroom.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid,
+                    Teacher = cbTeacher.Checked ? (radTeacherFullName.Checked ? ViewPropertyKind.Name : ViewPropertyKind.ShortName) : ViewPropertyKind.Invalid,
+                    Subject = radSubjectFullName.Checked ? ViewPropertyKind.Name : ViewPropertyKind.ShortName
                 };
             }
             // The entity being listed already names itself in the left column, so its own field is
@@ -620,13 +620,13 @@ namespace View.ClientUI.New.Print
             switch (EntityType)
             {
                 case TreeTypeEnum.班级:
-                    PrintConfig.Squad = ViewPropertyKind.NoShow;
+                    PrintConfig.Squad = ViewPropertyKind.Invalid;
                     break;
                 case TreeTypeEnum.教师:
-                    PrintConfig.Teacher = ViewPropertyKind.NoShow;
+                    PrintConfig.Teacher = ViewPropertyKind.Invalid;
                     break;
                 case TreeTypeEnum.教学场所:
-                    PrintConfig.Classroom = ViewPropertyKind.NoShow;
+                    PrintConfig.Classroom = ViewPropertyKind.Invalid;
                     break;
                 default:
                     break;
@@ -679,9 +679,9 @@ namespace View.ClientUI.New.Print
             {
             }
             if (this.radA3.Checked)
-                PrintConfig.PagerType = ExcelSettingType.A3;
+                PrintConfig.PagerType = ExcelSettingType.全A3横向;
             else
-                PrintConfig.PagerType =  ExcelSettingType.A4;
+                PrintConfig.PagerType =  ExcelSettingType.全A4横向;
             IsReadloadSetting = false;
         }//加载设置
 
@@ -912,49 +912,49 @@ namespace View.ClientUI.New.Print
             }
             // The export cell sizes are reset to their defaults before the widening below, so
             // repeated exports don't keep adding to the heights.
-            ExcelSettingAlls.AllSetting[ExcelSettingType.A3].CellWidth = (int)ExcelSettingAlls.A3DefaultWidth;
-            ExcelSettingAlls.AllSetting[ExcelSettingType.A3].CellHeight = (int)ExcelSettingAlls.A3MinHeight;
-            ExcelSettingAlls.AllSetting[ExcelSettingType.A4].CellWidth = (int)ExcelSettingAlls.A4DefaultWidth;
-            ExcelSettingAlls.AllSetting[ExcelSettingType.A4].CellHeight = (int)ExcelSettingAlls.A4MinHeight;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellWidth = (int)ExcelSettingAlls.A3DefaultWidth;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellHeight = (int)ExcelSettingAlls.A3MinHeight;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellWidth = (int)ExcelSettingAlls.A4DefaultWidth;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellHeight = (int)ExcelSettingAlls.A4MinHeight;
             if (EntityType== TreeTypeEnum.教师)
             {
                 // PrintConfig hides the teacher field for teacher lists. The export sets it again
                 // here from the radio buttons.
-                this.PrintConfig.Teacher = this.radTeacherFullName.Checked ? ViewPropertyKind.FullName : ViewPropertyKind.ShortName;
+                this.PrintConfig.Teacher = this.radTeacherFullName.Checked ? ViewPropertyKind.Name : ViewPropertyKind.ShortName;
                 if (radSubjectFullName.Checked || cbClassroom.Checked || cbSquad.Checked)
                 {
                     // With more than one field shown, each day cell gets wider by one minimum
                     // width per section and taller by one minimum height.
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.A3].CellWidth = (int)(this.Solution.SectionSizeSum * ExcelSettingAlls.A3MinWidth);
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.A3].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.A4].CellWidth = (int)(this.Solution.SectionSizeSum * ExcelSettingAlls.A4MinWidth);
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.A4].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellWidth = (int)(this.Solution.SectionSizeSum * ExcelSettingAlls.A3MinWidth);
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellWidth = (int)(this.Solution.SectionSizeSum * ExcelSettingAlls.A4MinWidth);
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
                 }
-                View.ClientUI.New.ViewSchedule.AllTeacherScheduleView.OutExcel(this.PrintConfig, CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.Teacher));
+                View.ClientUI.New.ViewSchedule.AllTeacherScheduleView.OutExcel(this.PrintConfig, CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All));
                 
             }
             else
             {
                 if (radSubjectFullName.Checked || cbClassroom.Checked || cbTeacher.Checked)
                 {
-                    if (View.ClientUI.New.ViewSchedule.AllSquadScheduleView.SquadStyle == CalnoVia.MINEREX.Model.SquadViewType.StyleTwo)
+                    if (View.ClientUI.New.ViewSchedule.AllSquadScheduleView.SquadStyle == View.ClientUI.New.ViewSchedule.AllSquadScheduleView.SquadStyleEnum.班级横排)
                     {
                         // This sizes by the total number of squads rather than by sections.
                         var resGrade = 
                             CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad().Count();
-                        ExcelSettingAlls.AllSetting[ExcelSettingType.A3].CellWidth = (int)(resGrade * ExcelSettingAlls.A3MinWidth);
-                        ExcelSettingAlls.AllSetting[ExcelSettingType.A3].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
+                        ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellWidth = (int)(resGrade * ExcelSettingAlls.A3MinWidth);
+                        ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
 
-                        ExcelSettingAlls.AllSetting[ExcelSettingType.A4].CellWidth = (int)(resGrade * ExcelSettingAlls.A4MinWidth);
-                        ExcelSettingAlls.AllSetting[ExcelSettingType.A4].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
+                        ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellWidth = (int)(resGrade * ExcelSettingAlls.A4MinWidth);
+                        ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
                     }
                     else
                     {
-                        ExcelSettingAlls.AllSetting[ExcelSettingType.A3].CellWidth = (int)(this.Solution.SectionSizeSum * ExcelSettingAlls.A3MinWidth);
-                        ExcelSettingAlls.AllSetting[ExcelSettingType.A3].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
+                        ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellWidth = (int)(this.Solution.SectionSizeSum * ExcelSettingAlls.A3MinWidth);
+                        ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
 
-                        ExcelSettingAlls.AllSetting[ExcelSettingType.A4].CellWidth = (int)(this.Solution.SectionSizeSum * ExcelSettingAlls.A4MinWidth);
-                        ExcelSettingAlls.AllSetting[ExcelSettingType.A4].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
+                        ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellWidth = (int)(this.Solution.SectionSizeSum * ExcelSettingAlls.A4MinWidth);
+                        ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
                     }
                 }
                 View.ClientUI.New.ViewSchedule.AllSquadScheduleView.OutExcel(this.PrintConfig, 0);

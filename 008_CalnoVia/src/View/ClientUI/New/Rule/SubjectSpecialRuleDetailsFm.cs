@@ -38,17 +38,17 @@ namespace View.ClientUI.New.Rule
             {
                 switch (OldRule.Type)
                 {
-                    case SubjectSpecialRuleType.NotExSubjectsInCombined:
+                    case SubjectSpecialRuleType.科目互斥限制:
                         // Page index 2 is already removed above. Only index 0 (the tvSubject1
                         // page) and index 1 (the before/after page) remain, and these indexes
                         // refer to that shortened list.
                         tabMain.TabPages.RemoveAt(1);
                         break;
-                    case SubjectSpecialRuleType.Fix1Item2TargetForSubjects:
+                    case SubjectSpecialRuleType.科目时段限制:
                         tabMain.TabPages.RemoveAt(0);
                         tabMain.TabPages.RemoveAt(0);
                         break;
-                    case SubjectSpecialRuleType.FixBetween2ForSubject:
+                    case SubjectSpecialRuleType.科目前后限制:
                         tabMain.TabPages.RemoveAt(0);
                         break;
                     default:
@@ -79,7 +79,7 @@ namespace View.ClientUI.New.Rule
         {
             switch (OldRule.Type)
             {
-                case SubjectSpecialRuleType.NotExSubjectsInCombined:
+                case SubjectSpecialRuleType.科目互斥限制:
 
                     foreach (TreeNode node in Helper.TreeViewHepler.GetAllNodes(tvSubject1.Nodes))
                     {
@@ -97,7 +97,7 @@ namespace View.ClientUI.New.Rule
                     isChange1 = true;
 
                     break;
-                case SubjectSpecialRuleType.Fix1Item2TargetForSubjects:
+                case SubjectSpecialRuleType.科目时段限制:
                     foreach (TreeNode node in Helper.TreeViewHepler.GetAllNodes(tvSubject2.Nodes))
                     {
                         if (node.Tag != null
@@ -110,7 +110,7 @@ namespace View.ClientUI.New.Rule
                     }
                     isChange2 = true;
                     break;
-                case SubjectSpecialRuleType.FixBetween2ForSubject:
+                case SubjectSpecialRuleType.科目前后限制:
 
                     // Positive ids are the before-subjects and negative ids the after-subjects, as
                     // written by GetRule. Negating restores the real AutoId, so -7 becomes 7.
@@ -147,7 +147,7 @@ namespace View.ClientUI.New.Rule
         {
             IList<EnVCSubject> subjects = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.ListSubject();  //快速取出所有科目
 
-            EntityTreeNode subjectRoot = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileSubjectTree(EntityTreeTarget.InSolutionModel);  //科目树
+            EntityTreeNode subjectRoot = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileSubjectTree(EntityTreeTarget.AbsRuleMngSltMember);  //科目树
 
             foreach (EntityTreeNode item in subjectRoot.Nodes)
             {
@@ -388,7 +388,7 @@ namespace View.ClientUI.New.Rule
         /// </summary>
         private void btnOk1_Click(object sender, EventArgs e)
         {
-            EnVCSubjectSpecialRule rule = GetRule(SubjectSpecialRuleType.NotExSubjectsInCombined);
+            EnVCSubjectSpecialRule rule = GetRule(SubjectSpecialRuleType.科目互斥限制);
 
             if (rule == null) return;
 
@@ -447,7 +447,7 @@ namespace View.ClientUI.New.Rule
             switch (type)
             {
 
-                case SubjectSpecialRuleType.NotExSubjectsInCombined:
+                case SubjectSpecialRuleType.科目互斥限制:
                     // These two rule types are built from the buttons in the chosen list, not from
                     // the tree. They reflect the tree only after timer1 has rebuilt the list.
                     var items1 = tvChooseList1.Items.Select(e => e.Tag as EnVCSubject);
@@ -455,23 +455,23 @@ namespace View.ClientUI.New.Rule
 
                     return new EnVCSubjectSpecialRule()
                     {
-                        Type = SubjectSpecialRuleType.NotExSubjectsInCombined,
+                        Type = SubjectSpecialRuleType.科目互斥限制,
                         SubjectIds = string.Join(",", ids1.Select(e => e.ToString()).ToArray()),//科目
                         Description = "这些科目都不排在同一场考试",
                         SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId
                     };
-                case SubjectSpecialRuleType.Fix1Item2TargetForSubjects:
+                case SubjectSpecialRuleType.科目时段限制:
                     var items3 = tvChooseList2.Items.Select(e => e.Tag as EnVCSubject);
                     var ids3 = items3.Where(e => e != null).Select(e => e.AutoId);
 
                     return new EnVCSubjectSpecialRule()
                     {
-                        Type = SubjectSpecialRuleType.Fix1Item2TargetForSubjects,
+                        Type = SubjectSpecialRuleType.科目时段限制,
                         SubjectIds = string.Join(",", ids3.Select(e => e.ToString()).ToArray()),//科目
                         Description = "当天考试科目只允许是：",
                         SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId
                     };
-                case SubjectSpecialRuleType.FixBetween2ForSubject:
+                case SubjectSpecialRuleType.科目前后限制:
                     var allSubjects = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.ListSubject();
 
                     // This rule type reads the check boxes directly. Distinct by AutoId drops the
@@ -509,7 +509,7 @@ namespace View.ClientUI.New.Rule
 
                     return new EnVCSubjectSpecialRule()
                     {
-                        Type = SubjectSpecialRuleType.FixBetween2ForSubject,
+                        Type = SubjectSpecialRuleType.科目前后限制,
                         Description = aD + "允许在" + bD + "之后",
                         SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId,
                         SubjectIds = string.Join(",", aaid.Select(e => e.ToString()).ToArray()),//科目
@@ -712,7 +712,7 @@ namespace View.ClientUI.New.Rule
 
         private void btnOK2_Click(object sender, EventArgs e)
         {
-            EnVCSubjectSpecialRule rule = GetRule(SubjectSpecialRuleType.FixBetween2ForSubject);
+            EnVCSubjectSpecialRule rule = GetRule(SubjectSpecialRuleType.科目前后限制);
 
             if (rule == null) return;
 
@@ -721,7 +721,7 @@ namespace View.ClientUI.New.Rule
 
         private void btnOk3_Click(object sender, EventArgs e)
         {
-            EnVCSubjectSpecialRule rule = GetRule(SubjectSpecialRuleType.Fix1Item2TargetForSubjects);
+            EnVCSubjectSpecialRule rule = GetRule(SubjectSpecialRuleType.科目时段限制);
 
             if (rule == null) return;
 

@@ -43,15 +43,15 @@ namespace View.ClientUI.New.Rule
             {
                 switch (OldRule.Type)
                 {
-                    case TeacherScreeningSpecialRuleType.SameClass:
+                    case TeacherScreeningSpecialRuleType.教师监考场数:
                         // When editing, only the page that matches the stored rule type stays.
                         // Index 1 is the all-teachers page and index 0 is the same-class page.
                         tabControl1.TabPages.RemoveAt(1);
                         break;
-                    case TeacherScreeningSpecialRuleType.ExceptPaperInvigilateTeacher:
+                    case TeacherScreeningSpecialRuleType.相同考场限制:
                         tabControl1.TabPages.RemoveAt(0);
                         break;
-                    case TeacherScreeningSpecialRuleType.SameTime:
+                    case TeacherScreeningSpecialRuleType.相同场次限制:
                         tabControl1.TabPages.RemoveAt(0);
                         break;
                     default:
@@ -68,7 +68,7 @@ namespace View.ClientUI.New.Rule
             IList<EnVCExamScreening> eyss = VC4WinFmApp.SolutionEngine.BaseDataMng.ExaminationMng.Screenings(false);
             VcSolution solutionTemp = new VcSolution(VC4WinFmApp.SolutionEngine.Solution);
 
-            if (OldRule == null || OldRule.Type == TeacherScreeningSpecialRuleType.SameClass)
+            if (OldRule == null || OldRule.Type == TeacherScreeningSpecialRuleType.教师监考场数)
             {
                 // Offers intervals from 1 up to the number of screenings. For example, 4
                 // screenings give the choices 1, 2, 3, 4. The loop variable is long so that Value
@@ -88,7 +88,7 @@ namespace View.ClientUI.New.Rule
         {
             switch (OldRule.Type)
             {
-                case TeacherScreeningSpecialRuleType.SameClass:
+                case TeacherScreeningSpecialRuleType.教师监考场数:
 
                     //选中已存在老师
                     foreach (TreeNode tn in TreeViewHepler.GetAllNodes(tvTeacher1.Nodes))
@@ -115,8 +115,8 @@ namespace View.ClientUI.New.Rule
                     // here to let the timer fill the chosen list from the restored selection.
                     isChange1 = true; 
                     break;
-                case TeacherScreeningSpecialRuleType.ExceptPaperInvigilateTeacher:
-                case TeacherScreeningSpecialRuleType.SameTime:
+                case TeacherScreeningSpecialRuleType.相同考场限制:
+                case TeacherScreeningSpecialRuleType.相同场次限制:
 
                     //选中已存在老师
                     foreach (TreeNode tn in TreeViewHepler.GetAllNodes(tvTeacher2.Nodes))
@@ -132,7 +132,7 @@ namespace View.ClientUI.New.Rule
                     }
                     // When the stored type is not SameTime, radioSameTime is cleared and
                     // radioSameClass, checked by default in the designer, stays selected.
-                    radioSameTime.Checked = OldRule.Type == TeacherScreeningSpecialRuleType.SameTime;
+                    radioSameTime.Checked = OldRule.Type == TeacherScreeningSpecialRuleType.相同场次限制;
                     isChange2 = true;
                     break;
             }
@@ -143,8 +143,8 @@ namespace View.ClientUI.New.Rule
         public void LoadTeachers()
         {
             //tvTeacher1
-            var allTeachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.Final);
-            var odd = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.ToInvigilateTeacher, TeacherType.ExternalInvigilate);
+            var allTeachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All);
+            var odd = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.AbsRuleMngSltMember, TeacherType.All);
             foreach (var entityTreeNode in odd.Nodes)
             {
                 TreeNode treeNode = BuildChildren(entityTreeNode);
@@ -344,7 +344,7 @@ namespace View.ClientUI.New.Rule
 
         private void btnOk1_Click(object sender, EventArgs e)
         {
-            var rule = GetRule(TeacherScreeningSpecialRuleType.SameClass);
+            var rule = GetRule(TeacherScreeningSpecialRuleType.教师监考场数);
             if (rule.ExTeacherIds.Count == 0)
             {
                 ExUI.ShowErrInfo("请选择教师！");
@@ -360,7 +360,7 @@ namespace View.ClientUI.New.Rule
         }
         private void btnOk2_Click(object sender, EventArgs e)
         {
-            var rule = GetRule(TeacherScreeningSpecialRuleType.SameTime);
+            var rule = GetRule(TeacherScreeningSpecialRuleType.相同场次限制);
             if (rule.ExTeacherIds.Count == 0)
             {
                 ExUI.ShowErrInfo("请选择教师！");
@@ -402,7 +402,7 @@ namespace View.ClientUI.New.Rule
         {
             switch (type)
             {
-                case TeacherScreeningSpecialRuleType.SameClass:
+                case TeacherScreeningSpecialRuleType.教师监考场数:
                     // The rule is read from the chosen-teacher buttons, not from the tree. A
                     // change made less than one timer tick before OK is pressed may not be
                     // included yet.
@@ -414,14 +414,14 @@ namespace View.ClientUI.New.Rule
                     long SameNumber = cmbiSame == null ? 0 : (long)cmbiSame.Value;
                     return new EnVCTeacherScreeningSpecialRule
                     {
-                        Type = TeacherScreeningSpecialRuleType.SameClass,
+                        Type = TeacherScreeningSpecialRuleType.教师监考场数,
                         ExTeacherIds = aex1.ToList(),
                         Times = SameNumber,
                         Description = "教师监考同一班级最大次数间隔" + SameNumber + "次",
                         SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId
                     }; ;
-                case TeacherScreeningSpecialRuleType.ExceptPaperInvigilateTeacher:
-                case TeacherScreeningSpecialRuleType.SameTime:
+                case TeacherScreeningSpecialRuleType.相同考场限制:
+                case TeacherScreeningSpecialRuleType.相同场次限制:
                     IEnumerable<EnVCTeacher> en2 = tvChooseList2.Items.Select(item => item.Tag as EnVCTeacher);
                     // The saved type follows the radio buttons, not the type passed in. btnOk2 can
                     // therefore save either ExceptPaperInvigilateTeacher or SameTime.
@@ -431,7 +431,7 @@ namespace View.ClientUI.New.Rule
                     {
                         Description = radioSameClass.Checked ? "非改卷老师不能在同一时间监考多场考试" : "非改卷老师与本次考试单校外校考试时间不能冲突",
                         ExTeacherIds = aex2.ToList(),
-                        Type = radioSameClass.Checked ? TeacherScreeningSpecialRuleType.ExceptPaperInvigilateTeacher : TeacherScreeningSpecialRuleType.SameTime,
+                        Type = radioSameClass.Checked ? TeacherScreeningSpecialRuleType.相同考场限制 : TeacherScreeningSpecialRuleType.相同场次限制,
                         SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId
                     };
                 default:

@@ -66,7 +66,7 @@ namespace View.ClientUI.New.Rule
 
                 switch (OldRule.Type)
                 {
-                    case TeacherSpecialRuleType.TwoOnOneWeek:
+                    case TeacherSpecialRuleType.教师每天限制:
                         // Each removal shifts the later pages down one index, so the same index is
                         // reused. Pages [1,2,3,4] become [1,3,4], then [1,4], then [1], leaving
                         // only the first tab. The other cases work the same way. For
@@ -76,19 +76,19 @@ namespace View.ClientUI.New.Rule
                         tabControl1.TabPages.RemoveAt(1);
                         break;
 
-                    case TeacherSpecialRuleType.TwoDistanceWeek:
+                    case TeacherSpecialRuleType.教师时段限制:
                         tabControl1.TabPages.RemoveAt(0);
                         tabControl1.TabPages.RemoveAt(1);
                         tabControl1.TabPages.RemoveAt(1);
                         break;
 
-                    case TeacherSpecialRuleType.LinkedLessons:
+                    case TeacherSpecialRuleType.教师互斥限制:
                         tabControl1.TabPages.RemoveAt(0);
                         tabControl1.TabPages.RemoveAt(0);
                         tabControl1.TabPages.RemoveAt(1);
                         break;
 
-                    case TeacherSpecialRuleType.TriggerCombinationWith:
+                    case TeacherSpecialRuleType.教师特殊限制:
                         tabControl1.TabPages.RemoveAt(0);
                         tabControl1.TabPages.RemoveAt(0);
                         tabControl1.TabPages.RemoveAt(0);
@@ -120,7 +120,7 @@ namespace View.ClientUI.New.Rule
 
             // When editing, only the combos of the tab left visible are filled. When adding, all
             // of them are.
-            if (OldRule == null || OldRule.Type == TeacherSpecialRuleType.TwoDistanceWeek)
+            if (OldRule == null || OldRule.Type == TeacherSpecialRuleType.教师时段限制)
             {
                 // There are five day sections, 0 to 4, cast to TimeDaysSection. SectionSizeArr
                 // must hold at least five entries.
@@ -141,7 +141,7 @@ namespace View.ClientUI.New.Rule
                 for (long i = 1; i < solution.ActiveDayCount + 1; i++)
                     cbNumberTime.Items.Add(new ComboboxItem { Value = i, Text = i.ToString() });
             }
-            if (OldRule == null || OldRule.Type == TeacherSpecialRuleType.TwoOnOneWeek)
+            if (OldRule == null || OldRule.Type == TeacherSpecialRuleType.教师每天限制)
             {
 
                 // Every part-of-day limit offers 1 to SectionSizeSum. There is no 0 entry; leaving
@@ -181,7 +181,7 @@ namespace View.ClientUI.New.Rule
 
             switch (OldRule.Type)
             {
-                case TeacherSpecialRuleType.TwoOnOneWeek:
+                case TeacherSpecialRuleType.教师每天限制:
                     // One teacher may match several nodes. Each is checked, and its parents are
                     // recomputed because AfterCheck won't do it for programmatic checks.
                     foreach (var node in TreeViewHepler.GetAllNodes(tvTeacher1.Nodes))
@@ -213,7 +213,7 @@ namespace View.ClientUI.New.Rule
                     isChange1 = true;
                     break;
 
-                case TeacherSpecialRuleType.TwoDistanceWeek:
+                case TeacherSpecialRuleType.教师时段限制:
                     foreach (var node in TreeViewHepler.GetAllNodes(tvTeacher2.Nodes))
                         if (node.Tag != null && node.Tag is EnVCTeacher)
                         {
@@ -235,7 +235,7 @@ namespace View.ClientUI.New.Rule
                     isChange2 = true;
                     break;
 
-                case TeacherSpecialRuleType.LinkedLessons:
+                case TeacherSpecialRuleType.教师互斥限制:
                     foreach (var node in TreeViewHepler.GetAllNodes(tvTeacher3.Nodes))
                         if (node.Tag != null && node.Tag is EnVCTeacher)
                         {
@@ -250,7 +250,7 @@ namespace View.ClientUI.New.Rule
 
                     break;
 
-                case TeacherSpecialRuleType.TriggerCombinationWith:
+                case TeacherSpecialRuleType.教师特殊限制:
                     foreach (var node in TreeViewHepler.GetAllNodes(tvTeacher4.Nodes))
                         if (node.Tag != null && node.Tag is EnVCTeacher)
                         {
@@ -275,7 +275,7 @@ namespace View.ClientUI.New.Rule
             //以老师的类型创建树
             var treeOnTeacherType =
                 buider.BuileTeacherTree(
-                    EntityTreeTarget.Teacher, TeacherType.Normal);
+                    EntityTreeTarget.AbsRuleMngSltMember, TeacherType.All);
 
             foreach (var item in treeOnTeacherType.Nodes)
             {
@@ -560,7 +560,7 @@ namespace View.ClientUI.New.Rule
         /// </summary>
         private void btnOk1_Click(object sender, EventArgs e)
         {
-            var rule = this.GetRule(TeacherSpecialRuleType.TwoOnOneWeek);
+            var rule = this.GetRule(TeacherSpecialRuleType.教师每天限制);
 
             if (rule.ExTeacherIds.Count == 0)
             {
@@ -580,7 +580,7 @@ namespace View.ClientUI.New.Rule
         }
         private void btnOk2_Click(object sender, EventArgs e)
         {
-            var rule = this.GetRule(TeacherSpecialRuleType.TwoDistanceWeek);
+            var rule = this.GetRule(TeacherSpecialRuleType.教师时段限制);
 
             if (rule.ExTeacherIds.Count == 0)
             {
@@ -605,7 +605,7 @@ namespace View.ClientUI.New.Rule
         }
         private void btnOk3_Click(object sender, EventArgs e)
         {
-            var rule = this.GetRule(TeacherSpecialRuleType.LinkedLessons);
+            var rule = this.GetRule(TeacherSpecialRuleType.教师互斥限制);
             // Linked lessons need at least two teachers.
             if (rule.ExTeacherIds.Count() < 2)
             {
@@ -654,7 +654,7 @@ namespace View.ClientUI.New.Rule
         {
             switch (type)
             {
-                case TeacherSpecialRuleType.TwoOnOneWeek:
+                case TeacherSpecialRuleType.教师每天限制:
                     // Teachers come from the chosen-list buttons, not the tree, so they match what
                     // the user sees on the right. Buttons without a teacher Tag are skipped.
                     var teachers1 = this.tvChooseList1.Items.Select(item => item.Tag as EnVCTeacher).ToList();
@@ -680,7 +680,7 @@ namespace View.ClientUI.New.Rule
                     // Trim.
                     EnVCTeacherSpecialRule rule1 = new EnVCTeacherSpecialRule
                     {
-                        Type = TeacherSpecialRuleType.TwoOnOneWeek,
+                        Type = TeacherSpecialRuleType.教师每天限制,
                         ExTeacherIds = teacherIds1,
                         Times = times1,
                         Times2 = times2,
@@ -693,7 +693,7 @@ namespace View.ClientUI.New.Rule
 
                     return rule1;
 
-                case TeacherSpecialRuleType.TwoDistanceWeek:
+                case TeacherSpecialRuleType.教师时段限制:
                     var teachers2 = this.tvChooseList2.Items.Select(item => item.Tag as EnVCTeacher).ToList();
                     var teacherIds2 = teachers2.Where(item => item != null).Select(item => item.AutoId).ToList();
 
@@ -707,7 +707,7 @@ namespace View.ClientUI.New.Rule
 
                     EnVCTeacherSpecialRule rule2 = new EnVCTeacherSpecialRule
                     {
-                        Type = TeacherSpecialRuleType.TwoDistanceWeek,
+                        Type = TeacherSpecialRuleType.教师时段限制,
                         ExTeacherIds = teacherIds2,
                         Times = (long)times,
                         TimeValue = (long)timevalue,
@@ -717,24 +717,24 @@ namespace View.ClientUI.New.Rule
 
                     return rule2;
 
-                case TeacherSpecialRuleType.LinkedLessons:
+                case TeacherSpecialRuleType.教师互斥限制:
                     EnVCTeacherSpecialRule rule3 = new EnVCTeacherSpecialRule
                     {
                         Description = "不支持排序",
                         ExTeacherIds = (from item in tvChooseList3.Items.Select(item => item.Tag as EnVCTeacher)
                                         select item.AutoId).ToList(),
-                        Type = TeacherSpecialRuleType.LinkedLessons,
+                        Type = TeacherSpecialRuleType.教师互斥限制,
                         SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId
                     };
 
                     return rule3;
-                case TeacherSpecialRuleType.TriggerCombinationWith:
+                case TeacherSpecialRuleType.教师特殊限制:
                     return new EnVCTeacherSpecialRule
                     {
                         Description = "包含一次，则认为包含全部.",
                         ExTeacherIds = (from item in tvChooseList4.Items.Select(item => item.Tag as EnVCTeacher)
                                         select item.AutoId).ToList(),
-                        Type = TeacherSpecialRuleType.TriggerCombinationWith,
+                        Type = TeacherSpecialRuleType.教师特殊限制,
                         SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId
                     };
 
@@ -1082,7 +1082,7 @@ namespace View.ClientUI.New.Rule
         /// </summary>
         private void btnSaveAdd_Click(object sender, EventArgs e)
         {
-            var rule = this.GetRule(TeacherSpecialRuleType.TwoOnOneWeek);
+            var rule = this.GetRule(TeacherSpecialRuleType.教师每天限制);
 
             if (rule.ExTeacherIds.Count == 0)
             {
@@ -1104,7 +1104,7 @@ namespace View.ClientUI.New.Rule
         }
         private void btnSaveAdd2_Click(object sender, EventArgs e)
         {
-            var rule = this.GetRule(TeacherSpecialRuleType.TwoDistanceWeek);
+            var rule = this.GetRule(TeacherSpecialRuleType.教师时段限制);
 
             if (rule.ExTeacherIds.Count == 0)
             {
@@ -1132,7 +1132,7 @@ namespace View.ClientUI.New.Rule
         }
         private void btnSaveAdd3_Click(object sender, EventArgs e)
         {
-            var rule = this.GetRule(TeacherSpecialRuleType.LinkedLessons);
+            var rule = this.GetRule(TeacherSpecialRuleType.教师互斥限制);
             if (rule.ExTeacherIds.Count() < 2)
             {
                 ExUI.ShowErrInfo("选择的教师为空...");
@@ -1205,7 +1205,7 @@ namespace View.ClientUI.New.Rule
 
         private void btnSaveAdd4_Click(object sender, EventArgs e)
         {
-            var rule = this.GetRule(TeacherSpecialRuleType.TriggerCombinationWith);
+            var rule = this.GetRule(TeacherSpecialRuleType.教师特殊限制);
             // A combination rule needs at least one teacher.
             if (rule.ExTeacherIds.Count() < 1)
             {
@@ -1221,7 +1221,7 @@ namespace View.ClientUI.New.Rule
 
         private void btnOk4_Click(object sender, EventArgs e)
         {
-            var rule = this.GetRule(TeacherSpecialRuleType.TriggerCombinationWith);
+            var rule = this.GetRule(TeacherSpecialRuleType.教师特殊限制);
             if (rule.ExTeacherIds.Count() < 1)
             {
                 ExUI.ShowErrInfo("选择的教师为空...");

@@ -7,14 +7,10 @@ using TorsaRen.Extend;
 using TorsaRen.Framework.GridBind.WinForm;
 using TorsaRen.ExcelImportExport.ByAspose;
 
-using CalnoVia.MINEREX.ClientUI;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX.Communication.Client;
-using CalnoVia.MINEREX.Communication.Net;
 
 using CalnoVia.MINEREX4.ClientUI;
-using TorsaRen.Framework.Input;
 using View.ClientUI.Class;
 
 namespace View.ClientUI.New.Statistics
@@ -56,7 +52,7 @@ namespace View.ClientUI.New.Statistics
               
                 // Only lessons that are not bound across classes and have an AssemblageId of 0
                 // appear in the list view.
-                IEnumerable<EnVCLesson> lessons = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(i => i.CombinedKind == LessonCombinedKind.不是绑班  && i.AssemblageId == 0);
+                IEnumerable<EnVCLesson> lessons = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(i => i.CombinedKind == LessonCombinedKind.Standard  && i.AssemblageId == 0);
                 List<ViewLesson> viesLessonLst = new List<ViewLesson>();
                 foreach (EnVCLesson lessonItem in lessons)
                 {
@@ -169,7 +165,7 @@ namespace View.ClientUI.New.Statistics
                 DataTable dt = new DataTable();
                 var squads = VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad();
                 var subjects = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.ListSubject();
-                var teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.教师);
+                var teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.All);
                 var lessons = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson();
                 var managers = VC4WinFmApp.SolutionEngine.LessonMng.ListSquadManager();
                 dt.TableName = "方案统计";

@@ -572,7 +572,7 @@ namespace View.ClientUI.New.Statistics
             if (item.BeginTime.Date >= dtpEnd.Value.Date) return false;
             // Temporary moves are already applied in GetOneWeekActsWithTemp, so only substitutions
             // are handled here.
-            if (item.Type != Data.TempActType.Substitute) return false;
+            if (item.Type != Data.TempActType.代课) return false;
             return true;
         }
         #endregion

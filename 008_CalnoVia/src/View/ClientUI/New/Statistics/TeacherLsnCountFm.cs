@@ -123,7 +123,7 @@ namespace View.ClientUI.New.Statistics
                 if (noTimeModel.SquadIds != null && noTimeModel.SquadIds.Count > 0)
                     items = items.Where(item => noTimeModel.SquadIds.Contains(item.AutoId)).ToList();
 
-                var selected = EntitySelectors.SelectSquads($@"全部{VC4WinFmApp.TagInfo.GetTagName(5)} 排除", EntityTreeTarget.高中关键词班级树, items, 0);
+                var selected = EntitySelectors.SelectSquads($@"全部{VC4WinFmApp.TagInfo.GetTagName(5)} 排除", EntityTreeTarget.ScheduleList, items, 0);
                 if (selected != null)
                 {
                     // If every class is selected, the list is cleared so that empty means "all".
@@ -275,7 +275,7 @@ namespace View.ClientUI.New.Statistics
             foreach (var act in acts)
                 act.Lesson = VC4WinFmApp.SolutionEngine.LessonMng.GetLesson(act.LessonId);
 
-            var tempMoves = VC4WinFmApp.SolutionMng.GetTempChangeActs().Where(item => item.EndTime.Date > min && item.BeginTime.Date < max && item.Type == TempActType.TempMove);
+            var tempMoves = VC4WinFmApp.SolutionMng.GetTempChangeActs().Where(item => item.EndTime.Date > min && item.BeginTime.Date < max && item.Type == TempActType.临时调课);
             foreach (var tempAct in tempMoves)
             {
                 var act = acts.FirstOrDefault(item => item.AutoId == tempAct.AutoId);
@@ -410,7 +410,7 @@ namespace View.ClientUI.New.Statistics
                         {
                             var t = ti.Value.FirstOrDefault(item => item.AutoId == temp.ActId);
                             t.IsTemp = true;
-                            t.TempType = TempActType.Substitute;
+                            t.TempType = TempActType.代课;
                             t.OldLesson = t.Lesson;
                             t.Lesson = new EnVCLesson() { Subject1Id = temp.SubjectId, Teacher1Id = temp.TeacherId, Squad1Id = t.Lesson.Squad1Id };
                         }
@@ -442,13 +442,13 @@ namespace View.ClientUI.New.Statistics
             {
                 result[item] = acts.Where(le => le.Lesson.ExTeacherIdList.Contains(item)).Select(a => new TempLesson
                 {
-                    IsSubstitute = a.TempType == TempActType.Substitute,
+                    IsSubstitute = a.TempType == TempActType.代课,
                     Section = (a.TimeValue % 100) / 10,
                     TimeValue = a.TimeValue,
                     SquadId = a.Lesson.ExSquadIdList.FirstOrDefault(ii => ii > 0),
                     SubjectId = a.Lesson.ExSubjectIdList.FirstOrDefault(ii => ii > 0),
                     TeacherId = item,
-                    LessonDbl = a.Lesson.OddEvenWeek != CalnoVia.MINEREX.Model.TimeOddEven.Normal ? (a.IsDblAct ? 2 : 1) * 0.5f : (a.IsDblAct ? 2 : 1)
+                    LessonDbl = a.Lesson.OddEvenWeek != CalnoVia.MINEREX.Model.TimeOddEven.EveryWeek ? (a.IsDblAct ? 2 : 1) * 0.5f : (a.IsDblAct ? 2 : 1)
                 }).ToList();
 
                 // Rows for the teacher who was replaced. They are counted once under their subject
@@ -461,7 +461,7 @@ namespace View.ClientUI.New.Statistics
                     SquadId = a.Lesson.ExSquadIdList.FirstOrDefault(ii => ii > 0),
                     SubjectId = a.Lesson.ExSubjectIdList.FirstOrDefault(ii => ii > 0),
                     TeacherId = item,
-                    LessonDbl = a.Lesson.OddEvenWeek != CalnoVia.MINEREX.Model.TimeOddEven.Normal ? (a.IsDblAct ? 2 : 1) * 0.5f : (a.IsDblAct ? 2 : 1)
+                    LessonDbl = a.Lesson.OddEvenWeek != CalnoVia.MINEREX.Model.TimeOddEven.EveryWeek ? (a.IsDblAct ? 2 : 1) * 0.5f : (a.IsDblAct ? 2 : 1)
                 }).ToList();
                 foreach (var t in ts)
                     result[item].Add(t);
@@ -469,7 +469,7 @@ namespace View.ClientUI.New.Statistics
 
             var map = VC4WinFmApp.SolutionMng.GetAllWeightWithEntity();
             List<VcTeacherLsnCountItem> results = new List<VcTeacherLsnCountItem>();
-            var ytList = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.YiTong);
+            var ytList = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All);
             var rules = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ListGroupOfRule(typeof(EnVCTeacher)).ToList();
             foreach (var teacher in ytList)
             {
@@ -524,9 +524,9 @@ namespace View.ClientUI.New.Statistics
                     {
                         // Every teacher, subject and class in an act needs an entry in the weight
                         // map, or First() throws.
-                        var teacherWeight = map[EntityType.Teacher].First(w => w.EntityId == act.TeacherId);
-                        var subjectWeight = map[EntityType.Subject].First(w => w.EntityId == act.SubjectId);
-                        var sqaudWeight = map[EntityType.Squad].First(w => w.EntityId == act.SquadId);
+                        var teacherWeight = map[EntityType.教师].First(w => w.EntityId == act.TeacherId);
+                        var subjectWeight = map[EntityType.学科].First(w => w.EntityId == act.SubjectId);
+                        var sqaudWeight = map[EntityType.班级].First(w => w.EntityId == act.SquadId);
 
                         // For example, 2 lessons with weights 1.2, 1.0 and 1.5 add 3.6.
                         weight += act.LessonDbl * teacherWeight.Weight * subjectWeight.Weight * sqaudWeight.Weight;

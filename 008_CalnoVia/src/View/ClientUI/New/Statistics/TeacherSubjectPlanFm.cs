@@ -9,7 +9,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using View.ClientUI.Class;
-using View.ClientUI.SegmentController;
 
 namespace View.ClientUI.New.Statistics
 {
@@ -108,11 +107,11 @@ namespace View.ClientUI.New.Statistics
             TeacherSubjectPlanGridViewBind = new GridViewBind<TeacherSubjectPlan>(this.TeacherSubjectPlanGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel);
 
             // Only ordinary lessons with AssemblageId 0 are listed.
-            var lessons = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(item => item.CombinedKind == CalnoVia.MINEREX.Model.LessonCombinedKind.普通班次).Where(item => item.AssemblageId == 0);
+            var lessons = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(item => item.CombinedKind == CalnoVia.MINEREX.Model.LessonCombinedKind.Standard).Where(item => item.AssemblageId == 0);
 
             CustomActs = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BizLogic.SolutionMng.GetCustomActs(CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.SolutionId);
 
-            Teachers = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.所有教师).ToList<CalnoVia.MINEREX.Model.EnVCTeacher>();
+            Teachers = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.All).ToList<CalnoVia.MINEREX.Model.EnVCTeacher>();
 
             List<CalnoVia.MINEREX4.ClientUI.ViewLesson> viewLessons = new List<CalnoVia.MINEREX4.ClientUI.ViewLesson>();
             foreach (var lesson in lessons)

@@ -37,7 +37,7 @@ namespace View.ClientUI.New.TempAdjust
             dtpBegin.Value = DateTime.Now;
             dtpEnd.Value = DateTime.Now.AddMonths(1);
 
-            var teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.Teacher);
+            var teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All);
             // The blank first entry stands for all teachers, and the filter in the load method
             // relies on it being at index 0.
             teachers.Insert(0, new EnVCTeacher());
@@ -187,7 +187,7 @@ namespace View.ClientUI.New.TempAdjust
             List<EnVCTempChangeAct> temps = new List<EnVCTempChangeAct>();
             var lesstons = VC4WinFmApp.SolutionEngine.LessonMng.GetLessonActs();
             var squads = VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad();
-            var teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.Teacher);
+            var teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All);
             foreach (EnVCTempChangeAct item in tempChanges)
             {
                 // Changes whose ActId matches no lesson act are skipped and never shown.
@@ -216,10 +216,10 @@ namespace View.ClientUI.New.TempAdjust
                         Teachers = teachers.Where(iii => lesson.ExTeacherIdList.Contains(iii.AutoId)).ToList(),
                         Act = less
                     };
-                    // For a perpetual change, the teacher and subject come from the change record
+                    // For a substitution (代课), the teacher and subject come from the change record
                     // instead of the lesson. The lesson's teacher names are kept in
                     // OldTeacherNames.
-                    if (item.Type == TempActType.Perpetual)
+                    if (item.Type == TempActType.代课)
                     {
                         var subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(item.SubjectId);
                         var teacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.GetTeacher(item.TeacherId);
@@ -231,12 +231,12 @@ namespace View.ClientUI.New.TempAdjust
                     }
 
                     #region 判断当前状态
-                    // Status rules: a temporary change linked to another act is Revoke. If the
+                    // Status rules: a temporary change linked to another act is 已设置代课_失效. If the
                     // lesson's current time no longer equals the old time, the date-based status
-                    // is used only for a perpetual change paired with a temporary one that moves
-                    // to the same new slot; anything else is Last.
-                    if (item.Type == TempActType.Temporary && item.LinkTempAct != null)
-                        temp.EffectiveStatus = EffectiveStatus.Revoke;
+                    // is used only for a substitution (代课) paired with a temporary one that moves
+                    // to the same new slot; anything else is 课表已修改_失效.
+                    if (item.Type == TempActType.临时调课 && item.LinkTempAct != null)
+                        temp.EffectiveStatus = EffectiveStatus.已设置代课_失效;
                     else if (less.TimeValue != item.TimeOldValue)
                     {
                         //如果临时课表正求改变其上课时间，当在单元格中显示时按如下情况判断状态
@@ -246,27 +246,27 @@ namespace View.ClientUI.New.TempAdjust
                         var item1 = tempChanges.FirstOrDefault(ii => ii.TempId == item.TempId && item.ActId == ii.ActId && item.AutoId != ii.AutoId);
                         // The pair must share TempId and ActId but have a different AutoId, so a
                         // record is never paired with itself.
-                        if (item1 != null && item.Type == TempActType.Perpetual && item1.Type == TempActType.Temporary && item1.TimeNewValue == item.TimeNewValue)
+                        if (item1 != null && item.Type == TempActType.代课 && item1.Type == TempActType.临时调课 && item1.TimeNewValue == item.TimeNewValue)
                         {
                             if (item.BeginTime.Date > DateTime.Now.Date)
-                                temp.EffectiveStatus = EffectiveStatus.Effective;
+                                temp.EffectiveStatus = EffectiveStatus.未生效;
                             else if (item.EndTime.Date < DateTime.Now.Date)
-                                temp.EffectiveStatus = EffectiveStatus.Pass;
+                                temp.EffectiveStatus = EffectiveStatus.过期失效;
                             else
-                                temp.EffectiveStatus = EffectiveStatus.After;
+                                temp.EffectiveStatus = EffectiveStatus.生效中;
                         }
-                        else temp.EffectiveStatus = EffectiveStatus.Last;
+                        else temp.EffectiveStatus = EffectiveStatus.课表已修改_失效;
                     }
                     else
                     {
                         // Dates are compared as calendar days only, so a change that ends today
-                        // still shows After rather than Pass.
+                        // still shows 生效中 rather than 过期失效.
                         if (item.BeginTime.Date > DateTime.Now.Date)
-                            temp.EffectiveStatus = EffectiveStatus.Effective;
+                            temp.EffectiveStatus = EffectiveStatus.未生效;
                         else if (item.EndTime.Date < DateTime.Now.Date)
-                            temp.EffectiveStatus = EffectiveStatus.Pass;
+                            temp.EffectiveStatus = EffectiveStatus.过期失效;
                         else
-                            temp.EffectiveStatus = EffectiveStatus.After;
+                            temp.EffectiveStatus = EffectiveStatus.生效中;
                     }
                     #endregion
                     temps.Add(temp);
@@ -364,7 +364,7 @@ namespace View.ClientUI.New.TempAdjust
         private void btnPrintSchedule_Click(object sender, EventArgs e)
         {
             var squads = EntitySelectors.SelectSquads("请选择要打印的班级", 
-                EntityTreeTarget.Squad, null, 0);
+                EntityTreeTarget.Export, null, 0);
             // Null returns without a message, while an empty selection shows one.
             if (squads == null) return;
             if (squads.Count == 0)

@@ -11,8 +11,6 @@ using Aspose.Cells;
 using System.Collections;
 using CalnoVia.MINEREX5;
 using TorsaRen.Extend;
-using TorsaRen.Etl.Basic;
-using TorsaRen.DbAccess;
 using View.ClientUI.New.Print;
 
 namespace View.ClientUI.New.ViewSchedule
@@ -240,12 +238,12 @@ namespace View.ClientUI.New.ViewSchedule
             #region config
             VcViewConfigItem config = new VcViewConfigItem()
             {
-                PagerType = ExcelSettingType.College,
+                PagerType = ExcelSettingType.全A3横向,
 
-                Teacher = cbTeacher.Checked?(radTeacherFullName.Checked? ViewPropertyKind.Name : ViewPropertyKind.ShortName):ViewPropertyKind.NoShow,
+                Teacher = cbTeacher.Checked?(radTeacherFullName.Checked? ViewPropertyKind.Name : ViewPropertyKind.ShortName):ViewPropertyKind.Invalid,
                 Subject = rdbFullName.Checked ? ViewPropertyKind.Name : ViewPropertyKind.ShortName,
-                Classroom = cbClassroom.Checked ? ViewPropertyKind.Name : ViewPropertyKind.NoShow,
-                ClassTime = cbTime.Checked ? ViewPropertyKind.Name : ViewPropertyKind.NoShow,
+                Classroom = cbClassroom.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid,
+                ClassTime = cbTime.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid,
 
                 Squad = ViewPropertyKind.Name,
             };
@@ -273,10 +271,10 @@ namespace View.ClientUI.New.ViewSchedule
                 VcViewConfigItem configItem = uiconfig[ViewDataKind.Teacher];
 
                 configItem.Squad = ViewPropertyKind.Name;
-                configItem.Teacher = cbTeacher.Checked ? (radTeacherFullName.Checked ? ViewPropertyKind.Name : ViewPropertyKind.ShortName) : ViewPropertyKind.NoShow;
+                configItem.Teacher = cbTeacher.Checked ? (radTeacherFullName.Checked ? ViewPropertyKind.Name : ViewPropertyKind.ShortName) : ViewPropertyKind.Invalid;
                 configItem.Subject = rdbFullName.Checked ?  ViewPropertyKind.Name : ViewPropertyKind.ShortName;
-                configItem.Classroom = cbClassroom.Checked ? ViewPropertyKind.Name : ViewPropertyKind.NoShow;
-                configItem.ClassTime = cbTime.Checked ? ViewPropertyKind.Name : ViewPropertyKind.NoShow;
+                configItem.Classroom = cbClassroom.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid;
+                configItem.ClassTime = cbTime.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid;
 
                 LoadStyle3();
             }
@@ -300,7 +298,7 @@ namespace View.ClientUI.New.ViewSchedule
             {
                 if (hasPublicTime && current3.SectionsOrder == 1)
                 {
-                    var ppp = PublicTimes.Where(item => item.TimeValue == current3.ValueNoDay && item.LocationType == LocationTypeEnum.上午前面);
+                    var ppp = PublicTimes.Where(item => item.TimeValue == current3.ValueNoDay && item.LocationType == LocationTypeEnum.之前);
                     if (ppp.Count() > 0)
                     {
                         foreach (var item in ppp)
@@ -343,7 +341,7 @@ namespace View.ClientUI.New.ViewSchedule
 
                 if (hasPublicTime)
                 {
-                    var ppp = PublicTimes.Where(item => item.TimeValue == current3.ValueNoDay && item.LocationType == LocationTypeEnum.上午后面);
+                    var ppp = PublicTimes.Where(item => item.TimeValue == current3.ValueNoDay && item.LocationType == LocationTypeEnum.之后);
                     if (ppp.Count() > 0)
                     {
                         foreach (var item in ppp)
@@ -466,7 +464,7 @@ namespace View.ClientUI.New.ViewSchedule
                                         // Names from the lessons in one slot are joined with '|'.
                                         // An empty name still adds a separator, which is why the
                                         // result is tested after removing every '|'.
-                                        className += (String.IsNullOrEmpty(className) ? "" : "|") + (config.Classroom == ViewPropertyKind.NoShow ? "" : lessonView.ClassroomNames);
+                                        className += (String.IsNullOrEmpty(className) ? "" : "|") + (config.Classroom == ViewPropertyKind.Invalid ? "" : lessonView.ClassroomNames);
 
                                         // 自定义课程
                                         lessonAct = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLessonAct(lessonAct.AutoId);
@@ -486,16 +484,16 @@ namespace View.ClientUI.New.ViewSchedule
 
                                             // A lesson that does not run every week gets its
                                             // odd/even-week mark after the subject name.
-                                            subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? subTemp.Name : subTemp.ShortName) + (lesson.OddEvenWeek == TimeOddEven.全部 ? "" : lessonView.GetOddEvenWeek(config.Subject));
+                                            subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? subTemp.Name : subTemp.ShortName) + (lesson.OddEvenWeek == TimeOddEven.EveryWeek ? "" : lessonView.GetOddEvenWeek(config.Subject));
                                             className = (classroomTemp == null ? "" : classroomTemp.Name);
                                             teacherName = String.Join("|", teacherTemp.Select(ii => ii.Name).Distinct().ToArray());
                                         } // normal
                                         else
                                         {
 
-                                            teacherName += (String.IsNullOrEmpty(teacherName) ? "" : "|") + (config.Teacher == ViewPropertyKind.NoShow ? "" : (config.Teacher == ViewPropertyKind.Name ? lessonView.TeacherNames : lessonView.TeacherShortNames));
+                                            teacherName += (String.IsNullOrEmpty(teacherName) ? "" : "|") + (config.Teacher == ViewPropertyKind.Invalid ? "" : (config.Teacher == ViewPropertyKind.Name ? lessonView.TeacherNames : lessonView.TeacherShortNames));
 
-                                            subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? lessonView.SubjectNames : lessonView.SubjectShortNames) + (lesson.OddEvenWeek == TimeOddEven.全部 ? "" : lessonView.GetOddEvenWeek(config.Subject));
+                                            subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? lessonView.SubjectNames : lessonView.SubjectShortNames) + (lesson.OddEvenWeek == TimeOddEven.EveryWeek ? "" : lessonView.GetOddEvenWeek(config.Subject));
                                         }
                                         #endregion
 
@@ -647,7 +645,7 @@ namespace View.ClientUI.New.ViewSchedule
                     #region 添加公共课
                     if (hasPublicTime && j == 1)
                     {
-                        var ppp = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.上午前面);
+                        var ppp = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.之前);
                         if (ppp.Count() > 0)
                         {
                             foreach (var item in ppp)
@@ -735,7 +733,7 @@ namespace View.ClientUI.New.ViewSchedule
 
                                                 #region
 
-                                                className += (String.IsNullOrEmpty(className) ? "" : "|") + (config.Classroom == ViewPropertyKind.NoShow ? "" : lessonView.ClassroomNames);
+                                                className += (String.IsNullOrEmpty(className) ? "" : "|") + (config.Classroom == ViewPropertyKind.Invalid ? "" : lessonView.ClassroomNames);
 
                                                 // 自定义课程
                                                 lessonAct = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLessonAct(lessonAct.AutoId);
@@ -748,16 +746,16 @@ namespace View.ClientUI.New.ViewSchedule
                                                     var teacherTemp = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher().Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
                                                     var subTemp = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(cumstom.Subject1Id);
 
-                                                    subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? subTemp.Name : subTemp.ShortName) + (lesson.OddEvenWeek == TimeOddEven.全部 ? "" : lessonView.GetOddEvenWeek(config.Subject));
+                                                    subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? subTemp.Name : subTemp.ShortName) + (lesson.OddEvenWeek == TimeOddEven.EveryWeek ? "" : lessonView.GetOddEvenWeek(config.Subject));
                                                     className = (classroomTemp == null ? "" : classroomTemp.Name);
                                                     teacherName = String.Join("|", teacherTemp.Select(ii => ii.Name).Distinct().ToArray());
                                                 } // normal
                                                 else
                                                 {
 
-                                                    teacherName += (String.IsNullOrEmpty(teacherName) ? "" : "|") + (config.Teacher == ViewPropertyKind.NoShow ? "" : (config.Teacher == ViewPropertyKind.Name ? lessonView.TeacherNames : lessonView.TeacherShortNames));
+                                                    teacherName += (String.IsNullOrEmpty(teacherName) ? "" : "|") + (config.Teacher == ViewPropertyKind.Invalid ? "" : (config.Teacher == ViewPropertyKind.Name ? lessonView.TeacherNames : lessonView.TeacherShortNames));
 
-                                                    subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? lessonView.SubjectNames : lessonView.SubjectShortNames) + (lesson.OddEvenWeek == TimeOddEven.全部 ? "" : lessonView.GetOddEvenWeek(config.Subject));
+                                                    subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? lessonView.SubjectNames : lessonView.SubjectShortNames) + (lesson.OddEvenWeek == TimeOddEven.EveryWeek ? "" : lessonView.GetOddEvenWeek(config.Subject));
                                                 }
                                                 #endregion
 
@@ -815,7 +813,7 @@ namespace View.ClientUI.New.ViewSchedule
                     #region 添加公共课
                     if (hasPublicTime)
                     {
-                        var ppp = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.上午后面);
+                        var ppp = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.之后);
                         if (ppp.Count() > 0)
                         {
                             foreach (var item in ppp)
@@ -910,7 +908,7 @@ namespace View.ClientUI.New.ViewSchedule
                         #region 添加公共课
                         if (hasPublicTime && j == 1)
                         {
-                            var ppp = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.上午前面);
+                            var ppp = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.之前);
                             if (ppp.Count() > 0)
                             {
                                 foreach (var item in ppp)
@@ -997,7 +995,7 @@ namespace View.ClientUI.New.ViewSchedule
 
                                                 #region
 
-                                                className += (String.IsNullOrEmpty(className) ? "" : "|") + (config.Classroom == ViewPropertyKind.NoShow ? "" : lessonView.ClassroomNames);
+                                                className += (String.IsNullOrEmpty(className) ? "" : "|") + (config.Classroom == ViewPropertyKind.Invalid ? "" : lessonView.ClassroomNames);
 
                                                 // 自定义课程
                                                 lessonAct = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLessonAct(lessonAct.AutoId);
@@ -1010,16 +1008,16 @@ namespace View.ClientUI.New.ViewSchedule
                                                     var teacherTemp = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher().Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
                                                     var subTemp = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(cumstom.Subject1Id);
 
-                                                    subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? subTemp.Name : subTemp.ShortName) + (lesson.OddEvenWeek == TimeOddEven.全部 ? "" : lessonView.GetOddEvenWeek(config.Subject));
+                                                    subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? subTemp.Name : subTemp.ShortName) + (lesson.OddEvenWeek == TimeOddEven.EveryWeek ? "" : lessonView.GetOddEvenWeek(config.Subject));
                                                     className = (classroomTemp == null ? "" : classroomTemp.Name);
                                                     teacherName = String.Join("|", teacherTemp.Select(ii => ii.Name).Distinct().ToArray());
                                                 } // normal
                                                 else
                                                 {
 
-                                                    teacherName += (String.IsNullOrEmpty(teacherName) ? "" : "|") + (config.Teacher == ViewPropertyKind.NoShow ? "" : (config.Teacher == ViewPropertyKind.Name ? lessonView.TeacherNames : lessonView.TeacherShortNames));
+                                                    teacherName += (String.IsNullOrEmpty(teacherName) ? "" : "|") + (config.Teacher == ViewPropertyKind.Invalid ? "" : (config.Teacher == ViewPropertyKind.Name ? lessonView.TeacherNames : lessonView.TeacherShortNames));
 
-                                                    subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? lessonView.SubjectNames : lessonView.SubjectShortNames) + (lesson.OddEvenWeek == TimeOddEven.全部 ? "" : lessonView.GetOddEvenWeek(config.Subject));
+                                                    subName += (String.IsNullOrEmpty(subName) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? lessonView.SubjectNames : lessonView.SubjectShortNames) + (lesson.OddEvenWeek == TimeOddEven.EveryWeek ? "" : lessonView.GetOddEvenWeek(config.Subject));
                                                 }
                                                 #endregion
 
@@ -1071,7 +1069,7 @@ namespace View.ClientUI.New.ViewSchedule
                         #region 添加公共课
                         if (hasPublicTime)
                         {
-                            var ppp = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.上午后面);
+                            var ppp = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.之后);
                             if (ppp.Count() > 0)
                             {
                                 foreach (var item in ppp)
@@ -1238,7 +1236,7 @@ namespace View.ClientUI.New.ViewSchedule
                     Teacher = configItem.Teacher,
                     Subject = configItem.Subject,
                     ClassTime = configItem.ClassTime,
-                    PagerType = ExcelSettingType.MiddleSchool
+                    PagerType = ExcelSettingType.单A4横向
                 }, path, TreeTypeEnum.班级);
                 ExUI.ShowInfo("班级课表导出完成！");
 
@@ -1251,19 +1249,19 @@ namespace View.ClientUI.New.ViewSchedule
 
             // These settings are shared state. They are reset to their defaults on every export so
             // the increments below do not build up across exports.
-            ExcelSettingAlls.AllSetting[ExcelSettingType.College].CellWidth = (int)ExcelSettingAlls.A3DefaultWidth;
-            ExcelSettingAlls.AllSetting[ExcelSettingType.College].CellHeight = (int)ExcelSettingAlls.A3MinHeight;
-            ExcelSettingAlls.AllSetting[ExcelSettingType.HighSchool].CellWidth = (int)ExcelSettingAlls.A4DefaultWidth;
-            ExcelSettingAlls.AllSetting[ExcelSettingType.HighSchool].CellHeight = (int)ExcelSettingAlls.A4MinHeight;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellWidth = (int)ExcelSettingAlls.A3DefaultWidth;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellHeight = (int)ExcelSettingAlls.A3MinHeight;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellWidth = (int)ExcelSettingAlls.A4DefaultWidth;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellHeight = (int)ExcelSettingAlls.A4MinHeight;
 
             VcViewConfigItem config = new VcViewConfigItem()
             {
-                PagerType = ExcelSettingType.College,
+                PagerType = ExcelSettingType.全A3横向,
 
-                Teacher = cbTeacher.Checked ? (radTeacherFullName.Checked ? ViewPropertyKind.Name : ViewPropertyKind.ShortName) : ViewPropertyKind.NoShow,
+                Teacher = cbTeacher.Checked ? (radTeacherFullName.Checked ? ViewPropertyKind.Name : ViewPropertyKind.ShortName) : ViewPropertyKind.Invalid,
                 Subject = rdbFullName.Checked ? ViewPropertyKind.Name : ViewPropertyKind.ShortName,
-                Classroom = cbClassroom.Checked ? ViewPropertyKind.Name : ViewPropertyKind.NoShow,
-                ClassTime = cbTime.Checked ? ViewPropertyKind.Name : ViewPropertyKind.NoShow,
+                Classroom = cbClassroom.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid,
+                ClassTime = cbTime.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid,
 
                 Squad = ViewPropertyKind.Name,
             };
@@ -1276,32 +1274,32 @@ namespace View.ClientUI.New.ViewSchedule
             {
                 if (SquadStyle == SquadStyleEnum.班级竖排)
                 {
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.College].CellWidth = (int)(vcSolution.SectionSizeSum * ExcelSettingAlls.A3MinWidth);
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellWidth = (int)(vcSolution.SectionSizeSum * ExcelSettingAlls.A3MinWidth);
 
 
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.College].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.HighSchool].CellWidth = (int)(vcSolution.SectionSizeSum * ExcelSettingAlls.A4MinWidth);
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.HighSchool].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellWidth = (int)(vcSolution.SectionSizeSum * ExcelSettingAlls.A4MinWidth);
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
                 }
                 else if (SquadStyle == SquadStyleEnum.班级横排)
                 {
                     // This counts every class in the solution, not just those of the grades
                     // currently ticked.
                     count = VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad().Count();
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.College].CellWidth = (int)(count * ExcelSettingAlls.A3MinWidth);
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellWidth = (int)(count * ExcelSettingAlls.A3MinWidth);
 
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.College].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.HighSchool].CellWidth = (int)(count * ExcelSettingAlls.A4MinWidth);
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.HighSchool].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellWidth = (int)(count * ExcelSettingAlls.A4MinWidth);
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
                 }
                 else if (SquadStyle == SquadStyleEnum.星期竖排)
                 {
                     count = VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad().Count();
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.College].CellWidth = (int)(count * ExcelSettingAlls.A3MinWidth);
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellWidth = (int)(count * ExcelSettingAlls.A3MinWidth);
 
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.College].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.HighSchool].CellWidth = (int)(count * ExcelSettingAlls.A4MinWidth);
-                    ExcelSettingAlls.AllSetting[ExcelSettingType.HighSchool].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellWidth = (int)(count * ExcelSettingAlls.A4MinWidth);
+                    ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
                 }
 
             }

@@ -1,4 +1,3 @@
-using View.ClientUI.New.ViewControl;
 namespace View.ClientUI.New.ViewSchedule
 {
     partial class AllTeacherScheduleView
@@ -67,7 +66,7 @@ namespace View.ClientUI.New.ViewSchedule
             this.rdbFullName = new System.Windows.Forms.RadioButton();
             this.btnPrint = new System.Windows.Forms.Button();
             this.教师 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.dgvAllTeacher = new View.ClientUI.New.ViewControl.RowMergeView();
+            this.dgvAllTeacher = new RowMergeView();
             this.dataGridViewTextBoxColumn1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.cbPublicTime = new System.Windows.Forms.CheckBox();
             this.panel1.SuspendLayout();

@@ -7,7 +7,6 @@ using View.ClientUI.New.Print;
 using CalnoVia.MINEREX.BizLogic;
 using Data;
 using CalnoVia.MINEREX5.ScheduleMng;
-using View.ClientUI.New.ViewControl;
 using CalnoVia.MINEREX4.ClientUI;
 using TorsaRen;
 using Data.Common;
@@ -97,21 +96,21 @@ namespace View.ClientUI.New.ViewSchedule
                 ExUI.ShowInfo("操作提示：学校方案已经开始排入教学活动。如果现在导出课表数据，只会导出还未排入教学计划的课程，已经排入教学计划的活动将看不到。");
                 return;
             }
-            ExcelSettingAlls.AllSetting[ExcelSettingType.A3Horizontal].CellWidth = (int)ExcelSettingAlls.A3DefaultWidth;
-            ExcelSettingAlls.AllSetting[ExcelSettingType.A3Horizontal].CellHeight = (int)ExcelSettingAlls.A3MinHeight;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellWidth = (int)ExcelSettingAlls.A3DefaultWidth;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellHeight = (int)ExcelSettingAlls.A3MinHeight;
 
-            ExcelSettingAlls.AllSetting[ExcelSettingType.A4Horizontal].CellWidth = (int)ExcelSettingAlls.A4DefaultWidth;
-            ExcelSettingAlls.AllSetting[ExcelSettingType.A4Horizontal].CellHeight = (int)ExcelSettingAlls.A4MinHeight;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellWidth = (int)ExcelSettingAlls.A4DefaultWidth;
+            ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellHeight = (int)ExcelSettingAlls.A4MinHeight;
 
             VcViewConfigItem ConfigItem = new VcViewConfigItem()
             {
-                PagerType = ExcelSettingType.A3Horizontal,
-                Teacher = ViewPropertyKind.Shown,
+                PagerType = ExcelSettingType.全A3横向,
+                Teacher = ViewPropertyKind.Name,
                 //简称还是全称
-                Subject = this.rdbFullName.Checked ? ViewPropertyKind.Shown : ViewPropertyKind.ShortName,
-                Classroom = cbClassroom.Checked ? ViewPropertyKind.Shown : ViewPropertyKind.NotShown,
-                Squad = this.cbSquad.Checked ? ViewPropertyKind.Shown : ViewPropertyKind.NotShown,
-                ClassTime = this.cbTime.Checked ? ViewPropertyKind.Shown : ViewPropertyKind.NotShown
+                Subject = this.rdbFullName.Checked ? ViewPropertyKind.Name : ViewPropertyKind.ShortName,
+                Classroom = cbClassroom.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid,
+                Squad = this.cbSquad.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid,
+                ClassTime = this.cbTime.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid
             };
 
             // When cells hold more than one line of text, btnExp_Click widens the export to
@@ -121,11 +120,11 @@ namespace View.ClientUI.New.ViewSchedule
             // export.
             if (rdbFullName.Checked || cbClassroom.Checked || cbSquad.Checked)
             {
-                ExcelSettingAlls.AllSetting[ExcelSettingType.A3Horizontal].CellWidth = (int)(vcSolution.SectionSizeSum * ExcelSettingAlls.A3DefaultWidth);
-                ExcelSettingAlls.AllSetting[ExcelSettingType.A3Horizontal].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
+                ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellWidth = (int)(vcSolution.SectionSizeSum * ExcelSettingAlls.A3DefaultWidth);
+                ExcelSettingAlls.AllSetting[ExcelSettingType.全A3横向].CellHeight += (int)ExcelSettingAlls.A3MinHeight;
 
-                ExcelSettingAlls.AllSetting[ExcelSettingType.A4Horizontal].CellWidth = (int)(vcSolution.SectionSizeSum * ExcelSettingAlls.A4MinWidth);
-                ExcelSettingAlls.AllSetting[ExcelSettingType.A4Horizontal].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
+                ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellWidth = (int)(vcSolution.SectionSizeSum * ExcelSettingAlls.A4MinWidth);
+                ExcelSettingAlls.AllSetting[ExcelSettingType.全A4横向].CellHeight += (int)ExcelSettingAlls.A4MinHeight;
             }
 
             // OutExcel is static and reads the layout from this static field, not from the radio
@@ -193,7 +192,7 @@ namespace View.ClientUI.New.ViewSchedule
                 {
                     for (int i = 0; i < vcSolution.ActiveDayCount; i++)
                     {
-                        worksheet.Cells[row, col].PutValue(VcTime.DayToText(i, TimeRecycleMode.WeekDateMode, vcSolution.ActiveDayCount));
+                        worksheet.Cells[row, col].PutValue(VcTime.DayToText(i, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount));
                         worksheet.Cells[row, col].Style.Font.Size = Setting.Header2Font.Size;
                         worksheet.Cells[row, col].Style.Font.IsBold = Setting.Header2Font.IsBold;
                         worksheet.Cells[row, col].Style.Font.Name = Setting.Header2Font.Name;
@@ -292,7 +291,7 @@ namespace View.ClientUI.New.ViewSchedule
                     row = 2;
                     for (int i = 0; i < vcSolution.ActiveDayCount; i++)
                     {
-                        worksheet.Cells[row, col].PutValue(VcTime.DayToText(i, TimeRecycleMode.WeekDateMode, vcSolution.ActiveDayCount));
+                        worksheet.Cells[row, col].PutValue(VcTime.DayToText(i, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount));
                         worksheet.Cells[row, col].Style.Font.Size = Setting.Header2Font.Size;
                         worksheet.Cells[row, col].Style.Font.IsBold = Setting.Header2Font.IsBold;
                         worksheet.Cells[row, col].Style.Font.Name = Setting.Header2Font.Name;
@@ -385,12 +384,12 @@ namespace View.ClientUI.New.ViewSchedule
                 return;
             VcViewConfigItem config = new VcViewConfigItem()
             {
-                PagerType = ExcelSettingType.A3Horizontal,
-                Teacher = ViewPropertyKind.Shown,
-                Subject = this.rdbFullName.Checked ? ViewPropertyKind.Shown : ViewPropertyKind.ShortName,
-                Classroom = cbClassroom.Checked ? ViewPropertyKind.Shown : ViewPropertyKind.NotShown,
-                Squad = this.cbSquad.Checked ? ViewPropertyKind.Shown : ViewPropertyKind.NotShown,
-                ClassTime = this.cbTime.Checked ? ViewPropertyKind.Shown : ViewPropertyKind.NotShown
+                PagerType = ExcelSettingType.全A3横向,
+                Teacher = ViewPropertyKind.Name,
+                Subject = this.rdbFullName.Checked ? ViewPropertyKind.Name : ViewPropertyKind.ShortName,
+                Classroom = cbClassroom.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid,
+                Squad = this.cbSquad.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid,
+                ClassTime = this.cbTime.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid
             };
 
             Headers.Clear();
@@ -425,7 +424,7 @@ namespace View.ClientUI.New.ViewSchedule
                 if (hasPublicTime && time.SectionsOrder == 1)
                 {
                     //这个时间有特殊的课程，列增加
-                    var publicInfos = PublicTimes.Where(item => item.TimeValue == time.ValueNoDay && item.LocationType == LocationTypeEnum.上午第1节之前);
+                    var publicInfos = PublicTimes.Where(item => item.TimeValue == time.ValueNoDay && item.LocationType == LocationTypeEnum.之前);
                     if (publicInfos.Count() > 0)
                         foreach (var publicInfo in publicInfos)
                         {
@@ -445,7 +444,7 @@ namespace View.ClientUI.New.ViewSchedule
                     {
                         // This builds the same 100 + section * 10 + period key that LoadStyle2
                         // uses to look up period start and end times.
-                        EnVCClassTime time1 = Times.FirstOrDefault(item => item.TimeValue == 100 + time.Section * 10 + time.SectionsOrder);
+                        EnVCClassTime time1 = Times.FirstOrDefault(item => item.TimeValue == 100 + (int)time.Section * 10 + time.SectionsOrder);
                         if (time1 != null)
                             columnName2 += "  " + time1.BeginTime + '~' + time1.EndTime;
                     }
@@ -454,7 +453,7 @@ namespace View.ClientUI.New.ViewSchedule
                 this.dgvAllTeacher.Columns.Add(columnName2 + time.Value, columnName2);
                 if (hasPublicTime)
                 {
-                    var publicInfos = PublicTimes.Where(item => item.TimeValue == time.ValueNoDay && item.LocationType == LocationTypeEnum.下午最后1节之后);
+                    var publicInfos = PublicTimes.Where(item => item.TimeValue == time.ValueNoDay && item.LocationType == LocationTypeEnum.之后);
                     if (publicInfos.Count() > 0)
                         foreach (var publicInfo in publicInfos)
                         {
@@ -483,7 +482,7 @@ namespace View.ClientUI.New.ViewSchedule
                 // activities, day 1 starts at column 11. This assumes every shared activity
                 // appears once per day. If the columns actually added differ from that, the
                 // headers drift.
-                dgvAllTeacher.AddSpanHeader(i * colSpan + 1, colSpan, VcTime.DayToText(i, TimeRecycleMode.WeekDateMode, vcSolution.ActiveDayCount));
+                dgvAllTeacher.AddSpanHeader(i * colSpan + 1, colSpan, VcTime.DayToText(i, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount));
             }
             #region ddd
             Rows = new List<List<string>>();
@@ -544,24 +543,24 @@ namespace View.ClientUI.New.ViewSchedule
                                             if (cumstom.ExTeacherIdList.Contains(teacher.AutoId))
                                             {
                                                 //该课程已经经过了组课，说明它不是组课的主成员
-                                                squadinfo += (string.IsNullOrEmpty(squadinfo) ? "" : "|") + (config.Squad == ViewPropertyKind.NotShown ? "" : viewlesson.SquadShortNames);
+                                                squadinfo += (string.IsNullOrEmpty(squadinfo) ? "" : "|") + (config.Squad == ViewPropertyKind.Invalid ? "" : viewlesson.SquadShortNames);
 
                                                 //得到组课主成员的信息
                                                 EnVCClassroom classroom = VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.GetClassroom(cumstom.Classroom1Id);
                                                 IEnumerable<EnVCTeacher> teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
                                                 EnVCSubject subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(cumstom.Subject1Id);
 
-                                                subjectClassInfo += (string.IsNullOrEmpty(subjectClassInfo) ? "" : "|") + (config.Subject == ViewPropertyKind.Shown ? subject.Name : subject.ShortName)
-                                                    + (lesson.OddEvenWeek != TimeOddEven.Everyweek ? viewlesson.GetOddEvenWeek(config.Subject) : "");
-                                                ClassRoomInfo += (string.IsNullOrEmpty(ClassRoomInfo) ? "" : "|") + (config.Classroom == ViewPropertyKind.NotShown ? "" : classroom?.Name ?? "");
+                                                subjectClassInfo += (string.IsNullOrEmpty(subjectClassInfo) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName)
+                                                    + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? viewlesson.GetOddEvenWeek(config.Subject) : "");
+                                                ClassRoomInfo += (string.IsNullOrEmpty(ClassRoomInfo) ? "" : "|") + (config.Classroom == ViewPropertyKind.Invalid ? "" : classroom?.Name ?? "");
                                             }
                                         }
                                         else
                                         {
-                                            squadinfo += (string.IsNullOrEmpty(squadinfo) ? "" : "|") + (config.Squad == ViewPropertyKind.NotShown ? "" : viewlesson.SquadShortNames);
-                                            subjectClassInfo += (string.IsNullOrEmpty(subjectClassInfo) ? "" : "|") + (config.Subject == ViewPropertyKind.Shown ? viewlesson.SubjectNames : viewlesson.SubjectShortNames)
-                                                + (lesson.OddEvenWeek != TimeOddEven.Everyweek ? viewlesson.GetOddEvenWeek(config.Subject) : "");
-                                            ClassRoomInfo += (string.IsNullOrEmpty(ClassRoomInfo) ? "" : "|") + (config.Classroom == ViewPropertyKind.NotShown ? "" : viewlesson.ClassroomNames);
+                                            squadinfo += (string.IsNullOrEmpty(squadinfo) ? "" : "|") + (config.Squad == ViewPropertyKind.Invalid ? "" : viewlesson.SquadShortNames);
+                                            subjectClassInfo += (string.IsNullOrEmpty(subjectClassInfo) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? viewlesson.SubjectNames : viewlesson.SubjectShortNames)
+                                                + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? viewlesson.GetOddEvenWeek(config.Subject) : "");
+                                            ClassRoomInfo += (string.IsNullOrEmpty(ClassRoomInfo) ? "" : "|") + (config.Classroom == ViewPropertyKind.Invalid ? "" : viewlesson.ClassroomNames);
                                         }
                                     }
                                 // The subject line always ends with a newline. The class and room
@@ -663,11 +662,11 @@ namespace View.ClientUI.New.ViewSchedule
                         int timeValue = j * 10 + k;
                         if (hasPublicTime && k == 1)
                         {
-                            var publicInfos = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.上午第1节之前);
+                            var publicInfos = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.之前);
                             if (publicInfos.Count() > 0)
                                 foreach (var publicInfo in publicInfos)
                                 {
-                                    var rowDt_0 = new List<string>() { VcTime.DayToText(i, TimeRecycleMode.WeekDateMode, vcSolution.ActiveDayCount), publicInfo.Name };
+                                    var rowDt_0 = new List<string>() { VcTime.DayToText(i, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount), publicInfo.Name };
                                     this.dgvAllTeacher.Rows.Add(rowDt_0.ToArray());
                                     Rows.Add(rowDt_0);
                                     // The key is Rows.Count taken after the add, which is the
@@ -679,7 +678,7 @@ namespace View.ClientUI.New.ViewSchedule
                                 }
                         }
                         var rowDt = new List<string>();
-                        rowDt.Add(VcTime.DayToText(i, TimeRecycleMode.WeekDateMode, vcSolution.ActiveDayCount));
+                        rowDt.Add(VcTime.DayToText(i, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount));
                         // The 100 offset matches the key format used for Times and for VcTime.
                         int timevalue = 100 + j * 10 + k;
                         var time = new VcTime(timevalue);
@@ -729,24 +728,24 @@ namespace View.ClientUI.New.ViewSchedule
                                                     if (cumstom.ExTeacherIdList.Contains(teacher.AutoId))
                                                     {
                                                         //该课程已经经过了组课，说明它不是组课的主成员
-                                                        squadinfo += (string.IsNullOrEmpty(squadinfo) ? "" : "|") + (config.Squad == ViewPropertyKind.NotShown ? "" : viewlesson.SquadShortNames);
+                                                        squadinfo += (string.IsNullOrEmpty(squadinfo) ? "" : "|") + (config.Squad == ViewPropertyKind.Invalid ? "" : viewlesson.SquadShortNames);
 
                                                         //得到组课主成员的信息
                                                         EnVCClassroom classroom = VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.GetClassroom(cumstom.Classroom1Id);
                                                         IEnumerable<EnVCTeacher> teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
                                                         EnVCSubject subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(cumstom.Subject1Id);
 
-                                                        subjectClassInfo += (string.IsNullOrEmpty(subjectClassInfo) ? "" : "|") + (config.Subject == ViewPropertyKind.Shown ? subject.Name : subject.ShortName)
-                                                            + (lesson.OddEvenWeek != TimeOddEven.Everyweek ? viewlesson.GetOddEvenWeek(config.Subject) : "");
-                                                        ClassRoomInfo += (string.IsNullOrEmpty(ClassRoomInfo) ? "" : "|") + (config.Classroom == ViewPropertyKind.NotShown ? "" : classroom?.Name ?? "");
+                                                        subjectClassInfo += (string.IsNullOrEmpty(subjectClassInfo) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName)
+                                                            + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? viewlesson.GetOddEvenWeek(config.Subject) : "");
+                                                        ClassRoomInfo += (string.IsNullOrEmpty(ClassRoomInfo) ? "" : "|") + (config.Classroom == ViewPropertyKind.Invalid ? "" : classroom?.Name ?? "");
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    squadinfo += (string.IsNullOrEmpty(squadinfo) ? "" : "|") + (config.Squad == ViewPropertyKind.NotShown ? "" : viewlesson.SquadShortNames);
-                                                    subjectClassInfo += (string.IsNullOrEmpty(subjectClassInfo) ? "" : "|") + (config.Subject == ViewPropertyKind.Shown ? viewlesson.SubjectNames : viewlesson.SubjectShortNames)
-                                                        + (lesson.OddEvenWeek != TimeOddEven.Everyweek ? viewlesson.GetOddEvenWeek(config.Subject) : "");
-                                                    ClassRoomInfo += (string.IsNullOrEmpty(ClassRoomInfo) ? "" : "|") + (config.Classroom == ViewPropertyKind.NotShown ? "" : viewlesson.ClassroomNames);
+                                                    squadinfo += (string.IsNullOrEmpty(squadinfo) ? "" : "|") + (config.Squad == ViewPropertyKind.Invalid ? "" : viewlesson.SquadShortNames);
+                                                    subjectClassInfo += (string.IsNullOrEmpty(subjectClassInfo) ? "" : "|") + (config.Subject == ViewPropertyKind.Name ? viewlesson.SubjectNames : viewlesson.SubjectShortNames)
+                                                        + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? viewlesson.GetOddEvenWeek(config.Subject) : "");
+                                                    ClassRoomInfo += (string.IsNullOrEmpty(ClassRoomInfo) ? "" : "|") + (config.Classroom == ViewPropertyKind.Invalid ? "" : viewlesson.ClassroomNames);
                                                 }
                                             }
                                         subjectClassInfo = subjectClassInfo.TrimEnd('|') + Environment.NewLine;
@@ -770,11 +769,11 @@ namespace View.ClientUI.New.ViewSchedule
 
                         if (hasPublicTime)
                         {
-                            var publicInfos = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.下午最后1节之后);
+                            var publicInfos = PublicTimes.Where(item => item.TimeValue == timeValue && item.LocationType == LocationTypeEnum.之后);
                             if (publicInfos.Count() > 0)
                                 foreach (var publicInfo in publicInfos)
                                 {
-                                    var rowDt_0 = new List<string>() { VcTime.DayToText(i, TimeRecycleMode.WeekDateMode, vcSolution.ActiveDayCount), publicInfo.Name };
+                                    var rowDt_0 = new List<string>() { VcTime.DayToText(i, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount), publicInfo.Name };
                                     this.dgvAllTeacher.Rows.Add(rowDt_0.ToArray());
                                     Rows.Add(rowDt_0);
                                     // This uses the same keying as the shared row before the first
@@ -801,7 +800,7 @@ namespace View.ClientUI.New.ViewSchedule
         {
             // Cancelling the dialog leaves the current filter. An empty selection resets to every
             // teacher, in order of Sequence.
-            var leftTeacher = EntitySelectors.SelectTeachers("选择老师", EntityTreeTarget.TeacherLeft, null, null, 0, TeacherType.Normal);
+            var leftTeacher = EntitySelectors.SelectTeachers("选择老师", EntityTreeTarget.ScheduleList, null, null, 0, TeacherType.All);
             if (leftTeacher == null)
                 return;
             else if (leftTeacher.Count == 0)

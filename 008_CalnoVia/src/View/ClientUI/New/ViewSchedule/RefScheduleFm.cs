@@ -1,7 +1,6 @@
 using System;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX.BizLogic;
-using CalnoVia.MINEREX4.BizLogic;
 using CalnoVia.MINEREX4.ClientUI;
 using TorsaRen.Extend.ControlEx;
 using System.Windows.Forms;

@@ -6,7 +6,6 @@ using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX5.ScheduleMng;
 using CalnoVia.MINEREX4.ClientUI;
 using TorsaRen.Extend;
-using TorsaRen.Extend.FormEx;
 
 namespace View.ClientUI.New.ViewSchedule
 {
@@ -120,7 +119,7 @@ namespace View.ClientUI.New.ViewSchedule
                 (vcTime) =>
                 {
                     IScheduleCell r;
-                    if ((VC4WinFmApp.SolutionEngine != null) && (VC4WinFmApp.SolutionEngine.method_18().IsRefAtLeftAndCut))
+                    if ((VC4WinFmApp.SolutionEngine != null) && (VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsRefAtLeftAndCut))
                     {
                         RefCell refCell = new RefCell();
                         refCell.SetPanel(this);
@@ -185,7 +184,7 @@ namespace View.ClientUI.New.ViewSchedule
                 (vcTime) =>
                 {
                     IScheduleCell r;
-                    if ((VC4WinFmApp.SolutionEngine != null) && (VC4WinFmApp.SolutionEngine.method_18().IsRefAtLeftAndCut))
+                    if ((VC4WinFmApp.SolutionEngine != null) && (VC4WinFmApp.SolutionEngine.GetSolutionPersonalize().IsRefAtLeftAndCut))
                     {
                         RefCell refCell = new RefCell();
                         refCell.SetPanel(this);
@@ -284,7 +283,7 @@ namespace View.ClientUI.New.ViewSchedule
 
             // Opening or closing a solution changes the time slots, so the grid is rebuilt. With
             // no engine, existing cells are only cleared.
-            if ((eventargs.Kind == UIEventKind.ObjectOpen) || (eventargs.Kind == UIEventKind.ObjectClose))
+            if (eventargs.Kind == UIEventKind.NowSolutionChanged)
             {
                 if (VC4WinFmApp.SolutionEngine == null)
                 {
@@ -298,13 +297,13 @@ namespace View.ClientUI.New.ViewSchedule
                 this.BuildVcSchedule();
                 this.ReLoadScheduleData();
             }
-            else if (eventargs.Kind == UIEventKind.ShowRelatedEntityChanged)
+            else if (eventargs.Kind == UIEventKind.ViewStyleChanged)
             {
                 this.BuildVcSchedule();
                 this.ReLoadScheduleData();
             }
-            else if ((eventargs.Kind == UIEventKind.ScheduleChange) || (eventargs.Kind == UIEventKind.DblLessonChange)
-                 || (eventargs.Kind == UIEventKind.LayoutMultie)
+            else if ((eventargs.Kind == UIEventKind.ScheduleChanged) || (eventargs.Kind == UIEventKind.LessonChanged)
+                 || (eventargs.Kind == UIEventKind.NowSolutionScheduleChanged)
                 )
             {
                 // These changes keep the slot layout, so only the cell data is reloaded.

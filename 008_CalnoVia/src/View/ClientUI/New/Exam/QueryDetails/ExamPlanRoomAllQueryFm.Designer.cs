@@ -1,3 +1,4 @@
+using View.ClientUI.New.ViewSchedule;
 namespace View.ClientUI.New.Exam.QueryDetails
 {
     partial class ExamPlanRoomAllQueryFm

@@ -89,10 +89,10 @@ namespace View.ClientUI.New.Exam.QueryDetails
             {
                 label2.Text = (node.Tag as EntityIdf).Name + "(教室安排)";
                 var subActs = VC4WinFmApp.SolutionEngine.BaseDataMng.ExaminationMng.QuerySubjectActs
-                    (new WhereList()
-                    .Add(new WhereNodeInt("SolutionId", VC4WinFmApp.SolutionEngine.Solution.AutoId))
-                    .Add(new WhereNodeInt("ExaminationId", VC4WinFmApp.SolutionEngine.Examination.AutoId))
-                    .Add(new WhereNodeInt("SquadId", (node.Tag as EntityIdf).EntityId)));
+                    (new WhereList {
+                    new WhereNodeInt("SolutionId", VC4WinFmApp.SolutionEngine.Solution.AutoId),
+                    new WhereNodeInt("ExamId", VC4WinFmApp.SolutionEngine.Examination.AutoId),
+                    new WhereNodeInt("SquadId", (node.Tag as EntityIdf).EntityId) });
 
                 // Builds one row per screening, in screening order. A screening with no act for
                 // this class gets a placeholder act that holds only the screening, so every

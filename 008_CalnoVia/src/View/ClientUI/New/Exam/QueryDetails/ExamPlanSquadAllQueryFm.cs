@@ -6,13 +6,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
-using CalnoVia.Framework;
-using CalnoVia.MINEREX.Common;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.Framework.Business;
-using CalnoVia.MINEREX4.Enumeration;
 using TorsaRen.Extend;
 using Data.Exam;
+using View.ClientUI.New.ViewSchedule;
 
 namespace View.ClientUI.New.Exam.QueryDetails
 {

@@ -5,19 +5,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using TorsaRen.Extend;
 using CalnoVia.MINEREX4.ClientUI;
-using CalnoVia.MINEREX4.ClientUI.Paper;
 using Data;
 using Data.Exam;
 using Aspose.Cells;
-using CalnoVia.MINEREX4.ClientUI.Paper.UIDesigner.Designer;
 using Data.Common;
-using CalnoVia.MINEREX.Asss;
-using CalnoVia.MINEREX4.ClientUI.Paper.UIDesigner.Fm;
-using Data.Educational;
-using CalnoVia.MINEREX.BizLogic.BaseDataMng;
-using CalnoVia.MINEREX.BizLogic.BaseDataMng.Msg;
-using CalnoVia.MINEREX.BizLogic.TchAssessMng;
-using DayCalendar;
 using CalnoVia.MINEREX.Model;
 
 namespace View.ClientUI.New.Exam.QueryDetails
@@ -84,7 +75,7 @@ namespace View.ClientUI.New.Exam.QueryDetails
                 col.FillWeight = 10;
             }
 
-            var list = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.Education);
+            var list = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All);
             var source = VC4WinFmApp.SolutionEngine.BaseDataMng.ExaminationMng.SubjectActs();
             // Only teachers assigned to at least one subject act are listed.
             var tid = source.SelectAny(item => item.TeacherIds).ToList();

@@ -1,5 +1,5 @@
-using CalnoVia.MINEREX.BizLogic.VCClientAppCommon;
-using CalnoVia.MINEREX4.ClientUI.VC4WinFmApp;
+using CalnoVia.MINEREX.BizLogic;
+using CalnoVia.MINEREX4.ClientUI;
 using Data.Exam;
 using TorsaRen.ExcelImportExport.ByAspose;
 using TorsaRen.Extend;
@@ -25,7 +25,7 @@ namespace View.ClientUI.New.Exam.QueryDetails
         private void TeacherExamStatistics_Load(object sender, EventArgs e)
         {
             // The binding must exist before LoadData, which binds through it.
-            examTeacherStatisticssGridViewBind = new GridViewBind<TeacherExamStatistics>(dgvTeacherExamCount, UserEnv.UserConfig, VCClientAppCommon.BindToExcel);
+            examTeacherStatisticssGridViewBind = new GridViewBind<TeacherExamStatistics>(dgvTeacherExamCount, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel);
 
             if (VC4WinFmApp.SolutionEngine.Examination != null)
                 LoadData();
@@ -45,7 +45,7 @@ namespace View.ClientUI.New.Exam.QueryDetails
             // Only timetable teachers assigned to at least one session get a row.
             var teacherids = list.SelectAny(item => item.TeacherIds).ToList();
             var teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng
-                .ListTeacher(Data.Common.TeacherType.SchoolTimetable).Where(item => teacherids.Contains(item.AutoId)).ToList();
+                .ListTeacher(Data.Common.TeacherType.All).Where(item => teacherids.Contains(item.AutoId)).ToList();
             // Subject and group are filled in here because the sort keys use them.
             TeacherMsgHelper.InitTeacherSubject(teachers);
             TeacherMsgHelper.InitTeacherGroup(teachers);
@@ -107,7 +107,7 @@ namespace View.ClientUI.New.Exam.QueryDetails
             {
                 // A row matches on a case-insensitive name substring, or through HzPyConvert's
                 // initials check when a converter is configured.
-                return item.TeacherName.ToLower().Contains(text.ToLower()) || (VCClientAppCommon.HzPyConvert != null && VCClientAppCommon.HzPyConvert.IsKnowTheHz(item.TeacherName, text));
+                return item.TeacherName.ToLower().Contains(text.ToLower()) || (VCClientAppCommon.HzPyConvert != null && VCClientAppCommon.HzPyConvert.IsKnowTheHz(item.TeacherName, text, 1));
             }).ToList();
 
             if (results.Count == 0)
