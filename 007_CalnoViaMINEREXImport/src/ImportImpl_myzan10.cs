@@ -551,7 +551,7 @@ namespace CalnoVia.MINEREX.Import
                 {
                     EnVCLesson enVCLesson = new EnVCLesson()
                     {
-                        CombinedKind = LessonCombinedKind.NO,
+                        CombinedKind = LessonCombinedKind.Standard,
                         Squad1Id = enVCSquad.AutoId,
                         Subject1Id = enVCSubject.AutoId,
                         SolutionId = Solution.AutoId,

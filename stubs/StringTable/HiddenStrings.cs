@@ -59,3 +59,14 @@ namespace CalnoVia.MINEREX.Model
         public static string method_18() { return Get("method_18"); }
     }
 }
+
+namespace Startup
+{
+    // Stand-in for the start-up hook of the runtime that hid the strings above (called by
+    // AccessTransactionProvider). That runtime is not in the code base; there is nothing for it to
+    // prepare here, and it sets no licence or agency value.
+    public static class Bootstrapper
+    {
+        public static void Initialize() { }
+    }
+}

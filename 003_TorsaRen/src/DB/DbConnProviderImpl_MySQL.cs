@@ -24,6 +24,23 @@ namespace TorsaRen.DB
         public DbConnProviderImpl_MySQL(string connStr)
         {
             ConnStr = connStr;
+            CreateDatabaseIfMissing();
+        }
+
+        /// <summary>
+        /// The program's own database is made (utf8mb4) when the server has none of that name.
+        /// </summary>
+        private void CreateDatabaseIfMissing()
+        {
+            MySqlConnectionStringBuilder csb = new MySqlConnectionStringBuilder(ConnStr);
+            string database = csb.Database;
+            if (string.IsNullOrEmpty(database)) return;
+            csb.Database = "";
+            using (MySqlConnection conn = new MySqlConnection(csb.ConnectionString))
+            {
+                conn.Open();
+                new MySqlCommand("CREATE DATABASE IF NOT EXISTS `" + database.Replace("`", "``") + "` CHARACTER SET utf8mb4", conn).ExecuteNonQuery();
+            }
         }
 
         public KeyText<bool> TestDbConnection()

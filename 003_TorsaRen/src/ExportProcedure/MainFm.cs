@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using TorsaRen;
 using TorsaRen.Extend;
 using TorsaRen.Framework.ORM;
-using TorsaRen.Framework.Code.Scheme;
 using TorsaRen.DB;
 using TorsaRen.Framework.Criterion;
 using TorsaRen.Framework.Config;
@@ -83,7 +82,7 @@ namespace ExportProcedure
             string procdureListToFileName = ProcdureListToFileTb.Text.Trim();
             bool toCreateOrReplace = ToCreateOrReplaceCb.Checked;
             IDbConnProvider dbconnPro = new DbConnProviderImpl_Oracle_MS(connectionString);
-            ORMDbHelper orm = new ORMDbHelperImpl(dbconnPro);
+            IDbHelper orm = new ORMDbHelperImpl(dbconnPro);
             WhereList wl = new WhereList();
             // With an empty owner no filter is added, so every dba_source row is queried.
             if (!string.IsNullOrEmpty(owner))

@@ -12,6 +12,8 @@ namespace CalnoVia.MINEREX.BizLogic
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AccessTransactionProvider()
         {
+            // Every construction runs the bootstrapper before the provider is handed out.
+            Startup.Bootstrapper.Initialize();
         }
 
         #region ITransactionProvider 成员

@@ -509,7 +509,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         /// <param name="target"></param>
         /// <param name="teacherType"></param>
         /// <returns></returns>
-        public EntityTreeNode BuileTeacherTree(EntityTreeTarget target, TeacherType teacherType = TeacherType.TeachingTeacher)
+        public EntityTreeNode BuileTeacherTree(EntityTreeTarget target, TeacherType teacherType = TeacherType.HasLesson)
         {
             target = EntityTreeTarget.GridForSlt;
             // 多情况，根据全名载入老师列表
@@ -1179,7 +1179,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         /// <returns></returns>
         public EntityTreeNode BuileTreeForTeacherList()
         {
-            return this.BuileTeacherTree(EntityTreeTarget.GridForSlt, TeacherType.TeachingTeacher);
+            return this.BuileTeacherTree(EntityTreeTarget.GridForSlt, TeacherType.HasLesson);
         }
 
         /// <summary>

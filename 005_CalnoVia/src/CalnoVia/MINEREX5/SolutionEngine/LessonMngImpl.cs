@@ -689,8 +689,8 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             // The undefined kind and the normal kind count as the same, so a lesson stored with
             // the undefined kind can be saved as normal without triggering the combined-kind
             // check.
-            LessonCombinedKind value_CombinedKind = value.CombinedKind == LessonCombinedKind.未定义 ? LessonCombinedKind.正常课 : value.CombinedKind;
-            LessonCombinedKind dbl_CombinedKind = enVCLesson.CombinedKind == LessonCombinedKind.未定义 ? LessonCombinedKind.正常课 : enVCLesson.CombinedKind;
+            LessonCombinedKind value_CombinedKind = value.CombinedKind == LessonCombinedKind.未定义 ? LessonCombinedKind.Standard : value.CombinedKind;
+            LessonCombinedKind dbl_CombinedKind = enVCLesson.CombinedKind == LessonCombinedKind.未定义 ? LessonCombinedKind.Standard : enVCLesson.CombinedKind;
             if (value_CombinedKind != dbl_CombinedKind)
                 throw new Exception("修改课程的时候不能改变其合班属性。需要改变合班属性请先删除原来的，然后添加一个符合预期的课程。");
             value.InitDefaultGroupBalance();
@@ -720,7 +720,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                         this.ThisModule.BizLogic.LessonMng.ModifyLesson(lesson);
                     }
                 }
-                else if (value.CombinedKind == LessonCombinedKind.正常课 && value.AssemblageId > 0)
+                else if (value.CombinedKind == LessonCombinedKind.Standard && value.AssemblageId > 0)
                 {
                     IEnumerable<EnVCLesson> lessons = this.ClientDataBuf.LessonList.Where(a => value.AutoId == a.AssemblageId);
                     foreach (EnVCLesson lesson in lessons)
@@ -853,7 +853,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         public KeyText<bool> AddLessonAndAutoCollapse(EnVCLesson value)
         {
             KeyText<EnVCLesson> addResult = this.AddLesson(value);
-            if (addResult.Key == null || addResult.Key.CombinedKind != LessonCombinedKind.正常课)
+            if (addResult.Key == null || addResult.Key.CombinedKind != LessonCombinedKind.Standard)
                 return new KeyText<bool>(addResult.Key != null, addResult.Text);
             bool collapseResult = this.AutoCollapseGradeLesson(addResult.Key);
             // Key is true whenever the add succeeded. The text is set only when a grade lesson was
@@ -869,7 +869,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         {
             KeyText<bool> EditResult = this.ModifyLesson(value);
             // Only a normal lesson that was saved successfully is considered for collapsing.
-            if (EditResult.Key== false || value.CombinedKind != LessonCombinedKind.正常课)
+            if (EditResult.Key== false || value.CombinedKind != LessonCombinedKind.Standard)
                 return EditResult;
             bool collapseResult = this.AutoCollapseGradeLesson(value);
             return new KeyText<bool>(true, collapseResult ? "由于这个课程没有被合班，自动归档成了年级课程。" : null);
@@ -908,7 +908,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                     EnVCLesson lesson = this.ClientDataBuf.LessonList.FirstOrDefault
                         (a => 
                             (a.GradeLessonId == 0
-                            && a.CombinedKind == LessonCombinedKind.正常课
+                            && a.CombinedKind == LessonCombinedKind.Standard
                             && a.LessonCategoryId == enVCLesson.LessonCategoryId
                             && a.Squad1Id == squad.AutoId
                             && a.Subject1Id == enVCLesson.Subject1Id
@@ -1292,7 +1292,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             // Only a normal lesson can be edited here. Its grade lesson, category and act counts
             // must match both the cache and its grade lesson. Only Teacher1Id, Classroom1Id and
             // Resource1Id are changed.
-            if (ex_Lesson == null || ex_Lesson.GradeLessonId != value.GradeLessonId || value.CombinedKind != LessonCombinedKind.正常课)
+            if (ex_Lesson == null || ex_Lesson.GradeLessonId != value.GradeLessonId || value.CombinedKind != LessonCombinedKind.Standard)
                 throw new Exception("错误的参数。");
             EnVCGradeLesson ex_GradeLesson = ClientDataBuf.GradeLessonList.FirstOrDefault(a => a.AutoId == value.GradeLessonId);
             if (ex_GradeLesson == null || value.LessonCategoryId != ex_GradeLesson.LessonCategoryId || value.LessonActCount != ex_GradeLesson.LessonActCount || value.DblLessonActCount != ex_GradeLesson.DblLessonActCount)
@@ -1409,7 +1409,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             EnVCGradeLesson enVCGradeLesson = this.ClientDataBuf.GradeLessonList.FirstOrDefault(a => a.AutoId == enVCLesson.GradeLessonId);
             // If only the teacher, classroom or resource differ from the cached lesson, the grade
             // lesson is kept and only those fields are saved.
-            if (value.CombinedKind == LessonCombinedKind.正常课
+            if (value.CombinedKind == LessonCombinedKind.Standard
                 && value.LessonCategoryId == enVCLesson.LessonCategoryId
                 && value.Squad1Id == enVCLesson.Squad1Id
                 && value.Subject1Id == enVCLesson.Subject1Id

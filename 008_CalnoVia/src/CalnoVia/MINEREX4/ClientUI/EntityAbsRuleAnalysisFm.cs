@@ -13,7 +13,6 @@ using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using CalnoVia.MINEREX.BizLogic;
 using TorsaRen.ExcelImportExport.ByAspose;
-using Aspose.Cells;
 
 namespace CalnoVia.MINEREX4.ClientUI
 {

@@ -110,8 +110,8 @@ namespace View.ClientUI.VC3
             // The AutoId cell must hold an integer, since it goes through Convert.ToInt32 below.
             string autoId = SquadGrid.Rows[rows].Cells["AutoId"].Value.ToString();
             //清空本地的数据
-            CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.ThisModule.BizLogic.DbHelper.Delete_Where<EnVCSolution>(new WhereList { new WhereNodeInt("SolutionAutoId", CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.AutoId) });
-            CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.ThisModule.BizLogic.DbHelper.Delete_Where<EnVCSolutionCfg>(new WhereList { new WhereNodeInt("SolutionAutoId", CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.AutoId) });
+            CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.ThisModule.BizLogic.DbHelper.Delete_Where<EnVCSolution>(new WhereList { new WhereNodeInt("AutoId", CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.AutoId) });
+            CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.ThisModule.BizLogic.DbHelper.Delete_Where<EnVCSolutionCfg>(new WhereList { new WhereNodeInt("SolutionId", CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.AutoId) });
             if (VCClientAppCommon.RecoveryData(
                 CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.GetDataProviderBaseData(),
                 CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.ThisModule.BizLogic.DataPacketBuilder,

@@ -251,9 +251,9 @@ namespace View.ClientUI.New.Exam
                     });
                 }
                 WhereList wheres = new WhereList();
-                wheres.Add(new WhereNodeInt("solutionId", VC4WinFmApp.SolutionEngine. Solution.AutoId));
-                wheres.Add(new WhereNodeInt("examId", VC4WinFmApp.SolutionEngine.Examination.AutoId));
-                wheres.Add(new WhereNodeInt("screeningId", screening.AutoId));
+                wheres.Add(new WhereNodeInt("SolutionId", VC4WinFmApp.SolutionEngine. Solution.AutoId));
+                wheres.Add(new WhereNodeInt("ExamId", VC4WinFmApp.SolutionEngine.Examination.AutoId));
+                wheres.Add(new WhereNodeInt("ScreeningId", screening.AutoId));
 
                 var result = VC4WinFmApp.SolutionEngine.BaseDataMng.ExaminationMng.DeleteWhereAndAddTeacherBans(wheres, banTeachers);
                 if (!result.Key)

@@ -57,8 +57,8 @@ namespace View.ClientUI.New.Exam
         {
             var whereList = new WhereList()
                 {
-                    new WhereNodeInt("solution_id", VC4WinFmApp.SolutionEngine.Solution.AutoId),
-                    new WhereNodeInt("exam_id", VC4WinFmApp.SolutionEngine.Examination.AutoId)
+                    new WhereNodeInt("SolutionId", VC4WinFmApp.SolutionEngine.Solution.AutoId),
+                    new WhereNodeInt("ExamId", VC4WinFmApp.SolutionEngine.Examination.AutoId)
                 };
             var teacherBan = VC4WinFmApp.SolutionEngine.BaseDataMng.ExaminationMng.QueryTeacherBan(whereList);
             var tempData = new List<ExamBanTeacher>();
@@ -131,9 +131,9 @@ namespace View.ClientUI.New.Exam
             {
                 var whereList = new WhereList()
                 {
-                    new WhereNodeInt("solution_id", VC4WinFmApp.SolutionEngine.Solution.AutoId),
-                    new WhereNodeInt("exam_id", VC4WinFmApp.SolutionEngine.Examination.AutoId),
-                    new WhereNodeInt("screening_id", ((sender as Button).Tag as ExamBanTeacher).ScreeningId)
+                    new WhereNodeInt("SolutionId", VC4WinFmApp.SolutionEngine.Solution.AutoId),
+                    new WhereNodeInt("ExamId", VC4WinFmApp.SolutionEngine.Examination.AutoId),
+                    new WhereNodeInt("ScreeningId", ((sender as Button).Tag as ExamBanTeacher).ScreeningId)
                 };
                 // Passing null as the new list deletes the session's bans without adding any,
                 // which is how clearing works.
@@ -175,9 +175,9 @@ namespace View.ClientUI.New.Exam
 
                 var whereList = new WhereList()
                 {
-                    new WhereNodeInt("solution_id", VC4WinFmApp.SolutionEngine.Solution.AutoId),
-                    new WhereNodeInt("exam_id", VC4WinFmApp.SolutionEngine.Examination.AutoId),
-                    new WhereNodeInt("screening_id", ((sender as Button).Tag as ExamBanTeacher).ScreeningId)
+                    new WhereNodeInt("SolutionId", VC4WinFmApp.SolutionEngine.Solution.AutoId),
+                    new WhereNodeInt("ExamId", VC4WinFmApp.SolutionEngine.Examination.AutoId),
+                    new WhereNodeInt("ScreeningId", ((sender as Button).Tag as ExamBanTeacher).ScreeningId)
                 };
                 // The session's existing bans are deleted and replaced by the selection, so the
                 // selection becomes the full ban list for that session, not an addition.

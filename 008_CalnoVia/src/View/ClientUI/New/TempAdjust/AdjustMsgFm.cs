@@ -376,7 +376,7 @@ namespace View.ClientUI.New.TempAdjust
             // The adjust flag, edit state and reload must be in place before the preview opens, so
             // the printed timetable includes the changes. The steps after ShowDialog undo this.
             VC4WinFmApp.SolutionEngine.IsAdjust = true;
-            VC4WinFmApp.SolutionEngine.scheduleMngImpl.AtEditSchedule = new AdjustEditState();
+            VC4WinFmApp.SolutionEngine.scheduleMngImpl.AtEditSchedule = new LessonActIndex();
             VC4WinFmApp.SolutionEngine.ReLoadScheduleMngImpl(false);
             PrintPreviewFm sf = new PrintPreviewFm();
             foreach (var ff in squads)
@@ -384,7 +384,7 @@ namespace View.ClientUI.New.TempAdjust
             sf.EntityType = TreeTypeEnum.班级;
             sf.ShowDialog();
             VC4WinFmApp.SolutionEngine.IsAdjust = false;
-            VC4WinFmApp.SolutionEngine.scheduleMngImpl.AtEditSchedule = new AdjustEditState();
+            VC4WinFmApp.SolutionEngine.scheduleMngImpl.AtEditSchedule = new LessonActIndex();
             VC4WinFmApp.SolutionEngine.ReLoadScheduleMngImpl(false);
         }
 

@@ -109,7 +109,7 @@ namespace View.ClientUI.New.Exam.QueryDetails
                 var whereList = new WhereList();
                 whereList.Add(new WhereNodeInt("SolutionId", VC4WinFmApp.SolutionEngine.Solution.AutoId));
                 whereList.Add(new WhereNodeInt("ExamId", VC4WinFmApp.SolutionEngine.Examination.AutoId));
-                whereList.Add(new WhereNodeIntMultiattribute("teacher_id", (node.Tag as EntityIdf).EntityId));
+                whereList.Add(new WhereNodeIntMultiattribute("Teacher1Id,Teacher2Id,Teacher3Id,Teacher4Id,Teacher5Id,Teacher6Id,Teacher7Id", (node.Tag as EntityIdf).EntityId));
                 var actList = dataMng.QuerySubjectActs(whereList);
 
                 List<EnVCExamSubjectAct> subjectActModels = new List<EnVCExamSubjectAct>();
