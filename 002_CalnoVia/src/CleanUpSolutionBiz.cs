@@ -51,7 +51,7 @@ class CleanUpSolutionBiz
         #region 清理数据
 
         WhereList iwhereList = new WhereList();
-        iwhereList.Add(new WhereNodeInt(EnVCSolution.AutoId_FieldName, enVCSolution.AutoId));
+        iwhereList.Add(new WhereNodeInt(nameof(ISlnEntity.SolutionId), enVCSolution.AutoId));
 
 
         DeleteLessonBiz deleteHelper = new DeleteLessonBiz(ormdbHelperImpl);
@@ -83,7 +83,7 @@ class CleanUpSolutionBiz
                 item.LessonCategoryId = 0;
 
                 item.mTime = TimeHelper.GetTime();
-                ormdbHelperImpl.Update(item, EnVCGradeLesson.LessonCategoryId_FieldName);
+                ormdbHelperImpl.Update(item, nameof(EnVCGradeLesson.LessonCategoryId));
 
                 lsInfos.Add("课时分类不存在，已重置：" + item.GetType().Name + "，编号：" + item.AutoId + "，LessonCategoryId=" + item.LessonCategoryId);
             }
@@ -94,13 +94,13 @@ class CleanUpSolutionBiz
             if (!grades.Any(gradeLessonCompare.Equals) || !subjects.Any(gradeLessonCompare.Equals))
             {
                 WhereList iwhereListL = new WhereList();
-                iwhereListL.Add(new WhereNodeInt(EnVCSolution.AutoId_FieldName, enVCSolution.AutoId));
-                iwhereListL.Add(new WhereNodeInt(EnVCLesson.GradeLessonId_FieldName, item.AutoId));
+                iwhereListL.Add(new WhereNodeInt(nameof(EnVCLesson.SolutionId), enVCSolution.AutoId));
+                iwhereListL.Add(new WhereNodeInt(nameof(EnVCLesson.GradeLessonId), item.AutoId));
                 IList<EnVCLesson> itemLs = ormdbHelperImpl.Query<EnVCLesson>(iwhereListL);
 
                 WhereList iwhereListDelete = new WhereList();
-                iwhereListDelete.Add(new WhereNodeInt(EnVCSolution.AutoId_FieldName, enVCSolution.AutoId));
-                iwhereListDelete.Add(new WhereNodeIntIn(EnVCLessonAct.LessonId_FieldName, itemLs.Select(GetLessonId)));
+                iwhereListDelete.Add(new WhereNodeInt(nameof(EnVCLessonAct.SolutionId), enVCSolution.AutoId));
+                iwhereListDelete.Add(new WhereNodeIntIn(nameof(EnVCLessonAct.LessonId), itemLs.Select(GetLessonId)));
                 ormdbHelperImpl.Delete_Where<EnVCLessonAct>(iwhereListDelete);
 
                 foreach (var itemLesson in itemLs)
@@ -128,11 +128,11 @@ class CleanUpSolutionBiz
 
 
             WhereList iwhereListL2 = new WhereList();
-            iwhereListL2.Add(new WhereNodeInt(EnVCSolution.AutoId_FieldName, enVCSolution.AutoId));
-            iwhereListL2.Add(new WhereNodeInt(EnVCLesson.GradeLessonId_FieldName, item.AutoId));
+            iwhereListL2.Add(new WhereNodeInt(nameof(EnVCLesson.SolutionId), enVCSolution.AutoId));
+            iwhereListL2.Add(new WhereNodeInt(nameof(EnVCLesson.GradeLessonId), item.AutoId));
             // Only lessons not attached to an assemblage are matched to classes here. Lessons that
             // belong to an assemblage are left alone by this loop.
-            iwhereListL2.Add(new WhereNodeInt(EnVCLesson.AssemblageId_FieldName, 0));
+            iwhereListL2.Add(new WhereNodeInt(nameof(EnVCLesson.AssemblageId), 0));
             IList<EnVCLesson> lessons = ormdbHelperImpl.Query<EnVCLesson>(iwhereListL2);
 
 
@@ -151,7 +151,7 @@ class CleanUpSolutionBiz
                     EnVCLesson enVCLesson = new EnVCLesson
                     {
                         SolutionId = enVCSolution.AutoId,
-                        CombinedKind = LessonCombinedKind.None,
+                        CombinedKind = LessonCombinedKind.Standard,
                         LessonCategoryId = item.LessonCategoryId,
                         GradeLessonId = item.AutoId,
 
@@ -195,13 +195,13 @@ class CleanUpSolutionBiz
                     if (lessonCompare.lesson.LessonCategoryId != item.LessonCategoryId
                         || lessonCompare.lesson.LessonActCount != item.LessonActCount
                         || lessonCompare.lesson.DblLessonActCount != item.DblLessonActCount
-                        || lessonCompare.lesson.CombinedKind != LessonCombinedKind.None
+                        || lessonCompare.lesson.CombinedKind != LessonCombinedKind.Standard
                     )
                     {
                         lessonCompare.lesson.LessonCategoryId = item.LessonCategoryId;
                         lessonCompare.lesson.LessonActCount = item.LessonActCount;
                         lessonCompare.lesson.DblLessonActCount = item.DblLessonActCount;
-                        lessonCompare.lesson.CombinedKind = LessonCombinedKind.None;
+                        lessonCompare.lesson.CombinedKind = LessonCombinedKind.Standard;
 
                         isNeedSync = true;
 
@@ -261,14 +261,14 @@ class CleanUpSolutionBiz
                 // These are lessons of this rule whose class no longer has a match, for example
                 // because the class moved grade or two lessons point at the same class. Their acts
                 // go first, then DeleteLessonBiz, then the row.
-                if (itemLesson.CombinedKind == LessonCombinedKind.None
+                if (itemLesson.CombinedKind == LessonCombinedKind.Standard
                     && itemLesson.AssemblageId == 0
                 )
                 {
                     lsInfos.Add("清理异常数据的教案：" + item.GetType().Name + "，编号：" + item.AutoId + "，SquadId=" + itemLesson.Squad1Id);
 
-                    ormdbHelperImpl.Delete_Where<EnVCLessonAct>(new WhereList { new WhereNodeInt(EnVCSolution.AutoId_FieldName, enVCSolution.AutoId)
-                       , new WhereNodeInt(EnVCLessonAct.LessonId_FieldName, itemLesson.AutoId) });
+                    ormdbHelperImpl.Delete_Where<EnVCLessonAct>(new WhereList { new WhereNodeInt(nameof(EnVCLessonAct.SolutionId), enVCSolution.AutoId)
+                       , new WhereNodeInt(nameof(EnVCLessonAct.LessonId), itemLesson.AutoId) });
 
                     deleteHelper.Execute(itemLesson);
 
@@ -305,8 +305,8 @@ class CleanUpSolutionBiz
                     lsInfos.Add("教案的规则不存在，已删除：" + item.GetType().Name + "，编号：" + item.AutoId + "，GradeLessonId=" + item.GradeLessonId);
 
 
-                    ormdbHelperImpl.Delete_Where<EnVCLessonAct>(new WhereList { new WhereNodeInt(EnVCSolution.AutoId_FieldName, enVCSolution.AutoId)
-                       , new WhereNodeInt(EnVCLessonAct.LessonId_FieldName, item.AutoId) });
+                    ormdbHelperImpl.Delete_Where<EnVCLessonAct>(new WhereList { new WhereNodeInt(nameof(EnVCLessonAct.SolutionId), enVCSolution.AutoId)
+                       , new WhereNodeInt(nameof(EnVCLessonAct.LessonId), item.AutoId) });
 
                     deleteHelper.Execute(item);
 
@@ -378,7 +378,7 @@ class CleanUpSolutionBiz
                 // saved. Kinds not listed here are left untouched.
                 switch (item.CombinedKind)
                 {
-                    case LessonCombinedKind.None:
+                    case LessonCombinedKind.Standard:
                         if (ResetStandardLesson(item))
                             continue;
 
@@ -386,14 +386,14 @@ class CleanUpSolutionBiz
                         ormdbHelperImpl.Update(item);
                         continue;
 
-                    case LessonCombinedKind.MultiResourceClass:
+                    case LessonCombinedKind.MultiResource:
                         if (ResetMultiResourceClass(item))
                             continue;
 
                         item.IsOutOfSync = true;
                         ormdbHelperImpl.Update(item);
                         continue;
-                    case LessonCombinedKind.AssemblageClass:
+                    case LessonCombinedKind.Assemblage:
                         if (ResetAssemblageLesson(item))
                             continue;
 
@@ -401,15 +401,15 @@ class CleanUpSolutionBiz
                         ormdbHelperImpl.Update(item);
 
                         continue;
-                    case LessonCombinedKind.SelectiveClass:
-                    case LessonCombinedKind.DelaminationClass:
+                    case LessonCombinedKind.Selective:
+                    case LessonCombinedKind.Delamination:
                         if (ResetSelectiveAndDelaminationLesson(item))
                             continue;
 
                         item.IsOutOfSync = true;
                         ormdbHelperImpl.Update(item);
                         continue;
-                    case LessonCombinedKind.SimulOddEvenWeekClass:
+                    case LessonCombinedKind.SimulOddEvenWeek:
                         if (ResetSimulOddEvenWeekLesson(item))
                             continue;
 
@@ -427,8 +427,8 @@ class CleanUpSolutionBiz
         {
             lsInfos.Add($"清理的行数：{iDeleteLs.Count}，异常数据");
 
-            ormdbHelperImpl.Delete_Where<EnVCLessonAct>(new WhereList { new WhereNodeInt(EnVCSolution.AutoId_FieldName, enVCSolution.AutoId)
-                       , new WhereNodeIntIn(EnVCLessonAct.LessonId_FieldName, iDeleteLs.Select(GetLessonId)) });
+            ormdbHelperImpl.Delete_Where<EnVCLessonAct>(new WhereList { new WhereNodeInt(nameof(EnVCLessonAct.SolutionId), enVCSolution.AutoId)
+                       , new WhereNodeIntIn(nameof(EnVCLessonAct.LessonId), iDeleteLs.Select(GetLessonId)) });
 
             foreach (var item in iDeleteLs)
                 deleteHelper.Execute(item);
@@ -446,7 +446,7 @@ class CleanUpSolutionBiz
         //要放到最后，否者清理了老师和被班级数据的情况，统计出的不一致数据
         //统计辅导讲义
         WhereList iwhereList1 = new WhereList();
-        iwhereList1.Add(new WhereNodeInt(EnVCSolution.AutoId_FieldName, enVCSolution.AutoId));
+        iwhereList1.Add(new WhereNodeInt(nameof(ISlnEntity.SolutionId), enVCSolution.AutoId));
 
         IList<EnVCLesson> lessons1 = ormdbHelperImpl.Query<EnVCLesson>(iwhereList1);
         IList<EnVCLessonAct> lsLessonActs = ormdbHelperImpl.Query<EnVCLessonAct>(iwhereList1);
@@ -462,12 +462,12 @@ class CleanUpSolutionBiz
             if (item.LessonActCount - item.DblLessonActCount != itemHelpTipCount)
             {
                 // A member of an assemblage is flagged only when its parent lesson is a
-                // DelaminationClass. If the parent is not found among this solution's lessons, the
+                // Delamination lesson. If the parent is not found among this solution's lessons, the
                 // member is not flagged.
                 if (item.AssemblageId > 0)
                 {
                     EnVCLesson enVCLesson = lessons1.FirstOrDefault(x => x.AutoId == item.AssemblageId);
-                    if (enVCLesson != null && enVCLesson.CombinedKind == LessonCombinedKind.DelaminationClass)
+                    if (enVCLesson != null && enVCLesson.CombinedKind == LessonCombinedKind.Delamination)
                     {
                         item.IsOutOfSync = true;
                         needSync.Add(item);

@@ -27,10 +27,10 @@ internal class TimeRuleService
         IList<EnVCEntityTimeAbsRule> lineRuleList = this.ormdbHelperImpl.Query<EnVCEntityTimeAbsRule>(
             new WhereList
             {
-                new WhereNodeInt( EnVCEntityTimeAbsRule.C_SolutionId,entityIdf.SolutionId),
-                new WhereNodeInt( EnVCEntityTimeAbsRule.C_Kind ,kind ),
-                new WhereNodeString(EnVCEntityTimeAbsRule.C_EntityTypeName,entityIdf.EntityTypeName),
-                new WhereNodeInt( EnVCEntityTimeAbsRule.C_EntityId, entityIdf.EntityId)
+                new WhereNodeInt( nameof(EnVCEntityTimeAbsRule.SolutionId),entityIdf.SolutionId),
+                new WhereNodeInt( nameof(EnVCEntityTimeAbsRule.Kind) ,kind ),
+                new WhereNodeString(nameof(EnVCEntityTimeAbsRule.EntityTypeName),entityIdf.EntityTypeName),
+                new WhereNodeInt( nameof(EnVCEntityTimeAbsRule.EntityId), entityIdf.EntityId)
             }
         );
         // Slots that are default or have Value 0 are dropped before the compare, so they never
@@ -54,7 +54,7 @@ internal class TimeRuleService
                 vcLineRuleWillToUpdate[vcLineRuleWillToUpdate.Count - 1].TimeValue = item;
 
                 vcLineRuleWillToUpdate[vcLineRuleWillToUpdate.Count - 1].mTime = Data.TimeHelper.GetTime();
-                this.ormdbHelperImpl.Update<EnVCEntityTimeAbsRule>(vcLineRuleWillToUpdate[vcLineRuleWillToUpdate.Count - 1], EnVCEntityTimeAbsRule.C_TimeValue);
+                this.ormdbHelperImpl.Update<EnVCEntityTimeAbsRule>(vcLineRuleWillToUpdate[vcLineRuleWillToUpdate.Count - 1], nameof(EnVCEntityTimeAbsRule.TimeValue));
 
                 // Removing the reused row means the next value takes a different row, and the row
                 // is no longer in the delete list at the end.
@@ -90,10 +90,10 @@ internal class TimeRuleService
         IList<EnVCEntityTimeAbsRule> lineRuleList = this.ormdbHelperImpl.Query<EnVCEntityTimeAbsRule>(
             new WhereList
             {
-                new WhereNodeInt( EnVCEntityTimeAbsRule.C_SolutionId,entityIdf.SolutionId),
-                new WhereNodeInt( EnVCEntityTimeAbsRule.C_Kind ,kind ),
-                new WhereNodeString(EnVCEntityTimeAbsRule.C_EntityTypeName,entityIdf.EntityTypeName),
-                new WhereNodeInt( EnVCEntityTimeAbsRule.C_EntityId, entityIdf.EntityId)
+                new WhereNodeInt( nameof(EnVCEntityTimeAbsRule.SolutionId),entityIdf.SolutionId),
+                new WhereNodeInt( nameof(EnVCEntityTimeAbsRule.Kind) ,kind ),
+                new WhereNodeString(nameof(EnVCEntityTimeAbsRule.EntityTypeName),entityIdf.EntityTypeName),
+                new WhereNodeInt( nameof(EnVCEntityTimeAbsRule.EntityId), entityIdf.EntityId)
             }
         );
 
@@ -166,7 +166,7 @@ internal class TimeRuleService
         if (lineRuleList.Count > 0) this.ormdbHelperImpl.Delete_List<EnVCEntityTimeAbsRule>(lineRuleList);
 
         if (edit.Count > 0)
-            this.ormdbHelperImpl.Update_List<EnVCEntityTimeAbsRule>(edit, EnVCEntityTimeAbsRule.C_TimeValue);
+            this.ormdbHelperImpl.Update_List<EnVCEntityTimeAbsRule>(edit, nameof(EnVCEntityTimeAbsRule.TimeValue));
 
         return new KeyText<bool>(true);
     }
@@ -179,10 +179,10 @@ internal class TimeRuleService
         IList<EnVCEntityTimeAbsRule> lineRuleList = this.ormdbHelperImpl.Query<EnVCEntityTimeAbsRule>(
             new WhereList
             {
-                new WhereNodeInt( EnVCEntityTimeAbsRule.C_SolutionId,entityIdf.SolutionId),
-                new WhereNodeInt( EnVCEntityTimeAbsRule.C_Kind ,kind ),
-                new WhereNodeString(EnVCEntityTimeAbsRule.C_EntityTypeName,entityIdf.EntityTypeName),
-                new WhereNodeInt( EnVCEntityTimeAbsRule.C_EntityId, entityIdf.EntityId)
+                new WhereNodeInt( nameof(EnVCEntityTimeAbsRule.SolutionId),entityIdf.SolutionId),
+                new WhereNodeInt( nameof(EnVCEntityTimeAbsRule.Kind) ,kind ),
+                new WhereNodeString(nameof(EnVCEntityTimeAbsRule.EntityTypeName),entityIdf.EntityTypeName),
+                new WhereNodeInt( nameof(EnVCEntityTimeAbsRule.EntityId), entityIdf.EntityId)
             }
         );
 
@@ -260,7 +260,7 @@ internal class TimeRuleService
         if (lineRuleList.Count > 0) this.ormdbHelperImpl.Delete_List<EnVCEntityTimeAbsRule>(lineRuleList);
 
         if (edit.Count > 0)
-            this.ormdbHelperImpl.Update_List<EnVCEntityTimeAbsRule>(edit, EnVCEntityTimeAbsRule.C_TimeValue, EnVCEntityTimeAbsRule.C_RuleValue, EnVCEntityTimeAbsRule.C_Remark);
+            this.ormdbHelperImpl.Update_List<EnVCEntityTimeAbsRule>(edit, nameof(EnVCEntityTimeAbsRule.TimeValue), nameof(EnVCEntityTimeAbsRule.RuleValue), nameof(EnVCEntityTimeAbsRule.Remark));
 
         if (lineRuleList.Count == 0 && edit.Count == 0) return new KeyText<bool>(true);
         return new KeyText<bool>(true);
@@ -289,25 +289,25 @@ internal class TimeRuleService
         {
             WhereList whereList = new WhereList
             {
-                new WhereNodeInt( EnVCEntityRelation.C_Kind, kind),
-                new WhereNodeString( EnVCEntityRelation.C_FromEntityTypeName,entityIdf.EntityTypeName),
-                new WhereNodeInt( EnVCEntityRelation.C_FromEntityId, entityIdf.EntityId)
+                new WhereNodeInt( nameof(EnVCEntityRelation.Kind), kind),
+                new WhereNodeString( nameof(EnVCEntityRelation.FromEntityTypeName),entityIdf.EntityTypeName),
+                new WhereNodeInt( nameof(EnVCEntityRelation.FromEntityId), entityIdf.EntityId)
             };
-            if (groupOfRule == null) whereList.Add(new WhereNodeInt(EnVCEntityRelation.C_SolutionId, entityIdf.SolutionId));
+            if (groupOfRule == null) whereList.Add(new WhereNodeInt(nameof(EnVCEntityRelation.SolutionId), entityIdf.SolutionId));
             entityRelationList = this.ormdbHelperImpl.Query<EnVCEntityRelation>(whereList);
 
             // The second query also picks up rows of this kind that point at any of the wanted
             // target ids but start from another entity. They join the candidates, so they can be
             // reused or deleted.
             whereList = new WhereList();
-            if (groupOfRule == null) whereList.Add(new WhereNodeInt(EnVCEntityRelation.C_SolutionId, entityIdf.SolutionId));
-            whereList.Add(new WhereNodeInt( EnVCEntityRelation.C_Kind , kind ));
-            whereList.Add(new WhereNodeString( EnVCEntityRelation.C_FromEntityTypeName,entityIdf.EntityTypeName));
-            whereList.Add(new WhereNodeInt( EnVCEntityRelation.C_FromEntityId, entityIdf.EntityId)
+            if (groupOfRule == null) whereList.Add(new WhereNodeInt(nameof(EnVCEntityRelation.SolutionId), entityIdf.SolutionId));
+            whereList.Add(new WhereNodeInt( nameof(EnVCEntityRelation.Kind) , kind ));
+            whereList.Add(new WhereNodeString( nameof(EnVCEntityRelation.FromEntityTypeName),entityIdf.EntityTypeName));
+            whereList.Add(new WhereNodeInt( nameof(EnVCEntityRelation.FromEntityId), entityIdf.EntityId)
                 {
                     Compare = ValueCompare.UnEqual
                 });
-            whereList.Add(new WhereNodeIntIn(EnVCEntityRelation.C_ToEntityId , from z in entityIdfList select z.EntityId));
+            whereList.Add(new WhereNodeIntIn(nameof(EnVCEntityRelation.ToEntityId) , from z in entityIdfList select z.EntityId));
             // Union removes rows that appear in both queries only as far as EnVCEntityRelation
             // equality reaches.
             entityRelationList = entityRelationList.Union<EnVCEntityRelation>(this.ormdbHelperImpl.Query<EnVCEntityRelation>(whereList)).ToList();
@@ -316,11 +316,11 @@ internal class TimeRuleService
         {
             WhereList whereList = new WhereList
             {
-                new WhereNodeInt( EnVCEntityRelation.C_Kind , kind ),
-                new WhereNodeString( EnVCEntityRelation.C_FromEntityTypeName,entityIdf.EntityTypeName),
-                new WhereNodeInt( EnVCEntityRelation.C_FromEntityId, entityIdf.EntityId)
+                new WhereNodeInt( nameof(EnVCEntityRelation.Kind) , kind ),
+                new WhereNodeString( nameof(EnVCEntityRelation.FromEntityTypeName),entityIdf.EntityTypeName),
+                new WhereNodeInt( nameof(EnVCEntityRelation.FromEntityId), entityIdf.EntityId)
             };
-            if (groupOfRule == null) whereList.Add(new WhereNodeInt(EnVCEntityRelation.C_SolutionId, entityIdf.SolutionId));
+            if (groupOfRule == null) whereList.Add(new WhereNodeInt(nameof(EnVCEntityRelation.SolutionId), entityIdf.SolutionId));
             entityRelationList = this.ormdbHelperImpl.Query<EnVCEntityRelation>(whereList);
         }
 
@@ -381,7 +381,7 @@ internal class TimeRuleService
         if (entityRelationList.Count > 0) this.ormdbHelperImpl.Delete_List<EnVCEntityRelation>(entityRelationList);
 
         if (changeEntityRelationList.Count > 0)
-            this.ormdbHelperImpl.Update_List<EnVCEntityRelation>(changeEntityRelationList, EnVCEntityRelation.C_FromEntityId, EnVCEntityRelation.C_ToEntityTypeName, EnVCEntityRelation.C_ToEntityId);
+            this.ormdbHelperImpl.Update_List<EnVCEntityRelation>(changeEntityRelationList, nameof(EnVCEntityRelation.FromEntityId), nameof(EnVCEntityRelation.ToEntityTypeName), nameof(EnVCEntityRelation.ToEntityId));
 
         return new KeyText<bool>(true);
     }
@@ -400,7 +400,7 @@ internal class TimeRuleService
         relationHelper.relationList = this.ormdbHelperImpl.Query<EnVCEntityRelation>(
             new WhereList
             {
-                    new WhereNodeInt( EnVCEntityRelation.C_SolutionId,enVCSolution.SolutionId),
+                    new WhereNodeInt( nameof(EnVCEntityRelation.SolutionId),enVCSolution.SolutionId),
             }
         );
 
@@ -446,7 +446,7 @@ internal class TimeRuleService
                 entityRelation.ToEntityTypeName = relationHelper.relation.To.EntityTypeName;
                 entityRelation.ToEntityId = relationHelper.relation.To.EntityId;
                 entityRelation.mTime = Data.TimeHelper.GetTime();
-                this.ormdbHelperImpl.Update<EnVCEntityRelation>(entityRelation, EnVCEntityRelation.C_ToEntityTypeName, EnVCEntityRelation.C_ToEntityId);
+                this.ormdbHelperImpl.Update<EnVCEntityRelation>(entityRelation, nameof(EnVCEntityRelation.ToEntityTypeName), nameof(EnVCEntityRelation.ToEntityId));
             }
         }
         return new KeyText<bool>(true);
@@ -469,8 +469,8 @@ internal class TimeRuleService
         IList<EnVCEntityRelation> entityRelationList = this.ormdbHelperImpl.Query<EnVCEntityRelation>(
             new WhereList
             {
-                    new WhereNodeInt( EnVCEntityRelation.C_SolutionId,solution.SolutionId),
-                    new WhereNodeInt( EnVCEntityRelation.C_Kind, relationHelper.kind),
+                    new WhereNodeInt( nameof(EnVCEntityRelation.SolutionId),solution.SolutionId),
+                    new WhereNodeInt( nameof(EnVCEntityRelation.Kind), relationHelper.kind),
             }
         );
 
@@ -528,7 +528,7 @@ internal class TimeRuleService
                 entityRelationList[i].mTime = Data.TimeHelper.GetTime();
                 // Only the To columns are written. These rows either matched exactly and were
                 // nulled out, or were retargeted above.
-                this.ormdbHelperImpl.Update<EnVCEntityRelation>(entityRelationList[i], EnVCEntityRelation.C_ToEntityTypeName, EnVCEntityRelation.C_ToEntityId);
+                this.ormdbHelperImpl.Update<EnVCEntityRelation>(entityRelationList[i], nameof(EnVCEntityRelation.ToEntityTypeName), nameof(EnVCEntityRelation.ToEntityId));
             }
         }
 

@@ -109,7 +109,7 @@ class AbsTimeEditGrid : UserControl
 
         // Every timed cell is created through CreateTimedItem and every header through
         // CreateTextItem, so all of them end up parented to panel1.
-        this.timetableGrid = new TimetableGrid<AbsTimeEditGridItem>(this.GetSolution(), this.GetViewConfig().IsColumnAtSectionsOrder, this.GetViewConfig().IsSundayToEnd, new TextItemFactory(this.CreateTextItem), new TimedItemFactory(this.CreateTimedItem), new CalnoVia.MINEREX.Model.VcViewConfigItem() { Resource = CalnoVia.MINEREX.Model.ViewPropertyKind.PeriodTime });
+        this.timetableGrid = new TimetableGrid<AbsTimeEditGridItem>(this.GetSolution(), this.GetViewConfig().IsColumnAtSectionsOrder, this.GetViewConfig().IsSundayToEnd, new TextItemFactory(this.CreateTextItem), new TimedItemFactory(this.CreateTimedItem), new CalnoVia.MINEREX.Model.VcViewConfigItem() { Resource = CalnoVia.MINEREX.Model.ViewPropertyKind.Name });
 
         foreach (AbsTimeEditGridItem absTimeEditGridItem in this.timetableGrid.GetAllTimeControls())
         {

@@ -51,7 +51,7 @@ class AbsTimeEditGridItem : Label, ITimedItem
         setTime(vcTime);
         this.AutoSize = false;
         this.TextAlign = ContentAlignment.MiddleCenter;
-        this.BackColor = GetColorConfig().RuleToColor(AbsRule.Positive);
+        this.BackColor = GetColorConfig().RuleToColor(AbsRule.Common);
         this.ForeColor = System.Drawing.Color.Black;
         // Derives a bold copy of the inherited font, keeping its family and size.
         this.Font = new Font(this.Font, FontStyle.Bold);
@@ -62,12 +62,12 @@ class AbsTimeEditGridItem : Label, ITimedItem
     }
 
     /// <summary>
-    /// Disabled cells are greyed; re-enabling restores the configured positive colour.
+    /// Disabled cells are greyed; re-enabling restores the Common rule colour.
     /// </summary>
     void label1_EnabledChanged(object sender, EventArgs e)
     {
         if (this.Enabled)
-            this.BackColor = GetColorConfig().RuleToColor(AbsRule.Positive);
+            this.BackColor = GetColorConfig().RuleToColor(AbsRule.Common);
         else
             this.BackColor = SystemColors.ControlLight;
     }

@@ -85,7 +85,7 @@ class ExportSltFm_Classroom : Form
 
     private void initTree()
     {
-        EntityTreeNode etn_top = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileClassroomTree(CalnoVia.MINEREX.Model.EntityTreeTarget.ClassroomNode);
+        EntityTreeNode etn_top = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileClassroomTree(CalnoVia.MINEREX.Model.EntityTreeTarget.Export);
         foreach (var nd in etn_top.Nodes)
         {
             this.MainTv.Nodes.Add(this.__buileNode(nd));

@@ -62,7 +62,7 @@ class ExportSltFm_Teacher : Form
     private void QueryUc_OnQueryBegin(object sender, QueryEventArgs2 e)
     {
         var selectedItemSrc = _GridCheckBind.SelectedObjects;
-        var gridItemSrc0 = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.GetSubject(), Data.Common.TeacherType.检阅科资源);
+        var gridItemSrc0 = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.GetSubject(), Data.Common.TeacherType.HasLesson);
         // Only teachers that appear somewhere in the tree reach the grid, because the tree build
         // fills _TeacherSet. That is why BulidTree must run before the first query.
         gridItemSrc0 = gridItemSrc0.Where(o => _TeacherSet.Contains(o.AutoId)).ToList();
@@ -89,7 +89,7 @@ class ExportSltFm_Teacher : Form
     private void BulidTree()
     {
         EntityTreeNode rootEntityTreeNode = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(
-            EntityTreeTarget.ExhibitionResource, Data.Common.TeacherType.检阅科资源);
+            EntityTreeTarget.Export, Data.Common.TeacherType.HasLesson);
         foreach (var en in rootEntityTreeNode.Nodes)
             MainTv.Nodes.Add(Convert(en));
         MainTv.ExpandAll();

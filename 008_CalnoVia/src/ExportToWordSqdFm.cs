@@ -85,7 +85,7 @@ internal class ExportToWordSqdFm : Form
         SquadTree.Nodes.Add(allList);
         // Filled with class nodes only, so selection checks don't have to walk the whole tree.
         allTreeNode = new List<TreeNode>();
-        EntityTreeNode treeNode = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileSquadTree(EntityTreeTarget.VirtualClass, null);
+        EntityTreeNode treeNode = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileSquadTree(EntityTreeTarget.Export, null);
         foreach (EntityTreeNode classChild in treeNode.Nodes)
         {
             var classTreeNode = new TreeNode() { Text = classChild.Name, Tag = classChild };

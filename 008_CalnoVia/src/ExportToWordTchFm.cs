@@ -95,7 +95,7 @@ internal class ExportToWordTchFm : Form
 		// Only teacher leaf nodes go into TreeAllNodes. Team and root nodes are left out, so the
 		// count of checked items counts teachers only.
 		TreeAllNodes = new List<TreeNode>();
-		EntityTreeNode root = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.Schedule, TeacherType.Common);
+		EntityTreeNode root = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.Schedule, TeacherType.HasLesson);
 		foreach (EntityTreeNode node in root.Nodes)
 		{
 			TreeNode treeNodeGrp = new TreeNode { Text = node.Name, Tag = node };

@@ -118,7 +118,7 @@ internal static class HandleBaseHelper
             }
             case 1010:
                 if (new ConfigFm_Schedule().ShowDialog() == DialogResult.OK)
-                    VC4WinFmApp.UIRoot.OnUIEvent(null, new UIEventArgs { Kind = UIEventKind.ConfigChanged });
+                    VC4WinFmApp.UIRoot.OnUIEvent(null, new UIEventArgs { Kind = UIEventKind.ViewStyleChanged });
                 break;
             case 3001:
                 new BaseDataMngFm().ShowDialog();
@@ -212,7 +212,7 @@ internal static class HandleBaseHelper
                 break;
             case 9005:
                 if (new ConfigFm_Color().ShowDialog() == DialogResult.OK)
-                    VC4WinFmApp.UIRoot.OnUIEvent(null, new UIEventArgs { Kind = UIEventKind.ConfigChanged });
+                    VC4WinFmApp.UIRoot.OnUIEvent(null, new UIEventArgs { Kind = UIEventKind.ViewStyleChanged });
                 break;
             case 9006:
                 new ConfigFm_DefaultPath().ShowDialog();

@@ -50,7 +50,7 @@ internal class ImportDataMerger
     {
         foreach (var sm in this.GetSMlist())
         {
-            if (sm.MergeResult == DataMergeResult.FullMatch || sm.MergeResult == DataMergeResult.MatchWithNewOne || sm.MergeResult == DataMergeResult.MatchWithResource)
+            if (sm.MergeResult == DataMergeResult.IsSame || sm.MergeResult == DataMergeResult.ToAdd || sm.MergeResult == DataMergeResult.ToUpdate)
             {
                 //合并学科分组
                 List<string> gnames = new List<string>
@@ -66,7 +66,7 @@ internal class ImportDataMerger
         }
         foreach (var tm in this.GetTeacherMerges())
         {
-            if (tm.MergeResult == DataMergeResult.FullMatch || tm.MergeResult == DataMergeResult.MatchWithNewOne || tm.MergeResult == DataMergeResult.MatchWithResource)
+            if (tm.MergeResult == DataMergeResult.IsSame || tm.MergeResult == DataMergeResult.ToAdd || tm.MergeResult == DataMergeResult.ToUpdate)
             {
                 //合并学科
                 List<string> gnames = new List<string>
@@ -91,15 +91,15 @@ internal class ImportDataMerger
         //处理成员，本地整组删除的情况
         foreach (var gm in this.GetGrouprulemerges())
         {
-            if (gm.MergeResult == DataMergeResult.Normal)
+            if (gm.MergeResult == DataMergeResult.Unknown)
             {
                 if (gm.CurrentValue == null)
                 {
-                    gm.MergeResult = DataMergeResult.MatchWithNewOne;
+                    gm.MergeResult = DataMergeResult.ToAdd;
                 }
                 else
                 {
-                    gm.MergeResult = DataMergeResult.FullMatch;
+                    gm.MergeResult = DataMergeResult.IsSame;
                 }
             }
         }
@@ -107,7 +107,7 @@ internal class ImportDataMerger
 
     /// <summary>
     /// Attaches stored groups of one member type to the imported group entries with the same name
-    /// and type. Stored groups with no imported counterpart are added as NewAdd. For a matched
+    /// and type. Stored groups with no imported counterpart are added as ToDelete. For a matched
     /// group, IsUpdateMemberList is set when the stored member names differ from the imported ones
     /// as sets, so order and repeats are ignored.
     /// </summary>
@@ -118,7 +118,7 @@ internal class ImportDataMerger
         {
             int pos = GetGrouprulemerges().IndexOf(delegate(EtpGroupOfRuleMerge grpRuleMerge)
             {
-                // Entries created here as NewAdd have no NewValue, so they must be skipped when
+                // Entries created here as ToDelete have no NewValue, so they must be skipped when
                 // searching.
                 if (grpRuleMerge.NewValue != null)
                 {
@@ -135,7 +135,7 @@ internal class ImportDataMerger
                 this.GetGrouprulemerges().Add(new EtpGroupOfRuleMerge
                 {
                     CurrentValue = rule,
-                    MergeResult = DataMergeResult.NewAdd,
+                    MergeResult = DataMergeResult.ToDelete,
                 });
             }
             else
@@ -227,17 +227,17 @@ internal class ImportDataMerger
             EtpGradeSquadMerge grsm = new EtpGradeSquadMerge();
             this.GetGradesquadmerges().Add(grsm);
             grsm.NewValue = gradeSquad;
-            if (string.IsNullOrEmpty(gradeSquad.SquadName))//无班级名称结果为Error
+            if (string.IsNullOrEmpty(gradeSquad.SquadName))//无班级名称结果为IsEmpty
             {
-                grsm.MergeResult = DataMergeResult.Error;
+                grsm.MergeResult = DataMergeResult.IsEmpty;
                 continue;
             }
             // Only the first occurrence of a name is matched against local data; repeats are
-            // marked SameSquadName, which InvalidNumber counts, while empty names become Error,
+            // marked IsDuplicate, which InvalidNumber counts, while empty names become IsEmpty,
             // which it does not count.
             if (pxgradesquadnames.Contains(gradeSquad.SquadName))
             {
-                grsm.MergeResult = DataMergeResult.SameSquadName;
+                grsm.MergeResult = DataMergeResult.IsDuplicate;
                 continue;
             }
 
@@ -253,7 +253,7 @@ internal class ImportDataMerger
 
             if (pos < 0)
             {
-                grsm.MergeResult = DataMergeResult.MatchWithNewOne;
+                grsm.MergeResult = DataMergeResult.ToAdd;
                 continue;
             }
 
@@ -264,35 +264,35 @@ internal class ImportDataMerger
             bdm2.GetGradeSquadList()[pos] = null;
 
             // Null and empty strings are treated as equal here, so a field that is null on one
-            // side and empty on the other still gives FullMatch.
+            // side and empty on the other still gives IsSame.
             if ((gradeSquad.GradeName ?? "") == (grsm.CurrentValue.GradeName ?? "")
                 && (gradeSquad.SquadShortName ?? "") == (grsm.CurrentValue.SquadShortName ?? "")
                 && (gradeSquad.SquadManager ?? "") == (grsm.CurrentValue.SquadManager ?? ""))
             {
-                grsm.MergeResult = DataMergeResult.FullMatch;
+                grsm.MergeResult = DataMergeResult.IsSame;
             }
             else
             {
-                grsm.MergeResult = DataMergeResult.MatchWithResource;
+                grsm.MergeResult = DataMergeResult.ToUpdate;
             }
         }
 
         // Whatever is still non-null in the local list had no imported counterpart, so it is kept
-        // as a NewAdd entry carrying only CurrentValue.
+        // as a ToDelete entry carrying only CurrentValue.
         foreach (EtpGradeSquad gradeSquad in bdm2.GetGradeSquadList())
         {
             if (gradeSquad != null)
             {
-                EtpGradeSquadMerge grsm = new EtpGradeSquadMerge { CurrentValue = gradeSquad, MergeResult = DataMergeResult.NewAdd };
+                EtpGradeSquadMerge grsm = new EtpGradeSquadMerge { CurrentValue = gradeSquad, MergeResult = DataMergeResult.ToDelete };
                 GetGradesquadmerges().Add(grsm);
             }
         }
         string seq = StringTable.StringTable.x18ZyIKtY(11184);
-        // Only rows that will be imported get a sequence code; Error, SameSquadName and NewAdd
+        // Only rows that will be imported get a sequence code; IsEmpty, IsDuplicate and ToDelete
         // rows are skipped, so the codes stay consecutive over the imported rows in list order.
         foreach (EtpGradeSquadMerge gradesquadmerge in GetGradesquadmerges())
         {
-            if (gradesquadmerge.MergeResult == DataMergeResult.FullMatch || gradesquadmerge.MergeResult == DataMergeResult.MatchWithNewOne || gradesquadmerge.MergeResult == DataMergeResult.MatchWithResource)
+            if (gradesquadmerge.MergeResult == DataMergeResult.IsSame || gradesquadmerge.MergeResult == DataMergeResult.ToAdd || gradesquadmerge.MergeResult == DataMergeResult.ToUpdate)
             {
                 gradesquadmerge.Sequence = seq;
                 seq = ExStringCode.GetNextStringCode(seq, StringTable.StringTable.x18ZyIKtY(11184));
@@ -326,20 +326,20 @@ internal class ImportDataMerger
         {
             gm.NewValue.Sequence = seq;//自动给年级编号
             seq = ExStringCode.GetNextStringCode(seq, StringTable.StringTable.x18ZyIKtY(11184));//生成下一个编号
-            // Derived grades are matched against stored grades by name: a hit is FullMatch,
+            // Derived grades are matched against stored grades by name: a hit is IsSame,
             // otherwise the grade is new.
             gm.CurrentValue = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetGrade(gm.NewValue.Name);
             if (gm.CurrentValue == null)
             {
-                gm.MergeResult = DataMergeResult.MatchWithNewOne;
+                gm.MergeResult = DataMergeResult.ToAdd;
             }
             else
             {
-                gm.MergeResult = DataMergeResult.FullMatch;
+                gm.MergeResult = DataMergeResult.IsSame;
             }
 
         }
-        // Stored grades that no derived grade claimed are kept as NewAdd; the check compares
+        // Stored grades that no derived grade claimed are kept as ToDelete; the check compares
         // AutoId, because only CurrentValue is set on those entries.
         foreach (EnVCGrade grade in VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().EachGrade())
         {
@@ -355,7 +355,7 @@ internal class ImportDataMerger
                 GetGrademerges().Add(new EtpGradeMerge
                 {
                     CurrentValue = grade,
-                    MergeResult = DataMergeResult.NewAdd
+                    MergeResult = DataMergeResult.ToDelete
                 });
             }
         }
@@ -374,12 +374,12 @@ internal class ImportDataMerger
             sm.NewValue = subject;
             if (string.IsNullOrEmpty(subject.Name))
             {
-                sm.MergeResult = DataMergeResult.Error;
+                sm.MergeResult = DataMergeResult.IsEmpty;
                 continue;
             }
             if (pxsubjectnames.Contains(subject.Name))
             {
-                sm.MergeResult = DataMergeResult.SameSquadName;
+                sm.MergeResult = DataMergeResult.IsDuplicate;
                 continue;
             }
 
@@ -394,7 +394,7 @@ internal class ImportDataMerger
             });
             if (pos < 0)
             {
-                sm.MergeResult = DataMergeResult.MatchWithNewOne;
+                sm.MergeResult = DataMergeResult.ToAdd;
                 continue;
             }
             sm.CurrentValue = bdm2.GetSubjectList()[pos];
@@ -420,18 +420,18 @@ internal class ImportDataMerger
             sm.CurrentValue.GroupName3 = cugNames[2];
             if ((subject.ShortName ?? "") == (sm.CurrentValue.ShortName ?? ""))
             {
-                sm.MergeResult = DataMergeResult.FullMatch;
+                sm.MergeResult = DataMergeResult.IsSame;
             }
             else
             {
-                sm.MergeResult = DataMergeResult.MatchWithResource;
+                sm.MergeResult = DataMergeResult.ToUpdate;
             }
         }
         foreach (EtpSubject nsubject in bdm2.GetSubjectList())
         {
             if (nsubject != null)
             {
-                EtpSubjectMerge sm = new EtpSubjectMerge { CurrentValue = nsubject, MergeResult = DataMergeResult.NewAdd };
+                EtpSubjectMerge sm = new EtpSubjectMerge { CurrentValue = nsubject, MergeResult = DataMergeResult.ToDelete };
                 GetSMlist().Add(sm);
             }
 
@@ -439,7 +439,7 @@ internal class ImportDataMerger
         string seq = StringTable.StringTable.x18ZyIKtY(11184);
         foreach (EtpSubjectMerge subjectMerge in GetSMlist())
         {
-            if (subjectMerge.MergeResult == DataMergeResult.FullMatch || subjectMerge.MergeResult == DataMergeResult.MatchWithNewOne || subjectMerge.MergeResult == DataMergeResult.MatchWithResource)
+            if (subjectMerge.MergeResult == DataMergeResult.IsSame || subjectMerge.MergeResult == DataMergeResult.ToAdd || subjectMerge.MergeResult == DataMergeResult.ToUpdate)
             {
                 subjectMerge.Sequence = seq;
                 seq = ExStringCode.GetNextStringCode(seq, StringTable.StringTable.x18ZyIKtY(11184));
@@ -501,12 +501,12 @@ internal class ImportDataMerger
             tm.NewValue = teacher;
             if (string.IsNullOrEmpty(teacher.Name))
             {
-                tm.MergeResult = DataMergeResult.Error;
+                tm.MergeResult = DataMergeResult.IsEmpty;
                 continue;
             }
             if (pxteachernames.Contains(teacher.Name))
             {
-                tm.MergeResult = DataMergeResult.SameSquadName;
+                tm.MergeResult = DataMergeResult.IsDuplicate;
                 continue;
             }
 
@@ -521,7 +521,7 @@ internal class ImportDataMerger
             });
             if (pos < 0)
             {
-                tm.MergeResult = DataMergeResult.MatchWithNewOne;
+                tm.MergeResult = DataMergeResult.ToAdd;
                 continue;
             }
             tm.CurrentValue = bdm2.GetTeacherList()[pos];
@@ -544,16 +544,16 @@ internal class ImportDataMerger
             tm.CurrentValue.GroupName2 = cugnames[1];
             tm.CurrentValue.GroupName3 = cugnames[2];
 
-            // Teachers are always FullMatch once found by name; differences in their group names
+            // Teachers are always IsSame once found by name; differences in their group names
             // are folded in above rather than marked as a change.
-            tm.MergeResult = DataMergeResult.FullMatch;
+            tm.MergeResult = DataMergeResult.IsSame;
         }
 
         foreach (EtpTeacher teacher in bdm2.GetTeacherList())
         {
             if (teacher != null)
             {
-                EtpTeacherMerge tm = new EtpTeacherMerge { CurrentValue = teacher, MergeResult = DataMergeResult.NewAdd };
+                EtpTeacherMerge tm = new EtpTeacherMerge { CurrentValue = teacher, MergeResult = DataMergeResult.ToDelete };
                 GetTeacherMerges().Add(tm);
             }
         }
@@ -561,7 +561,7 @@ internal class ImportDataMerger
         string seq = StringTable.StringTable.x18ZyIKtY(11184);
         foreach (EtpTeacherMerge tm in GetTeacherMerges())
         {
-            if (tm.MergeResult == DataMergeResult.FullMatch || tm.MergeResult == DataMergeResult.MatchWithNewOne || tm.MergeResult == DataMergeResult.MatchWithResource)
+            if (tm.MergeResult == DataMergeResult.IsSame || tm.MergeResult == DataMergeResult.ToAdd || tm.MergeResult == DataMergeResult.ToUpdate)
             {
                 tm.Sequence = seq;
                 seq = ExStringCode.GetNextStringCode(seq, StringTable.StringTable.x18ZyIKtY(11184));
@@ -581,12 +581,12 @@ internal class ImportDataMerger
             cm.NewValue = classroom;
             if (string.IsNullOrEmpty(classroom.Name))
             {
-                cm.MergeResult = DataMergeResult.Error;
+                cm.MergeResult = DataMergeResult.IsEmpty;
                 continue;
             }
             if (pxclassroomnames.Contains(classroom.Name))
             {
-                cm.MergeResult = DataMergeResult.SameSquadName;
+                cm.MergeResult = DataMergeResult.IsDuplicate;
                 continue;
             }
 
@@ -601,7 +601,7 @@ internal class ImportDataMerger
             });
             if (pos < 0)
             {
-                cm.MergeResult = DataMergeResult.MatchWithNewOne;
+                cm.MergeResult = DataMergeResult.ToAdd;
                 continue;
             }
             cm.CurrentValue = bdm2.GetClassroomList()[pos];
@@ -609,11 +609,11 @@ internal class ImportDataMerger
 
             if ((classroom.TheTypeText ?? "") == (cm.CurrentValue.TheTypeText ?? ""))
             {
-                cm.MergeResult = DataMergeResult.FullMatch;
+                cm.MergeResult = DataMergeResult.IsSame;
             }
             else
             {
-                cm.MergeResult = DataMergeResult.MatchWithResource;
+                cm.MergeResult = DataMergeResult.ToUpdate;
             }
         }
 
@@ -622,7 +622,7 @@ internal class ImportDataMerger
         {
             if (classroom != null)
             {
-                EtpClassroomMerge cm = new EtpClassroomMerge { CurrentValue = classroom, MergeResult = DataMergeResult.NewAdd };
+                EtpClassroomMerge cm = new EtpClassroomMerge { CurrentValue = classroom, MergeResult = DataMergeResult.ToDelete };
                 GetClassroommerges().Add(cm);
             }
 
@@ -632,7 +632,7 @@ internal class ImportDataMerger
 
         foreach (EtpClassroomMerge classroomMerge in GetClassroommerges())
         {
-            if (classroomMerge.MergeResult == DataMergeResult.FullMatch || classroomMerge.MergeResult == DataMergeResult.MatchWithNewOne || classroomMerge.MergeResult == DataMergeResult.MatchWithResource)
+            if (classroomMerge.MergeResult == DataMergeResult.IsSame || classroomMerge.MergeResult == DataMergeResult.ToAdd || classroomMerge.MergeResult == DataMergeResult.ToUpdate)
             {
                 classroomMerge.Sequence = seq;
                 seq = ExStringCode.GetNextStringCode(seq, StringTable.StringTable.x18ZyIKtY(11184));
@@ -655,7 +655,7 @@ internal class ImportDataMerger
         //年级下拥有班级
         foreach (var gsm in GetGradesquadmerges())
         {
-            if (gsm.MergeResult == DataMergeResult.FullMatch || gsm.MergeResult == DataMergeResult.MatchWithNewOne || gsm.MergeResult == DataMergeResult.MatchWithResource)
+            if (gsm.MergeResult == DataMergeResult.IsSame || gsm.MergeResult == DataMergeResult.ToAdd || gsm.MergeResult == DataMergeResult.ToUpdate)
             {
                 //班级映射年级
                 squad2grade.Add(gsm.NewValue.SquadName, gsm.NewValue.GradeName);
@@ -677,7 +677,7 @@ internal class ImportDataMerger
         subjectmergenames = new TorsaRen.Extend.HashSet20<string>();
         foreach (var sm in GetSMlist())
         {
-            if (sm.MergeResult == DataMergeResult.FullMatch || sm.MergeResult == DataMergeResult.MatchWithNewOne || sm.MergeResult == DataMergeResult.MatchWithResource)
+            if (sm.MergeResult == DataMergeResult.IsSame || sm.MergeResult == DataMergeResult.ToAdd || sm.MergeResult == DataMergeResult.ToUpdate)
             {
                 subjectmergenames.Add(sm.NewValue.Name);
             }
@@ -686,7 +686,7 @@ internal class ImportDataMerger
         teachermergenames = new TorsaRen.Extend.HashSet20<string>();
         foreach (var tm in GetTeacherMerges())
         {
-            if (tm.MergeResult == DataMergeResult.FullMatch || tm.MergeResult == DataMergeResult.MatchWithNewOne || tm.MergeResult == DataMergeResult.MatchWithResource)
+            if (tm.MergeResult == DataMergeResult.IsSame || tm.MergeResult == DataMergeResult.ToAdd || tm.MergeResult == DataMergeResult.ToUpdate)
             {
                 teachermergenames.Add(tm.NewValue.Name);
             }
@@ -695,7 +695,7 @@ internal class ImportDataMerger
         classroommergenames = new TorsaRen.Extend.HashSet20<string>();
         foreach (var cm in GetClassroommerges())
         {
-            if (cm.MergeResult == DataMergeResult.FullMatch || cm.MergeResult == DataMergeResult.MatchWithNewOne || cm.MergeResult == DataMergeResult.MatchWithResource)
+            if (cm.MergeResult == DataMergeResult.IsSame || cm.MergeResult == DataMergeResult.ToAdd || cm.MergeResult == DataMergeResult.ToUpdate)
             {
                 classroommergenames.Add(cm.NewValue.Name);
             }
@@ -722,26 +722,26 @@ internal class ImportDataMerger
             GetGradesubjectActcountmerges().Add(gsacm);
             if (string.IsNullOrEmpty(gsac.GradeName) || string.IsNullOrEmpty(gsac.SubjectName) || gsac.LessonActCount <= 0)
             {
-                gsacm.MergeResult = DataMergeResult.Error;
+                gsacm.MergeResult = DataMergeResult.IsEmpty;
                 continue;
             }
             // A double-lesson count may use at most half of the lessons, and the total may not
             // exceed 60. For example, 5 lessons allow at most 2 doubles, since 3 × 2 = 6 > 5.
             if (gsac.DblLessonActCount * 2 > gsac.LessonActCount || gsac.LessonActCount > 60)
             {
-                gsacm.MergeResult = DataMergeResult.TheGradeSubjectNotExist;
+                gsacm.MergeResult = DataMergeResult.RelationIsFail;
                 gsacm.Infomation = StringTable.StringTable.x18ZyIKtY(2902);
                 continue;
             }
             if (!grade2squad.ContainsKey(gsac.GradeName))
             {
-                gsacm.MergeResult = DataMergeResult.TheGradeSubjectNotExist;
+                gsacm.MergeResult = DataMergeResult.RelationIsFail;
                 gsacm.Infomation = StringTable.StringTable.x18ZyIKtY(11198);
                 continue;
             }
             if (!subjectmergenames.Contains(gsac.SubjectName))
             {
-                gsacm.MergeResult = DataMergeResult.TheGradeSubjectNotExist;
+                gsacm.MergeResult = DataMergeResult.RelationIsFail;
                 gsacm.Infomation = StringTable.StringTable.x18ZyIKtY(11212);
                 continue;
             }
@@ -752,7 +752,7 @@ internal class ImportDataMerger
             string key = ExString.ToUniform(gsac.GradeName, 40) + ExString.ToUniform(gsac.SubjectName, 40);
             if (gsackeys.Contains(key))
             {
-                gsacm.MergeResult = DataMergeResult.SameSquadName;
+                gsacm.MergeResult = DataMergeResult.IsDuplicate;
                 continue;
             }
 
@@ -767,7 +767,7 @@ internal class ImportDataMerger
             });
             if (pos < 0)
             {
-                gsacm.MergeResult = DataMergeResult.MatchWithNewOne;
+                gsacm.MergeResult = DataMergeResult.ToAdd;
                 continue;
             }
             gsacm.CurrentValue = bdm2.GetGradeSubjectActCountList()[pos];
@@ -775,21 +775,21 @@ internal class ImportDataMerger
 
             if (gsac.LessonActCount == gsacm.CurrentValue.LessonActCount && gsac.DblLessonActCount == gsacm.CurrentValue.DblLessonActCount)
             {
-                gsacm.MergeResult = DataMergeResult.FullMatch;
+                gsacm.MergeResult = DataMergeResult.IsSame;
             }
             else
             {
-                gsacm.MergeResult = DataMergeResult.MatchWithResource;
+                gsacm.MergeResult = DataMergeResult.ToUpdate;
             }
         }
 
         foreach (EtpGradeSubjectActCount localGsac in bdm2.GetGradeSubjectActCountList())
         {
-            // Stored counts that no imported row matched are kept as NewAdd, but only when both
+            // Stored counts that no imported row matched are kept as ToDelete, but only when both
             // names are present.
             if (localGsac != null && !string.IsNullOrEmpty(localGsac.GradeName) && !string.IsNullOrEmpty(localGsac.SubjectName))
             {
-                EtpGradeSubjectActCountMerge gsacm = new EtpGradeSubjectActCountMerge { CurrentValue = localGsac, MergeResult = DataMergeResult.NewAdd };
+                EtpGradeSubjectActCountMerge gsacm = new EtpGradeSubjectActCountMerge { CurrentValue = localGsac, MergeResult = DataMergeResult.ToDelete };
                 GetGradesubjectActcountmerges().Add(gsacm);
             }
         }
@@ -802,12 +802,12 @@ internal class ImportDataMerger
             GetSquadsubjectresourcemerges().Add(ssrm);
             if (string.IsNullOrEmpty(ssr.SquadName) || string.IsNullOrEmpty(ssr.SubjectName) || ssr.LessonActCount <= 0)
             {
-                ssrm.MergeResult = DataMergeResult.Error;
+                ssrm.MergeResult = DataMergeResult.IsEmpty;
                 continue;
             }
             if (!squad2grade.ContainsKey(ssr.SquadName))
             {
-                ssrm.MergeResult = DataMergeResult.TheGradeSubjectNotExist;
+                ssrm.MergeResult = DataMergeResult.RelationIsFail;
                 ssrm.Infomation = StringTable.StringTable.x18ZyIKtY(11226);
                 continue;
             }
@@ -817,7 +817,7 @@ internal class ImportDataMerger
             // exist for that grade and subject.
             EtpGradeSubjectActCountMerge gradeGsacm = GetGradesubjectActcountmerges().FirstOrDefault(delegate(EtpGradeSubjectActCountMerge gsacm0)
             {
-                if (gsacm0.MergeResult == DataMergeResult.FullMatch || gsacm0.MergeResult == DataMergeResult.MatchWithNewOne || gsacm0.MergeResult == DataMergeResult.MatchWithResource)
+                if (gsacm0.MergeResult == DataMergeResult.IsSame || gsacm0.MergeResult == DataMergeResult.ToAdd || gsacm0.MergeResult == DataMergeResult.ToUpdate)
                 {
                     if (gsacm0.NewValue.GradeName == gradename)
                     {
@@ -828,7 +828,7 @@ internal class ImportDataMerger
             });
             if (gradeGsacm == null)
             {
-                ssrm.MergeResult = DataMergeResult.TheGradeSubjectNotExist;
+                ssrm.MergeResult = DataMergeResult.RelationIsFail;
                 ssrm.Infomation = StringTable.StringTable.x18ZyIKtY(11240);
                 continue;
             }
@@ -836,13 +836,13 @@ internal class ImportDataMerger
             // accepted names.
             if (!string.IsNullOrEmpty(ssr.TeacherName) && !teachermergenames.Contains(ssr.TeacherName))
             {
-                ssrm.MergeResult = DataMergeResult.TheGradeSubjectNotExist;
+                ssrm.MergeResult = DataMergeResult.RelationIsFail;
                 ssrm.Infomation = StringTable.StringTable.x18ZyIKtY(11262);
                 continue;
             }
             if (!string.IsNullOrEmpty(ssr.ClassroomName) && !classroommergenames.Contains(ssr.ClassroomName))
             {
-                ssrm.MergeResult = DataMergeResult.TheGradeSubjectNotExist;
+                ssrm.MergeResult = DataMergeResult.RelationIsFail;
                 ssrm.Infomation = StringTable.StringTable.x18ZyIKtY(11276);
                 continue;
             }
@@ -850,7 +850,7 @@ internal class ImportDataMerger
             string key = ExString.ToUniform(ssr.SquadName, 40) + ExString.ToUniform(ssr.SubjectName, 40);
             if (ssrkeys.Contains(key))
             {
-                ssrm.MergeResult = DataMergeResult.SameSquadName;
+                ssrm.MergeResult = DataMergeResult.IsDuplicate;
                 continue;
             }
 
@@ -868,7 +868,7 @@ internal class ImportDataMerger
             {
                 // Unlike the other matching loops, local slots are not nulled here, so a stored
                 // resource can be matched again, and unmatched stored resources are not added as
-                // NewAdd.
+                // ToDelete.
                 if (localSsr.SquadName == ssr.SquadName)
                 {
                     return localSsr.SubjectName == ssr.SubjectName;
@@ -877,18 +877,18 @@ internal class ImportDataMerger
             });
             if (pos < 0)
             {
-                ssrm.MergeResult = DataMergeResult.MatchWithNewOne;
+                ssrm.MergeResult = DataMergeResult.ToAdd;
                 continue;
             }
             ssrm.CurrentValue = bdm2.GetSquadSubjectResourceList()[pos];
 
             if ((ssr.TeacherName ?? "") == (ssrm.CurrentValue.TeacherName ?? "") && (ssr.ClassroomName ?? "") == (ssrm.CurrentValue.ClassroomName ?? ""))
             {
-                ssrm.MergeResult = DataMergeResult.FullMatch;
+                ssrm.MergeResult = DataMergeResult.IsSame;
             }
             else
             {
-                ssrm.MergeResult = DataMergeResult.MatchWithResource;
+                ssrm.MergeResult = DataMergeResult.ToUpdate;
             }
         }
     }
@@ -1042,7 +1042,7 @@ internal class ImportDataMerger
         {
             invalidnum += GetGrademerges().Count(delegate(EtpGradeMerge m)
             {
-                return m.MergeResult == DataMergeResult.SameSquadName || m.MergeResult == DataMergeResult.TheGradeSubjectNotExist || m.MergeResult == DataMergeResult.TheNameExist;//如果显示年级不存在，可能是班级名称填错了！
+                return m.MergeResult == DataMergeResult.IsDuplicate || m.MergeResult == DataMergeResult.RelationIsFail || m.MergeResult == DataMergeResult.NewValueIsFail;//如果显示年级不存在，可能是班级名称填错了！
             });
         }
 
@@ -1050,28 +1050,28 @@ internal class ImportDataMerger
         {
             invalidnum += GetGradesquadmerges().Count(delegate(EtpGradeSquadMerge m)
             {
-                return m.MergeResult == DataMergeResult.SameSquadName || m.MergeResult == DataMergeResult.TheGradeSubjectNotExist || m.MergeResult == DataMergeResult.TheNameExist;
+                return m.MergeResult == DataMergeResult.IsDuplicate || m.MergeResult == DataMergeResult.RelationIsFail || m.MergeResult == DataMergeResult.NewValueIsFail;
             });
         }
         if (GetSMlist() != null)
         {
             invalidnum += GetSMlist().Count(delegate(EtpSubjectMerge m)
             {
-                return m.MergeResult == DataMergeResult.SameSquadName || m.MergeResult == DataMergeResult.TheGradeSubjectNotExist || m.MergeResult == DataMergeResult.TheNameExist;
+                return m.MergeResult == DataMergeResult.IsDuplicate || m.MergeResult == DataMergeResult.RelationIsFail || m.MergeResult == DataMergeResult.NewValueIsFail;
             });
         }
         if (GetTeacherMerges() != null)
         {
             invalidnum += GetTeacherMerges().Count(delegate(EtpTeacherMerge m)
             {
-                return m.MergeResult == DataMergeResult.SameSquadName || m.MergeResult == DataMergeResult.TheGradeSubjectNotExist || m.MergeResult == DataMergeResult.TheNameExist;
+                return m.MergeResult == DataMergeResult.IsDuplicate || m.MergeResult == DataMergeResult.RelationIsFail || m.MergeResult == DataMergeResult.NewValueIsFail;
             });
         }
         if (GetClassroommerges() != null)
         {
             invalidnum += GetClassroommerges().Count(delegate(EtpClassroomMerge m)
             {
-                return m.MergeResult == DataMergeResult.SameSquadName || m.MergeResult == DataMergeResult.TheGradeSubjectNotExist || m.MergeResult == DataMergeResult.TheNameExist;
+                return m.MergeResult == DataMergeResult.IsDuplicate || m.MergeResult == DataMergeResult.RelationIsFail || m.MergeResult == DataMergeResult.NewValueIsFail;
             });
         }
 
@@ -1079,14 +1079,14 @@ internal class ImportDataMerger
         {
             invalidnum += GetGrouprulemerges().Count(delegate(EtpGroupOfRuleMerge m)
             {
-                return m.MergeResult == DataMergeResult.SameSquadName || m.MergeResult == DataMergeResult.TheGradeSubjectNotExist || m.MergeResult == DataMergeResult.TheNameExist;
+                return m.MergeResult == DataMergeResult.IsDuplicate || m.MergeResult == DataMergeResult.RelationIsFail || m.MergeResult == DataMergeResult.NewValueIsFail;
             });
         }
         if (GetGradesubjectActcountmerges() != null)
         {
             invalidnum += GetGradesubjectActcountmerges().Count(delegate(EtpGradeSubjectActCountMerge m)
             {
-                return m.MergeResult == DataMergeResult.SameSquadName || m.MergeResult == DataMergeResult.TheGradeSubjectNotExist || m.MergeResult == DataMergeResult.TheNameExist;
+                return m.MergeResult == DataMergeResult.IsDuplicate || m.MergeResult == DataMergeResult.RelationIsFail || m.MergeResult == DataMergeResult.NewValueIsFail;
             });
         }
 
@@ -1094,7 +1094,7 @@ internal class ImportDataMerger
         {
             invalidnum += GetSquadsubjectresourcemerges().Count(delegate(EtpSquadSubjectResourceMerge m)
             {
-                return m.MergeResult == DataMergeResult.SameSquadName || m.MergeResult == DataMergeResult.TheGradeSubjectNotExist || m.MergeResult == DataMergeResult.TheNameExist;
+                return m.MergeResult == DataMergeResult.IsDuplicate || m.MergeResult == DataMergeResult.RelationIsFail || m.MergeResult == DataMergeResult.NewValueIsFail;
             });
         }
         return invalidnum;

@@ -214,23 +214,23 @@ internal class LessonAbsRuleAnalysisFm : Form
             string strValue = value as string;
             if (!string.IsNullOrEmpty(strValue))
             {
-                AbsRule rule = AbsRule.None;
+                AbsRule rule = AbsRule.Common;
                 // Colouring matches the displayed description text, so these strings must stay
                 // identical to what RefreshData writes into the "分析结果" column.
-                if (strValue == RuleAnalysisResult.Violated.GetDescription())
+                if (strValue == RuleAnalysisResult.Impossibly.GetDescription())
                 {
-                    rule = AbsRule.Compulsory;
+                    rule = AbsRule.Estop;
                 }
-                else if (strValue == RuleAnalysisResult.OftenViolated
+                else if (strValue == RuleAnalysisResult.Difficult
                         .GetDescription()
-                    || strValue == RuleAnalysisResult.RarelyViolated
+                    || strValue == RuleAnalysisResult.Common
                         .GetDescription()
-                    || strValue == RuleAnalysisResult.Adjustable
+                    || strValue == RuleAnalysisResult.Flexible
                         .GetDescription())
                 {
                     // The three softer outcomes share one colour; any other description keeps
-                    // AbsRule.None.
-                    rule = AbsRule.NotResolved;
+                    // AbsRule.Common.
+                    rule = AbsRule.Ill;
                 }
 
                 e.CellStyle.BackColor = VC4WinFmApp.ColorCfg.RuleToColor(rule);

@@ -25,12 +25,12 @@ using View.ClientUI.New;
 public class LessonAssemblageMng : Form
 {
     /// <summary>
-    /// Binding for the first tab, which lists VarPackage lessons.
+    /// Binding for the first tab, which lists Assemblage lessons.
     /// </summary>
     private IGridViewBind<ViewLesson> assemblageClassGridViewBind;
 
     /// <summary>
-    /// Binding for the second tab, which lists PickContent lessons.
+    /// Binding for the second tab, which lists Selective lessons.
     /// </summary>
     private IGridViewBind<ViewLesson> assemblageClassGridViewBind2;
 
@@ -192,7 +192,7 @@ public class LessonAssemblageMng : Form
         }
 
         // 获取所有的合班课
-        var tpApers = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical(LessonCombinedKind.VarPackage);
+        var tpApers = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical(LessonCombinedKind.Assemblage);
 
         var tpApers2 = new List<ViewLesson>();
 
@@ -202,9 +202,9 @@ public class LessonAssemblageMng : Form
         // ReSequence renumbers the rows before binding. The second argument joins the solution
         // name and the kind's description.
         assemblageClassGridViewBind.Binding(SequenceHelper.ReSequence(tpApers2.ToList()),
-                                            VC4WinFmApp.SolutionEngine.Solution.Name + "-" + LessonCombinedKind.VarPackage.GetDescription());
+                                            VC4WinFmApp.SolutionEngine.Solution.Name + "-" + LessonCombinedKind.Assemblage.GetDescription());
 
-        var tpApers4 = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical(LessonCombinedKind.PickContent);
+        var tpApers4 = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical(LessonCombinedKind.Selective);
 
         var tpApers3 = new List<ViewLesson>();
 
@@ -212,7 +212,7 @@ public class LessonAssemblageMng : Form
             tpApers3.Add(ViewBuilder.BuilderViewLesson(tp, null, 0));
 
         assemblageClassGridViewBind2.Binding(SequenceHelper.ReSequence(tpApers3.ToList()),
-                                             VC4WinFmApp.SolutionEngine.Solution.Name + "-" + LessonCombinedKind.PickContent.GetDescription());
+                                             VC4WinFmApp.SolutionEngine.Solution.Name + "-" + LessonCombinedKind.Selective.GetDescription());
     }
 
 
@@ -267,7 +267,7 @@ public class LessonAssemblageMng : Form
     }
 
     /// <summary>
-    /// Moves the selected VarPackage lesson one place up (the default) or down.
+    /// Moves the selected Assemblage lesson one place up (the default) or down.
     /// </summary>
     void ChangeSquence(bool isUp = true)
     {
@@ -279,11 +279,11 @@ public class LessonAssemblageMng : Form
             // back means it is already at the end, so nothing is saved.
             var change = SequenceHelper.GetChangeItem(current, this.assemblageClassGridViewBind.DataSource.Select(item => item.Value).ToList(), isUp);
 
-            // The swap is saved against the buffered VarPackage list. Only when the save reports
+            // The swap is saved against the buffered Assemblage list. Only when the save reports
             // success is the grid reloaded and the moved lesson reselected by AutoId.
             if (change.AutoId != current.AutoId &&
                 SequenceHelper.UpdateSequence(current, change,
-                VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_AtypicalBuf(LessonCombinedKind.VarPackage)).Key == true)
+                VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_AtypicalBuf(LessonCombinedKind.Assemblage)).Key == true)
             {
                 LoadAssemblageGridView();
 
@@ -298,12 +298,12 @@ public class LessonAssemblageMng : Form
 
         if (current != null)
         {
-            // Same rule as ChangeSquence, applied to the PickContent list.
+            // Same rule as ChangeSquence, applied to the Selective list.
             var change = SequenceHelper.GetChangeItem(current, this.assemblageClassGridViewBind2.DataSource.Select(item => item.Value).ToList(), isUp);
 
             if (change.AutoId != current.AutoId &&
                 SequenceHelper.UpdateSequence(current, change,
-                VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_AtypicalBuf(LessonCombinedKind.PickContent)).Key == true)
+                VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_AtypicalBuf(LessonCombinedKind.Selective)).Key == true)
             {
                 LoadAssemblageGridView();
 

@@ -60,11 +60,11 @@ internal class LessonEditFm_Assemblage_1 : Form
     {
         if (Lesson == null)
         {
-            // A new lesson starts in the current solution, with the Fixed kind and 4 activities.
+            // A new lesson starts in the current solution, with the Assemblage kind and 4 activities.
             EditingLesson = new EnVCLesson
             {
                 SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId,
-                CombinedKind = LessonCombinedKind.Fixed,
+                CombinedKind = LessonCombinedKind.Assemblage,
                 LessonActCount = 4
             };
         }
@@ -141,7 +141,7 @@ internal class LessonEditFm_Assemblage_1 : Form
         {
             selectedList.Add(new EnVCSquad { AutoId = (Id) });
         }
-        IList<EnVCSquad> squadList = EntitySelectors.SelectSquads(null, EntityTreeTarget.All, selectedList, 12);
+        IList<EnVCSquad> squadList = EntitySelectors.SelectSquads(null, EntityTreeTarget.LessonEdit, selectedList, 12);
 
         // A null result means the selector was cancelled and the current classes are kept. Any
         // returned list, even an empty one, replaces them.
@@ -181,7 +181,7 @@ internal class LessonEditFm_Assemblage_1 : Form
             subject = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSubject(EditingLesson.Subject1Id);
         }
 
-        IList<EnVCTeacher> teacherList = EntitySelectors.SelectTeachers(null, EntityTreeTarget.All, subject, selectedList, 12);
+        IList<EnVCTeacher> teacherList = EntitySelectors.SelectTeachers(null, EntityTreeTarget.LessonEdit, subject, selectedList, 12);
 
         if (teacherList != null)
         {
@@ -209,7 +209,7 @@ internal class LessonEditFm_Assemblage_1 : Form
         {
             selectedList.Add(new EnVCClassroom { AutoId = (Id) });
         }
-        IList<EnVCClassroom> classroomList = EntitySelectors.SelectClassrooms(null, EntityTreeTarget.All, selectedList, 6);
+        IList<EnVCClassroom> classroomList = EntitySelectors.SelectClassrooms(null, EntityTreeTarget.LessonEdit, selectedList, 6);
 
         // As with classes and teachers, null keeps the current classrooms and a returned list
         // replaces them.
@@ -240,7 +240,7 @@ internal class LessonEditFm_Assemblage_1 : Form
             EditingLesson = new EnVCLesson
             {
                 SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId,
-                CombinedKind = LessonCombinedKind.Fixed,
+                CombinedKind = LessonCombinedKind.Assemblage,
                 LessonActCount = 4
             };
             DisplayLsnInfo(EditingLesson);
@@ -300,8 +300,8 @@ internal class LessonEditFm_Assemblage_1 : Form
         }
         #region 更新课节
 
-        // The kind is forced to Fixed on every save, whatever it was on the lesson passed in.
-        EditingLesson.CombinedKind = LessonCombinedKind.Fixed;
+        // The kind is forced to Assemblage on every save, whatever it was on the lesson passed in.
+        EditingLesson.CombinedKind = LessonCombinedKind.Assemblage;
         // AutoId 0 marks a lesson the engine has not stored yet, so it is added; any other id is
         // modified in place.
         if (EditingLesson.AutoId == 0)

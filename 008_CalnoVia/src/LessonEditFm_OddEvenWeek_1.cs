@@ -72,7 +72,7 @@ internal class LessonEditFm_OddEvenWeek_1 : Form
     private void Squad1SltBtn_Click(object sender, EventArgs e)
     {
         string cptStr = null;
-        EntityTreeTarget treeTargetKind = EntityTreeTarget.None; 
+        EntityTreeTarget treeTargetKind = EntityTreeTarget.LessonEdit; 
         EnVCSquad squad1Bean = MyMdt.Squad1Id != 0 ? new EnVCSquad() { AutoId = MyMdt.Squad1Id } : null;
       
 
@@ -91,7 +91,7 @@ internal class LessonEditFm_OddEvenWeek_1 : Form
     private void Squad2SltBtn_Click(object sender, EventArgs e)
     {
         string cptStr = null;
-        EntityTreeTarget treeTargetKind = EntityTreeTarget.None;
+        EntityTreeTarget treeTargetKind = EntityTreeTarget.LessonEdit;
         EnVCSquad squad2Bean = MyMdt.Squad2Id != 0 ? new EnVCSquad() { AutoId = MyMdt.Squad2Id } : null;
 
         var dr = EntitySelectors.SelectSquad(cptStr, treeTargetKind, squad2Bean, true);
@@ -123,7 +123,7 @@ internal class LessonEditFm_OddEvenWeek_1 : Form
     private void TeacherASltBtn_Click(object sender, EventArgs e)
     {
         string cptStr = null;
-        EntityTreeTarget treeTargetKind = EntityTreeTarget.None;
+        EntityTreeTarget treeTargetKind = EntityTreeTarget.LessonEdit;
         // The current subject 1 is passed to the teacher selector along with the current teacher.
         // Teacher B does the same with subject 2.
         EnVCSubject subject1Bean = MyMdt.Subject1Id != 0 ? new EnVCSubject() { AutoId = MyMdt.Subject1Id } : null;
@@ -143,7 +143,7 @@ internal class LessonEditFm_OddEvenWeek_1 : Form
     private void ClassroomASltBtn_Click(object sender, EventArgs e)
     {
         string cptStr = null;
-        EntityTreeTarget treeTargetKind = EntityTreeTarget.None;
+        EntityTreeTarget treeTargetKind = EntityTreeTarget.LessonEdit;
         EnVCClassroom classroom1Bean = MyMdt.Classroom1Id != 0 ? new EnVCClassroom() { AutoId = MyMdt.Classroom1Id } : null; 
         
 
@@ -179,7 +179,7 @@ internal class LessonEditFm_OddEvenWeek_1 : Form
     private void TeacherBSltBtn_Click(object sender, EventArgs e)
     {
         string cptStr = null;
-        EntityTreeTarget treeTargetKind = EntityTreeTarget.None;
+        EntityTreeTarget treeTargetKind = EntityTreeTarget.LessonEdit;
         EnVCSubject subject2Bean = MyMdt.Subject2Id != 0 ? new EnVCSubject() { AutoId = MyMdt.Subject2Id } : null;
         EnVCTeacher teacher2Bean = MyMdt.Teacher2Id != 0 ? new EnVCTeacher() { AutoId = MyMdt.Teacher2Id } : null;
 
@@ -197,7 +197,7 @@ internal class LessonEditFm_OddEvenWeek_1 : Form
     private void ClassroomBSltBtn_Click(object sender, EventArgs e)
     {
         string cptStr = null;
-        EntityTreeTarget treeTargetKind = EntityTreeTarget.None;
+        EntityTreeTarget treeTargetKind = EntityTreeTarget.LessonEdit;
         EnVCClassroom classroom2Bean = MyMdt.Classroom2Id != 0 ? new EnVCClassroom() { AutoId = MyMdt.Classroom2Id } : null;
 
 

@@ -276,7 +276,7 @@ internal class LessonImportData
             // Only lessons with no grade lesson (id 0) and no combined kind count as single-class
             // special lessons. Lessons with a grade lesson were already listed as per-class rows
             // above, and combined ones are left to the optional pass below.
-            if (lesson.GradeLessonId == 0 && lesson.CombinedKind == LessonCombinedKind.None)
+            if (lesson.GradeLessonId == 0 && lesson.CombinedKind == LessonCombinedKind.Standard)
             {
                 S2_LessonImport_Arrange.EtpSpecialLesson_Squad etpa = new S2_LessonImport_Arrange.EtpSpecialLesson_Squad()
                 {
@@ -305,15 +305,15 @@ internal class LessonImportData
             return etpPro;
 
         // This is a second full pass over every lesson. It only looks at lessons with no parent
-        // grade lesson and sorts them by combined kind. A kind other than Mutex or Assemblage adds
-        // nothing here; kind None was already handled by the earlier pass.
+        // grade lesson and sorts them by combined kind. A kind other than OddEvenWeek or Assemblage adds
+        // nothing here; kind Standard was already handled by the earlier pass.
         foreach (EnVCLesson lesson in VC4WinFmApp.SolutionEngine.LessonMng.ListLesson())
             if (lesson.GradeLessonId == 0L)
             {
-                // A Mutex lesson becomes an alternate-week row. Slot 1 ids fill the A side and
+                // An OddEvenWeek lesson becomes an alternate-week row. Slot 1 ids fill the A side and
                 // slot 2 ids fill the B side, so a lesson with Subject1Id 4 and Subject2Id 9 puts
                 // subject 4's name in SubjectAName and subject 9's in SubjectBName.
-                if (lesson.CombinedKind == LessonCombinedKind.Mutex)
+                if (lesson.CombinedKind == LessonCombinedKind.OddEvenWeek)
                 {
                     S2_LessonImport_Arrange.EtpSpecialLesson_OddEvenWeek sl = new S2_LessonImport_Arrange.EtpSpecialLesson_OddEvenWeek()
                     {

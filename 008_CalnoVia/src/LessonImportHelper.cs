@@ -273,7 +273,7 @@ static class LessonImportHelper
                 && !inheritLsnMatchedSet.Contains(p.AutoId)
                 && p.Squad1Id == specLsn.Squad1Id
                 && p.Subject1Id == specLsn.Subject1Id
-                && (p.CombinedKind == LessonCombinedKind.None || p.CombinedKind == LessonCombinedKind.Combined)
+                && (p.CombinedKind == LessonCombinedKind.Standard || p.CombinedKind == LessonCombinedKind.MultiResource)
                 );
             if (matchedLsn == null)
             {
@@ -370,7 +370,7 @@ static class LessonImportHelper
                     }
                     if (teacherIdList.Count > 0)
                         authItem.ExTeacherIdList = teacherIdList;
-                    authItem.CombinedKind = ( teacherIdList.Count <=1 ) ? LessonCombinedKind.None:LessonCombinedKind.Combined;
+                    authItem.CombinedKind = ( teacherIdList.Count <=1 ) ? LessonCombinedKind.Standard:LessonCombinedKind.MultiResource;
                 }
 
                 var gradeFind = string.IsNullOrEmpty(xlsxItem.GradeName) ? null : dataBase.TryGetGrade(xlsxItem.GradeName);
@@ -393,9 +393,9 @@ static class LessonImportHelper
         foreach (PendingLesson authItem in authItemList)
         {
             // Lessons with no matching grade, or with more than one resolved teacher (CombinedKind
-            // above None), cannot be shared through a grade lesson. They go into the special group
+            // above Standard), cannot be shared through a grade lesson. They go into the special group
             // at index 0.
-            if (authItem.GetGradeLessonKey() == 0 || authItem.CombinedKind > LessonCombinedKind.None)
+            if (authItem.GetGradeLessonKey() == 0 || authItem.CombinedKind > LessonCombinedKind.Standard)
                 ret[0].ExItems.Add(authItem);
             else
             {

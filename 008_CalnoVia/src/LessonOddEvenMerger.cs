@@ -41,13 +41,13 @@ internal static class LessonOddEvenMerger
 	}
 
 	/// <summary>
-	/// Returns only the stored lessons of the SingleNOdd kind. Each one comes with its names
+	/// Returns only the stored lessons of the OddEvenWeek kind. Each one comes with its names
 	/// resolved for comparison with imported rows.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	internal static IList<EtpOddEvenWeekLsn> LoadOddEvenWeekLessons()
 	{
-		IList<EnVCLesson> list = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical(LessonCombinedKind.SingleNOdd);
+		IList<EnVCLesson> list = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical(LessonCombinedKind.OddEvenWeek);
 		List<EtpOddEvenWeekLsn> list2 = new List<EtpOddEvenWeekLsn>();
 		foreach (EnVCLesson item in list)
 		{
@@ -145,7 +145,7 @@ internal static class LessonOddEvenMerger
 			// matched or built.
 			if (string.IsNullOrEmpty(context.mergeItem.NewValue.Squad1Name) && string.IsNullOrEmpty(context.mergeItem.NewValue.Squad2Name))
 			{
-				context.mergeItem.MergeResult = DataMergeResult.ErrorInput;
+				context.mergeItem.MergeResult = DataMergeResult.NewValueIsFail;
 				continue;
 			}
 			// BuildLesson returns a null Key when it fails, and Text holds the reason. The first
@@ -153,7 +153,7 @@ internal static class LessonOddEvenMerger
 			KeyText<EnVCLesson> keyText = BuildLesson(context.mergeItem.NewValue);
 			if ((object)keyText.Key == null)
 			{
-				context.mergeItem.MergeResult = DataMergeResult.InfomationError;
+				context.mergeItem.MergeResult = DataMergeResult.RelationIsFail;
 				context.mergeItem.Infomation = keyText.Text;
 				continue;
 			}
@@ -164,7 +164,7 @@ internal static class LessonOddEvenMerger
 			{
 				// With no stored match, a count of 0 has nothing to delete, so it is an input
 				// error rather than an Insert.
-				context.mergeItem.MergeResult = ((!(context.mergeItem.NewValue.LessonActCount == 0)) ? DataMergeResult.Insert : DataMergeResult.ErrorInput);
+				context.mergeItem.MergeResult = ((!(context.mergeItem.NewValue.LessonActCount == 0)) ? DataMergeResult.ToAdd : DataMergeResult.NewValueIsFail);
 				continue;
 			}
 			// The stored AutoId is copied so that Update and Delete act on the existing record and
@@ -173,7 +173,7 @@ internal static class LessonOddEvenMerger
 			// A lesson count of 0 on a matched row means "remove this lesson".
 			if (context.mergeItem.NewValue.LessonActCount == 0)
 			{
-				context.mergeItem.MergeResult = DataMergeResult.Delete;
+				context.mergeItem.MergeResult = DataMergeResult.ToDelete;
 			}
 			else
 			{
@@ -182,11 +182,11 @@ internal static class LessonOddEvenMerger
 				bool sameNames = (context.mergeItem.NewValue.Squad1Name ?? "") == (context.mergeItem.OldValue.Squad1Name ?? "") && (context.mergeItem.NewValue.Squad2Name ?? "") == (context.mergeItem.OldValue.Squad2Name ?? "") && (context.mergeItem.NewValue.SubjectAName ?? "") == (context.mergeItem.OldValue.SubjectAName ?? "") && (context.mergeItem.NewValue.SubjectBName ?? "") == (context.mergeItem.OldValue.SubjectBName ?? "") && (context.mergeItem.NewValue.TeacherAName ?? "") == (context.mergeItem.OldValue.TeacherAName ?? "") && (context.mergeItem.NewValue.TeacherBName ?? "") == (context.mergeItem.OldValue.TeacherBName ?? "") && (context.mergeItem.NewValue.ClassroomAName ?? "") == (context.mergeItem.OldValue.ClassroomAName ?? "");
 				if (sameNames && (context.mergeItem.NewValue.ClassroomBName ?? "") == (context.mergeItem.OldValue.ClassroomBName ?? ""))
 				{
-					context.mergeItem.MergeResult = DataMergeResult.Ignore;
+					context.mergeItem.MergeResult = DataMergeResult.IsSame;
 				}
 				else
 				{
-					context.mergeItem.MergeResult = DataMergeResult.Update;
+					context.mergeItem.MergeResult = DataMergeResult.ToUpdate;
 				}
 			}
 		}
@@ -215,7 +215,7 @@ internal static class LessonOddEvenMerger
 		EnVCLesson enVCLesson = new EnVCLesson
 		{
 			SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId,
-			CombinedKind = LessonCombinedKind.SingleNOdd,
+			CombinedKind = LessonCombinedKind.OddEvenWeek,
 			LessonActCount = row.LessonActCount,
 			DblLessonActCount = row.DblLessonActCount
 		};

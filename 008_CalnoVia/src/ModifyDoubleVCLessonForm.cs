@@ -14,12 +14,12 @@ class CombinedLessonView : ViewLesson
     }
 
     /// <summary>
-    /// Only lessons of the PaiTong combined kind are accepted; any other kind throws before either
+    /// Only lessons of the OddEvenWeek combined kind are accepted; any other kind throws before either
     /// slot is built, so X1 and X2 are never left half-filled by this constructor.
     /// </summary>
     public CombinedLessonView(EnVCLesson enVCLesson) : base(enVCLesson)
     {
-        if(Value.CombinedKind != LessonCombinedKind.PaiTong)
+        if(Value.CombinedKind != LessonCombinedKind.OddEvenWeek)
         {
             throw new Exception("非PaiTong课 不能用本类的构造！");
         }

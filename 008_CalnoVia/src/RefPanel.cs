@@ -141,7 +141,7 @@ internal partial class RefPanel : UserControl, ISchedulePanel
                 (cell as Control).MouseClick += SCell_MouseClick;
                 return cell;
             },
-            new VcViewConfigItem { Resource = ViewPropertyKind.Grade });
+            new VcViewConfigItem { Resource = ViewPropertyKind.Name });
 
         // Lays out the new cells at once, since SizeChanged does not fire when only the model is
         // replaced.
@@ -232,7 +232,7 @@ internal partial class RefPanel : UserControl, ISchedulePanel
         {
             return;
         }
-        if (e.Kind == UIEventKind.EntityListRefresh || e.Kind == UIEventKind.SolutionSwitch)
+        if (e.Kind == UIEventKind.BaseDataChanged || e.Kind == UIEventKind.NowSolutionChanged)
         {
             if (VC4WinFmApp.SolutionEngine == null)
             {
@@ -244,20 +244,20 @@ internal partial class RefPanel : UserControl, ISchedulePanel
                 ReLoadScheduleDataToClear();
                 return;
             }
-            // A list refresh or solution switch can change the periods and days, so the grid is
+            // A base-data change or solution switch can change the periods and days, so the grid is
             // rebuilt before the data is reloaded.
             RebuildModel();
             ReLoadScheduleData();
             return;
         }
-        if (e.Kind == UIEventKind.Resource)
+        if (e.Kind == UIEventKind.NowSolutionScheduleChanged)
         {
             RebuildModel();
             ReLoadScheduleData();
             return;
         }
         // These kinds change only the cell contents, so the existing grid is kept.
-        if (e.Kind == UIEventKind.Teaching || e.Kind == UIEventKind.View || e.Kind == UIEventKind.DivStyle)
+        if (e.Kind == UIEventKind.LessonChanged || e.Kind == UIEventKind.ScheduleChanged || e.Kind == UIEventKind.ViewStyleChanged)
         {
             ReLoadScheduleData();
             return;

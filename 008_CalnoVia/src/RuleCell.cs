@@ -23,8 +23,8 @@ class RuleCell : TextBox, ITimedItem
         Time = vcTime;
         BorderStyle = BorderStyle.Fixed3D;
         // The field starts at its default value, so SetAbsRule with that value returns early; the
-        // Normal colour is set here instead.
-        this.BackColor = this.vcViewColorConfig.RuleToColor(AbsRule.Normal);
+        // Common colour is set here instead.
+        this.BackColor = this.vcViewColorConfig.RuleToColor(AbsRule.Common);
         Multiline = true;
         TextAlign = HorizontalAlignment.Center;
         Cursor = Cursors.Arrow;

@@ -112,9 +112,9 @@ internal class RuleEditGrid : UserControl
         foreach (RuleCell cell in this.allCell.GetAllTimeControls())
         {
             VcTimeAbsRule timeAbsRule = cell.GetTimeAbsRule();
-            // Cells left at 编辑正常 are not returned, so the caller receives only the periods that
+            // Cells left at Common are not returned, so the caller receives only the periods that
             // carry a rule.
-            if (timeAbsRule.RuleValue != CalnoVia.MINEREX.Model.AbsRule.编辑正常)
+            if (timeAbsRule.RuleValue != CalnoVia.MINEREX.Model.AbsRule.Common)
             {
                 list.Add(timeAbsRule);
                 continue;
@@ -134,7 +134,7 @@ internal class RuleEditGrid : UserControl
             // than keeping old values.
             foreach (RuleCell cell in this.allCell.GetAllTimeControls())
             {
-                cell.SetAbsRule(CalnoVia.MINEREX.Model.AbsRule.编辑正常);
+                cell.SetAbsRule(CalnoVia.MINEREX.Model.AbsRule.Common);
                 cell.SetRemark(null);
             }
             if (list != null)
@@ -178,7 +178,7 @@ internal class RuleEditGrid : UserControl
                 {
                     cell.Focus();
                 }
-                cell.SetAbsRule(CalnoVia.MINEREX.Model.AbsRule.编辑正常);
+                cell.SetAbsRule(CalnoVia.MINEREX.Model.AbsRule.Common);
             }
         }
     }
@@ -196,7 +196,7 @@ internal class RuleEditGrid : UserControl
         // on demand.
         foreach (RuleCell cell in this.allCell.GetAllTimeControls())
         {
-            cell.SetAbsRule(CalnoVia.MINEREX.Model.AbsRule.编辑正常);
+            cell.SetAbsRule(CalnoVia.MINEREX.Model.AbsRule.Common);
             cell.SetRemark(null);
         }
     }
@@ -215,12 +215,12 @@ internal class RuleEditGrid : UserControl
         {
             VcTimeAbsRule timeAbsRule = cell.GetTimeAbsRule();
             // The rule now shown in the cell is compared with the rule stored when the cell was
-            // loaded. A remark change counts only when the cell holds a rule other than 编辑正常.
+            // loaded. A remark change counts only when the cell holds a rule other than Common.
             if (timeAbsRule.RuleValue != cell.GetVcTimeAbsRule().RuleValue)
             {
                 return true;
             }
-            if ((timeAbsRule.RuleValue != CalnoVia.MINEREX.Model.AbsRule.编辑正常) && (timeAbsRule.Remark != cell.GetVcTimeAbsRule().Remark))
+            if ((timeAbsRule.RuleValue != CalnoVia.MINEREX.Model.AbsRule.Common) && (timeAbsRule.Remark != cell.GetVcTimeAbsRule().Remark))
             {
                 return true;
             }

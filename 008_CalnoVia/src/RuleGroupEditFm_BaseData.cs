@@ -387,7 +387,7 @@ internal partial class RuleGroupEditFm_BaseData : Form
                 foreach (var item in this.GetEditingGroup().Members)
                     allSubsetSelectedTarget.Add(new EnVCSquad{AutoId = item.EntityId});
 
-            var ret = EntitySelectors.SelectSquads(@"选择班级", EntityTreeTarget.EnVCSquad, allSubsetSelectedTarget, 0);
+            var ret = EntitySelectors.SelectSquads(@"选择班级", EntityTreeTarget.AbsRuleMngSltMember, allSubsetSelectedTarget, 0);
             // A null result means the selector was cancelled, and the members stay unchanged. The
             // caller still rebinds the grid afterwards, which is harmless.
             if (ret == null) return;
@@ -414,7 +414,7 @@ internal partial class RuleGroupEditFm_BaseData : Form
                 foreach (var item in this.GetEditingGroup().Members)
                     allSubsetSelectedTarget.Add(new EnVCTeacher { AutoId = item.EntityId });
 
-            var ret = EntitySelectors.SelectTeachers(@"选择班级", EntityTreeTarget.EnVCSquad, null, allSubsetSelectedTarget, 0, Data.Common.TeacherType.Teacher);
+            var ret = EntitySelectors.SelectTeachers(@"选择班级", EntityTreeTarget.AbsRuleMngSltMember, null, allSubsetSelectedTarget, 0, Data.Common.TeacherType.All);
             if (ret == null) return;
 
             this.GetEditingGroup().Members = this.DistinctData(ret.Select(item => new EntityIdf(item)).ToList());

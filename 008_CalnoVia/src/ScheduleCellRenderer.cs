@@ -62,10 +62,10 @@ internal static class ScheduleCellRenderer
 		if (view.Value.IsTemp)
 		{
 			bool isHasNext = false;
-			string text = ((view.Value.TempType == TempActType.Temp) ? "临" : "调");
+			string text = ((view.Value.TempType == TempActType.代课) ? "临" : "调");
 			// An adjusted lesson that links to a further temporary act gets two tags: one at the
 			// top and one at the bottom.
-			if (view.Value.TempType == TempActType.Adjust && view.Value.TempAct != null && view.Value.TempAct.LinkTempAct != null)
+			if (view.Value.TempType == TempActType.临时调课 && view.Value.TempAct != null && view.Value.TempAct.LinkTempAct != null)
 			{
 				text = "临";
 				isHasNext = true;
@@ -159,8 +159,8 @@ internal static class ScheduleCellRenderer
 			else
 			{
 				// A clash colour takes precedence over the rule colour. With no atom, the colour
-				// for the special advantage is used.
-				Color color = ((host.GetLessonAtom() != null) ? (host.GetLessonAtom().IsClash ? VC4WinFmApp.ColorCfg.ClashColor : VC4WinFmApp.ColorCfg.AdvantageToColor(host.GetLessonAtom().RuleValue)) : VC4WinFmApp.ColorCfg.AdvantageToColor(AbsRule.SpecialAdvantage));
+				// for the Best rule is used.
+				Color color = ((host.GetLessonAtom() != null) ? (host.GetLessonAtom().IsClash ? VC4WinFmApp.ColorCfg.ClashColor : VC4WinFmApp.ColorCfg.AdvantageToColor(host.GetLessonAtom().RuleValue)) : VC4WinFmApp.ColorCfg.AdvantageToColor(AbsRule.Best));
 				if (flag && !(host.GetLessonGroup().GetDisplayMode() == CountStage.Four))
 				{
 					// Blends each channel toward white. With a ratio of 0.7, a channel of 55
@@ -225,7 +225,7 @@ internal static class ScheduleCellRenderer
 					toolTip.SetToolTip(control, "无老师权限");
 					return;
 				}
-				if (host.GetLessonAtom().RuleValue == AbsRule.ExistsWarn)
+				if (host.GetLessonAtom().RuleValue == AbsRule.Ill)
 				{
 					toolTip.SetToolTip(control, "此行为不推荐。");
 					return;

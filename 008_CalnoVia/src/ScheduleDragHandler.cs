@@ -185,14 +185,14 @@ internal class ScheduleDragHandler
                                     {
                                         var absRule = SwapState.GetSwapAnalysis()
                                             .SwapValueMatrix[targetHost.GetEditCell().Time];
-                                        // CanExchange always allows. Both load-shortage results
-                                        // leave the cell disallowed. Any other rule allows, unless
-                                        // it is ClashRule and the first act atom on either side
+                                        // Best always allows. Ill and Estop leave the cell
+                                        // disallowed. Any other rule allows, unless
+                                        // it is Common and the first act atom on either side
                                         // has a negative RuleValue or is in clash.
-                                        if (absRule == AbsRule.CanExchange)
+                                        if (absRule == AbsRule.Best)
                                             actCell.IsAllowChange = true;
-                                        else if (absRule != AbsRule.LessonLoadNotEnough &&
-                                                 absRule != AbsRule.TargetLoadNotEnough)
+                                        else if (absRule != AbsRule.Ill &&
+                                                 absRule != AbsRule.Estop)
                                         {
                                             actCell.IsAllowChange = true;
                                             // The target's cell data is looked up among the
@@ -216,7 +216,7 @@ internal class ScheduleDragHandler
                                                                 (targetAtom.RuleValue < 0 ||
                                                                  sourceAtom.RuleValue < 0 ||
                                                                  targetAtom.IsClash || sourceAtom.IsClash) &&
-                                                                absRule == AbsRule.ClashRule)
+                                                                absRule == AbsRule.Common)
                                                                 actCell.IsAllowChange = false;
                                                         }
                                                     }
@@ -235,10 +235,10 @@ internal class ScheduleDragHandler
                                     {
                                         var absRule2 = SwapState.GetSwapAnalysis()
                                             .SwapValueMatrix[targetHost.GetEditCell().Time];
-                                        if (absRule2 == AbsRule.CanExchange)
+                                        if (absRule2 == AbsRule.Best)
                                             cellLabel.IsAllowChange = true;
-                                        else if (absRule2 != AbsRule.LessonLoadNotEnough &&
-                                                 absRule2 != AbsRule.TargetLoadNotEnough)
+                                        else if (absRule2 != AbsRule.Ill &&
+                                                 absRule2 != AbsRule.Estop)
                                         {
                                             cellLabel.IsAllowChange = true;
                                             if (scheduleEditCell != null && scheduleEditCell.Parent != null)
@@ -258,7 +258,7 @@ internal class ScheduleDragHandler
                                                                 (targetAtom.RuleValue < 0 ||
                                                                  sourceAtom.RuleValue < 0 ||
                                                                  targetAtom.IsClash || sourceAtom.IsClash) &&
-                                                                absRule2 == AbsRule.ClashRule)
+                                                                absRule2 == AbsRule.Common)
                                                                 cellLabel.IsAllowChange = false;
                                                         }
                                                     }
@@ -383,12 +383,12 @@ internal class ScheduleDragHandler
             {
                 GetTooltip().Show("顶替" + text + "科目安排", GetParentForm(), point, num);
             }
-            else if (lessonHost.GetLessonGroup().GetRule() == AbsRule.CanExchange)
+            else if (lessonHost.GetLessonGroup().GetRule() == AbsRule.Best)
             {
                 GetTooltip().Show(text + "科目安排" + "(若总班级安排已正确，亦可执行操作)", GetParentForm(), point,
                     num);
             }
-            else if (lessonHost.GetLessonGroup().GetRule() == AbsRule.LessonLoadNotEnough)
+            else if (lessonHost.GetLessonGroup().GetRule() == AbsRule.Ill)
             {
                 GetTooltip().Show(text + "科目安排" + "(注：被操作课程在本时间点将未完成所要求的总课时)", GetParentForm(),
                     point, num);

@@ -476,7 +476,7 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
             {
                 foreach (EnVCLessonAct act in schedule.TaskActList)
                 {
-                    if (DoHelper.IsSchdule || act.Lesson.CombinedKind != LessonCombinedKind.走班)
+                    if (DoHelper.IsSchdule || act.Lesson.CombinedKind != LessonCombinedKind.Delamination)
                         tasks.Add(new ViewLessonActAtSchedule(act));
                 }
             }
@@ -655,8 +655,8 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
         WriteLog(null);
         switch (e.Kind)
         {
-            case UIEventKind.OpenSolution:
-            case UIEventKind.CloseSolution:
+            case UIEventKind.NowSolutionChanged:
+            case UIEventKind.NowSolutionScheduleChanged:
                 if (VC4WinFmApp.SolutionEngine == null)
                 {
                     if (GetEmptyStateHandler() == null)
@@ -671,12 +671,12 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
                 ReLoadScheduleData();
                 break;
             case UIEventKind.ScheduleChanged:
-            case UIEventKind.LockChanged:
-            case UIEventKind.ActChanged:
+            case UIEventKind.ScheduleIsModifiedChanged:
+            case UIEventKind.LessonChanged:
             case UIEventKind.RuleChanged:
                 ReLoadScheduleData();
                 break;
-            case UIEventKind.ViewConfigChanged:
+            case UIEventKind.ViewStyleChanged:
                 RebuildCellLayout();
                 ReLoadScheduleData();
                 break;
@@ -911,7 +911,7 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
         }
         List<ViewLessonActRuleSource> sources = new List<ViewLessonActRuleSource>();
         if (VC4WinFmApp.SolutionEngine.scheduleMngImpl.IsEditPre(new EnVCLessonActEgn(act)))
-            sources.Add(new ViewLessonActRuleSource(new VcLsnActRuleSourceItem() { Rule = AbsRule.PreSchedule, RuleEntity = new EnVCPreSchedule() }));
+            sources.Add(new ViewLessonActRuleSource(new VcLsnActRuleSourceItem() { Rule = AbsRule.PreEdit, RuleEntity = new EnVCPreSchedule() }));
         IList<VcLsnActClashSourceItem> clashItems = VC4WinFmApp.SolutionEngine.scheduleMngImpl.ListClashSource(act);
         if (clashItems != null)
         {
@@ -920,10 +920,10 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
         }
         IList<VcLsnActRuleSourceItem> ruleItems = VC4WinFmApp.SolutionEngine.scheduleMngImpl.ListRuleSource(act);
         foreach (VcLsnActRuleSourceItem ruleItem in ruleItems)
-            if (ruleItem.Rule != AbsRule.None)
+            if (ruleItem.Rule != AbsRule.Common)
                 sources.Add(new ViewLessonActRuleSource(ruleItem));
         foreach (VcLsnActRuleSourceItem ruleItem in ruleItems)
-            if (ruleItem.Rule == AbsRule.None)
+            if (ruleItem.Rule == AbsRule.Common)
                 sources.Add(new ViewLessonActRuleSource(ruleItem));
         ruleGridViewBind.Binding(SequenceHelper.ReSequence<ViewLessonActRuleSource>(sources));
     }
@@ -1672,7 +1672,7 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
                 Entity as EnVCSquad
             },
             SubjectIdSet = null,
-            Kind = ScheduleKind.基础排课,
+            Kind = ScheduleKind.ReSchedule,
             IsDoContinueSchedule = false,
             ScheduleEvent = PrintDetailsLog,
         };
@@ -1752,7 +1752,7 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
         SchedulePara = new DtSchedulePara()
         {
             SubjectIdSet = null,
-            Kind = ScheduleKind.基础排课,
+            Kind = ScheduleKind.ReSchedule,
             IsDoContinueSchedule = false,
             ScheduleEvent = PrintDetailsLog,
         };
@@ -1809,17 +1809,17 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
         {
             string text = cb.Text;
             if (text == StringTable.StringTable.Get(1542))
-                item.Teacher = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Kind;
+                item.Teacher = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid;
             else if (text == StringTable.StringTable.Get(1490))
-                item.Squad = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Kind;
+                item.Squad = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid;
             else if (text == StringTable.StringTable.Get(1598))
-                item.Subject = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Kind;
+                item.Subject = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid;
             else if (text == StringTable.StringTable.Get(27624))
-                item.Classroom = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Kind;
+                item.Classroom = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid;
             else if (text == StringTable.StringTable.Get(27612))
-                item.Resource = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Kind;
+                item.Resource = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid;
             else if (text == StringTable.StringTable.Get(27546))
-                item.ClassTime = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Kind;
+                item.ClassTime = cb.Checked ? ViewPropertyKind.Name : ViewPropertyKind.Invalid;
         }
         CheckChange = true;
         VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg = cfg;
@@ -1939,7 +1939,7 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
             ExUI.ShowInfo("没有选择任何课表单元！");
             return;
         }
-        if (currentAct.Lesson.CombinedKind == LessonCombinedKind.联堂)
+        if (currentAct.Lesson.CombinedKind == LessonCombinedKind.Assemblage)
         {
             ExUI.ShowErrInfo("联堂课不支持换课！");
             return;

@@ -89,10 +89,10 @@ internal static class ScheduleHelpers
                         if (dt.AtomList.Count(item => (item as SchAtomDt_LsnAct) != null) > 0)
                         {
                             List<SchAtomDt_LsnAct> list = (from item in dt.AtomList where (item as SchAtomDt_LsnAct) != null select item as SchAtomDt_LsnAct).ToList<SchAtomDt_LsnAct>();
-                            // A single temporary "AndLsn" act shows a cloned lesson whose extra
+                            // A single temporary 代课 act shows a cloned lesson whose extra
                             // teacher list holds only the temporary teacher, so the shared lesson
                             // object is left unchanged.
-                            if (((list.Count == 1) && list.First<SchAtomDt_LsnAct>().LsnAct.IsTemp) && (list.First<SchAtomDt_LsnAct>().LsnAct.TempType == TempActType.AndLsn))
+                            if (((list.Count == 1) && list.First<SchAtomDt_LsnAct>().LsnAct.IsTemp) && (list.First<SchAtomDt_LsnAct>().LsnAct.TempType == TempActType.代课))
                             {
                                 EnVCLesson lesson = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(list.First<SchAtomDt_LsnAct>().LsnAct.LessonId).Clone();
                                 lesson.ExTeacherIdList = new List<long>(new long[] { list.First<SchAtomDt_LsnAct>().LsnAct.TempTeacherId });

@@ -82,13 +82,13 @@ internal class ScheduleMoveController
     private bool IsEqualLesson(EnVCLessonAct enVCLessonAct1, EnVCLessonAct enVCLessonAct2)
     {
         var lesson1 = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(enVCLessonAct1.LessonId);
-        // When either lesson is Dbl, only shared assemblage membership decides the result. Squads
+        // When either lesson is Delamination, only shared assemblage membership decides the result. Squads
         // and subjects are not compared.
-        if (lesson1.CombinedKind == LessonCombinedKind.Dbl)
+        if (lesson1.CombinedKind == LessonCombinedKind.Delamination)
             return IsSameAssemblage(enVCLessonAct1, enVCLessonAct2);
 
         var lesson2 = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(enVCLessonAct2.LessonId);
-        if (lesson2.CombinedKind == LessonCombinedKind.Dbl)
+        if (lesson2.CombinedKind == LessonCombinedKind.Delamination)
             return IsSameAssemblage(enVCLessonAct1, enVCLessonAct2);
 
 
@@ -104,21 +104,21 @@ internal class ScheduleMoveController
             // before two squads count as matching.
             Int64 squadId1_1 = 0, squadId1_2 = 0;
             HashSet20<Int64> squadId2_All = null;
-            if (lesson1.CombinedKind == LessonCombinedKind.Dbl_OneSidedSquad)
+            if (lesson1.CombinedKind == LessonCombinedKind.OddEvenWeek)
             {
                 squadId1_1 = lesson1.Squad1Id;
                 squadId1_2 = lesson1.Squad2Id;
             }
-            else if (lesson1.CombinedKind == LessonCombinedKind.Dbl_TwoSide)
+            else if (lesson1.CombinedKind == LessonCombinedKind.SimulOddEvenWeek)
             {
-                // For Dbl_TwoSide the odd-week act fills the first slot and the even-week act
-                // fills the second. When neither week flag is set, both stay zero.
-                if (enVCLessonAct1.Time.IsOddWeek)
+                // For SimulOddEvenWeek the odd-week act fills the first slot and the even-week act
+                // fills the second. When the act is every-week, both stay zero.
+                if (enVCLessonAct1.OddEvenWeek == TimeOddEven.OddWeek)
                     squadId1_1 = lesson1.Squad1Id;
-                else if (enVCLessonAct1.Time.IsEvenWeek)
+                else if (enVCLessonAct1.OddEvenWeek == TimeOddEven.EvenWeek)
                     squadId1_2 = lesson1.Squad1Id;
             }
-            else if (lesson1.CombinedKind == LessonCombinedKind.Dbl_InOne)
+            else if (lesson1.CombinedKind == LessonCombinedKind.Assemblage)
             {
                 //特殊业务组合班， 班级为本身
                 squadId2_All = lesson1.EachSquadId().ToHashSet();
@@ -129,7 +129,7 @@ internal class ScheduleMoveController
                 squadId1_2 = lesson1.Squad2Id;
             }
 
-            if (lesson2.CombinedKind == LessonCombinedKind.Dbl_OneSidedSquad)
+            if (lesson2.CombinedKind == LessonCombinedKind.OddEvenWeek)
             {
                 if (squadId2_All != null)
                 {
@@ -143,23 +143,23 @@ internal class ScheduleMoveController
                         return false;
                 }
             }
-            else if (lesson2.CombinedKind == LessonCombinedKind.Dbl_TwoSide)
+            else if (lesson2.CombinedKind == LessonCombinedKind.SimulOddEvenWeek)
             {
                 Boolean rightResult = false;
                 if (squadId2_All != null)
                     rightResult = squadId2_All.Contains(lesson2.Squad1Id);
                 else
                 {
-                    if (enVCLessonAct1.Time.IsOddWeek)
+                    if (enVCLessonAct1.OddEvenWeek == TimeOddEven.OddWeek)
                         rightResult = squadId1_1 != 0 && squadId1_1 == lesson2.Squad1Id;
-                    else if (enVCLessonAct1.Time.IsEvenWeek)
+                    else if (enVCLessonAct1.OddEvenWeek == TimeOddEven.EvenWeek)
                         rightResult = squadId1_2 != 0 && squadId1_2 == lesson2.Squad1Id;
                 }
 
                 if (!rightResult)
                     return false;
             }
-            else if (lesson2.CombinedKind == LessonCombinedKind.Dbl_InOne)
+            else if (lesson2.CombinedKind == LessonCombinedKind.Assemblage)
             {
                 HashSet20<Int64> squadId2 = lesson2.EachSquadId().ToHashSet();
                 if (squadId2_All == null)
@@ -169,7 +169,7 @@ internal class ScheduleMoveController
                 }
                 else
                 {
-                    // Both lessons are Dbl_InOne, so they match when any squad is shared.
+                    // Both lessons are Assemblage, so they match when any squad is shared.
                     if (!squadId2_All.Overlaps(squadId2))
                         return false;
                 }
@@ -191,16 +191,16 @@ internal class ScheduleMoveController
 
         //1.2 获取两个课节所包含的学科
         Int64 subjectId1_1 = 0, subjectId1_2 = 0;
-        if (lesson1.CombinedKind == LessonCombinedKind.Dbl_OneSidedSquad)
+        if (lesson1.CombinedKind == LessonCombinedKind.OddEvenWeek)
         {
             subjectId1_1 = lesson1.Subject1Id;
             subjectId1_2 = lesson1.Subject2Id;
         }
-        else if (lesson1.CombinedKind == LessonCombinedKind.Dbl_TwoSide)
+        else if (lesson1.CombinedKind == LessonCombinedKind.SimulOddEvenWeek)
         {
-            if (enVCLessonAct1.Time.IsOddWeek)
+            if (enVCLessonAct1.OddEvenWeek == TimeOddEven.OddWeek)
                 subjectId1_1 = lesson1.Subject1Id;
-            else if (enVCLessonAct1.Time.IsEvenWeek)
+            else if (enVCLessonAct1.OddEvenWeek == TimeOddEven.EvenWeek)
                 subjectId1_2 = lesson1.Subject1Id;
         }
         else
@@ -211,7 +211,7 @@ internal class ScheduleMoveController
             subjectId1_2 = lesson1.Subject1Id;
         }
 
-        if (lesson2.CombinedKind == LessonCombinedKind.Dbl_OneSidedSquad)
+        if (lesson2.CombinedKind == LessonCombinedKind.OddEvenWeek)
         {
             // Lessons match on the subject in the same slot, on an equal non-empty balance group,
             // or on a shared assemblage.
@@ -220,7 +220,7 @@ internal class ScheduleMoveController
                 || (!string.IsNullOrEmpty(lesson2.GroupForBalance) && lesson1.GroupForBalance == lesson2.GroupForBalance))
                 || IsSameAssemblage(enVCLessonAct1, enVCLessonAct2);
         }
-        else if (lesson2.CombinedKind == LessonCombinedKind.Dbl_TwoSide)
+        else if (lesson2.CombinedKind == LessonCombinedKind.SimulOddEvenWeek)
         {
             return ((subjectId1_1 != 0 && subjectId1_1 == lesson2.Subject1Id)
                 || (subjectId1_2 != 0 && subjectId1_2 == lesson2.Subject1Id)

@@ -270,13 +270,13 @@ internal class ScheduleViewPanel_Shared : UserControl, ISchedulePanel
     public void UIEventHandler(object sender, UIEventArgs e)
     {
         #region classroom
-        // Campus and classroom-rule changes rebuild the grid as well as the data; without a
-        // solution engine they fall back as ReLoadScheduleData does. Class, student and position
-        // changes only reload data.
+        // Solution and view-style changes rebuild the grid as well as the data; without a
+        // solution engine they fall back as ReLoadScheduleData does. Lesson, base-data and
+        // schedule changes only reload data.
         switch (e.Kind)
         {
-            case UIEventKind.CampusChanged:
-            case UIEventKind.ClassroomRulesChanged:
+            case UIEventKind.NowSolutionChanged:
+            case UIEventKind.ViewStyleChanged:
                 if (VC4WinFmApp.SolutionEngine == null)
                 {
                     if (ReloadDelegate == null)
@@ -294,9 +294,9 @@ internal class ScheduleViewPanel_Shared : UserControl, ISchedulePanel
                     ReLoadScheduleData();
                 }
                 break;
-            case UIEventKind.EntitySquadChanged:
-            case UIEventKind.EntityStuChanged:
-            case UIEventKind.EntityPositionChanged:
+            case UIEventKind.LessonChanged:
+            case UIEventKind.BaseDataChanged:
+            case UIEventKind.ScheduleChanged:
                 ReLoadScheduleData();
                 break;
         }
@@ -305,7 +305,7 @@ internal class ScheduleViewPanel_Shared : UserControl, ISchedulePanel
         #region special
         switch (e.Kind)
         {
-            case UIEventKind.LoadSolution:
+            case UIEventKind.NowSolutionScheduleChanged:
                 RebuildScheduleByMatrixView();
                 ReLoadScheduleData();
                 break;

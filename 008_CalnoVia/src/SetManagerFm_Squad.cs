@@ -97,7 +97,7 @@ internal class SetManagerFm_Squad : Form {
     private void SelectTchBtn_Click(object sender, EventArgs e) {
 		// With no current row there is nothing to assign, so the picker is not opened.
 		if(GridMng.Current!=null){
-			var kv = EntitySelectors.SelectTeacher("请选择", EntityTreeTarget.Subject, new EnVCSubject() { Name = "物理", ShortName = "物理" }, null, true);
+			var kv = EntitySelectors.SelectTeacher("请选择", EntityTreeTarget.LessonEdit, new EnVCSubject() { Name = "物理", ShortName = "物理" }, null, true);
 
 			if (kv.Key) {
 				var teacher = kv.Value;

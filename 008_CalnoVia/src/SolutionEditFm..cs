@@ -216,7 +216,7 @@ class SolutionEditFm : Form
         WhereList list = new WhereList();
         // Leaving out the scheme's own row lets an edit keep its current name. A new scheme has
         // AutoId 0, so it is checked against every row with a non-zero id.
-        list.Add(new WhereNodeInt("AutoId", enNewVCSolution.AutoId) { Compare = ValueCompare.NotEqual });
+        list.Add(new WhereNodeInt("AutoId", enNewVCSolution.AutoId) { Compare = ValueCompare.UnEqual });
         list.Add(new WhereNodeString("Name", enNewVCSolution.Name));
 
         IList<EnVCSolution> list2 = VC4WinFmApp.SolutionMng.QuerySolution(list);

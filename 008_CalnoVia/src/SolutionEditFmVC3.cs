@@ -203,7 +203,7 @@ class SolutionEditFmVC3 : Form
         WhereList whereList = new WhereList();
         // Excluding the plan's own AutoId stops an edited plan from clashing with its own saved
         // name. A new plan is queried with AutoId 0 and is checked against every stored plan.
-        whereList.Add(new WhereNodeInt("AutoId", enVCSolution.AutoId) { Compare = ValueCompare.Unequal });
+        whereList.Add(new WhereNodeInt("AutoId", enVCSolution.AutoId) { Compare = ValueCompare.UnEqual });
         whereList.Add(new WhereNodeString("Name", enVCSolution.Name));
         System.Collections.Generic.IList<EnVCSolution> sames = VC4WinFmApp.SolutionMng.QuerySolution(whereList);
         if (sames.Count > 0)

@@ -431,7 +431,7 @@ public class SolutionEngine : ISolutionEngine
 			this.ReLoadScheduleMngImpl(true);
 			this.GetUIRoot().OnUIEvent(this, new UIEventArgs
 			{
-				Kind = UIEventKind.LessonDataChanged
+				Kind = UIEventKind.LessonChanged
 			});
 		}
 		else if (this.RlnAndRuleMng.IsModified)
@@ -441,7 +441,7 @@ public class SolutionEngine : ISolutionEngine
 			this.ReLoadScheduleMngImpl(true);
 			this.GetUIRoot().OnUIEvent(this, new UIEventArgs
 			{
-				Kind = UIEventKind.RlnAndRuleChanged
+				Kind = UIEventKind.RuleChanged
 			});
 		}
 		this.AppendDebugLog("TrySynchronizationClientModule");
@@ -452,7 +452,7 @@ public class SolutionEngine : ISolutionEngine
 		EnVCSolution solution = this.GetOriginalSolution();
 		EnVCSolution solution2 = this.BizLogic.SolutionMng.GetSolution(this.GetOriginalSolution().AutoId);
 		// When the stored name differs from the loaded one, flag is true. The engine is then left
-		// as it was, and the screen gets ProjectOpenFail.
+		// as it was, and the screen gets NowSolutionNameChanged.
 		bool flag = solution != null && solution.Name != solution2.Name;
 		this.SetOriginalSolution(solution2);
 		this.SetWorkingSolution(solution2.Clone());
@@ -477,7 +477,7 @@ public class SolutionEngine : ISolutionEngine
 		}
 		this.GetUIRoot().OnUIEvent(this, new UIEventArgs
 		{
-			Kind = (flag ? UIEventKind.ProjectOpenFail : UIEventKind.ProjectOpenSucess)
+			Kind = (flag ? UIEventKind.NowSolutionNameChanged : UIEventKind.NowSolutionChanged)
 		});
 	}
 
@@ -573,7 +573,7 @@ public class SolutionEngine : ISolutionEngine
 				}
 				this.GetUIRoot().OnUIEvent(this, new UIEventArgs
 				{
-					Kind = UIEventKind.ScheduleReloaded
+					Kind = UIEventKind.NowSolutionScheduleChanged
 				});
 			}
 			keyText = keyText2;
@@ -621,7 +621,7 @@ public class SolutionEngine : ISolutionEngine
 		}
 		this.GetUIRoot().OnUIEvent(this, new UIEventArgs
 		{
-			Kind = UIEventKind.ScheduleReloaded
+			Kind = UIEventKind.NowSolutionScheduleChanged
 		});
 	}
 

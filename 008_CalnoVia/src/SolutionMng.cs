@@ -268,14 +268,14 @@ internal class SolutionMng
             return keyText;
         }
         // A new engine is created for the new plan just to write its default view settings: all
-        // views share one UI config, font size 10 and the Big3x split. The config is cloned and
+        // views share one UI config, font size 10 and the NewLine split. The config is cloned and
         // then assigned back, because editing the cloned object alone would not reach the stored
         // settings.
         SolutionEngine solutionEngine = new SolutionEngine(null, VCClientAppCommon.BizLogic, keyText.Key.AutoId, null);
         solutionEngine.SolutionCfg.AllLikeUICfg = true;
         VcViewConfig uicfg = solutionEngine.SolutionCfg.UICfg.Clone();
         uicfg.FontSizeCfg = 10;
-        uicfg.SplitOfProperty = ViewTextSplit.Big3x;
+        uicfg.SplitOfProperty = ViewTextSplit.NewLine;
         solutionEngine.SolutionCfg.UICfg = uicfg;
         return keyText;
     }
@@ -290,7 +290,7 @@ internal class SolutionMng
 			VC4WinFmApp.SolutionEngine = null;
 			VC4WinFmApp.UIRoot.OnUIEvent(this, new UIEventArgs
 			{
-				Kind = UIEventKind.ExitSolution
+				Kind = UIEventKind.NowSolutionChanged
 			});
 		}
 		return result;
@@ -346,7 +346,7 @@ internal class SolutionMng
 			VC4WinFmApp.SolutionEngine = null;
 			VC4WinFmApp.UIRoot.OnUIEvent(this, new UIEventArgs
 			{
-				Kind = UIEventKind.ExitSolution
+				Kind = UIEventKind.NowSolutionChanged
 			});
 		}
 		IList<string> value = VCClientAppCommon.BizLogic.SolutionMng.CleanUpSolution(solution);

@@ -75,7 +75,7 @@ internal class SquadEditFm : Form
             }
         }
 
-        var teacherlist = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.NormalTeacher);
+        var teacherlist = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.InJob);
         teacherlist.Insert(0, new EnVCTeacher() { AutoId = 0, Name = "" });
         this.cbTeacher.Items.Add(new KeyText<long>(0, ""));
         // Binding DataSource replaces the item added just above; the blank teacher inserted at

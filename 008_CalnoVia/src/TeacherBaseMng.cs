@@ -117,7 +117,7 @@ public partial class TeacherBaseMng : Form
 
     public void LoadTeacherGridView()
     {
-        IList<EnVCTeacher> oTeachers= VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(txtName.Text, null, TeacherType.任课教师);
+        IList<EnVCTeacher> oTeachers= VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(txtName.Text, null, TeacherType.HasLesson);
         // Index 0 ("全部") means no filter. Any other index maps to InJobStatus = index - 1, so 在职
         // (1) keeps status 0 and 离职 (2) keeps status 1.
         if (comStatus.SelectedIndex > 0)
@@ -222,7 +222,7 @@ public partial class TeacherBaseMng : Form
                     // The local list is re-read on every pass, so a teacher added earlier in this
                     // loop counts as existing. Two copies of one name in the source plan therefore
                     // add only one teacher.
-                    IList<EnVCTeacher> oLocalTeachers= VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.任课教师);
+                    IList<EnVCTeacher> oLocalTeachers= VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.HasLesson);
                     EnVCTeacher oLocalTeacher= TelriRio2.FirstOrDefault(oLocalTeachers, item => item.Name == notTeacher.Name);
                     if (oLocalTeacher == null)
                     {
@@ -270,7 +270,7 @@ public partial class TeacherBaseMng : Form
     {
         if (comShortName.SelectedIndex > 0)
         {
-            IList<EnVCTeacher> oTeachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.任课教师);
+            IList<EnVCTeacher> oTeachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.HasLesson);
             switch (comShortName.SelectedIndex)
             {
                 case 1:

@@ -39,7 +39,7 @@ internal partial class TeacherMngFm : Form
     {
         //查询数据
         m_DataBind.Binding(VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(
-                                                           e.Name, null, Data.Common.TeacherType.Normal),
+                                                           e.Name, null, Data.Common.TeacherType.All),
                            VC4WinFmApp.SolutionEngine.Solution.Name + "内的老师");
         // A new binding replaces the selection, so button state must be recomputed.
         UpdateToolStripState();

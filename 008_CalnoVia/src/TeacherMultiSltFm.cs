@@ -199,9 +199,9 @@ internal class TeacherMultiSltFm : System.Windows.Forms.Form
 	private void LoadTeacherTree()
 	{
 		EntityTreeNode rootNode = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(GetTreeTarget(), teacherType);
-		// The count in the root title comes from ListTeacher with TeacherType.Teacher, not from
+		// The count in the root title comes from ListTeacher with TeacherType.All, not from
 		// teacherType, so it may differ from the number of teachers in the tree.
-		rootNode.Name = "全校教师（共" + CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.Teacher).Count + "人)";
+		rootNode.Name = "全校教师（共" + CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).Count + "人)";
 		MainTv.Nodes.Add(BuildTreeNode(rootNode));
 		MainTv.ExpandAll();
 	}

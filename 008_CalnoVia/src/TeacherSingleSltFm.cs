@@ -167,15 +167,15 @@ class TeacherSingleSltFm : Form
 
     private void QueryUc_OnSearch(object sender, QueryEventArgs2 e)
     {
-        // Searches return only teachers of type BanJiMng, the same filter used to build the tree.
-        var slns = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.GetSubject(), TeacherType.BanJiMng);
+        // Searches return only teachers of type InJob, the same filter used to build the tree.
+        var slns = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.GetSubject(), TeacherType.InJob);
         slnEntities.Binding(slns, VC4WinFmApp.SolutionEngine.Solution.Name + "教师单选树");
         Button_Resize();
     }
 
     void BulidTree()
     {
-        var r_Tree = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(this.GetTreeTarget(), TeacherType.BanJiMng);
+        var r_Tree = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(this.GetTreeTarget(), TeacherType.InJob);
         foreach (var item in r_Tree.Nodes)
             MainTv.Nodes.Add(TreeNodeTree(item));
         MainTv.ExpandAll();

@@ -235,7 +235,7 @@ internal class TimetableExporter
 							// A lesson that merges several logical lessons shows its alias instead
 							// of a subject name; otherwise the column stays empty when the lesson
 							// has no subject id above zero or the subject is not found.
-							if ( enVCLesson.CombinedKind == LessonCombinedKind.ManyLogicToOneLesson )
+							if ( enVCLesson.CombinedKind == LessonCombinedKind.Assemblage )
 							{
 								array[nCol] = enVCLesson.LessonAlias;
 							}

@@ -111,7 +111,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
         SetTimeControlFactory(getTimeControl);
         // ConfigItem must be set before BuildCells, because BuildCells decides from it whether to
         // load class times and whether to skip sections 0 and 4.
-        ConfigItem = new VcViewConfigItem() { Classroom = ViewPropertyKind.Show, ClassTime = ViewPropertyKind.Show, Squad = ViewPropertyKind.Show, Subject = ViewPropertyKind.Show, Teacher = ViewPropertyKind.Show, Resource = ViewPropertyKind.Show };
+        ConfigItem = new VcViewConfigItem() { Classroom = ViewPropertyKind.Name, ClassTime = ViewPropertyKind.Name, Squad = ViewPropertyKind.Name, Subject = ViewPropertyKind.Name, Teacher = ViewPropertyKind.Name, Resource = ViewPropertyKind.Name };
         BuildCells();
     }
     public TimetableGrid(VcSolution queue, bool newStyle, bool IsSundayToEnd, TextItemFactory getControl, TimedItemFactory getTimeControl, VcViewConfigItem ConfigItem)
@@ -169,7 +169,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
     /// </summary>
     protected void BuildCells()
     {
-        if (ConfigItem != null && ConfigItem.ClassTime == ViewPropertyKind.Show)
+        if (ConfigItem != null && ConfigItem.ClassTime == ViewPropertyKind.Name)
             Times = TelriRio2.ToList<Data.EnVCClassTime>(CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionMng.GetClassTimes());
 
         SetTimeMatrix(new VcTimeMatrix<ITimedItem>(solution));
@@ -237,9 +237,9 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
         for (int k = 0; k < 5; k++)
         {
             // Sections 0 and 4 are dropped when Resource is hidden. The arrange methods skip the
-            // Start and End slots in the same case, because those slots then have no period header
+            // Morn and Evening slots in the same case, because those slots then have no period header
             // in cellGrid.
-            if (ConfigItem != null && ConfigItem.Resource == ViewPropertyKind.Hide && (k == 0 || k == 4))
+            if (ConfigItem != null && ConfigItem.Resource == ViewPropertyKind.Invalid && (k == 0 || k == 4))
                 continue;
             if (solution.SectionSizeArr[k] <= 0)
                 continue;
@@ -294,7 +294,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
                 GridCell section = new GridCell();
                 section.SetCellControl(this.GetCellControlDelegate()());
                 section.CellControl().Text = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionMng.GetClassTimeName(k, l).Name;
-                if (ConfigItem != null && ConfigItem.ClassTime == ViewPropertyKind.Show && Times != null && Times.Count > 0)
+                if (ConfigItem != null && ConfigItem.ClassTime == ViewPropertyKind.Name && Times != null && Times.Count > 0)
                 {
                     // Class times use a 100 offset on the same code. For example, section 2,
                     // period 3 is 123.
@@ -482,7 +482,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
             // 安排时间单元格
             foreach (VcTime vt in solution.EachTime())
             {
-                if (ConfigItem != null && ConfigItem.Resource == ViewPropertyKind.Hide && (vt.Section == TimeDaysSection.Start || vt.Section == TimeDaysSection.End))
+                if (ConfigItem != null && ConfigItem.Resource == ViewPropertyKind.Invalid && (vt.Section == TimeDaysSection.Morn || vt.Section == TimeDaysSection.Evening))
                     continue;
 
                 // Finds the period header through the slot formula from BuildCells. Its ClassIndex
@@ -546,7 +546,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
             // 安排时间单元格
             foreach (VcTime vt in solution.EachTime())
             {
-                if (ConfigItem != null && ConfigItem.Resource == ViewPropertyKind.Hide && (vt.Section == TimeDaysSection.Start || vt.Section == TimeDaysSection.End))
+                if (ConfigItem != null && ConfigItem.Resource == ViewPropertyKind.Invalid && (vt.Section == TimeDaysSection.Morn || vt.Section == TimeDaysSection.Evening))
                     continue;
 
                 var item = TelriRio2.First<GridCell>(this.columnCells, cc => cc != null && cc.SolutionDay() == vt.Day);
@@ -599,7 +599,7 @@ class TimetableGrid<T> : IDisposable where T : class, ITimedItem
         // 安排时间单元格
         foreach (VcTime vt in solution.EachTime())
         {
-            if (ConfigItem != null && ConfigItem.Resource == ViewPropertyKind.Hide && (vt.Section == TimeDaysSection.Start || vt.Section == TimeDaysSection.End))
+            if (ConfigItem != null && ConfigItem.Resource == ViewPropertyKind.Invalid && (vt.Section == TimeDaysSection.Morn || vt.Section == TimeDaysSection.Evening))
                 continue;
 
             var item1 = TelriRio2.First<GridCell>(this.columnCells, cc => cc != null && cc.SolutionDay() == vt.Day);

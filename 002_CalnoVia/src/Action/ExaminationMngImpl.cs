@@ -36,8 +36,8 @@ namespace Action
         public EnVCExamination GetDefaultExamination(long solutionId)
         {
             var wl = new WhereList();
-            wl.Add(new WhereNodeInt((int)EnVCExamination.Elements.SolutionId, solutionId));
-            wl.Add(new WhereNodeBoolean((int)EnVCExamination.Elements.IsActive, true));
+            wl.Add(new WhereNodeInt(nameof(EnVCExamination.SolutionId), solutionId));
+            wl.Add(new WhereNodeBoolean(nameof(EnVCExamination.IsActive), true));
             // Returns null when no exam of the solution is active. If more than one is active,
             // only the first row returned is used.
             return ThisModule.DbHelper.Query<EnVCExamination>(wl).FirstOrDefault();
@@ -61,8 +61,8 @@ namespace Action
                     if (value.IsActive)
                     {
                         var wl = new WhereList();
-                        wl.Add(new WhereNodeInt((int)EnVCExamination.Elements.SolutionId, value.SolutionId));
-                        wl.Add(new WhereNodeBoolean((int)EnVCExamination.Elements.IsActive, value.IsActive));
+                        wl.Add(new WhereNodeInt(nameof(EnVCExamination.SolutionId), value.SolutionId));
+                        wl.Add(new WhereNodeBoolean(nameof(EnVCExamination.IsActive), value.IsActive));
                         var olds = ThisModule.DbHelper.Query<EnVCExamination>(wl);
                         foreach (var item in olds)
                         {
@@ -101,8 +101,8 @@ namespace Action
                     if (value.IsActive)
                     {
                         var wl = new WhereList();
-                        wl.Add(new WhereNodeInt((int)EnVCExamination.Elements.SolutionId, value.SolutionId));
-                        wl.Add(new WhereNodeBoolean((int)EnVCExamination.Elements.IsActive, value.IsActive));
+                        wl.Add(new WhereNodeInt(nameof(EnVCExamination.SolutionId), value.SolutionId));
+                        wl.Add(new WhereNodeBoolean(nameof(EnVCExamination.IsActive), value.IsActive));
                         var olds = ThisModule.DbHelper.Query<EnVCExamination>(wl);
                         foreach (var item in olds)
                         {
@@ -133,7 +133,7 @@ namespace Action
             // delete runs on its own, so an exception partway leaves earlier deletes done.
             ThisModule.DbHelper.Delete<EnVCExamination>(value);
             var wl = new WhereList();
-            wl.Add(new WhereNodeInt((int)EnVCExamRoom.Elements.ExaminationId, value.AutoId));
+            wl.Add(new WhereNodeInt(nameof(EnVCExamRoom.ExamId), value.AutoId));
             ThisModule.DbHelper.Delete_Where<EnVCExamRoom>(wl);
             ThisModule.DbHelper.Delete_Where<EnVCExamScreening>(wl);
             ThisModule.DbHelper.Delete_Where<EnVCExamSubject>(wl);
@@ -190,7 +190,7 @@ namespace Action
             var wl = new WhereList();
             // The one filter built on the subject's session column is reused for the make-up and
             // exclusion tables, so those tables must expose the same column for the match to hold.
-            wl.Add(new WhereNodeInt((int)EnVCExamSubject.Elements.SquadId, value.AutoId));
+            wl.Add(new WhereNodeInt(nameof(EnVCExamSubject.ScreeningId), value.AutoId));
             ThisModule.DbHelper.Delete_Where<EnVCExamSubject>(wl);
             ThisModule.DbHelper.Delete_Where<EnVCExamSubjectAct>(wl);
             ThisModule.DbHelper.Delete_Where<EnVCScreeningBanTeacher>(wl);

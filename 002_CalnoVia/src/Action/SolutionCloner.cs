@@ -71,7 +71,7 @@ namespace Action
 
             WhereList whereList;
             whereList = new WhereList();
-            whereList.Add(new WhereNodeInt(EnVCSolution.FSolutionId, oldSolution.AutoId));
+            whereList.Add(new WhereNodeInt(nameof(EnVCSolutionCfg.SolutionId), oldSolution.AutoId));
             //克隆参数
             IList<EnVCSolutionCfg> solutionCfgs = DbHelper.Query<EnVCSolutionCfg>(whereList);
             // Config rows only point at the solution, so they are not mapped.
@@ -106,7 +106,7 @@ namespace Action
         {
             WhereList whereList;
             whereList = new WhereList();
-            whereList.Add(new WhereNodeInt(EnVCSolution.FSolutionId, oldSolution.AutoId));
+            whereList.Add(new WhereNodeInt(nameof(ISlnEntity.SolutionId), oldSolution.AutoId));
 
             #region 考试数据部分
 
@@ -270,7 +270,7 @@ namespace Action
 
             WhereList whereList;
             whereList = new WhereList();
-            whereList.Add(new WhereNodeInt(EnVCSolution.FSolutionId, oldSolution.AutoId));
+            whereList.Add(new WhereNodeInt(nameof(ISlnEntity.SolutionId), oldSolution.AutoId));
             //克隆同步规则
             foreach (EnVCGroupOfLsnSeries item in DbHelper.Query<EnVCGroupOfLsnSeries>(whereList))
             {
@@ -418,7 +418,7 @@ namespace Action
         {
             WhereList whereList;
             whereList = new WhereList();
-            whereList.Add(new WhereNodeInt(EnVCSolution.FSolutionId, oldSolution.AutoId));
+            whereList.Add(new WhereNodeInt(nameof(ISlnEntity.SolutionId), oldSolution.AutoId));
 
             //克隆课时类别
             foreach (EnVCLessonCategory item in DbHelper.Query<EnVCLessonCategory>(whereList))
@@ -475,7 +475,7 @@ namespace Action
                 // only the category and grade lesson references.
                 switch (item.CombinedKind)
                 {
-                    case LessonCombinedKind.OneClassOneTeacherOneSubject:
+                    case LessonCombinedKind.Standard:
                         {
                             var.Squad1Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad1Id }));
                             var.Subject1Id = GetTeacherId(new EntityIdf(new EnVCSubject() { AutoId = item.Subject1Id }));
@@ -495,7 +495,7 @@ namespace Action
                             var.Resource1Id = GetTeacherId(new EntityIdf(new EnVCResource() { AutoId = item.Resource1Id }));
                         }
                         break;
-                    case LessonCombinedKind.OneClassSomeTeachersOneSubject:
+                    case LessonCombinedKind.MultiResource:
                         {
                             var.Squad1Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad1Id }));
                             var.Subject1Id = GetTeacherId(new EntityIdf(new EnVCSubject() { AutoId = item.Subject1Id }));
@@ -525,7 +525,7 @@ namespace Action
                             var.Resource6Id = GetTeacherId(new EntityIdf(new EnVCResource() { AutoId = item.Resource6Id }));
                         }
                         break;
-                    case LessonCombinedKind.SomeClassesOneTeacherOneSubject:
+                    case LessonCombinedKind.Assemblage:
                         {
                             var.Squad1Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad1Id }));
                             var.Squad2Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad2Id }));
@@ -566,8 +566,8 @@ namespace Action
                             var.Resource6Id = GetTeacherId(new EntityIdf(new EnVCResource() { AutoId = item.Resource6Id }));
                         }
                         break;
-                    case LessonCombinedKind.SomeClassExamsOneTeacherOneSubjectUsedToBalanceExamCount:
-                    case LessonCombinedKind.SomeClassExamsSomeTeacherSomeSubjectUsedToBalanceExamCount:
+                    case LessonCombinedKind.Selective:
+                    case LessonCombinedKind.Delamination:
                         {
                             var.Squad1Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad1Id }));
                             var.Squad2Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad2Id }));
@@ -628,7 +628,7 @@ namespace Action
                             }
                         }
                         break;
-                    case LessonCombinedKind.TwoClassesSomeTeachersDoubleLessonsOneSubject:
+                    case LessonCombinedKind.OddEvenWeek:
                         {
                             var.Squad1Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad1Id }));
                             var.Squad2Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad2Id }));
@@ -838,7 +838,7 @@ namespace Action
         {
             WhereList whereList;
             whereList = new WhereList();
-            whereList.Add(new WhereNodeInt(EnVCSolution.FSolutionId, oldSolution.AutoId));
+            whereList.Add(new WhereNodeInt(nameof(ISlnEntity.SolutionId), oldSolution.AutoId));
 
             //克隆年级
             foreach (EnVCGrade item in DbHelper.Query<EnVCGrade>(whereList))
@@ -941,13 +941,13 @@ namespace Action
                 // its old EntityId.
                 switch(item.EntityType)
                 {
-                    case EntityType.Teacher:
+                    case EntityType.教师:
                         item.EntityId = GetTeacherId(new EntityIdf(new EnVCTeacher() { AutoId = item.EntityId }));
                         break;
-                    case EntityType.Subject:
+                    case EntityType.学科:
                         item.EntityId = GetTeacherId(new EntityIdf(new EnVCSubject() { AutoId = item.EntityId }));
                         break;
-                    case EntityType.Squad:
+                    case EntityType.班级:
                         item.EntityId = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.EntityId }));
                         break;
                 }

@@ -96,7 +96,7 @@ namespace Action
         {
             var where = new WhereList();
 
-            where.Add(new WhereNodeIntIn("LocationSquadId", squadids));
+            where.Add(new WhereNodeIntIn(nameof(EnVCCustomAct.Squad1Id), squadids));
 
             ThisModule.DbHelper.Delete_Where<EnVCCustomAct>(where);
 

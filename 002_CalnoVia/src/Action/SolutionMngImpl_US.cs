@@ -46,7 +46,7 @@ namespace Action
             var count = ThisModule.DbHelper.GetCount<EnVCSolution>(nameWhere);
             if (count > 0) return new KeyText<EnVCSolution>(null, "输入的名称已被占用，请使用其他名称。");
 
-            solution.SolutionState = SolutionState.Editting;
+            solution.SolutionState = SolutionState.AtDesign;
             solution.TimeOfCreate = System.DateTime.Now;
             // The sequence comes from the creation time at ten-thousandths of a second, for
             // example "202403010815301234".

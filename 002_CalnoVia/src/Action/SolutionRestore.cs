@@ -429,19 +429,19 @@ namespace Action
 				};
 				lesson.LessonCategoryId = GetTeacherId(new EntityIdf(new EnVCLessonCategory() { AutoId = item.LessonCategoryId }));
 				lesson.GradeLessonId = GetTeacherId(new EntityIdf(new EnVCGradeLesson() { AutoId = item.GradeLessonId }));
-				// Each combined kind remaps only the slots it uses. For example, None fills slot 1
-				// only, and CloseDouble fills two squads and two subject slots. A kind not listed
+				// Each combined kind remaps only the slots it uses. For example, Standard fills slot 1
+				// only, and OddEvenWeek fills two squads and two subject slots. A kind not listed
 				// here leaves all squad, subject, teacher, classroom and resource slots empty.
 				switch(item.CombinedKind)
 				{
-					case LessonCombinedKind.None:
+					case LessonCombinedKind.Standard:
 						lesson.Squad1Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad1Id }));
 						lesson.Subject1Id = GetTeacherId(new EntityIdf(new EnVCSubject() { AutoId = item.Subject1Id }));
 						lesson.Teacher1Id = GetTeacherId(new EntityIdf(new EnVCTeacher() { AutoId = item.Teacher1Id }));
 						lesson.Classroom1Id = GetTeacherId(new EntityIdf(new EnVCClassroom() { AutoId = item.Classroom1Id }));
 						lesson.Resource1Id = GetTeacherId(new EntityIdf(new EnVCResource() { AutoId = item.Resource1Id }));
 						break;
-					case LessonCombinedKind.Weakened:
+					case LessonCombinedKind.MultiResource:
 						lesson.Squad1Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad1Id }));
 						lesson.Subject1Id = GetTeacherId(new EntityIdf(new EnVCSubject() { AutoId = item.Subject1Id }));
 						lesson.Teacher1Id = GetTeacherId(new EntityIdf(new EnVCTeacher() { AutoId = item.Teacher1Id }));
@@ -469,7 +469,7 @@ namespace Action
 						lesson.Resource5Id = GetTeacherId(new EntityIdf(new EnVCResource() { AutoId = item.Resource5Id }));
 						lesson.Resource6Id = GetTeacherId(new EntityIdf(new EnVCResource() { AutoId = item.Resource6Id }));
 						break;
-					case LessonCombinedKind.LinkClass:
+					case LessonCombinedKind.Assemblage:
 						lesson.Squad1Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad1Id }));
 						lesson.Squad2Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad2Id }));
 						lesson.Squad3Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad3Id }));
@@ -508,8 +508,8 @@ namespace Action
 						lesson.Resource5Id = GetTeacherId(new EntityIdf(new EnVCResource() { AutoId = item.Resource5Id }));
 						lesson.Resource6Id = GetTeacherId(new EntityIdf(new EnVCResource() { AutoId = item.Resource6Id }));
 						break;
-					case LessonCombinedKind.Indexed:
-					case LessonCombinedKind.CommonNumber:
+					case LessonCombinedKind.Selective:
+					case LessonCombinedKind.Delamination:
 						lesson.Squad1Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad1Id }));
 						lesson.Squad2Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad2Id }));
 						lesson.Squad3Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad3Id }));
@@ -522,7 +522,7 @@ namespace Action
 						lesson.Squad10Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad10Id }));
 						lesson.Squad11Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad11Id }));
 						lesson.Squad12Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad12Id }));
-						// For Indexed and CommonNumber, a subject slot that is 0 is treated as
+						// For Selective and Delamination, a subject slot that is 0 is treated as
 						// unused. The teacher, classroom and resource of that slot are then left
 						// empty as well, whatever the snapshot held.
 						if (item.Subject1Id > 0)
@@ -568,7 +568,7 @@ namespace Action
 							lesson.Resource6Id = GetTeacherId(new EntityIdf(new EnVCResource() { AutoId = item.Resource6Id }));
 						}
 						break;
-					case LessonCombinedKind.CloseDouble:
+					case LessonCombinedKind.OddEvenWeek:
 						lesson.Squad1Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad1Id }));
 						lesson.Squad2Id = GetTeacherId(new EntityIdf(new EnVCSquad() { AutoId = item.Squad2Id }));
 						if (item.Subject1Id > 0)

@@ -105,7 +105,7 @@ namespace TorsaRen.BizStruts.BizLog
         /// <summary>
         /// 事件内容
         /// </summary>
-        [OrmValue(Title = "事件内容", ValueKind = OrmValueKind.Text_LongString)]
+        [OrmValue(Title = "事件内容", ValueKind = OrmValueKind.Memo)]
         public string BizEventContent { get; set; }
 
         /// <summary>

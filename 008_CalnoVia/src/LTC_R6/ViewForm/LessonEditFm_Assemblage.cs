@@ -56,7 +56,7 @@ namespace LTC_R6.ViewForm
                 NewLesson = new EnVCLesson
                     {
                         SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId,
-                        CombinedKind = LessonCombinedKind.行政班教学,
+                        CombinedKind = LessonCombinedKind.Assemblage,
                         LessonActCount = 4
                     };
             }
@@ -133,7 +133,7 @@ namespace LTC_R6.ViewForm
                 allSquadList.Add(new EnVCSquad { AutoId = SquadId });
             }
 
-            IList<EnVCSquad> releSquadList = EntitySelectors.SelectSquads(null, EntityTreeTarget.班级列表, allSquadList, 12);
+            IList<EnVCSquad> releSquadList = EntitySelectors.SelectSquads(null, EntityTreeTarget.LessonEdit, allSquadList, 12);
 
             // A null result leaves the class selection unchanged.
             if (releSquadList != null)
@@ -160,7 +160,7 @@ namespace LTC_R6.ViewForm
                 NewLesson = new EnVCLesson
                 {
                     SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId,
-                    CombinedKind = LessonCombinedKind.行政班教学,
+                    CombinedKind = LessonCombinedKind.Assemblage,
                     LessonActCount = 4
                 };
                 InitComboxSelect(NewLesson);
@@ -236,7 +236,7 @@ namespace LTC_R6.ViewForm
             }
             NewLesson.ExClassroomIdList = new List<long> { ((EnVCClassroom)cbClassroom.SelectedItem).AutoId };
 
-            NewLesson.CombinedKind = LessonCombinedKind.行政班教学;
+            NewLesson.CombinedKind = LessonCombinedKind.Assemblage;
 
             // An AutoId of 0 marks a lesson not yet stored.
             if (NewLesson.AutoId == 0)

@@ -381,6 +381,8 @@ namespace CalnoVia.MINEREX.Model
         public string LessonCategoryName { get; set; }
         [JsonIgnore]
         public long RefGradeId { get; set; }
+        [JsonIgnore]
+        public long RefLessonId { get; set; }
         /// <summary>
         /// 班级课次点
         /// </summary>

@@ -20,7 +20,7 @@ namespace CalnoVia.MINEREX.BizLogic
             var Dic = new SortedDictionary<long, IList<ActTime>>();
             //获取预排数据
             IList<EnVCPreSchedule> preScheduleList = ThisModule.DbHelper.Query<EnVCPreSchedule>(
-                new WhereNodeInt(EnVCSolution.FSolutionId, solution.AutoId)
+                new WhereList(new WhereNodeInt(nameof(EnVCPreSchedule.SolutionId), solution.AutoId))
                 );
 
             // Each lesson gets its own occupancy matrix and its own remaining counts, so lessons
@@ -118,19 +118,19 @@ namespace CalnoVia.MINEREX.BizLogic
             KeyText<bool> kt = ValidateLessonSettings(value);
             if (!kt.Key) return new KeyText<EnVCLesson>(null, kt.Text);
             EnVCSolution solution = ThisModule.DbHelper.Get<EnVCSolution>(value.SolutionId);
-            // When RecycleMode is nonzero, Continue lessons cannot be added.
-            if (solution.RecycleMode != 0 && value.CombinedKind == LessonCombinedKind.Continue)
+            // When RecycleMode is nonzero, OddEvenWeek lessons cannot be added.
+            if (solution.RecycleMode != 0 && value.CombinedKind == LessonCombinedKind.OddEvenWeek)
                 return new KeyText<EnVCLesson>(null, "关闭【上课时间载入】功能时，不能增加【探究课】");
             // Validation for each kind runs only after the shared checks pass. An unknown kind
             // throws instead of returning a message.
             switch (value.CombinedKind)
             {
-                case LessonCombinedKind.Single: kt = ValidateIndependentLesson(value); break;
-                case LessonCombinedKind.Linear: kt = ValidateLinkedLesson(value); break;
-                case LessonCombinedKind.ArrayWidth: kt = ValidateSubjectAndSquad(value); break;
-                case LessonCombinedKind.Rowset: kt = ValidateGroupedLesson(value); break;
-                case LessonCombinedKind.Dimension: kt = ValidateSharedLesson(value); break;
-                case LessonCombinedKind.Continue: kt = ValidateSpecialLesson(value); break;
+                case LessonCombinedKind.Standard: kt = ValidateIndependentLesson(value); break;
+                case LessonCombinedKind.MultiResource: kt = ValidateLinkedLesson(value); break;
+                case LessonCombinedKind.Assemblage: kt = ValidateSubjectAndSquad(value); break;
+                case LessonCombinedKind.Selective: kt = ValidateGroupedLesson(value); break;
+                case LessonCombinedKind.Delamination: kt = ValidateSharedLesson(value); break;
+                case LessonCombinedKind.OddEvenWeek: kt = ValidateSpecialLesson(value); break;
                 default: throw new Exception("未知组合类型");
             }
             if (!kt.Key) return new KeyText<EnVCLesson>(null, kt.Text);
@@ -183,7 +183,7 @@ namespace CalnoVia.MINEREX.BizLogic
         /// </summary>
         KeyText<bool> ValidateSubjectAndSquad(EnVCLesson enVCLesson)
         {
-            // ArrayWidth lessons need a subject and at least one squad.
+            // Assemblage lessons need a subject and at least one squad.
             if (enVCLesson.Subject1Id == 0)
                 return new KeyText<bool>(false, StringTable.Strings.Get(3248));
             if (enVCLesson.SquadCount == 0)
@@ -227,11 +227,11 @@ namespace CalnoVia.MINEREX.BizLogic
                 try
                 {
                     //清除关联容器
-                    ThisModule.DbHelper.Delete_Where<EnVCLessonAct>(new WhereList(new WhereNodeInt(EnVCLessonAct.FSolutionId, value.SolutionId), new WhereNodeInt(EnVCLessonAct.FLessonId, value.AutoId)));
+                    ThisModule.DbHelper.Delete_Where<EnVCLessonAct>(new WhereList(new WhereNodeInt(nameof(EnVCLessonAct.SolutionId), value.SolutionId), new WhereNodeInt(nameof(EnVCLessonAct.LessonId), value.AutoId)));
                     // Relations and rules are cleared before the lesson row is removed.
                     ThisModule.RlnAndRuleMng.DeleteLessons(value);
                     //清除预排
-                    ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(new WhereList(new WhereNodeInt(EnVCPreSchedule.FSolutionId, value.SolutionId), new WhereNodeInt(EnVCLessonAct.FN_LessonId, value.AutoId)));
+                    ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(new WhereList(new WhereNodeInt(nameof(EnVCPreSchedule.SolutionId), value.SolutionId), new WhereNodeInt(nameof(EnVCPreSchedule.LessonId), value.AutoId)));
                     //自身
                     ThisModule.DbHelper.Delete(value);
 
@@ -257,21 +257,21 @@ namespace CalnoVia.MINEREX.BizLogic
 
             EnVCLesson oldLesson = ThisModule.DbHelper.Get<EnVCLesson>(value.AutoId);
 
-            // Linear and Single count as the same kind here, so a lesson may switch between them.
+            // MultiResource and Standard count as the same kind here, so a lesson may switch between them.
             // Any other change of kind is rejected.
-            LessonCombinedKind valueCombinedKind = value.CombinedKind == LessonCombinedKind.Linear ? LessonCombinedKind.Single : value.CombinedKind;
-            LessonCombinedKind oldCombinedKind = oldLesson.CombinedKind == LessonCombinedKind.Linear ? LessonCombinedKind.Single : oldLesson.CombinedKind;
+            LessonCombinedKind valueCombinedKind = value.CombinedKind == LessonCombinedKind.MultiResource ? LessonCombinedKind.Standard : value.CombinedKind;
+            LessonCombinedKind oldCombinedKind = oldLesson.CombinedKind == LessonCombinedKind.MultiResource ? LessonCombinedKind.Standard : oldLesson.CombinedKind;
             if (valueCombinedKind != oldCombinedKind)
                 return new KeyText<bool>(false, "变更组合类型功能已取消，需更改时请先删除旧组合后新增");
 
             switch (value.CombinedKind)
             {
-                case LessonCombinedKind.Single: kt = ValidateIndependentLesson(value); break;
-                case LessonCombinedKind.Linear: kt = ValidateLinkedLesson(value); break;
-                case LessonCombinedKind.ArrayWidth: kt = ValidateSubjectAndSquad(value); break;
-                case LessonCombinedKind.Rowset: kt = ValidateGroupedLesson(value); break;
-                case LessonCombinedKind.Dimension: kt = ValidateSharedLesson(value); break;
-                case LessonCombinedKind.Continue: kt = ValidateSpecialLesson(value); break;
+                case LessonCombinedKind.Standard: kt = ValidateIndependentLesson(value); break;
+                case LessonCombinedKind.MultiResource: kt = ValidateLinkedLesson(value); break;
+                case LessonCombinedKind.Assemblage: kt = ValidateSubjectAndSquad(value); break;
+                case LessonCombinedKind.Selective: kt = ValidateGroupedLesson(value); break;
+                case LessonCombinedKind.Delamination: kt = ValidateSharedLesson(value); break;
+                case LessonCombinedKind.OddEvenWeek: kt = ValidateSpecialLesson(value); break;
                 default: throw new Exception("未知组合类型");
             }
             if (!kt.Key) return new KeyText<bool>(false, kt.Text);
@@ -288,7 +288,7 @@ namespace CalnoVia.MINEREX.BizLogic
         public int GetLessonCount(EnVCSolution solution)
         {
             return ThisModule.DbHelper.GetCount<EnVCLesson>(
-                new WhereNodeInt(EnVCLesson.FN_SolutionId, solution.AutoId)
+                new WhereList(new WhereNodeInt(nameof(EnVCLesson.SolutionId), solution.AutoId))
                 );
         }
         #endregion
@@ -306,7 +306,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 if (string.IsNullOrEmpty(value.Name))
                     return new KeyText<EnVCLessonCategory>(null, "班级类型名称不能为空");
                 // Names must be unique within a solution, compared after trimming.
-                if (ThisModule.DbHelper.GetCount<EnVCLessonCategory>(new WhereNodeInt(EnVCLessonCategory.FSolutionId, value.SolutionId), new WhereNodeString(EnVCLessonCategory.FName, value.Name)) > 0)
+                if (ThisModule.DbHelper.GetCount<EnVCLessonCategory>(new WhereList(new WhereNodeInt(nameof(EnVCLessonCategory.SolutionId), value.SolutionId), new WhereNodeString(nameof(EnVCLessonCategory.Name), value.Name))) > 0)
                     return new KeyText<EnVCLessonCategory>(null, "班级类型的名称不可有重复");
             }
 
@@ -326,7 +326,7 @@ namespace CalnoVia.MINEREX.BizLogic
                     return new KeyText<bool>(false, "班级类型名称不能为空");
                 // The category's own id is excluded, so saving it with its current name is not
                 // counted as a duplicate.
-                if (ThisModule.DbHelper.GetCount<EnVCLessonCategory>(new WhereNodeInt(EnVCLessonCategory.FSolutionId, value.SolutionId), new WhereNodeString(EnVCLessonCategory.FName, value.Name), new WhereNodeInt(EnVCLessonCategory.FAutoId, value.AutoId) { Compare = ValueCompare.UnEqual }) > 0)
+                if (ThisModule.DbHelper.GetCount<EnVCLessonCategory>(new WhereList(new WhereNodeInt(nameof(EnVCLessonCategory.SolutionId), value.SolutionId), new WhereNodeString(nameof(EnVCLessonCategory.Name), value.Name), new WhereNodeInt(nameof(EnVCLessonCategory.AutoId), value.AutoId) { Compare = ValueCompare.UnEqual })) > 0)
                     return new KeyText<bool>(false, "班级类型的名称不可有重复");
             }
 
@@ -343,12 +343,12 @@ namespace CalnoVia.MINEREX.BizLogic
             // The referencing lessons and grade lessons are loaded before the transaction, because
             // their ids are needed to clear their acts and relations before the rows are deleted.
             IList<EnVCLesson> oldLessonz = ThisModule.DbHelper.Query<EnVCLesson>(
-                new WhereNodeInt(EnVCSolution.FSolutionId, value.SolutionId),
-                new WhereNodeInt(EnVCLesson.FLessonCategoryId, value.AutoId)
+                new WhereList(new WhereNodeInt(nameof(EnVCLesson.SolutionId), value.SolutionId),
+                new WhereNodeInt(nameof(EnVCLesson.LessonCategoryId), value.AutoId))
                 );
             IList<EnVCGradeLesson> oldGradeLessonz = ThisModule.DbHelper.Query<EnVCGradeLesson>(
-               new WhereNodeInt(EnVCSolution.FSolutionId, value.SolutionId),
-               new WhereNodeInt(EnVCGradeLesson.FLessonCategoryId, value.AutoId)
+               new WhereList(new WhereNodeInt(nameof(EnVCGradeLesson.SolutionId), value.SolutionId),
+               new WhereNodeInt(nameof(EnVCGradeLesson.LessonCategoryId), value.AutoId))
                );
             #endregion
             using (ITransactionProvider itProvider = ThisModule.GetTransactionProvider())
@@ -360,8 +360,8 @@ namespace CalnoVia.MINEREX.BizLogic
                     ThisModule.DbHelper.Delete_Where<EnVCLessonAct>(
                         new WhereList()
                         {
-                            new WhereNodeInt(EnVCLessonAct.FSolutionId, value.SolutionId),
-                            new WhereNodeIntIn(EnVCLessonAct.FLessonId, oldLessonz.Select(x => x.AutoId))
+                            new WhereNodeInt(nameof(EnVCLessonAct.SolutionId), value.SolutionId),
+                            new WhereNodeIntIn(nameof(EnVCLessonAct.LessonId), oldLessonz.Select(x => x.AutoId))
                         });
                     // Each lesson's relations are removed one by one, since DeleteLessons takes a
                     // single entity.
@@ -370,8 +370,8 @@ namespace CalnoVia.MINEREX.BizLogic
                     ThisModule.DbHelper.Delete_Where<EnVCLesson>(
                         new WhereList()
                         {
-                            new WhereNodeInt(EnVCSolution.FSolutionId, value.SolutionId),
-                            new WhereNodeInt(EnVCLesson.FLessonCategoryId, value.AutoId)
+                            new WhereNodeInt(nameof(EnVCLesson.SolutionId), value.SolutionId),
+                            new WhereNodeInt(nameof(EnVCLesson.LessonCategoryId), value.AutoId)
                         }
                         );
 
@@ -381,8 +381,8 @@ namespace CalnoVia.MINEREX.BizLogic
                     ThisModule.DbHelper.Delete_Where<EnVCGradeLesson>(
                         new WhereList()
                         {
-                            new WhereNodeInt(EnVCSolution.FSolutionId, value.SolutionId),
-                            new WhereNodeInt(EnVCGradeLesson.FLessonCategoryId, value.AutoId)
+                            new WhereNodeInt(nameof(EnVCGradeLesson.SolutionId), value.SolutionId),
+                            new WhereNodeInt(nameof(EnVCGradeLesson.LessonCategoryId), value.AutoId)
                         }
                         );
 
@@ -402,9 +402,8 @@ namespace CalnoVia.MINEREX.BizLogic
         /// </summary>
         public KeyText<bool> SetLessonCategoryTimeCell(EnVCLessonCategory LessonCategory, IList<VcTime> values)
         {
-            // The times given are stored as Forbid cells, so they are the periods when the
-            // category may not have lessons.
-            return ThisModule.TimeAndRlnMng.SetEntityTimeCell(new EntityIdf(LessonCategory), EntityTimeCellKind.Forbid, values);
+            // The times given are stored as the category's LsnCategoryTime cells.
+            return ThisModule.TimeAndRlnMng.SetEntityTimeCell(new EntityIdf(LessonCategory), EntityTimeCellKind.LsnCategoryTime, values);
         }
         #endregion
         #region 关联关系

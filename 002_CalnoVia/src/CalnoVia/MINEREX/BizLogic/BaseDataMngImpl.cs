@@ -81,8 +81,8 @@ namespace CalnoVia.MINEREX.BizLogic
             // The groups under the grade are loaded, and DeleteLessons runs on each of them and on
             // the grade before the transaction starts. Those calls are not rolled back if a later
             // delete fails.
-            var squadList = ThisModule.DbHelper.Query<EnVCSquad>(new WhereList(new WhereNodeInt(EnVCSquad.FLD_N_SOLUTIONID, value.SolutionId),
-                                                                                               new WhereNodeInt(EnVCSquad.FLD_N_GRADEID, value.AutoId)));
+            var squadList = ThisModule.DbHelper.Query<EnVCSquad>(new WhereList(new WhereNodeInt(nameof(EnVCSquad.SolutionId), value.SolutionId),
+                                                                                               new WhereNodeInt(nameof(EnVCSquad.GradeId), value.AutoId)));
             foreach (var item in squadList)
                 ThisModule.RlnAndRuleMng.DeleteLessons(item);
             ThisModule.RlnAndRuleMng.DeleteLessons(value);
@@ -144,13 +144,13 @@ namespace CalnoVia.MINEREX.BizLogic
                 return new KeyText<bool>(false, "请输入名称");
 
             var conditions = new WhereList();
-            conditions.Add(new WhereNodeInt(EnVCGrade.FLD_N_SOLUTIONID, enVCGrade.SolutionId));
-            conditions.Add(new WhereNodeString(EnVCGrade.FLD_S_NAME, enVCGrade.Name));
+            conditions.Add(new WhereNodeInt(nameof(EnVCGrade.SolutionId), enVCGrade.SolutionId));
+            conditions.Add(new WhereNodeString(nameof(EnVCGrade.Name), enVCGrade.Name));
             var where = conditions;
             // When AutoId is positive, the record is treated as an existing row and excluded from
             // the duplicate count, so keeping its own name on modify passes. When AutoId is zero
             // or negative, it is treated as a new row.
-            if (enVCGrade.AutoId > 0) where.Add(new WhereNodeInt(EnVCGrade.FLD_N_AUTOID, enVCGrade.AutoId)
+            if (enVCGrade.AutoId > 0) where.Add(new WhereNodeInt(nameof(EnVCGrade.AutoId), enVCGrade.AutoId)
             {
                 Compare = ValueCompare.UnEqual
             });
@@ -190,8 +190,8 @@ namespace CalnoVia.MINEREX.BizLogic
         {
             // The area delete runs without a transaction. Each classroom is handled and deleted in
             // turn, and the area is deleted last.
-            var classRoomList = ThisModule.DbHelper.Query<EnVCClassroom>(new WhereList(new WhereNodeInt(EnVCClassroom.FLD_N_SOLUTIONID, value.SolutionId),
-                                                                                               new WhereNodeInt(EnVCClassroom.FLD_N_AREAID, value.AutoId)));
+            var classRoomList = ThisModule.DbHelper.Query<EnVCClassroom>(new WhereList(new WhereNodeInt(nameof(EnVCClassroom.SolutionId), value.SolutionId),
+                                                                                               new WhereNodeInt(nameof(EnVCClassroom.AreaId), value.AutoId)));
             foreach (var item in classRoomList)
             {
                 ThisModule.RlnAndRuleMng.DeleteLessons(item);
@@ -231,10 +231,10 @@ namespace CalnoVia.MINEREX.BizLogic
                 return new KeyText<bool>(false, "请输入名称");
 
             var conditions = new WhereList();
-            conditions.Add(new WhereNodeInt(EnVCArea.FLD_N_SOLUTIONID, enVCArea.SolutionId));
-            conditions.Add(new WhereNodeString(EnVCArea.FLD_S_NAME, enVCArea.Name));
+            conditions.Add(new WhereNodeInt(nameof(EnVCArea.SolutionId), enVCArea.SolutionId));
+            conditions.Add(new WhereNodeString(nameof(EnVCArea.Name), enVCArea.Name));
             var where = conditions;
-            if (enVCArea.AutoId > 0) where.Add(new WhereNodeInt(EnVCArea.FLD_N_AUTOID, enVCArea.AutoId)
+            if (enVCArea.AutoId > 0) where.Add(new WhereNodeInt(nameof(EnVCArea.AutoId), enVCArea.AutoId)
             {
                 Compare = ValueCompare.UnEqual
             });
@@ -321,10 +321,10 @@ namespace CalnoVia.MINEREX.BizLogic
                 return new KeyText<bool>(false, "请输入名称");
 
             var conditions = new WhereList();
-            conditions.Add(new WhereNodeInt(EnVCClassroom.FLD_N_SOLUTIONID, enVCClassroom.SolutionId));
-            conditions.Add(new WhereNodeString(EnVCClassroom.FLD_S_NAME, enVCClassroom.Name));
+            conditions.Add(new WhereNodeInt(nameof(EnVCClassroom.SolutionId), enVCClassroom.SolutionId));
+            conditions.Add(new WhereNodeString(nameof(EnVCClassroom.Name), enVCClassroom.Name));
             var where = conditions;
-            if (enVCClassroom.AutoId > 0) where.Add(new WhereNodeInt(EnVCClassroom.FLD_N_AUTOID, enVCClassroom.AutoId)
+            if (enVCClassroom.AutoId > 0) where.Add(new WhereNodeInt(nameof(EnVCClassroom.AutoId), enVCClassroom.AutoId)
             {
                 Compare = ValueCompare.UnEqual
             });
@@ -348,7 +348,7 @@ namespace CalnoVia.MINEREX.BizLogic
             // One filter, keyed on the solution's AutoId, is reused for every entity type below.
             // It relies on each type's SolutionId column matching the grade's FLD_N_SOLUTIONID
             // field name.
-            var where = new WhereList(new WhereNodeInt(EnVCGrade.FLD_N_SOLUTIONID, solution.AutoId));
+            var where = new WhereList(new WhereNodeInt(nameof(EnVCGrade.SolutionId), solution.AutoId));
             // 年级
             if (value.GradeList != null && value.GradeList.Count > 0)
             {
@@ -378,8 +378,8 @@ namespace CalnoVia.MINEREX.BizLogic
                         //年级下可能有关联的小组，删除年级的时候把该年级下所有小组都删掉，避免产生孤儿数据
                         ThisModule.LessonMng.DispatchEntityCleanup(item.Value);
                         ThisModule.RlnAndRuleMng.DeleteLessons(item.Value);
-                        var squadList = ThisModule.DbHelper.Query<EnVCSquad>(new WhereList(new WhereNodeInt(EnVCSquad.FLD_N_SOLUTIONID, item.Value.SolutionId),
-                                                                                               new WhereNodeInt(EnVCSquad.FLD_N_GRADEID, item.Value.AutoId)));
+                        var squadList = ThisModule.DbHelper.Query<EnVCSquad>(new WhereList(new WhereNodeInt(nameof(EnVCSquad.SolutionId), item.Value.SolutionId),
+                                                                                               new WhereNodeInt(nameof(EnVCSquad.GradeId), item.Value.AutoId)));
                         foreach (var item1 in squadList)
                         {
                             ThisModule.LessonMng.DispatchEntityCleanup(item1);
@@ -420,8 +420,8 @@ namespace CalnoVia.MINEREX.BizLogic
                         //区域下可能有关联的教室，删除区域的时候把该区域下所有教室都删掉，避免产生孤儿数据
                         ThisModule.LessonMng.DispatchEntityCleanup(item.Value);
                         ThisModule.RlnAndRuleMng.DeleteLessons(item.Value);
-                        var enVcClassroomList = ThisModule.DbHelper.Query<EnVCClassroom>(new WhereList(new WhereNodeInt(EnVCClassroom.FLD_N_SOLUTIONID, item.Value.SolutionId),
-                                                                                               new WhereNodeInt(EnVCClassroom.FLD_N_AREAID, item.Value.AutoId)));
+                        var enVcClassroomList = ThisModule.DbHelper.Query<EnVCClassroom>(new WhereList(new WhereNodeInt(nameof(EnVCClassroom.SolutionId), item.Value.SolutionId),
+                                                                                               new WhereNodeInt(nameof(EnVCClassroom.AreaId), item.Value.AutoId)));
                         foreach (var item1 in enVcClassroomList)
                         {
                             ThisModule.LessonMng.DispatchEntityCleanup(item1);
@@ -760,9 +760,9 @@ namespace CalnoVia.MINEREX.BizLogic
             var conditions = new WhereList();
             // Subject names are checked for uniqueness without a SolutionId condition, so a
             // duplicate in any solution blocks the name.
-            conditions.Add(new WhereNodeString(EnVCSubject.FLD_S_NAME, enVCSubject.Name));
+            conditions.Add(new WhereNodeString(nameof(EnVCSubject.Name), enVCSubject.Name));
             var where = conditions;
-            if (enVCSubject.AutoId > 0) where.Add(new WhereNodeInt(EnVCSubject.FLD_N_AUTOID, enVCSubject.AutoId)
+            if (enVCSubject.AutoId > 0) where.Add(new WhereNodeInt(nameof(EnVCSubject.AutoId), enVCSubject.AutoId)
             {
                 Compare = ValueCompare.UnEqual
             });
@@ -836,10 +836,10 @@ namespace CalnoVia.MINEREX.BizLogic
                 return new KeyText<bool>(false, "请输入名称");
 
             var conditions = new WhereList();
-            conditions.Add(new WhereNodeInt(EnVCResource.FLD_N_SOLUTIONID, enVCResource.SolutionId));
-            conditions.Add(new WhereNodeString(EnVCResource.FLD_S_NAME, enVCResource.Name));
+            conditions.Add(new WhereNodeInt(nameof(EnVCResource.SolutionId), enVCResource.SolutionId));
+            conditions.Add(new WhereNodeString(nameof(EnVCResource.Name), enVCResource.Name));
             var where = conditions;
-            if (enVCResource.AutoId > 0) where.Add(new WhereNodeInt(EnVCResource.FLD_N_AUTOID, enVCResource.AutoId)
+            if (enVCResource.AutoId > 0) where.Add(new WhereNodeInt(nameof(EnVCResource.AutoId), enVCResource.AutoId)
             {
                 Compare = ValueCompare.UnEqual
             });
@@ -982,10 +982,10 @@ namespace CalnoVia.MINEREX.BizLogic
                 return new KeyText<bool>(false, "请输入名称");
 
             var conditions = new WhereList();
-            conditions.Add(new WhereNodeInt(EnVCSquad.FLD_N_SOLUTIONID, enVCSquad.SolutionId));
-            conditions.Add(new WhereNodeString(EnVCSquad.FLD_S_NAME, enVCSquad.Name));
+            conditions.Add(new WhereNodeInt(nameof(EnVCSquad.SolutionId), enVCSquad.SolutionId));
+            conditions.Add(new WhereNodeString(nameof(EnVCSquad.Name), enVCSquad.Name));
             var where = conditions;
-            if (enVCSquad.AutoId > 0) where.Add(new WhereNodeInt(EnVCSquad.FLD_N_AUTOID, enVCSquad.AutoId)
+            if (enVCSquad.AutoId > 0) where.Add(new WhereNodeInt(nameof(EnVCSquad.AutoId), enVCSquad.AutoId)
             {
                 Compare = ValueCompare.UnEqual
             });
@@ -1062,9 +1062,9 @@ namespace CalnoVia.MINEREX.BizLogic
             var conditions = new WhereList();
             // Teacher names are likewise checked across all solutions, with no SolutionId
             // condition.
-            conditions.Add(new WhereNodeString(EnVCTeacher.FLD_S_NAME, enVCTeacher.Name));
+            conditions.Add(new WhereNodeString(nameof(EnVCTeacher.Name), enVCTeacher.Name));
             var where = conditions;
-            if (enVCTeacher.AutoId > 0) where.Add(new WhereNodeInt(EnVCTeacher.FLD_N_AUTOID, enVCTeacher.AutoId)
+            if (enVCTeacher.AutoId > 0) where.Add(new WhereNodeInt(nameof(EnVCTeacher.AutoId), enVCTeacher.AutoId)
             {
                 Compare = ValueCompare.UnEqual
             });

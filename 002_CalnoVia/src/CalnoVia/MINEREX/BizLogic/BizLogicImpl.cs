@@ -248,7 +248,7 @@ namespace CalnoVia.MINEREX.BizLogic
 		{
 			// The clmImportDb config row marks that the exam act rebuild below has already run, so
 			// it runs at most once per database.
-			Data.Restore.DbConfig db = DbHelper.Query<Data.Restore.DbConfig>(new WhereList { new WhereNodeString("clmKey", "clmImportDb") }).FirstOrDefault();
+			Data.Restore.DbConfig db = DbHelper.Query<Data.Restore.DbConfig>(new WhereList { new WhereNodeString(nameof(Data.Restore.DbConfig.Key), "clmImportDb") }).FirstOrDefault();
 			if (db == null)
 			{
 				// All exam act rows are read into memory, deleted, and added back after the index

@@ -50,7 +50,7 @@ namespace CalnoVia.MINEREX.BizLogic
 			// lessons.
 			ThisModule.LessonMng.SyncLessonInfo(solutionId);
 			WhereList where = new WhereList();
-			where.Add(new WhereNodeInt(EnVCLessonAct.FN_SolutionId, solutionId));
+			where.Add(new WhereNodeInt(nameof(EnVCLessonAct.SolutionId), solutionId));
 
 			var d = ThisModule.DbHelper.Query<EnVCLessonAct>(where);
 			// Rows with a zero LessonId or AutoId are treated as orphans: any such row for this

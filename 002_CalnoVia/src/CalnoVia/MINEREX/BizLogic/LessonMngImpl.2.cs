@@ -18,16 +18,16 @@ namespace CalnoVia.MINEREX.BizLogic
             // itself.
             this.ThisModule.DbHelper.Delete_Where<EnVCLessonAct>(
                 new TorsaRen.Framework.Criterion.WhereList(
-                    new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_SolutionId,
+                    new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCLessonAct.SolutionId),
                         value.SolutionId),
-                    new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_LessonId,
+                    new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCLessonAct.LessonId),
                         value.AutoId)));
             this.ThisModule.RlnAndRuleMng.DeleteLessons(value);
             this.ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(
                 new TorsaRen.Framework.Criterion.WhereList(
-                    new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_SolutionId,
+                    new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCLessonAct.SolutionId),
                         value.SolutionId),
-                    new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_LessonId,
+                    new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCLessonAct.LessonId),
                         value.AutoId)));
             this.ThisModule.DbHelper.Delete<EnVCLesson>(value);
         }
@@ -47,15 +47,15 @@ namespace CalnoVia.MINEREX.BizLogic
             var lessonsQuery =
                 this.ThisModule.DbHelper.Query<EnVCLesson>(
                     new TorsaRen.Framework.Criterion.WhereList(
-                        new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLesson.FN_SolutionId, solutionId)));
+                        new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCLesson.SolutionId), solutionId)));
             // 查询需要排课的课程
             var lessons =
                 this.ThisModule.DbHelper.Query<EnVCLesson>(
                     new TorsaRen.Framework.Criterion.WhereList(
-                        new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLesson.FN_SolutionId,
+                        new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCLesson.SolutionId),
                             solutionId),
                         new TorsaRen.Framework.Criterion.WhereNodeBoolean(
-                            EnVCLesson.FN_IsOutOfSync, true)));
+                            nameof(EnVCLesson.IsOutOfSync), true)));
             // Nothing is out of sync, which counts as success.
             if (lessons.Count == 0)
                 return new TorsaRen.Extend.KeyText<bool>(true);
@@ -84,7 +84,7 @@ namespace CalnoVia.MINEREX.BizLogic
             var model = new VcSolution(solution);
             var actList0 = this.ThisModule.DbHelper.Query<EnVCLessonAct>(
                 new TorsaRen.Framework.Criterion.WhereList(
-                    new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_SolutionId, solutionId)));
+                    new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCLessonAct.SolutionId), solutionId)));
             // Pre-planned times are computed once for all out-of-sync courses.
             // AssignPreScheduleTimes removes the entries it matches from these lists.
             var actTimes = ComputeActTimeAssignments(model, lessons);
@@ -96,7 +96,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 actList0 =
                     this.ThisModule.DbHelper.Query<EnVCLessonAct>(
                         new TorsaRen.Framework.Criterion.WhereList(
-                            new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_SolutionId, solutionId)));
+                            new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCLessonAct.SolutionId), solutionId)));
                 var lesson = group;
                 // A course inside an assemblage loses its own top-level periods. Only periods
                 // linked to a parent period are kept, and their pre-schedule flags are refreshed.
@@ -122,7 +122,7 @@ namespace CalnoVia.MINEREX.BizLogic
                     // periods come only from the parent, so balancing and child creation are
                     // skipped.
                     if (ll != null &&
-                        ll.CombinedKind == LessonCombinedKind.CombinedOtherTeachLesson)
+                        ll.CombinedKind == LessonCombinedKind.Assemblage)
                     {
                         continue;
                     }
@@ -171,7 +171,7 @@ namespace CalnoVia.MINEREX.BizLogic
                         TelriRio2.FirstOrDefault(lessonsQuery, sa => sa.AutoId == group2.Key);
                     // For a paired course, every top-level period gets one child period per class,
                     // in the child course that matches that class and a rotating subject.
-                    if (lesson3.CombinedKind == LessonCombinedKind.PairingLesson)
+                    if (lesson3.CombinedKind == LessonCombinedKind.SimulOddEvenWeek)
                     {
                         var count = lesson3.ExSquadIdList.Count;
                         var i = 0;
@@ -223,12 +223,12 @@ namespace CalnoVia.MINEREX.BizLogic
                 // 标记课程已同步
                 lesson.IsOutOfSync = false;
 
-                ThisModule.Business.Update(lesson, EnVCLesson.FN_IsOutOfSync);
+                ThisModule.Business.Update(lesson, nameof(EnVCLesson.IsOutOfSync));
                 // Every period of the course takes the course's odd/even week setting.
                 this.ThisModule.Business.DbHelper.Update_Where<EnVCLessonAct>(
                     new TorsaRen.Framework.Criterion.WhereList(
-                        new TorsaRen.Framework.Criterion.WhereNodeInt(EnVCLessonAct.FN_LessonId, lesson.AutoId)),
-                    new TorsaRen.Extend.KeyValue<string, object>(EnVCLessonAct.FN_OddEvenWeek, lesson.OddEvenWeek));
+                        new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCLessonAct.LessonId), lesson.AutoId)),
+                    new TorsaRen.Extend.KeyValue<string, object>(nameof(EnVCLessonAct.OddEvenWeek), lesson.OddEvenWeek));
             }
             return new TorsaRen.Extend.KeyText<bool>(true);
         }

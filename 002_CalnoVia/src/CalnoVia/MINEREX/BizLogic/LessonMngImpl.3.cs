@@ -17,13 +17,13 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <param name="enVCSolution"></param>
         internal void ArchiveSolutionLessons(EnVCSolution enVCSolution)
         {
-            // Marks every lesson in the given plan as occupying resources, in a single update
+            // Marks every lesson in the given plan out of sync, in a single update
             // filtered by the plan id.
             WhereList whereList = new WhereList();
             whereList.Add(new WhereNodeInt("SolutionId", enVCSolution.AutoId));
 
             this.ThisModule.DbHelper.Update_Where<EnVCLesson>(whereList,
-                new KeyValue<string, object>("ResourceOccupy", true));
+                new KeyValue<string, object>(nameof(EnVCLesson.IsOutOfSync), true));
 
         }
 
@@ -131,16 +131,16 @@ namespace CalnoVia.MINEREX.BizLogic
             IList<EnVCLesson> lessons = this.ThisModule.DbHelper.Query<EnVCLesson>(
                     new WhereList(
                     new WhereNodeInt("SolutionId", islnEntity.SolutionId),
-                    new WhereNodeIntMultiattribute("AllValidSquadIds", islnEntity.AutoId)));
+                    new WhereNodeIntMultiattribute("Squad1Id,Squad2Id,Squad3Id,Squad4Id,Squad5Id,Squad6Id,Squad7Id,Squad8Id,Squad9Id,Squad10Id,Squad11Id,Squad12Id", islnEntity.AutoId)));
 
             if (lessons.Count != 0)
             {
                 foreach (EnVCLesson lesson in lessons)
                 {
-                    // A combined or keep-apart lesson relates its classes to each other, so losing
+                    // An odd/even-week lesson of either form pairs its classes, so losing
                     // any one class deletes the whole lesson instead of leaving a partial group.
-                    if (lesson.CombinedKind == LessonCombinedKind.Combined
-                        || lesson.CombinedKind == LessonCombinedKind.KeepApart)
+                    if (lesson.CombinedKind == LessonCombinedKind.SimulOddEvenWeek
+                        || lesson.CombinedKind == LessonCombinedKind.OddEvenWeek)
                     {
                         this.ThisModule.DbHelper.Delete_Where<EnVCLessonAct>(
                         new WhereList(
@@ -293,17 +293,17 @@ namespace CalnoVia.MINEREX.BizLogic
             // The second pass only covers lessons that have no grade lesson; lessons built from a
             // grade lesson were already deleted in the first pass.
             whereForLesson.Add(new WhereNodeNull("GradeLessonId", true));
-            whereForLesson.Add(new WhereNodeIntMultiattribute("SubjectIds", islnEntity.AutoId));
+            whereForLesson.Add(new WhereNodeIntMultiattribute("Subject1Id,Subject2Id,Subject3Id,Subject4Id,Subject5Id,Subject6Id", islnEntity.AutoId));
 
             IList<EnVCLesson> subjectLessons = this.ThisModule.DbHelper.Query<EnVCLesson>(whereForLesson);
             if (subjectLessons.Count != 0)
             {
                 foreach (EnVCLesson lesson in subjectLessons)
                 {
-                    // Only elective and multi-subject lessons can carry several subjects, so only
+                    // Only selective and delamination lessons can carry several subjects, so only
                     // those are detached; any other lesson that uses the subject is deleted.
-                    if (lesson.CombinedKind != LessonCombinedKind.Elective
-                        && lesson.CombinedKind != LessonCombinedKind.MultiSubject)
+                    if (lesson.CombinedKind != LessonCombinedKind.Selective
+                        && lesson.CombinedKind != LessonCombinedKind.Delamination)
                     {
                         this.ThisModule.DbHelper.Delete_Where<EnVCLessonAct>(
                         new WhereList(
@@ -397,7 +397,7 @@ namespace CalnoVia.MINEREX.BizLogic
         private void CleanupTeacherDependencies(ISlnEntity islnEntity)
         {
             WhereList whereForLesson = new WhereList();
-            whereForLesson.Add(new WhereNodeIntMultiattribute("TeacherIds", islnEntity.AutoId));
+            whereForLesson.Add(new WhereNodeIntMultiattribute("Teacher1Id,Teacher2Id,Teacher3Id,Teacher4Id,Teacher5Id,Teacher6Id,Teacher7Id,Teacher8Id,Teacher9Id,Teacher10Id,Teacher11Id,Teacher12Id", islnEntity.AutoId));
             
             IList<EnVCLesson> lessons = this.ThisModule.DbHelper.Query<EnVCLesson>(whereForLesson);
             foreach (EnVCLesson lesson in lessons)

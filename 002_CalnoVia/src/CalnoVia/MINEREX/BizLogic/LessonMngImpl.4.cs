@@ -148,7 +148,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 {
                     SolutionId = squad.SolutionId,
                     LessonCategoryId = enVCGradeLesson.LessonCategoryId,
-                    CombinedKind = LessonCombinedKind.拆分,
+                    CombinedKind = LessonCombinedKind.Standard,
                     GradeLessonId = enVCGradeLesson.AutoId,
                     LessonActCount = enVCGradeLesson.LessonActCount,
                     DblLessonActCount = enVCGradeLesson.DblLessonActCount,
@@ -214,7 +214,7 @@ namespace CalnoVia.MINEREX.BizLogic
                     {
                         SolutionId = squad.SolutionId,
                         LessonCategoryId = enVCGradeLesson.LessonCategoryId,
-                        CombinedKind = LessonCombinedKind.拆分,
+                        CombinedKind = LessonCombinedKind.Standard,
                         GradeLessonId = enVCGradeLesson.AutoId,
                         LessonActCount = enVCGradeLesson.LessonActCount,
                         DblLessonActCount = enVCGradeLesson.DblLessonActCount,
@@ -346,7 +346,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 list2.Add(new EnVCLesson
                 {
                     SolutionId = value.SolutionId,
-                    CombinedKind = LessonCombinedKind.拆分,
+                    CombinedKind = LessonCombinedKind.Standard,
                     LessonCategoryId = value.LessonCategoryId,
                     Squad1Id = enVCSquad.AutoId,
                     Subject1Id = value.SubjectId,

@@ -236,7 +236,7 @@ namespace CalnoVia.MINEREX.BizLogic
 			{
 				// All lessons must be unattached single-class lessons whose settings match the
 				// first one. A null group and an empty group count as equal.
-				if (enVCLesson.GradeLessonId != 0 || enVCLesson.CombinedKind != LessonCombinedKind.ClassTime ||
+				if (enVCLesson.GradeLessonId != 0 || enVCLesson.CombinedKind != LessonCombinedKind.Standard ||
 					enVCLesson.LessonCategoryId != enNew.LessonCategoryId ||
 					enVCLesson.Subject1Id != enNew.SubjectId ||
 					enVCLesson.LessonActCount != enNew.LessonActCount ||

@@ -214,7 +214,7 @@ public partial class LessonMngImpl
         /// </summary>
         internal bool MatchesSingleSquad(EnVCLesson lesson)
         {
-            if ((lesson.CombinedKind == LessonCombinedKind.Normal) && (lesson.GradeLessonId == this.LessonPair.Value.GradeLessonId))
+            if ((lesson.CombinedKind == LessonCombinedKind.Standard) && (lesson.GradeLessonId == this.LessonPair.Value.GradeLessonId))
             {
                 return (lesson.Squad1Id == this.LessonPair.Value.Squad1Id);
             }
@@ -252,14 +252,14 @@ public partial class LessonMngImpl
             (squad.GradeId == this.GradeLesson.GradeId);
 
         /// <summary>
-        /// Only Normal lessons of this grade lesson match, so the push to classes leaves combined
+        /// Only Standard lessons of this grade lesson match, so the push to classes leaves combined
         /// lessons out.
         /// </summary>
         internal bool MatchesGradeLessonSingle(EnVCLesson lesson)
         {
             if (lesson.GradeLessonId == this.GradeLesson.AutoId)
             {
-                return (lesson.CombinedKind == LessonCombinedKind.Normal);
+                return (lesson.CombinedKind == LessonCombinedKind.Standard);
             }
             return false;
         }

@@ -373,7 +373,7 @@ namespace CalnoVia.MINEREX.BizLogic
                         {
                             SolutionId = solution.AutoId,
                             GradeLessonId = gradelesson.AutoId,
-                            CombinedKind = LessonCombinedKind.None,
+                            CombinedKind = LessonCombinedKind.Standard,
                             LessonCategoryId = gradelesson.LessonCategoryId,
                             Subject1Id = gradelesson.SubjectId,
                             Squad1Id = jxbclass.AutoId,
@@ -389,7 +389,7 @@ namespace CalnoVia.MINEREX.BizLogic
                         // Remove the match so that only orphaned lessons remain for deletion
                         // below.
                         subgroupList.Remove(squadGoupItem);
-                        squadGoupItem.CombinedKind = LessonCombinedKind.None;
+                        squadGoupItem.CombinedKind = LessonCombinedKind.Standard;
                         squadGoupItem.LessonCategoryId = gradelesson.LessonCategoryId;
                         squadGoupItem.Subject1Id = gradelesson.SubjectId;
                         squadGoupItem.LessonActCount = gradelesson.LessonActCount;

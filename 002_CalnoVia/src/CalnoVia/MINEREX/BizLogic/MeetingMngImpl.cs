@@ -83,8 +83,8 @@ namespace CalnoVia.MINEREX.BizLogic
                 // Only AutoId is fetched, which is all the membership check needs.
                 var teachers = ThisModule.DbHelper
                     .Query_Property<EnVCTeacher>(new WhereList(
-                    EnVCTeacher._SolutionId == enVCMeetingEx.SolutionId),
-                    null, EnVCTeacher._AutoId);
+                    new WhereNodeInt(nameof(EnVCTeacher.SolutionId), enVCMeetingEx.SolutionId)),
+                    null, nameof(EnVCTeacher.AutoId));
                 var teacherSet = teachers.ToHashSet(tea => tea.AutoId);
                 foreach (var item in enVCMeetingEx.ExMembeies)
                 {
@@ -105,8 +105,8 @@ namespace CalnoVia.MINEREX.BizLogic
         {
             // Same condition serves both child tables, so each must share SolutionId and MeetingId
             // column names.
-            var w = (EnVCMeetingTeacher._SolutionId == value.SolutionId
-                & EnVCMeetingTeacher._MeetingId == value.AutoId);
+            var w = new WhereList(new WhereNodeInt(nameof(EnVCMeetingTeacher.SolutionId), value.SolutionId),
+                new WhereNodeInt(nameof(EnVCMeetingTeacher.MeetingId), value.AutoId));
 
             // Child rows are removed before the meeting row itself.
             ThisModule.DbHelper.Delete_Where<EnVCMeetingAct>(w);//删除会议时间
@@ -127,8 +127,8 @@ namespace CalnoVia.MINEREX.BizLogic
                 return state;
 
             var s = ThisModule.DbHelper.Get<EnVCMeeting>(value.AutoId);
-            var w = (EnVCMeetingTeacher._SolutionId == value.SolutionId
-                & EnVCMeetingTeacher._MeetingId == value.AutoId);
+            var w = new WhereList(new WhereNodeInt(nameof(EnVCMeetingTeacher.SolutionId), value.SolutionId),
+                new WhereNodeInt(nameof(EnVCMeetingTeacher.MeetingId), value.AutoId));
             var oldMems = ThisModule.DbHelper.Query<EnVCMeetingTeacher>(w);
             // Null lists count as empty, so every stored participant row is deleted.
             var newMems = value.ExMembeies == null ?
@@ -158,7 +158,7 @@ namespace CalnoVia.MINEREX.BizLogic
                         oldMems[i].TeacherId = newMems[i];
                         oldMems[i].mTime = Data.TimeHelper.GetTime();
                         ThisModule.Business.Update(oldMems[i],
-                    EnVCMeetingTeacher._TeacherId);
+                    nameof(EnVCMeetingTeacher.TeacherId));
                     }
                 }
             }
@@ -189,7 +189,7 @@ namespace CalnoVia.MINEREX.BizLogic
                         oldTms[i].TimeValue = newTms[i].Value;
                         oldTms[i].mTime = Data.TimeHelper.GetTime();
                         ThisModule.Business.Update(oldTms[i],
-                        EnVCMeetingAct._TimeValue);
+                        nameof(EnVCMeetingAct.TimeValue));
                     }
                 }
             }

@@ -385,8 +385,8 @@ namespace CalnoVia.MINEREX.BizLogic
             // happen outside any transaction, so a failure here leaves the group row in place.
             if (addResult.Key)
             {
-                ThisModule.TimeAndRlnMng.SetEntityRule(temp.ToIdf(), EntityTimeCellKind.CellRule, value.Rules);
-                ThisModule.TimeAndRlnMng.SetRelation(temp.ToIdf(), EntityRelationKind.TchMutex, false, value.Members);
+                ThisModule.TimeAndRlnMng.SetEntityRule(new EntityIdf(temp), EntityTimeCellKind.AbsRule, value.Rules);
+                ThisModule.TimeAndRlnMng.SetRelation(new EntityIdf(temp), EntityRelationKind.GroupMember, false, value.Members);
             }
 
             // On failure the caller gets a null group together with the insert's message. On
@@ -445,14 +445,14 @@ namespace CalnoVia.MINEREX.BizLogic
             // here.
             ThisModule.DbHelper.Delete_Where<EnVCEntityRelation>(new TorsaRen.Framework.Criterion.WhereList(
                 new TorsaRen.Framework.Criterion.WhereNodeInt("SolutionId", value.SolutionId),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("RelationKind", (int)EntityRelationKind.TchMutex),
-                new TorsaRen.Framework.Criterion.WhereNodeString("EntityType", typeof(EnVCGroupOfRule).Name),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("EntityId", value.AutoId)));
+                new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCEntityRelation.Kind), (int)EntityRelationKind.GroupMember),
+                new TorsaRen.Framework.Criterion.WhereNodeString(nameof(EnVCEntityRelation.FromEntityTypeName), typeof(EnVCGroupOfRule).Name),
+                new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCEntityRelation.FromEntityId), value.AutoId)));
 
             ThisModule.DbHelper.Delete_Where<EnVCEntityTimeAbsRule>(new TorsaRen.Framework.Criterion.WhereList(
                 new TorsaRen.Framework.Criterion.WhereNodeInt("SolutionId", value.SolutionId),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("EntityCellKind", (int)EntityTimeCellKind.CellRule),
-                new TorsaRen.Framework.Criterion.WhereNodeString("EntityType", typeof(EnVCGroupOfRule).Name),
+                new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCEntityTimeAbsRule.Kind), (int)EntityTimeCellKind.AbsRule),
+                new TorsaRen.Framework.Criterion.WhereNodeString(nameof(EnVCEntityTimeAbsRule.EntityTypeName), typeof(EnVCGroupOfRule).Name),
                 new TorsaRen.Framework.Criterion.WhereNodeInt("EntityId", value.AutoId)));
 
             ThisModule.DbHelper.Delete<EnVCGroupOfRule>(value);
@@ -490,8 +490,8 @@ namespace CalnoVia.MINEREX.BizLogic
             // the stored relations are left as they were.
             if (modifyResult.Key)
             {
-                ThisModule.TimeAndRlnMng.SetEntityRule(value.ToIdf(), EntityTimeCellKind.CellRule, value.Rules);
-                ThisModule.TimeAndRlnMng.SetRelation(value.ToIdf(), EntityRelationKind.TchMutex, false, value.Members);
+                ThisModule.TimeAndRlnMng.SetEntityRule(new EntityIdf(value), EntityTimeCellKind.AbsRule, value.Rules);
+                ThisModule.TimeAndRlnMng.SetRelation(new EntityIdf(value), EntityRelationKind.GroupMember, false, value.Members);
             }
 
             return new KeyText<bool>(modifyResult);
@@ -597,12 +597,12 @@ namespace CalnoVia.MINEREX.BizLogic
             var addResult = ThisModule.Business.Insert<EnVCGroupOfTchMutex>(temp);
             if (addResult.Key)
             {
-                // ExTimes are saved as GroupRule cells for this group, and ExMembers as TchMutex
+                // ExTimes are saved as AtypicalGroupTime cells for this group, and ExMembers as GroupMember
                 // relations. A null ExMembers list is passed on as null rather than as an empty
                 // list.
-                ThisModule.TimeAndRlnMng.SetEntityRule(temp.ToIdf(), EntityTimeCellKind.GroupRule, value.ExTimes);
-                ThisModule.TimeAndRlnMng.SetRelation(temp.ToIdf(), EntityRelationKind.TchMutex,
-                    false, value.ExMembers?.Select(n => n.ToIdf())?.ToList());
+                ThisModule.TimeAndRlnMng.SetEntityRule(new EntityIdf(temp), EntityTimeCellKind.AtypicalGroupTime, value.ExTimes);
+                ThisModule.TimeAndRlnMng.SetRelation(new EntityIdf(temp), EntityRelationKind.GroupMember,
+                    false, value.ExMembers?.Select(n => new EntityIdf(n))?.ToList());
             }
             return new KeyText<EnVCGroupOfTchMutex>(addResult.Key ? temp : null, addResult.Value);
         }
@@ -618,14 +618,14 @@ namespace CalnoVia.MINEREX.BizLogic
         {
             ThisModule.DbHelper.Delete_Where<EnVCEntityRelation>(new TorsaRen.Framework.Criterion.WhereList(
                 new TorsaRen.Framework.Criterion.WhereNodeInt("SolutionId", value.SolutionId),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("RelationKind", (int)EntityRelationKind.TchMutex),
-                new TorsaRen.Framework.Criterion.WhereNodeString("EntityType", typeof(EnVCGroupOfTchMutex).Name),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("EntityId", value.AutoId)));
+                new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCEntityRelation.Kind), (int)EntityRelationKind.GroupMember),
+                new TorsaRen.Framework.Criterion.WhereNodeString(nameof(EnVCEntityRelation.FromEntityTypeName), typeof(EnVCGroupOfTchMutex).Name),
+                new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCEntityRelation.FromEntityId), value.AutoId)));
 
             ThisModule.DbHelper.Delete_Where<EnVCEntityTimeAbsRule>(new TorsaRen.Framework.Criterion.WhereList(
                 new TorsaRen.Framework.Criterion.WhereNodeInt("SolutionId", value.SolutionId),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("EntityCellKind", (int)EntityTimeCellKind.CellRule),
-                new TorsaRen.Framework.Criterion.WhereNodeString("EntityType", typeof(EnVCGroupOfTchMutex).Name),
+                new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCEntityTimeAbsRule.Kind), (int)EntityTimeCellKind.AtypicalGroupTime),
+                new TorsaRen.Framework.Criterion.WhereNodeString(nameof(EnVCEntityTimeAbsRule.EntityTypeName), typeof(EnVCGroupOfTchMutex).Name),
                 new TorsaRen.Framework.Criterion.WhereNodeInt("EntityId", value.AutoId)));
 
             ThisModule.DbHelper.Delete<EnVCGroupOfTchMutex>(value);
@@ -650,9 +650,9 @@ namespace CalnoVia.MINEREX.BizLogic
             var modifyResult = ThisModule.Business.Update<EnVCGroupOfTchMutex>(temp);
             if (modifyResult.Key)
             {
-                ThisModule.TimeAndRlnMng.SetEntityRule(temp.ToIdf(), EntityTimeCellKind.GroupRule, value.ExTimes);
-                ThisModule.TimeAndRlnMng.SetRelation(temp.ToIdf(), EntityRelationKind.TchMutex,
-                    false, value.ExMembers?.Select(n => n.ToIdf())?.ToList());
+                ThisModule.TimeAndRlnMng.SetEntityRule(new EntityIdf(temp), EntityTimeCellKind.AtypicalGroupTime, value.ExTimes);
+                ThisModule.TimeAndRlnMng.SetRelation(new EntityIdf(temp), EntityRelationKind.GroupMember,
+                    false, value.ExMembers?.Select(n => new EntityIdf(n))?.ToList());
             }
             return new KeyText<bool>(modifyResult);
         }
@@ -678,8 +678,8 @@ namespace CalnoVia.MINEREX.BizLogic
                 // Style groups save only member relations, passing true as the third argument
                 // where the conflict and smoothing groups pass false. No time rules are stored for
                 // them.
-                ThisModule.TimeAndRlnMng.SetRelation(temp.ToIdf(), EntityRelationKind.TchMutex,
-                    true, value.ExMembers?.Select(n => n.ToIdf())?.ToList());
+                ThisModule.TimeAndRlnMng.SetRelation(new EntityIdf(temp), EntityRelationKind.GroupMember,
+                    true, value.ExMembers?.Select(n => new EntityIdf(n))?.ToList());
             }
             return new KeyText<EnVCGroupOfTchStyle>(addResult.Key ? temp : null, addResult.Value);
         }
@@ -697,9 +697,9 @@ namespace CalnoVia.MINEREX.BizLogic
             // rows written by this class.
             ThisModule.DbHelper.Delete_Where<EnVCEntityRelation>(new TorsaRen.Framework.Criterion.WhereList(
                 new TorsaRen.Framework.Criterion.WhereNodeInt("SolutionId", value.SolutionId),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("RelationKind", (int)EntityRelationKind.TchMutex),
-                new TorsaRen.Framework.Criterion.WhereNodeString("EntityType", typeof(EnVCGroupOfTchStyle).Name),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("EntityId", value.AutoId)));
+                new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCEntityRelation.Kind), (int)EntityRelationKind.GroupMember),
+                new TorsaRen.Framework.Criterion.WhereNodeString(nameof(EnVCEntityRelation.FromEntityTypeName), typeof(EnVCGroupOfTchStyle).Name),
+                new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCEntityRelation.FromEntityId), value.AutoId)));
 
             ThisModule.DbHelper.Delete<EnVCGroupOfTchStyle>(value);
             return new KeyText<bool>(true);
@@ -723,8 +723,8 @@ namespace CalnoVia.MINEREX.BizLogic
             var modifyResult = ThisModule.Business.Update<EnVCGroupOfTchStyle>(temp);
             if (modifyResult.Key)
             {
-                ThisModule.TimeAndRlnMng.SetRelation(temp.ToIdf(), EntityRelationKind.TchMutex,
-                    true, value.ExMembers?.Select(n => n.ToIdf())?.ToList());
+                ThisModule.TimeAndRlnMng.SetRelation(new EntityIdf(temp), EntityRelationKind.GroupMember,
+                    true, value.ExMembers?.Select(n => new EntityIdf(n))?.ToList());
             }
             return new KeyText<bool>(modifyResult);
         }
@@ -770,10 +770,10 @@ namespace CalnoVia.MINEREX.BizLogic
             if (addResult.Key)
             {
                 // Smoothing groups store times and members the same way as teacher-conflict
-                // groups: GroupRule cells plus TchMutex relations with false.
-                ThisModule.TimeAndRlnMng.SetEntityRule(temp.ToIdf(), EntityTimeCellKind.GroupRule, value.ExTimes);
-                ThisModule.TimeAndRlnMng.SetRelation(temp.ToIdf(), EntityRelationKind.TchMutex,
-                    false, value.ExMembers?.Select(n => n.ToIdf())?.ToList());
+                // groups: AtypicalGroupTime cells plus GroupMember relations with false.
+                ThisModule.TimeAndRlnMng.SetEntityRule(new EntityIdf(temp), EntityTimeCellKind.AtypicalGroupTime, value.ExTimes);
+                ThisModule.TimeAndRlnMng.SetRelation(new EntityIdf(temp), EntityRelationKind.GroupMember,
+                    false, value.ExMembers?.Select(n => new EntityIdf(n))?.ToList());
             }
             return new KeyText<EnVCGroupOfTchActSumSmooth>(addResult.Key ? temp : null, addResult.Value);
         }
@@ -789,14 +789,14 @@ namespace CalnoVia.MINEREX.BizLogic
         {
             ThisModule.DbHelper.Delete_Where<EnVCEntityRelation>(new TorsaRen.Framework.Criterion.WhereList(
                 new TorsaRen.Framework.Criterion.WhereNodeInt("SolutionId", value.SolutionId),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("RelationKind", (int)EntityRelationKind.TchMutex),
-                new TorsaRen.Framework.Criterion.WhereNodeString("EntityType", typeof(EnVCGroupOfTchActSumSmooth).Name),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("EntityId", value.AutoId)));
+                new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCEntityRelation.Kind), (int)EntityRelationKind.GroupMember),
+                new TorsaRen.Framework.Criterion.WhereNodeString(nameof(EnVCEntityRelation.FromEntityTypeName), typeof(EnVCGroupOfTchActSumSmooth).Name),
+                new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCEntityRelation.FromEntityId), value.AutoId)));
 
             ThisModule.DbHelper.Delete_Where<EnVCEntityTimeAbsRule>(new TorsaRen.Framework.Criterion.WhereList(
                 new TorsaRen.Framework.Criterion.WhereNodeInt("SolutionId", value.SolutionId),
-                new TorsaRen.Framework.Criterion.WhereNodeInt("EntityCellKind", (int)EntityTimeCellKind.CellRule),
-                new TorsaRen.Framework.Criterion.WhereNodeString("EntityType", typeof(EnVCGroupOfTchActSumSmooth).Name),
+                new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCEntityTimeAbsRule.Kind), (int)EntityTimeCellKind.AtypicalGroupTime),
+                new TorsaRen.Framework.Criterion.WhereNodeString(nameof(EnVCEntityTimeAbsRule.EntityTypeName), typeof(EnVCGroupOfTchActSumSmooth).Name),
                 new TorsaRen.Framework.Criterion.WhereNodeInt("EntityId", value.AutoId)));
 
             ThisModule.DbHelper.Delete<EnVCGroupOfTchActSumSmooth>(value);
@@ -821,9 +821,9 @@ namespace CalnoVia.MINEREX.BizLogic
             var modifyResult = ThisModule.Business.Update<EnVCGroupOfTchActSumSmooth>(temp);
             if (modifyResult.Key)
             {
-                ThisModule.TimeAndRlnMng.SetEntityRule(temp.ToIdf(), EntityTimeCellKind.GroupRule, value.ExTimes);
-                ThisModule.TimeAndRlnMng.SetRelation(temp.ToIdf(), EntityRelationKind.TchMutex,
-                    false, value.ExMembers?.Select(n => n.ToIdf())?.ToList());
+                ThisModule.TimeAndRlnMng.SetEntityRule(new EntityIdf(temp), EntityTimeCellKind.AtypicalGroupTime, value.ExTimes);
+                ThisModule.TimeAndRlnMng.SetRelation(new EntityIdf(temp), EntityRelationKind.GroupMember,
+                    false, value.ExMembers?.Select(n => new EntityIdf(n))?.ToList());
             }
             return new KeyText<bool>(modifyResult);
         }
@@ -839,9 +839,9 @@ namespace CalnoVia.MINEREX.BizLogic
         /// </summary>
         public KeyText<bool> SetHeadTeacherFixedAct(EnVCGrade grade, IList<VcTime> values)
         {
-            // Any earlier HeadteacharedAct cells of the grade are handled by
+            // Any earlier SquadManagerFixedTime cells of the grade are handled by
             // TimeAndRlnMng.SetEntityRule. Its result is returned unchanged.
-            return ThisModule.TimeAndRlnMng.SetEntityRule(grade.ToIdf(), EntityTimeCellKind.HeadteacharedAct, values);
+            return ThisModule.TimeAndRlnMng.SetEntityRule(new EntityIdf(grade), EntityTimeCellKind.SquadManagerFixedTime, values);
         }
 
         #endregion
@@ -854,7 +854,7 @@ namespace CalnoVia.MINEREX.BizLogic
         {
             // The start times of double lessons are stored against the solution itself, not
             // against a grade, so they apply to the whole solution.
-            return ThisModule.TimeAndRlnMng.SetEntityRule(solution.ToIdf(), EntityTimeCellKind.SolutionDoubleLsnStartTime, values);
+            return ThisModule.TimeAndRlnMng.SetEntityRule(new EntityIdf(solution), EntityTimeCellKind.DblLsnStartTime, values);
         }
         #endregion
 
@@ -867,9 +867,9 @@ namespace CalnoVia.MINEREX.BizLogic
         /// </summary>
         public KeyText<bool> SetEntityRule(EntityIdf entity, IList<VcTimeAbsRule> values)
         {
-            // All entity rules set through here use the CellRule kind, whatever the type of the
+            // All entity rules set through here use the AbsRule kind, whatever the type of the
             // entity.
-            return ThisModule.TimeAndRlnMng.SetEntityRule(entity, EntityTimeCellKind.CellRule, values);
+            return ThisModule.TimeAndRlnMng.SetEntityRule(entity, EntityTimeCellKind.AbsRule, values);
         }
 
         #endregion
@@ -881,9 +881,9 @@ namespace CalnoVia.MINEREX.BizLogic
         /// </summary>
         public KeyText<bool> SetSquadManagerRules(EnVCGrade grade, IList<VcTimeAbsRule> values)
         {
-            // The grade's identity, from ToIdf, is the key. As the summary says, the grade should
+            // The grade's identity, from EntityIdf, is the key. As the summary says, the grade should
             // come from a query that loaded its head-teacher, base-data and time-rule properties.
-            return ThisModule.TimeAndRlnMng.SetEntityRule(grade.ToIdf(), EntityTimeCellKind.SquadManagerRule, values);
+            return ThisModule.TimeAndRlnMng.SetEntityRule(new EntityIdf(grade), EntityTimeCellKind.SquadManagerAbsRule, values);
         }
 
         #endregion

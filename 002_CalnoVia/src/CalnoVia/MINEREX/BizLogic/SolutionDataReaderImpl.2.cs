@@ -96,7 +96,7 @@ namespace CalnoVia.MINEREX.BizLogic
         public IList<EnVCSolution> ListSolution(long AutoId)
         {
             return this.DbHelper.Query<EnVCSolution>(new
-              WhereList { new WhereNodeInt(EnVCSolution.FN_BaseSolutionId, AutoId) });
+              WhereList { new WhereNodeInt(nameof(EnVCSolution.AutoId), AutoId) });
         }
         /// <summary>返回系统的方案改课操作列表数据</summary>
         public IList<EnVCTempChangeAct> ListTempChangeAct()
@@ -114,16 +114,16 @@ namespace CalnoVia.MINEREX.BizLogic
            || (item.BeginTime.Date <= SolutionDataReaderImpl.BeginTime.Date && item.EndTime.Date >= SolutionDataReaderImpl.EndTime.Date)
 ))
                 .ToList();
-            var tempChanges = list.Where(item => item.Type == TempActType.NewDate);
-            // Each NewDate entry is paired with another entry for the same TempId and ActId. If
-            // that entry is OriginDate, the new entry takes the origin's TimeNewValue and both
+            var tempChanges = list.Where(item => item.Type == TempActType.代课);
+            // Each 代课 entry is paired with another entry for the same TempId and ActId. If
+            // that entry is 临时调课, the new entry takes the origin's TimeNewValue and both
             // sides are linked. Only the first match found is used.
             foreach (var item in tempChanges)
             {
                 var originTempAct = list.FirstOrDefault(ii => ii.TempId == item.TempId && item.ActId == ii.ActId
                 && item.AutoId != ii.AutoId
                 );
-                if (originTempAct != null && item.Type == TempActType.NewDate && originTempAct.Type == TempActType.OriginDate)
+                if (originTempAct != null && item.Type == TempActType.代课 && originTempAct.Type == TempActType.临时调课)
                 {
                     item.TimeNewValue = originTempAct.TimeNewValue;
                     originTempAct.LinkTempAct = item;

@@ -105,12 +105,12 @@ namespace CalnoVia.MINEREX.BizLogic
         {
             var lst = this.DbHelper.Query<EnVCEntityRelation>(new WhereList()
             {
-                new WhereNodeInt(EnVCEntityRelation.FN_SolutionId, SolutionId),
-                new WhereNodeIntIn(EnVCEntityRelation.FN_Kind, kinds.Select(ii => (long)ii))
+                new WhereNodeInt(nameof(EnVCEntityRelation.SolutionId), SolutionId),
+                new WhereNodeIntIn(nameof(EnVCEntityRelation.Kind), kinds.Select(ii => (long)ii))
             }, new List<OrderNode>() {
-                new OrderNode(EnVCEntityRelation.FN_Kind),
-                new OrderNode(EnVCEntityRelation.FN_FromEntityTypeName),
-                new OrderNode(EnVCEntityRelation.FN_FromEntityId)
+                new OrderNode(nameof(EnVCEntityRelation.Kind)),
+                new OrderNode(nameof(EnVCEntityRelation.FromEntityTypeName)),
+                new OrderNode(nameof(EnVCEntityRelation.FromEntityId))
             });
             // From and To share the relation's SolutionId; the sort by kind and source entity
             // carries into the result order.
@@ -134,15 +134,15 @@ namespace CalnoVia.MINEREX.BizLogic
         /// </summary>
         public IList<EntityAbsRules> ListSquadManagerAbsRule()
         {
-            // Evening self-study rules are stored as SquadManageTimeCell rows and grouped per
+            // Evening self-study rules are stored as SquadManagerAbsRule rows and grouped per
             // entity.
-            return QueryAbsRulesByKind(EntityTimeCellKind.SquadManageTimeCell);
+            return QueryAbsRulesByKind(EntityTimeCellKind.SquadManagerAbsRule);
         }
 
         /// <summary>返回时间控制权限列表</summary>
         public IList<EntityAbsRules> ListEntityAbsRule()
         {
-            return QueryAbsRulesByKind(EntityTimeCellKind.SubjectTimeCell);
+            return QueryAbsRulesByKind(EntityTimeCellKind.AbsRule);
         }
 
         /// <summary>返回组触发规则列表</summary>
@@ -153,10 +153,10 @@ namespace CalnoVia.MINEREX.BizLogic
                 new WhereNodeInt("SolutionId", SolutionId)
             }, new List<OrderNode>()
             {
-               new OrderNode(EnVCEntityCombTimeAbsRule.FN_Entity1TypeName),
-               new OrderNode(EnVCEntityCombTimeAbsRule.FN_Entity1Id),
-               new OrderNode(EnVCEntityCombTimeAbsRule.FN_Entity2TypeName),
-               new OrderNode(EnVCEntityCombTimeAbsRule.FN_Entity2Id)
+               new OrderNode(nameof(EnVCEntityCombTimeAbsRule.Entity1TypeName)),
+               new OrderNode(nameof(EnVCEntityCombTimeAbsRule.Entity1Id)),
+               new OrderNode(nameof(EnVCEntityCombTimeAbsRule.Entity2TypeName)),
+               new OrderNode(nameof(EnVCEntityCombTimeAbsRule.Entity2Id))
             });
             // Rows arrive sorted by both entity pairs, so each run of equal (Entity1, Entity2)
             // keys becomes one EntityCombAbsRule; without that ordering one pair would be split
@@ -194,12 +194,12 @@ namespace CalnoVia.MINEREX.BizLogic
         {
             IList<EnVCEntityTimeAbsRule> lsts = this.DbHelper.Query<EnVCEntityTimeAbsRule>(new WhereList()
             {
-                new WhereNodeInt(EnVCEntityTimeAbsRule.FN_SolutionId,SolutionId),
-                new WhereNodeIntIn(EnVCEntityTimeAbsRule.FN_Kind,kinds.Select(ii=>(long)ii)) },
+                new WhereNodeInt(nameof(EnVCEntityTimeAbsRule.SolutionId),SolutionId),
+                new WhereNodeIntIn(nameof(EnVCEntityTimeAbsRule.Kind),kinds.Select(ii=>(long)ii)) },
                 new List<OrderNode>(){
-                        new OrderNode(EnVCEntityTimeAbsRule.FN_Kind),
-                        new OrderNode(EnVCEntityTimeAbsRule.FN_EntityTypeName),
-                        new OrderNode(EnVCEntityTimeAbsRule.FN_EntityId)
+                        new OrderNode(nameof(EnVCEntityTimeAbsRule.Kind)),
+                        new OrderNode(nameof(EnVCEntityTimeAbsRule.EntityTypeName)),
+                        new OrderNode(nameof(EnVCEntityTimeAbsRule.EntityId))
                     });
             // Groups by (Kind, EntityTypeName, EntityId), matching the query's sort order. For
             // example, rows for kinds 1,1,2 on the same entity give two EntityTimes, holding two
@@ -252,11 +252,11 @@ namespace CalnoVia.MINEREX.BizLogic
         {
             IList<EnVCEntityTimeAbsRule> lsts = this.DbHelper.Query<EnVCEntityTimeAbsRule>(new WhereList()
             {
-                new WhereNodeInt(EnVCEntityTimeAbsRule.FN_SolutionId,SolutionId),
-                new WhereNodeInt(EnVCEntityTimeAbsRule.FN_Kind,kind),
+                new WhereNodeInt(nameof(EnVCEntityTimeAbsRule.SolutionId),SolutionId),
+                new WhereNodeInt(nameof(EnVCEntityTimeAbsRule.Kind),kind),
             }, new List<OrderNode>(){
-                        new OrderNode(EnVCEntityTimeAbsRule.FN_EntityTypeName),
-                        new OrderNode(EnVCEntityTimeAbsRule.FN_EntityId)
+                        new OrderNode(nameof(EnVCEntityTimeAbsRule.EntityTypeName)),
+                        new OrderNode(nameof(EnVCEntityTimeAbsRule.EntityId))
                     });
             // Same run-based grouping by entity as the methods above, over a single kind, so Kind
             // is left out of both the sort and the key.

@@ -452,10 +452,10 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 lAct.Lesson = LessonData.LessonsDict()[lAct.LessonId]?.Lesson;
             if (entity is EnVCTeacher)
             {
-                customList = TorsaRen.Extend.TelriRio2.ToList(TorsaRen.Extend.TelriRio2.Where(allCustomAct, item => TorsaRen.Extend.TelriRio2.Contains(item.ExTeacherIdList, entity.AutoId)));
+                customList = TorsaRen.Extend.TelriRio2.ToList(TorsaRen.Extend.TelriRio2.Where(allCustomAct, item => System.Linq.Enumerable.Contains(item.ExTeacherIdList, entity.AutoId)));
                 // Only acts on lessons where this teacher is the only exclusive teacher with
                 // lessons of their own are checked.
-                var teaaddList = TorsaRen.Extend.TelriRio2.Where(allLessonActs, item => TorsaRen.Extend.TelriRio2.Contains(item.Lesson.EachTeacherId(), entity.AutoId) && TorsaRen.Extend.TelriRio2.Count(item.Lesson.EachTeacherId(), TeacherId1 => LessonData.GetEntityLessonsDict().ContainsKey(new EntityIdf(typeof(EnVCTeacher), TeacherId1))) == 1);
+                var teaaddList = TorsaRen.Extend.TelriRio2.Where(allLessonActs, item => System.Linq.Enumerable.Contains(item.Lesson.EachTeacherId(), entity.AutoId) && TorsaRen.Extend.TelriRio2.Count(item.Lesson.EachTeacherId(), TeacherId1 => LessonData.GetEntityLessonsDict().ContainsKey(new EntityIdf(typeof(EnVCTeacher), TeacherId1))) == 1);
                 foreach (var act in teaaddList)
                 {
                     var custom = TorsaRen.Extend.TelriRio2.FirstOrDefault(allCustomAct, item => item.ActId == act.AutoId);
@@ -476,7 +476,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             if (entity is EnVCClassroom)
             {
                 customList = TorsaRen.Extend.TelriRio2.ToList(TorsaRen.Extend.TelriRio2.Where(allCustomAct, item => item.Classroom1Id == entity.AutoId));
-                var classroomddList = TorsaRen.Extend.TelriRio2.Where(allLessonActs, item => TorsaRen.Extend.TelriRio2.Contains(item.Lesson.EachClassroomId(), entity.AutoId) && TorsaRen.Extend.TelriRio2.Count(item.Lesson.EachClassroomId(), ClassroomId1 => LessonData.GetEntityLessonsDict().ContainsKey(new EntityIdf(typeof(EnVCClassroom), ClassroomId1))) == 1);
+                var classroomddList = TorsaRen.Extend.TelriRio2.Where(allLessonActs, item => System.Linq.Enumerable.Contains(item.Lesson.EachClassroomId(), entity.AutoId) && TorsaRen.Extend.TelriRio2.Count(item.Lesson.EachClassroomId(), ClassroomId1 => LessonData.GetEntityLessonsDict().ContainsKey(new EntityIdf(typeof(EnVCClassroom), ClassroomId1))) == 1);
                 foreach (var act in classroomddList)
                 {
                     var custom = TorsaRen.Extend.TelriRio2.FirstOrDefault(allCustomAct, item => item.ActId == act.AutoId);

@@ -244,7 +244,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         item.IsLocked = act;
       }
       // Only the IsLocked column is written, for every passed act, including the unchanged ones.
-      VCClientAppCommon.BizLogic.DbHelper.Update_List<EnVCLessonAct>(values, new string[] { CalnoVia.MINEREX.Model.EnVCLessonAct.Fld_IsLocked });
+      VCClientAppCommon.BizLogic.DbHelper.Update_List<EnVCLessonAct>(values, new string[] { nameof(CalnoVia.MINEREX.Model.EnVCLessonAct.IsLocked) });
       // Squad schedules are refreshed after the save, and UI listeners are notified after that.
       foreach (var id in squadIds)
         this.AtEditSchedule.SquadSchedule()[id].SetModified(LessonData.GetLessonActDict());
