@@ -104,13 +104,13 @@ namespace Action
         }
 
         /// <summary>
-        /// The ids are matched against LessonCategoryId.
+        /// The ids are matched against LessionId.
         /// </summary>
         public KeyText<bool> DeleteCustomActsByLesson(List<long> lessonids)
         {
             var where = new WhereList();
 
-            where.Add(new WhereNodeIntIn("LessonCategoryId", lessonids));
+            where.Add(new WhereNodeIntIn(nameof(EnVCCustomAct.LessionId), lessonids));
 
             ThisModule.DbHelper.Delete_Where<EnVCCustomAct>(where);
 

@@ -144,10 +144,11 @@ namespace TorsaRen.Framework.Criterion
         /// </summary>
         /// <param name="value"></param>
         /// <remarks>(会过滤空对象)</remarks>
-        public void Add(IWhereNode value)
+        public WhereList Add(IWhereNode value)
         {
             if (value != null)
                 base.Add(value);
+            return this;
         }
 
 

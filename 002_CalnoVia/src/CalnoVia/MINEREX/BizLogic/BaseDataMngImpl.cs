@@ -346,7 +346,7 @@ namespace CalnoVia.MINEREX.BizLogic
         public KeyText<bool> ImportBaseData(EnVCSolution solution, ImportDataContainerBaseData value)
         {
             // One filter, keyed on the solution's AutoId, is reused for every entity type below.
-            // It relies on each type's SolutionId column matching the grade's FLD_N_SOLUTIONID
+            // It relies on each type's SolutionId column matching the grade's SolutionId
             // field name.
             var where = new WhereList(new WhereNodeInt(nameof(EnVCGrade.SolutionId), solution.AutoId));
             // 年级

@@ -203,13 +203,13 @@ namespace CalnoVia.MINEREX.BizLogic
 				return new KeyText<EnVCGradeLessonEx>(null, "传入的课次不足以合并。");
 			// A count mismatch means some passed lesson is not in this solution, or an id was
 			// passed twice.
-			IList<EnVCLesson> enVCLessons = ThisModule.DbHelper.Query<EnVCLesson>(new WhereList(new WhereNodeInt("SolutionId", solution.AutoId), new WhereNodeIntIn("LessonId", from e in values select e.AutoId)));
+			IList<EnVCLesson> enVCLessons = ThisModule.DbHelper.Query<EnVCLesson>(new WhereList(new WhereNodeInt("SolutionId", solution.AutoId), new WhereNodeIntIn(nameof(EnVCLesson.AutoId), from e in values select e.AutoId)));
 			if (enVCLessons.Count != values.Count)
 				return new KeyText<EnVCGradeLessonEx>(null, "传入的课次包含无效课次。");
 			long gradeId = 0;
 			// The grade is taken from the class of the first lesson. Every other lesson must then
 			// belong to a class of that same grade.
-			var pLesson = ThisModule.DbHelper.Get_Where<EnVCSquad>(new WhereList(new WhereNodeInt("SolutionId", solution.AutoId), new WhereNodeInt("SquadId", enVCLessons[0].Squad1Id)));
+			var pLesson = ThisModule.DbHelper.Get_Where<EnVCSquad>(new WhereList(new WhereNodeInt("SolutionId", solution.AutoId), new WhereNodeInt(nameof(EnVCSquad.AutoId), enVCLessons[0].Squad1Id)));
 			if (pLesson != null)
 				gradeId = pLesson.GradeId;
 			if (gradeId == 0)
@@ -259,7 +259,7 @@ namespace CalnoVia.MINEREX.BizLogic
 					ThisModule.Business.Insert<EnVCGradeLesson>(enNew);
 					// The lessons are linked to the new grade entry inside the same transaction as
 					// the insert, so a failure leaves neither change.
-					ThisModule.DbHelper.Update_Where<EnVCLesson>(new WhereList(new WhereNodeInt("SolutionId", solution.AutoId), new WhereNodeIntIn("LessonId", from e in enVCLessons select e.AutoId)), new KeyValue<string, object>("GradeLessonId", enNew.AutoId));
+					ThisModule.DbHelper.Update_Where<EnVCLesson>(new WhereList(new WhereNodeInt("SolutionId", solution.AutoId), new WhereNodeIntIn(nameof(EnVCLesson.AutoId), from e in enVCLessons select e.AutoId)), new KeyValue<string, object>("GradeLessonId", enNew.AutoId));
 					trans.Commit();
 					return new KeyText<EnVCGradeLessonEx>(new EnVCGradeLessonEx(enNew)
 					{

@@ -864,8 +864,13 @@ namespace CalnoVia.MINEREX.BizLogic
 
 
                 BizLogic = new BizLogicImpl(AgencyInfo.ClientAppId, ConnString, dbKind, null, null);
-                BizLogic.TryCreateField(); //尝试兼容旧版方案文件.
-                BizLogic.DoExamData();
+                // Both upgrade an older Access file; a MariaDB database is made by this program from
+                // the current model and has nothing of the old schema to upgrade.
+                if (dbKind == DbKind.MicrosoftAccess)
+                {
+                    BizLogic.TryCreateField(); //尝试兼容旧版方案文件.
+                    BizLogic.DoExamData();
+                }
 
                 if (!String.IsNullOrEmpty(foldername)) //修改过文件名,必须写入对应配置
                 {
