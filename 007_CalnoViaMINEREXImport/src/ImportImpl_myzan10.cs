@@ -119,7 +119,7 @@ namespace CalnoVia.MINEREX.Import
             VcSolution vcSolution = new VcSolution(new EnVCSolution()
             {
                 Name = solutionName,
-                RecycleMode = TimeRecycleMode.None
+                RecycleMode = TimeRecycleMode.SingleWeek
             });
 
             //--Day

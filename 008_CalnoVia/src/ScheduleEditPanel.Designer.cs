@@ -1961,7 +1961,7 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
         View.ClientUI.New.Lesson.ActChangeFm changeFm = new View.ClientUI.New.Lesson.ActChangeFm(currentAct);
         if (changeFm.ShowDialog() == DialogResult.OK)
         {
-            VC4WinFmApp.SolutionEngine.scheduleMngImpl.AtEditSchedule = new AdjustEditState();
+            VC4WinFmApp.SolutionEngine.scheduleMngImpl.AtEditSchedule = new LessonActIndex();
             VC4WinFmApp.SolutionEngine.ReLoadScheduleMngImpl(true);
             RebuildScheduleAndLoadData();
         }

@@ -31,7 +31,7 @@ namespace Core
         {
             // Only exams belonging to the current solution.
             WhereList where = new WhereList(); ;
-            where.Add(new WhereNodeInt(EnVCExamination.Column.SolutionId, Parent.ThisModule.Solution.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamination.SolutionId), Parent.ThisModule.Solution.AutoId));
 
             return this.QueryExamination(where);
         }
@@ -117,8 +117,8 @@ namespace Core
         {
             // Needs a current exam: Examination.AutoId is read here with no null check.
             WhereList where = new WhereList(); ;
-            where.Add(new WhereNodeInt(EnVCExamScreening.Column.SolutionId, Parent.ThisModule.Solution.AutoId));
-            where.Add(new WhereNodeInt(EnVCExamScreening.Column.ExamId, Parent.ThisModule.Examination.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamScreening.SolutionId), Parent.ThisModule.Solution.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamScreening.ExamId), Parent.ThisModule.Examination.AutoId));
 
             // Results are ordered by Sequence so callers see sessions in code order; rows with no
             // code yet are included too.
@@ -158,7 +158,7 @@ namespace Core
         public EnVCExamScreening GetScreening(long autoId)
         {
             WhereList where = new WhereList(); ;
-            where.Add(new WhereNodeInt(EnVCExamScreening.Column.AutoId, autoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamScreening.AutoId), autoId));
 
             return QueryScreening(where).FirstOrDefault();
         }
@@ -234,8 +234,8 @@ namespace Core
         public IList<EnVCExamRoom> ExamRooms(bool isUpdate = false)
         {
             WhereList where = new WhereList(); ;
-            where.Add(new WhereNodeInt(EnVCExamRoom.Column.SolutionId, Parent.ThisModule.Solution.AutoId));
-            where.Add(new WhereNodeInt(EnVCExamRoom.Column.ExamId, Parent.ThisModule.Examination.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamRoom.SolutionId), Parent.ThisModule.Solution.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamRoom.ExamId), Parent.ThisModule.Examination.AutoId));
 
             IList<EnVCExamRoom> list = QueryExamRoom(where);
             // Same renumbering as for sessions: one duplicate code makes every room in the exam
@@ -271,7 +271,7 @@ namespace Core
         public EnVCExamRoom GetRoom(long id)
         {
             WhereList where = new WhereList(); ;
-            where.Add(new WhereNodeInt(EnVCExamRoom.Column.AutoId, id));
+            where.Add(new WhereNodeInt(nameof(EnVCExamRoom.AutoId), id));
 
             return this.QueryExamRoom(where).FirstOrDefault();
         }
@@ -458,8 +458,8 @@ namespace Core
         public IList<EnVCExamSubject> Subjects()
         {
             WhereList where = new WhereList(); ;
-            where.Add(new WhereNodeInt(EnVCExamination.Column.SolutionId, Parent.ThisModule.Solution.AutoId));
-            where.Add(new WhereNodeInt(EnVCExamination.Column.ExaminationId, Parent.ThisModule.Examination.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamination.SolutionId), Parent.ThisModule.Solution.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamSubject.ExamId), Parent.ThisModule.Examination.AutoId));
 
             return this.QueryScreeningSubject(where);
         }
@@ -470,8 +470,8 @@ namespace Core
         public IList<EnVCScreeningBanTeacher> BanTeachers()
         {
             WhereList where = new WhereList(); ;
-            where.Add(new WhereNodeInt(EnVCExamination.Column.SolutionId, Parent.ThisModule.Solution.AutoId));
-            where.Add(new WhereNodeInt(EnVCExamination.Column.ExaminationId, Parent.ThisModule.Examination.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamination.SolutionId), Parent.ThisModule.Solution.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCScreeningBanTeacher.ExamId), Parent.ThisModule.Examination.AutoId));
 
             return QueryTeacherBan(where);
         }
@@ -516,8 +516,8 @@ namespace Core
         public IList<EnVCScreeningStaticTeacher> StaticTeachers()
         {
             WhereList where = new WhereList();
-            where.Add(new WhereNodeInt(EnVCExamination.Column.SolutionId, Parent.ThisModule.Solution.AutoId));
-            where.Add(new WhereNodeInt(EnVCExamination.Column.ExaminationId, Parent.ThisModule.Examination.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamination.SolutionId), Parent.ThisModule.Solution.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCScreeningStaticTeacher.ExamId), Parent.ThisModule.Examination.AutoId));
 
             return QueryTeacherStatic(where);
         }
@@ -563,8 +563,8 @@ namespace Core
             if (where == null)
             {
                 where = new WhereList();
-                where.Add(new WhereNodeInt(EnVCExamination.Column.SolutionId, Parent.ThisModule.Solution.AutoId));
-                where.Add(new WhereNodeInt(EnVCExamination.Column.ExaminationId, Parent.ThisModule.Examination.AutoId));
+                where.Add(new WhereNodeInt(nameof(EnVCExamination.SolutionId), Parent.ThisModule.Solution.AutoId));
+                where.Add(new WhereNodeInt(nameof(EnVCExamSubject.ExamId), Parent.ThisModule.Examination.AutoId));
             }
             
             try
@@ -580,8 +580,8 @@ namespace Core
         public IList<EnVCExamSubjectAct> SubjectActs()
         {
             WhereList where = new WhereList(); ;
-            where.Add(new WhereNodeInt(EnVCExamination.Column.SolutionId, Parent.ThisModule.Solution.AutoId));
-            where.Add(new WhereNodeInt(EnVCExamination.Column.ExaminationId, Parent.ThisModule.Examination.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamination.SolutionId), Parent.ThisModule.Solution.AutoId));
+            where.Add(new WhereNodeInt(nameof(EnVCExamSubjectAct.ExamId), Parent.ThisModule.Examination.AutoId));
 
             return QuerySubjectActs(where);
         }
@@ -596,7 +596,7 @@ namespace Core
                 item.Squad = Parent.ThisModule.BaseDataMng.GradeAndSquadMng.GetSquad(item.SquadId);
                 // Teachers are matched from the full list of school teachers by id; ids with no
                 // matching teacher are silently left out.
-                item.Teachers = Parent.ThisModule.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.SchoolTeacher).Where(tea => item.TeacherIds.Contains(tea.AutoId)).ToList();
+                item.Teachers = Parent.ThisModule.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.All).Where(tea => item.TeacherIds.Contains(tea.AutoId)).ToList();
                 // Room, Screening, Squad and Subject are each looked up separately per
                 // arrangement, one query per lookup.
                 item.Room = GetRoom(item.RoomId);

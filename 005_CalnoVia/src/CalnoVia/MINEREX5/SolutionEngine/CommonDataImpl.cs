@@ -42,7 +42,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             WhereList wList = new WhereList();
             // Only cities whose province id equals provinceId are returned; an id with no cities
             // gives an empty list.
-            wList.Add(new WhereNodeInt(EnVcCity._F_ProvinceId, provinceId));
+            wList.Add(new WhereNodeInt(nameof(EnVcCity.ProvinceId), provinceId));
             IList<EnVcCity> cityList = DbHelper.Query<EnVcCity>(wList).ToList();
             return cityList;
         }
@@ -52,7 +52,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             WhereList wList = new WhereList();
             // Only counties whose city id equals cityId are returned, matched the same way as
             // cities.
-            wList.Add(new WhereNodeInt(EnVcCounty._F_CityId, cityId));
+            wList.Add(new WhereNodeInt(nameof(EnVcCounty.CityId), cityId));
             IList<EnVcCounty> countyList = DbHelper.Query<EnVcCounty>(wList).ToList();
             return countyList;
         }

@@ -77,9 +77,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 EnVCGradeLesson gradeLesson = (lesson.GradeLessonId == 0 ? null : this.ThisModule.LessonMng.GetGradeLesson(lesson.GradeLessonId));
                 EnVCGrade grade = (gradeLesson == null ? null : this.ThisModule.BaseDataMng.GradeAndSquadMng.GetGrade(gradeLesson.GradeId));
                 EntityIdf gradeEntityIdf = (grade != null ? new EntityIdf(grade) : new EntityIdf { Name = "[所有]" });
-                // PrepareLesson kinds get no subject lookup. They are labelled by their
+                // Selective lessons get no subject lookup. They are labelled by their
                 // LessonAlias, so lessons with the same alias share one subject node.
-                EnVCSubject subject = (lesson.CombinedKind == LessonCombinedKind.PrepareLesson ? null : this.ThisModule.BaseDataMng.SubjectMng.GetSubject(lesson.Subject1Id));
+                EnVCSubject subject = (lesson.CombinedKind == LessonCombinedKind.Selective ? null : this.ThisModule.BaseDataMng.SubjectMng.GetSubject(lesson.Subject1Id));
                 EntityIdf subjectEntityIdf = (subject != null ? new EntityIdf(subject) : new EntityIdf { Name = lesson.LessonAlias });
                 if (subjectLessonDict.ContainsKey(gradeEntityIdf, subjectEntityIdf))
                     subjectLessonDict[gradeEntityIdf, subjectEntityIdf].Add(lesson);
@@ -207,13 +207,13 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         {
             EntityTreeNode root = new EntityTreeNode() { Name = "班级/小组", Nodes = new List<EntityTreeNode>() };
             ISet20<long> hadDefSquads = null;
-            // For Add and Edit, the filter is the set of squads that appear in any lesson. An
+            // For ScheduleList and Export, the filter is the set of squads that appear in any lesson. An
             // uncombined lesson adds Squad1Id, and a combined one adds every squad it lists.
-            if ((target == EntityTreeTarget.GridForAdd) || (target == EntityTreeTarget.GridForEdit))
+            if ((target == EntityTreeTarget.ScheduleList) || (target == EntityTreeTarget.Export))
             {
                 hadDefSquads = new RBTreeSet20<long>();
                 foreach (var lesson in this.ThisModule.LessonMng.ListLesson())
-                    if (lesson.CombinedKind == LessonCombinedKind.None)
+                    if (lesson.CombinedKind == LessonCombinedKind.Standard)
                         hadDefSquads.Add(lesson.Squad1Id);
                     else
                         foreach (var squadId in lesson.EachSquadId())
@@ -271,10 +271,10 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
                             EntityIdf entityIdf = new EntityIdf(squad);
 
-                            // Only the Add and Edit grids show the current manager, appended to
+                            // Only the ScheduleList and Export trees show the current manager, appended to
                             // the name as "[当前:name]". The name change lives only in this
                             // EntityIdf.
-                            if ((target == EntityTreeTarget.GridForAdd) || (target == EntityTreeTarget.GridForEdit))
+                            if ((target == EntityTreeTarget.ScheduleList) || (target == EntityTreeTarget.Export))
                             {
                                 var mgr = this.ThisModule.LessonMng.GetDataProvider().TryGetManagerByEntity(entityIdf, ThisModule.BaseDataMng.GetDataProvider());
                                 if (mgr != null)
@@ -290,8 +290,8 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             foreach (var item in this.ThisModule.RlnAndRuleMng.ListGroupOfRule(typeof(EnVCSquad)))
             {
                 // Rule groups flagged IsInvalidAtSltAndOutput are skipped everywhere except the
-                // GridForSlt target.
-                if ((target == EntityTreeTarget.GridForSlt) || (!item.IsInvalidAtSltAndOutput))
+                // AbsRuleMngSltMember target.
+                if ((target == EntityTreeTarget.AbsRuleMngSltMember) || (!item.IsInvalidAtSltAndOutput))
                 {
                     EntityTreeNode mixningNode = new EntityTreeNode()
                     {
@@ -311,7 +311,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                             {
                                 hadBindSquads.Add(entityIdf.EntityId);
 
-                                if ((target == EntityTreeTarget.GridForAdd) || (target == EntityTreeTarget.GridForEdit))
+                                if ((target == EntityTreeTarget.ScheduleList) || (target == EntityTreeTarget.Export))
                                 {
                                     var mgr = this.ThisModule.LessonMng.GetDataProvider().TryGetManagerByEntity(entityIdf, ThisModule.BaseDataMng.GetDataProvider());
                                     if (mgr != null)
@@ -331,9 +331,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
                             }
                         }
-                        // For GridForSlt, a group is kept even when the filter removed all its
+                        // For AbsRuleMngSltMember, a group is kept even when the filter removed all its
                         // members. Other targets drop such a group.
-                        if ((target == EntityTreeTarget.GridForSlt) || (mixningNode.MemberList.Count > 0))
+                        if ((target == EntityTreeTarget.AbsRuleMngSltMember) || (mixningNode.MemberList.Count > 0))
                         {
                             // GetEntity re-resolves the members, drops ids it cannot find, and
                             // re-sorts them by Sequence. The "[当前:...]" suffix survives because a
@@ -359,7 +359,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                     if (!hadBindSquads.Contains(squad.AutoId))
                     {
                         EntityIdf entityIdf = new EntityIdf(squad);
-                        if ((target == EntityTreeTarget.GridForAdd) || (target == EntityTreeTarget.GridForEdit))
+                        if ((target == EntityTreeTarget.ScheduleList) || (target == EntityTreeTarget.Export))
                         {
                             var mgr = this.ThisModule.LessonMng.GetDataProvider().TryGetManagerByEntity(entityIdf, ThisModule.BaseDataMng.GetDataProvider());
                             if (mgr != null)
@@ -432,14 +432,14 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         {
             EntityTreeNode root = new EntityTreeNode() { Name = "学科", Nodes = new List<EntityTreeNode>() };
             ISet20<long> hadDefSubjects = null;
-            if ((target == EntityTreeTarget.GridForAdd) || (target == EntityTreeTarget.GridForEdit))
+            if ((target == EntityTreeTarget.ScheduleList) || (target == EntityTreeTarget.Export))
             {
                 hadDefSubjects = new RBTreeSet20<long>();
                 foreach (var lesson in this.ThisModule.LessonMng.ListLesson())
                 {
-                    // Practice and prepare lessons can cover several subjects, so all of them
+                    // Selective and delamination lessons can cover several subjects, so all of them
                     // count. Every other kind counts only Subject1Id.
-                    if ((lesson.CombinedKind == LessonCombinedKind.PracticeLesson) || (lesson.CombinedKind == LessonCombinedKind.PrepareLesson))
+                    if ((lesson.CombinedKind == LessonCombinedKind.Delamination) || (lesson.CombinedKind == LessonCombinedKind.Selective))
                         foreach (var subjectId in lesson.EachSubjectId())
                             hadDefSubjects.Add(subjectId);
                     else
@@ -449,7 +449,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             ISet20<long> hadBindSubjects = new RBTreeSet20<long>();
             foreach (var item in this.ThisModule.RlnAndRuleMng.ListGroupOfRule(typeof(EnVCSubject)))
             {
-                if ((target == EntityTreeTarget.GridForSlt) || (!item.IsInvalidAtSltAndOutput))
+                if ((target == EntityTreeTarget.AbsRuleMngSltMember) || (!item.IsInvalidAtSltAndOutput))
                 {
                     EntityTreeNode mixningNode = new EntityTreeNode()
                     {
@@ -470,9 +470,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                                 mixningNode.MemberList.Add(entityIdf);
                             }
                         }
-                        // As for squads, GridForSlt keeps groups emptied by the filter and other
+                        // As for squads, AbsRuleMngSltMember keeps groups emptied by the filter and other
                         // targets drop them.
-                        if ((target == EntityTreeTarget.GridForSlt) || (mixningNode.MemberList.Count > 0))
+                        if ((target == EntityTreeTarget.AbsRuleMngSltMember) || (mixningNode.MemberList.Count > 0))
                         {
                             mixningNode.MemberList = this.GetEntity(mixningNode.MemberList);
                             root.Nodes.Add(mixningNode);
@@ -511,9 +511,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         /// <returns></returns>
         public EntityTreeNode BuileTeacherTree(EntityTreeTarget target, TeacherType teacherType = TeacherType.HasLesson)
         {
-            target = EntityTreeTarget.GridForSlt;
+            target = EntityTreeTarget.AbsRuleMngSltMember;
             // 多情况，根据全名载入老师列表
-            return target == EntityTreeTarget.FullName ? TeacherTreeInFullName(teacherType) : TeacherTreeInGeneral(target, teacherType);
+            return target == EntityTreeTarget.AbsRuleMngList ? TeacherTreeInFullName(teacherType) : TeacherTreeInGeneral(target, teacherType);
         }
 
         #region ..教师树（旧版）
@@ -528,11 +528,11 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         {
             EntityTreeNode root = new EntityTreeNode() { Name = "教师", Nodes = new List<EntityTreeNode>() };
             ISet20<long> hadDefTeachers = null;
-            if ((entityTreeTarget == EntityTreeTarget.GridForAdd) || (entityTreeTarget == EntityTreeTarget.GridForEdit))
+            if ((entityTreeTarget == EntityTreeTarget.ScheduleList) || (entityTreeTarget == EntityTreeTarget.Export))
             {
                 hadDefTeachers = new RBTreeSet20<long>();
                 foreach (var lesson in this.ThisModule.LessonMng.ListLesson())
-                    if (lesson.CombinedKind == LessonCombinedKind.None)
+                    if (lesson.CombinedKind == LessonCombinedKind.Standard)
                     {
                         // A teacher id of 0 or less on an uncombined lesson means no teacher, and
                         // it is not added to the filter.
@@ -546,7 +546,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             ISet20<long> hadBindTeachers = new RBTreeSet20<long>();
             foreach (var item in this.ThisModule.RlnAndRuleMng.ListGroupOfRule(typeof(EnVCTeacher)))
             {
-                if ((entityTreeTarget == EntityTreeTarget.GridForSlt) || (!item.IsInvalidAtSltAndOutput))
+                if ((entityTreeTarget == EntityTreeTarget.AbsRuleMngSltMember) || (!item.IsInvalidAtSltAndOutput))
                 {
                     EntityTreeNode mixningNode = new EntityTreeNode()
                     {
@@ -565,7 +565,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                             {
                                 hadBindTeachers.Add(entityIdf.EntityId);
 
-                                if ((entityTreeTarget == EntityTreeTarget.GridForAdd) || (entityTreeTarget == EntityTreeTarget.GridForEdit))
+                                if ((entityTreeTarget == EntityTreeTarget.ScheduleList) || (entityTreeTarget == EntityTreeTarget.Export))
                                 {
                                     var idflist = this.ThisModule.LessonMng.GetDataProvider().TryGetManagerOfList(entityIdf, ThisModule.BaseDataMng.GetDataProvider());
                                     if ((idflist != null) && (idflist.Count > 0))
@@ -586,7 +586,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                                 }
                             }
                         }
-                        if ((entityTreeTarget == EntityTreeTarget.GridForSlt) || (mixningNode.MemberList.Count > 0))
+                        if ((entityTreeTarget == EntityTreeTarget.AbsRuleMngSltMember) || (mixningNode.MemberList.Count > 0))
                         {
                             mixningNode.MemberList = this.GetEntity(mixningNode.MemberList);
                             root.Nodes.Add(mixningNode);
@@ -600,7 +600,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             // The administrator section lists classroom managers and resource managers, each
             // suffixed with the classroom or resource name. A teacher managing several things
             // appears once per item.
-            if (entityTreeTarget != EntityTreeTarget.GridForSlt)
+            if (entityTreeTarget != EntityTreeTarget.AbsRuleMngSltMember)
             {
                 EntityTreeNode mixningNode = new EntityTreeNode()
                 {
@@ -640,7 +640,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             #region 课程
             //根据课程加入
 
-            if (entityTreeTarget != EntityTreeTarget.GridForSlt)
+            if (entityTreeTarget != EntityTreeTarget.AbsRuleMngSltMember)
             {
                 // Subject id to the set of teachers on lessons of that subject. For a combined
                 // lesson, every listed teacher is added under every listed subject.
@@ -648,7 +648,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
                 foreach (var enVCLesson in this.ThisModule.LessonMng.ListLesson())
                 {
-                    if (enVCLesson.CombinedKind == LessonCombinedKind.None)
+                    if (enVCLesson.CombinedKind == LessonCombinedKind.Standard)
                     {
                         if (enVCLesson.Teacher1Id > 0)
                         {
@@ -779,12 +779,12 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                                 item.MemberList.Remove(item2);
                         }
 
-                        // Resigned teachers with lessons are removed for TeachersGroup. For every
+                        // Resigned teachers with lessons are removed for InJob. For every
                         // other type they stay, with "<离职>" appended to their name. The ToList
                         // copy allows removal while iterating.
                         foreach (var ii in item.MemberList.Where(ii => convictHadLesson.Contains(ii.EntityId)).ToList())
                         {
-                            if (teacherType == TeacherType.TeachersGroup)
+                            if (teacherType == TeacherType.InJob)
                                 item.MemberList.Remove(ii);
                             else
                                 ii.Name += "<离职>";
@@ -815,7 +815,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             foreach (var item in this.ThisModule.RlnAndRuleMng.ListGroupOfRule(typeof(EnVCTeacher)))
             {
-                // Invalid rule groups are always skipped here. This tree has no GridForSlt
+                // Invalid rule groups are always skipped here. This tree has no AbsRuleMngSltMember
                 // exception.
                 if (!item.IsInvalidAtSltAndOutput)
                 {
@@ -990,7 +990,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
                         foreach (var ii in item.MemberList.Where(ii => convictHadLesson.Contains(ii.EntityId)).ToList())
                         {
-                            if (teacherType == TeacherType.TeachersGroup)
+                            if (teacherType == TeacherType.InJob)
                                 item.MemberList.Remove(ii);
                             else
                                 ii.Name += "<离职>";
@@ -1015,13 +1015,13 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         {
             EntityTreeNode root = new EntityTreeNode() { Name = "教学场所", Nodes = new List<EntityTreeNode>() };
             ISet20<long> hadDefClassroom = null;
-            // For Add and Edit, only classrooms used by a lesson are listed. An uncombined lesson
+            // For ScheduleList and Export, only classrooms used by a lesson are listed. An uncombined lesson
             // adds Classroom1Id only when it is positive.
-            if ((target == EntityTreeTarget.GridForAdd) || (target == EntityTreeTarget.GridForEdit))
+            if ((target == EntityTreeTarget.ScheduleList) || (target == EntityTreeTarget.Export))
             {
                 hadDefClassroom = new RBTreeSet20<long>();
                 foreach (var lesson in this.ThisModule.LessonMng.ListLesson())
-                    if (lesson.CombinedKind == LessonCombinedKind.None)
+                    if (lesson.CombinedKind == LessonCombinedKind.Standard)
                     {
                         if (lesson.Classroom1Id > 0)
                             hadDefClassroom.Add(lesson.Classroom1Id);
@@ -1033,7 +1033,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             List<EntityTreeNode> lstClassroom = new List<EntityTreeNode>();
             foreach (var classroom in this.ThisModule.BaseDataMng.AreaAndClassroomMng.ListClassroom())
             {
-                if (target != EntityTreeTarget.GridForAdd && target == EntityTreeTarget.GridForEdit && classroom.IsShare)
+                if (target != EntityTreeTarget.ScheduleList && target == EntityTreeTarget.Export && classroom.IsShare)
                     continue;
 
                 if ((hadDefClassroom == null) || (hadDefClassroom.Contains(classroom.AutoId)))
@@ -1101,11 +1101,11 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         {
             EntityTreeNode root = new EntityTreeNode() { Name = "教学资源", MemberList = new List<EntityIdf>() };
             ISet20<long> hadDefResource = null;
-            if ((target == EntityTreeTarget.GridForAdd) || (target == EntityTreeTarget.GridForEdit))
+            if ((target == EntityTreeTarget.ScheduleList) || (target == EntityTreeTarget.Export))
             {
                 hadDefResource = new RBTreeSet20<long>();
                 foreach (var lesson in this.ThisModule.LessonMng.ListLesson())
-                    if (lesson.CombinedKind == LessonCombinedKind.None)
+                    if (lesson.CombinedKind == LessonCombinedKind.Standard)
                     {
                         if (lesson.Classroom1Id > 0)
                             hadDefResource.Add(lesson.Classroom1Id);
@@ -1116,7 +1116,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             }
             foreach (var resource in this.ThisModule.BaseDataMng.ResourceMng.ListResource())
             {
-                if (target != EntityTreeTarget.GridForAdd && target == EntityTreeTarget.GridForEdit && resource.IsShare)
+                if (target != EntityTreeTarget.ScheduleList && target == EntityTreeTarget.Export && resource.IsShare)
                     continue;
 
                 if ((hadDefResource == null) || (hadDefResource.Contains(resource.AutoId)))
@@ -1139,9 +1139,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 ,
                 Nodes = new List<EntityTreeNode>()
             };
-            root.Nodes.Add(this.BuileSquadTree(EntityTreeTarget.GridForEdit));
-            root.Nodes.Add(this.BuileTeacherTree(EntityTreeTarget.GridForEdit));
-            root.Nodes.Add(this.BuileClassroomTree(EntityTreeTarget.GridForEdit));
+            root.Nodes.Add(this.BuileSquadTree(EntityTreeTarget.Export));
+            root.Nodes.Add(this.BuileTeacherTree(EntityTreeTarget.Export));
+            root.Nodes.Add(this.BuileClassroomTree(EntityTreeTarget.Export));
             return root;
         }
 
@@ -1156,10 +1156,10 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 ,
                 Nodes = new List<EntityTreeNode>()
             };
-            root.Nodes.Add(this.BuileSquadTree(EntityTreeTarget.GridForAdd));
-            root.Nodes.Add(this.BuileTeacherTree(EntityTreeTarget.GridForAdd));
-            root.Nodes.Add(this.BuileSubjectTree(EntityTreeTarget.GridForAdd));
-            root.Nodes.Add(this.BuileClassroomTree(EntityTreeTarget.GridForAdd));
+            root.Nodes.Add(this.BuileSquadTree(EntityTreeTarget.ScheduleList));
+            root.Nodes.Add(this.BuileTeacherTree(EntityTreeTarget.ScheduleList));
+            root.Nodes.Add(this.BuileSubjectTree(EntityTreeTarget.ScheduleList));
+            root.Nodes.Add(this.BuileClassroomTree(EntityTreeTarget.ScheduleList));
             return root;
         }
 
@@ -1170,7 +1170,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         /// <returns></returns>
         public EntityTreeNode BuileTreeForSquadList(List<long> squadIds = null)
         {
-            return this.BuileSquadTree(EntityTreeTarget.GridForSlt, squadIds);
+            return this.BuileSquadTree(EntityTreeTarget.AbsRuleMngSltMember, squadIds);
         }
 
         /// <summary>
@@ -1179,7 +1179,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         /// <returns></returns>
         public EntityTreeNode BuileTreeForTeacherList()
         {
-            return this.BuileTeacherTree(EntityTreeTarget.GridForSlt, TeacherType.HasLesson);
+            return this.BuileTeacherTree(EntityTreeTarget.AbsRuleMngSltMember, TeacherType.HasLesson);
         }
 
         /// <summary>
@@ -1222,7 +1222,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         /// <returns></returns>
         public EntityTreeNode BuileTreeForClassroomList()
         {
-            return this.BuileClassroomTree(EntityTreeTarget.GridForSlt);
+            return this.BuileClassroomTree(EntityTreeTarget.AbsRuleMngSltMember);
         }
 
         /// <summary>
@@ -1231,7 +1231,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         /// <returns></returns>
         public EntityTreeNode BuileTreeForSubjectList()
         {
-            return this.BuileSubjectTree(EntityTreeTarget.GridForSlt);
+            return this.BuileSubjectTree(EntityTreeTarget.AbsRuleMngSltMember);
         }
 
 
@@ -1247,9 +1247,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 ,
                 Nodes = new List<EntityTreeNode>()
             };
-            root.Nodes.Add(this.BuileSquadTree(EntityTreeTarget.GridForAdd));
-            root.Nodes.Add(this.BuileTeacherTree(EntityTreeTarget.GridForAdd));
-            root.Nodes.Add(this.BuileClassroomTree(EntityTreeTarget.GridForAdd));
+            root.Nodes.Add(this.BuileSquadTree(EntityTreeTarget.ScheduleList));
+            root.Nodes.Add(this.BuileTeacherTree(EntityTreeTarget.ScheduleList));
+            root.Nodes.Add(this.BuileClassroomTree(EntityTreeTarget.ScheduleList));
             return root;
         }
 
@@ -1265,10 +1265,10 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 ,
                 Nodes = new List<EntityTreeNode>()
             };
-            root.Nodes.Add(this.BuileSquadTree(EntityTreeTarget.GridForSlt));
-            root.Nodes.Add(this.BuileSubjectTree(EntityTreeTarget.GridForSlt));
-            root.Nodes.Add(this.BuileTeacherTree(EntityTreeTarget.GridForSlt));
-            root.Nodes.Add(this.BuileClassroomTree(EntityTreeTarget.GridForSlt));
+            root.Nodes.Add(this.BuileSquadTree(EntityTreeTarget.AbsRuleMngSltMember));
+            root.Nodes.Add(this.BuileSubjectTree(EntityTreeTarget.AbsRuleMngSltMember));
+            root.Nodes.Add(this.BuileTeacherTree(EntityTreeTarget.AbsRuleMngSltMember));
+            root.Nodes.Add(this.BuileClassroomTree(EntityTreeTarget.AbsRuleMngSltMember));
             return root;
         }
     }

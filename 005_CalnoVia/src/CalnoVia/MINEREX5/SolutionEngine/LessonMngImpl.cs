@@ -547,7 +547,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 // The member lessons of a merged lesson are saved directly through BizLogic, not
                 // through ModifyLesson, so the checks in ModifyLesson are skipped for them. Their
                 // cached objects are changed in place.
-                if (value.CombinedKind == LessonCombinedKind.强制合班_班级 || value.CombinedKind == LessonCombinedKind.强制合班)
+                if (value.CombinedKind == LessonCombinedKind.Assemblage)
                 {
                     IEnumerable<EnVCLesson> lessons = this.ClientDataBuf.LessonList.Where(a => value.AssemblageLessonIds.Contains(a.AutoId));
                     foreach (EnVCLesson lesson in lessons)
@@ -634,24 +634,23 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             if (enVCLesson == null)
                 throw new Exception("客户端与服务端的数据不同步。");
             // A lesson inside a grade lesson can only be removed through the grade lesson. The
-            // exceptions are the two merged kinds.
-            if (enVCLesson.GradeLessonId > 0 && enVCLesson.CombinedKind != LessonCombinedKind.强制合班_班级 && enVCLesson.CombinedKind != LessonCombinedKind.强制合班)
+            // exception is the merged kind.
+            if (enVCLesson.GradeLessonId > 0 && enVCLesson.CombinedKind != LessonCombinedKind.Assemblage)
                 throw new Exception("年级课程的时间段下面可以有多个课程，需要从年级课程上才能删除。");
             // 调用BizLogic处理
             KeyText<bool> result = this.ThisModule.BizLogic.LessonMng.DeleteLesson(value);
             // 修改客户端缓存
             if (result.Key)
             {
-                if (value.CombinedKind == LessonCombinedKind.强制合班_班级 || value.CombinedKind == LessonCombinedKind.强制合班)
+                if (value.CombinedKind == LessonCombinedKind.Assemblage)
                 {
-                    // Lessons that pointed at the deleted merged lesson are detached. For the
-                    // plain merged kind, each one's balance group is also cleared and then rebuilt
-                    // with its default.
+                    // Lessons that pointed at the deleted merged lesson are detached. Each one's
+                    // balance group is also cleared and then rebuilt with its default.
                     IEnumerable<EnVCLesson> lessons = this.ClientDataBuf.LessonList.Where(a => value.AutoId == a.AssemblageId);
                     foreach (EnVCLesson lesson in lessons)
                     {
                         lesson.AssemblageId = 0;
-                        if (value.CombinedKind == LessonCombinedKind.强制合班)
+                        if (value.CombinedKind == LessonCombinedKind.Assemblage)
                         {
                             lesson.GroupForBalance = "";
                             lesson.InitDefaultGroupBalance();
@@ -686,11 +685,11 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             EnVCLesson enVCLesson = this.ClientDataBuf.LessonList.FirstOrDefault(a => a.AutoId == value.AutoId);
             if (enVCLesson == null)
                 throw new Exception("客户端与服务端的数据不同步。");
-            // The undefined kind and the normal kind count as the same, so a lesson stored with
-            // the undefined kind can be saved as normal without triggering the combined-kind
-            // check.
-            LessonCombinedKind value_CombinedKind = value.CombinedKind == LessonCombinedKind.未定义 ? LessonCombinedKind.Standard : value.CombinedKind;
-            LessonCombinedKind dbl_CombinedKind = enVCLesson.CombinedKind == LessonCombinedKind.未定义 ? LessonCombinedKind.Standard : enVCLesson.CombinedKind;
+            // The multi-resource kind and the standard kind count as the same, as in BizLogic's
+            // ModifyLesson, so a lesson may switch between them without triggering the
+            // combined-kind check.
+            LessonCombinedKind value_CombinedKind = value.CombinedKind == LessonCombinedKind.MultiResource ? LessonCombinedKind.Standard : value.CombinedKind;
+            LessonCombinedKind dbl_CombinedKind = enVCLesson.CombinedKind == LessonCombinedKind.MultiResource ? LessonCombinedKind.Standard : enVCLesson.CombinedKind;
             if (value_CombinedKind != dbl_CombinedKind)
                 throw new Exception("修改课程的时候不能改变其合班属性。需要改变合班属性请先删除原来的，然后添加一个符合预期的课程。");
             value.InitDefaultGroupBalance();
@@ -700,7 +699,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             // 修改客户端缓存
             if (result.Key)
             {
-                if (value.CombinedKind == LessonCombinedKind.强制合班_班级 || value.CombinedKind == LessonCombinedKind.强制合班)
+                if (value.CombinedKind == LessonCombinedKind.Assemblage)
                 {
                     // Every lesson currently attached to this merged lesson is first detached and
                     // saved. Then the lessons named in AssemblageLessonIds are attached. This

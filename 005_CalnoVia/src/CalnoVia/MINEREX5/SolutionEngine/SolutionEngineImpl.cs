@@ -264,7 +264,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 dataProviderRlnAndRule = null;
                 ReBuildScheduleMng();
 
-                if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ReloadClient });
+                if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.BaseDataChanged });
             }
             else if (LessonMng.IsModified)
             {
@@ -276,7 +276,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 dataProviderRlnAndRule = null;
                 ReBuildScheduleMng();
 
-                if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.OnChangeActivity });
+                if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.LessonChanged });
             }
             else if (RlnAndRuleMng.IsModified)
             {
@@ -286,7 +286,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 dataProviderRlnAndRule = null;
                 ScheduleMng.RebuildRuleData(RlnAndRuleProvider);
 
-                if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.OnChangeRule });
+                if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.RuleChanged });
             }
 
             LogWrite("结束执行ReBuildModule（）");
@@ -314,9 +314,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 ReBuildScheduleMng();
             }
 
-            // A change limited to state raises OnSolutionStateChange; a change to the time grid
-            // raises OnSolutionAttrChange so the UI reloads layout-dependent views.
-            if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = recycleModeNotChange ? UIEventKind.OnSolutionStateChange : UIEventKind.OnSolutionAttrChange }); 
+            // A change limited to state raises NowSolutionNameChanged; a change to the time grid
+            // raises NowSolutionScheduleChanged so the UI reloads layout-dependent views.
+            if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = recycleModeNotChange ? UIEventKind.NowSolutionNameChanged : UIEventKind.NowSolutionScheduleChanged }); 
         }
 
         public void LogWrite(string info)
@@ -423,7 +423,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 dataProviderLesson = null;//重建
                 ScheduleMng = new ScheduleMngImpl(UI, Solution, BaseDataProvider, LessonProvider, RlnAndRuleProvider, EditMng,null);
                 if (!ScheduleMng.InitScheduleResult.Key) ExUI.ShowErrInfo("初始化算法库失败（" + ScheduleMng.InitScheduleResult.Text);
-                if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.Save });
+                if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.NowSolutionScheduleChanged });
                 #endregion
             }
             return ret;
@@ -434,7 +434,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             // so the next view reflects the last saved timetable.
             ScheduleMng = new ScheduleMngImpl(UI, Solution, BaseDataProvider, LessonProvider, RlnAndRuleProvider, EditMng, null);
             if (!ScheduleMng.InitScheduleResult.Key) ExUI.ShowErrInfo("初始化算法库失败（" + ScheduleMng.InitScheduleResult.Text);
-            if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.Save });
+            if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.NowSolutionScheduleChanged });
         }
         /// <summary>
         /// 根据数量，查询快照记录，如果输入count参数小于等于0则按100条计算
@@ -471,7 +471,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             ScheduleMng = new ScheduleMngImpl(UI, Solution, BaseDataProvider, LessonProvider, RlnAndRuleProvider, EditMng, value);
             if (!ScheduleMng.InitScheduleResult.Key) ExUI.ShowErrInfo("初始化算法库失败（" + ScheduleMng.InitScheduleResult.Text);
-            if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.Save });
+            if (UI != null) UI.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.NowSolutionScheduleChanged });
             // The rollback is logged only after the manager has been rebuilt from the snapshot.
             BizLogic.SolutionMng.WriteRollbackLog(snapshot);
             return new KeyText<bool>(true);

@@ -126,15 +126,15 @@ namespace CalnoVia.MINEREX4.ClientUI
                 if (!string.IsNullOrEmpty(analysisResult))
                 {
                     AbsRule mx;
-                    if (analysisResult == RuleAnalysisResult.AlwaysHit.GetDescription())
+                    if (analysisResult == RuleAnalysisResult.Impossibly.GetDescription())
                     {
-                        mx = AbsRule.Disable;
+                        mx = AbsRule.Estop;
                     }
-                    else if (analysisResult == RuleAnalysisResult.PartialHit.GetDescription()
-                        || analysisResult == RuleAnalysisResult.HitAndCannotMatch.GetDescription()
-                        || analysisResult == RuleAnalysisResult.QuasiCannotMatch.GetDescription())
+                    else if (analysisResult == RuleAnalysisResult.Difficult.GetDescription()
+                        || analysisResult == RuleAnalysisResult.Difficult.GetDescription()
+                        || analysisResult == RuleAnalysisResult.Common.GetDescription())
                     {
-                        mx = AbsRule.Prim;
+                        mx = AbsRule.Ill;
                     }
                     else
                     {

@@ -130,7 +130,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             if (type == null || type == typeof(EnVCTeacher))
             {
                 // Only teachers of type NORMAL are listed.
-                foreach (EnVCTeacher current3 in VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, null, TeacherType.NORMAL))
+                foreach (EnVCTeacher current3 in VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, null, TeacherType.All))
                 {
                     list.Add(ViewBuilder.GetViewEntity(current3));
                 }

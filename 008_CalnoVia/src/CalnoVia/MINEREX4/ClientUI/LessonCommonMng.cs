@@ -119,7 +119,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                 var vec_sigleteaOld = lesson.ExTeacherIdList.Select(item => new EnVCTeacher { AutoId = item }).ToList();
                 // In V5 mode a lesson can have several teachers. In the other mode it keeps a
                 // single Teacher1Id.
-                var vec_siggleteatow = EntitySelectors.SelectTeachers("选择教师", EntityTreeTarget.AllSubjectSpecialList, subject, vec_sigleteaOld, 0, TeacherType.Common);
+                var vec_siggleteatow = EntitySelectors.SelectTeachers("选择教师", EntityTreeTarget.LessonEdit, subject, vec_sigleteaOld, 0, TeacherType.HasLesson);
                 if (vec_siggleteatow == null)
                     return;
 
@@ -140,7 +140,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             {
                 //教师
                 EnVCTeacher vecteaOld = lesson.Teacher1Id > 0 ? new EnVCTeacher { AutoId = lesson.Teacher1Id } : null;
-                KeyValue<bool, EnVCTeacher> vec_sigleteatow = EntitySelectors.SelectTeacher(null, EntityTreeTarget.AllSubject, subject, vecteaOld, true);
+                KeyValue<bool, EnVCTeacher> vec_sigleteatow = EntitySelectors.SelectTeacher(null, EntityTreeTarget.LessonEdit, subject, vecteaOld, true);
                 // Key false means the picker was cancelled. A true Key with a null Value clears
                 // the teacher by writing 0.
                 if (vec_sigleteatow != null && vec_sigleteatow.Key == true)
@@ -181,7 +181,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
 
             EnVCClassroom vec_classrommOld = lesson.Classroom1Id > 0 ? new EnVCClassroom { AutoId = lesson.Classroom1Id } : null;
-            var vec_sigle_classrom = EntitySelectors.SelectClassroom(null, EntityTreeTarget.AllSubject, vec_classrommOld, true);
+            var vec_sigle_classrom = EntitySelectors.SelectClassroom(null, EntityTreeTarget.LessonEdit, vec_classrommOld, true);
             // Key false means the picker was cancelled. A true Key with a null Value clears the
             // classroom by writing 0.
             if (vec_sigle_classrom != null && vec_sigle_classrom.Key == true)
@@ -478,7 +478,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             #endregion
 
             // Only lessons whose CombinedKind is Common are listed on this screen.
-            IEnumerable<EnVCLesson> PageLessons_temp = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(item => item.CombinedKind == LessonCombinedKind.Common);
+            IEnumerable<EnVCLesson> PageLessons_temp = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(item => item.CombinedKind == LessonCombinedKind.Standard);
             var vog = new List<ViewLesson>();
             foreach (var ii in PageLessons_temp)
                 vog.Add(ViewBuilder.BuilderViewLesson(ii, ii.ExSubjectIdList.ToList(), ii.LessonActCount));
@@ -554,7 +554,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             // Lessons on alternate weeks count as half. Example: an all-weeks lesson with 4
             // periods plus an odd-week lesson with 2 gives 4 + 2 / 2 = 5. The cast to double keeps
             // odd counts exact, so 3 alternate-week periods count as 1.5.
-            lablestr = lablestr + "总课节数：" + vog.Sum(item => item.OddEvenWeek == TimeOddEven.All ? item.LessonActCount : (double)item.LessonActCount / 2);
+            lablestr = lablestr + "总课节数：" + vog.Sum(item => item.OddEvenWeek == TimeOddEven.EveryWeek ? item.LessonActCount : (double)item.LessonActCount / 2);
             labClassNum.Text = lablestr;
 
             
@@ -690,7 +690,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                 {
                     // Sequence numbers are updated against the full buffered list of Common
                     // lessons, not only the filtered grid rows.
-                    var retResult = SequenceHelper.UpdateSequence(current, changeLesson, VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_AtypicalBuf(LessonCombinedKind.Common).ToList());
+                    var retResult = SequenceHelper.UpdateSequence(current, changeLesson, VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_AtypicalBuf(LessonCombinedKind.Standard).ToList());
                     if (retResult.Key == true)
                     {
                         BindData(null);
@@ -717,7 +717,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                     var v = GradeStandardGrid.Rows[e.RowIndex].DataBoundItem as ViewLesson;
                     // Only lessons on alternate weeks are shown in black. Lessons held every week
                     // are shown in gray.
-                    if (v.OddEvenWeek != TimeOddEven.All)
+                    if (v.OddEvenWeek != TimeOddEven.EveryWeek)
                     {
                         e.CellStyle.ForeColor = Color.Black;
                     }

@@ -144,7 +144,7 @@ namespace CalnoVia.MINEREX4.ClientUI
         {
             // The selector's Key is false when the user cancels, and Value is null when the user
             // clears the choice. Re-picking the same item returns early and skips the refresh.
-            var kv = EntitySelectors.SelectSquad(null, EntityTreeTarget.School, EnvcLessonNew.Squad1Id == 0 ? null : new EnVCSquad { AutoId = EnvcLessonNew.Squad1Id }, true);
+            var kv = EntitySelectors.SelectSquad(null, EntityTreeTarget.LessonEdit, EnvcLessonNew.Squad1Id == 0 ? null : new EnVCSquad { AutoId = EnvcLessonNew.Squad1Id }, true);
             if (!kv.Key) return;
             if (kv.Value == null)
             {
@@ -161,7 +161,7 @@ namespace CalnoVia.MINEREX4.ClientUI
         }
         private void Squad2SltBtn_Click(object sender, EventArgs e)
         {
-            var kv = EntitySelectors.SelectSquad(null, EntityTreeTarget.School, EnvcLessonNew.Squad2Id == 0 ? null : new EnVCSquad { AutoId = EnvcLessonNew.Squad2Id }, true);
+            var kv = EntitySelectors.SelectSquad(null, EntityTreeTarget.LessonEdit, EnvcLessonNew.Squad2Id == 0 ? null : new EnVCSquad { AutoId = EnvcLessonNew.Squad2Id }, true);
             if (!kv.Key) return;
             if (kv.Value == null)
             {
@@ -200,7 +200,7 @@ namespace CalnoVia.MINEREX4.ClientUI
         {
             // The teacher picker is narrowed by the subject already chosen on the same side.
             // Choose the subject first for a filtered list.
-            var kv = EntitySelectors.SelectTeacher(null, EntityTreeTarget.School, EnvcLessonNew.Subject1Id == 0 ? null : new EnVCSubject { AutoId = EnvcLessonNew.Subject1Id }, EnvcLessonNew.Teacher1Id == 0 ? null : new EnVCTeacher { AutoId = EnvcLessonNew.Teacher1Id }, true);
+            var kv = EntitySelectors.SelectTeacher(null, EntityTreeTarget.LessonEdit, EnvcLessonNew.Subject1Id == 0 ? null : new EnVCSubject { AutoId = EnvcLessonNew.Subject1Id }, EnvcLessonNew.Teacher1Id == 0 ? null : new EnVCTeacher { AutoId = EnvcLessonNew.Teacher1Id }, true);
             if (kv.Key)
             {
                 if (kv.Value == null)
@@ -219,7 +219,7 @@ namespace CalnoVia.MINEREX4.ClientUI
         }
         private void ClassroomASltBtn_Click(object sender, EventArgs e)
         {
-            var kv = EntitySelectors.SelectClassroom(null, EntityTreeTarget.School, EnvcLessonNew.Classroom1Id == 0 ? null : new EnVCClassroom { AutoId = EnvcLessonNew.Classroom1Id }, true);
+            var kv = EntitySelectors.SelectClassroom(null, EntityTreeTarget.LessonEdit, EnvcLessonNew.Classroom1Id == 0 ? null : new EnVCClassroom { AutoId = EnvcLessonNew.Classroom1Id }, true);
             if (kv.Key)
             {
                 if (kv.Value == null)
@@ -259,7 +259,7 @@ namespace CalnoVia.MINEREX4.ClientUI
         private void TeacherBSltBtn_Click(object sender, EventArgs e)
         {
             // The teacher picker uses side 2's subject, in the same way as side 1.
-            var kv = EntitySelectors.SelectTeacher(null, EntityTreeTarget.School, EnvcLessonNew.Subject2Id == 0 ? null : new EnVCSubject { AutoId = EnvcLessonNew.Subject2Id }, EnvcLessonNew.Teacher2Id == 0 ? null : new EnVCTeacher { AutoId = EnvcLessonNew.Teacher2Id }, true);
+            var kv = EntitySelectors.SelectTeacher(null, EntityTreeTarget.LessonEdit, EnvcLessonNew.Subject2Id == 0 ? null : new EnVCSubject { AutoId = EnvcLessonNew.Subject2Id }, EnvcLessonNew.Teacher2Id == 0 ? null : new EnVCTeacher { AutoId = EnvcLessonNew.Teacher2Id }, true);
             if (kv.Key)
             {
                 if (kv.Value == null)
@@ -278,7 +278,7 @@ namespace CalnoVia.MINEREX4.ClientUI
         }
         private void ClassroomBSltBtn_Click(object sender, EventArgs e)
         {
-            var kv = EntitySelectors.SelectClassroom(null, EntityTreeTarget.School, EnvcLessonNew.Classroom2Id == 0 ? null : new EnVCClassroom { AutoId = EnvcLessonNew.Classroom2Id }, true);
+            var kv = EntitySelectors.SelectClassroom(null, EntityTreeTarget.LessonEdit, EnvcLessonNew.Classroom2Id == 0 ? null : new EnVCClassroom { AutoId = EnvcLessonNew.Classroom2Id }, true);
             if (kv.Key)
             {
                 if (kv.Value == null)

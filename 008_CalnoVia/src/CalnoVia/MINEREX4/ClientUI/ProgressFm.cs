@@ -31,7 +31,8 @@ namespace CalnoVia.MINEREX4.ClientUI
         public void Progress(object sender, ProgressEventArgs e)
         {
             this.MainPb.Maximum = e.ProgressMaximum;
-            this.MainPb.Value = e.Progress;
+            // 导入过程报告的进度可能超过它给出的最大值.
+            this.MainPb.Value = Math.Min(e.Progress, e.ProgressMaximum);
             if (e.ProgressInfo != null)
                 this.InfoLbl.Text = e.ProgressInfo;
             // 导入在界面线程上运行, 这里让窗口重绘并响应取消按钮.

@@ -265,7 +265,7 @@ namespace CalnoVia.MINEREX4.ClientUI
         /// </summary>
         private void bind_Tchtree()
         {
-            var tb_tch = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.VCTeacher, Data.Common.TeacherType.SubjectTecher);
+            var tb_tch = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.LessonEdit, Data.Common.TeacherType.HasLesson);
             tb_tch.Nodes.Insert(0, new EntityTreeNode { Name = "未授权", MemberList = new List<EntityIdf> { new EntityIdf(new EnVCTeacher { Name = "未授权" }) } });
 
             foreach (EntityTreeNode item in tb_tch.Nodes)
@@ -345,7 +345,7 @@ namespace CalnoVia.MINEREX4.ClientUI
         {
             var currTch=_igridViewBind_Tchs.Current;
 
-            var ilist_tchs = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.GetSubject(), Data.Common.TeacherType.SubjectTecher);
+            var ilist_tchs = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.GetSubject(), Data.Common.TeacherType.HasLesson);
             ilist_tchs.Insert(0, new EnVCTeacher { Name = "未授权" });
             _igridViewBind_Tchs.Binding(ilist_tchs, VC4WinFmApp.SolutionEngine.Solution.Name + "教师班级授课界面_老师表格");
             if (currTch != null)
@@ -590,7 +590,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             if (subject == null || subject.AutoId == 0)
                 subject = (_GridViewBind.Current == null) ? null : _GridViewBind.Current.Subject;
             var atEditTeacher = (_GridViewBind.Current == null) ? null : _GridViewBind.Current.AtEditTeacher;
-            var result = EntitySelectors.SelectTeacher(null, EntityTreeTarget.VCTeacher, subject, atEditTeacher, true);
+            var result = EntitySelectors.SelectTeacher(null, EntityTreeTarget.LessonEdit, subject, atEditTeacher, true);
             if (result != null && result.Key == true)
             {
                 // The chosen teacher is applied to every selected row, not only the current one.
@@ -604,7 +604,7 @@ namespace CalnoVia.MINEREX4.ClientUI
         private void SltClassroomTs_Click(object sender, EventArgs e)
         {
             var atEditClassroom = (_GridViewBind.Current == null) ? null : _GridViewBind.Current.AtEditClassroom;
-            var result = EntitySelectors.SelectClassroom(null, EntityTreeTarget.VCTeacher, atEditClassroom, true);
+            var result = EntitySelectors.SelectClassroom(null, EntityTreeTarget.LessonEdit, atEditClassroom, true);
             if (result != null && result.Key == true)
             {
                 foreach (ViewLessonAtSetResource item in _GridViewBind.SelectedObjects)
@@ -626,7 +626,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             var column = LessonGrid.Columns[e.ColumnIndex];
             if (column.DataPropertyName == "AtEditTeacher")
             {
-                var result = EntitySelectors.SelectTeacher(null, EntityTreeTarget.VCTeacher, currentViewModel.Subject, currentViewModel.AtEditTeacher, true);
+                var result = EntitySelectors.SelectTeacher(null, EntityTreeTarget.LessonEdit, currentViewModel.Subject, currentViewModel.AtEditTeacher, true);
                 if (result == null || result.Key == false) return;
                 currentViewModel.AtEditTeacher = result.Value;
                 _GridViewBind.Refresh();
@@ -634,7 +634,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             }
             else if (column.DataPropertyName == "AtEditClassroom" && currentViewModel.Subject.AutoId != 0) //不是公共的科目才能授权
             {
-                var result = EntitySelectors.SelectClassroom(null, EntityTreeTarget.VCTeacher, currentViewModel.AtEditClassroom, true);
+                var result = EntitySelectors.SelectClassroom(null, EntityTreeTarget.LessonEdit, currentViewModel.AtEditClassroom, true);
                 if (result != null && result.Key == true)
                 {
                     currentViewModel.AtEditClassroom = result.Value;

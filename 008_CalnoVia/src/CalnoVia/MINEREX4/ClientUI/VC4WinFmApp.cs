@@ -112,7 +112,7 @@ namespace CalnoVia.MINEREX4.ClientUI
         {
             if (SolutionEngine != null)
             {
-                UIRoot.SetUIStatus(UIStatus.Busy);
+                UIRoot.SetUIStatus(UIStatus.ScheduleState);
                 // Pumps messages so the busy status is drawn before the blocking save or load
                 // starts.
                 Application.DoEvents();
@@ -167,13 +167,13 @@ namespace CalnoVia.MINEREX4.ClientUI
             if (fm.IsInitSucceeded())
             {
                 SolutionEngine = fm;
-                UIRoot.OnUIEvent(null, new CalnoVia.MINEREX.Model.UIEventArgs() { Kind = UIEventKind.OpenedClose });
+                UIRoot.OnUIEvent(null, new CalnoVia.MINEREX.Model.UIEventArgs() { Kind = UIEventKind.NowSolutionChanged });
                 return true;
             }
             else
             {
                 TorsaRen.Extend.ExUI.ShowErrInfo("打开方案失败，检查服务端连接");
-                UIRoot.OnUIEvent(null, new CalnoVia.MINEREX.Model.UIEventArgs() { Kind = UIEventKind.OpenedClose });
+                UIRoot.OnUIEvent(null, new CalnoVia.MINEREX.Model.UIEventArgs() { Kind = UIEventKind.NowSolutionChanged });
                 return false;
             }
         }

@@ -51,7 +51,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                  {
                    
 
-                     var listnewtype = _TempActs.Where(item => item.Type == Data.TempActType.New).ToList();
+                     var listnewtype = _TempActs.Where(item => item.Type == Data.TempActType.代课).ToList();
                      using (var itr = listnewtype.GetEnumerator())
                      {
                          while (itr.MoveNext())
@@ -64,7 +64,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                              // are never visited on their own, so an Old entry with no New partner
                              // keeps whatever link it had.
                              var tempItem = _TempActs.FirstOrDefault(ii => (ii.TempId == item.TempId && item.ActId == ii.ActId) && ii.Type != item.Type);
-                             if (tempItem != null && item.Type == Data.TempActType.New && tempItem.Type == Data.TempActType.Old)
+                             if (tempItem != null && item.Type == Data.TempActType.代课 && tempItem.Type == Data.TempActType.临时调课)
                              {
                                  item.TimeNewValue = tempItem.TimeNewValue;
                                  tempItem.LinkTempAct = item;
@@ -134,7 +134,7 @@ namespace CalnoVia.MINEREX4.ClientUI
              // built from the provider's copy rather than from the instance passed in.
              lesson = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(lesson.AutoId);
 
-             if (lesson.CombinedKind == LessonCombinedKind.Merge)
+             if (lesson.CombinedKind == LessonCombinedKind.OddEvenWeek)
                  result = new CombinedLessonView(lesson);
              else
                  result = new ViewLesson(lesson);
@@ -158,7 +158,7 @@ namespace CalnoVia.MINEREX4.ClientUI
              if (lesson == null)
                  return new ViewLesson();
              ViewLesson result = null;
-             if (lesson.CombinedKind == LessonCombinedKind.Merge)
+             if (lesson.CombinedKind == LessonCombinedKind.OddEvenWeek)
                  result = new CombinedLessonView(lesson);
              else
                  result = new ViewLesson(lesson,oldSubject,oldCount);
@@ -177,7 +177,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
              EnVCLesson lesson = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(lessonId);
 
-             if (lesson.CombinedKind==LessonCombinedKind.Merge)
+             if (lesson.CombinedKind==LessonCombinedKind.OddEvenWeek)
                    result = new CombinedLessonView(lesson);
              else
                 result  =  new ViewLesson(lesson);
@@ -326,7 +326,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                  //对于换课的内存活动，要覆盖原本的课时.
                  if(lessonActAtSchl.IsTemp )
                  {
-                     if(lessonActAtSchl .TempType == Data.TempActType.New)
+                     if(lessonActAtSchl .TempType == Data.TempActType.代课)
                      {
                          var subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(lessonActAtSchl.TempSubjectId);
                          var teacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.GetTeacher(lessonActAtSchl.TempTeacherId);
@@ -379,7 +379,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
 
              //班级
-             if (config[ViewDataKind.Squad] == ViewPropertyKind.FullName)
+             if (config[ViewDataKind.Squad] == ViewPropertyKind.Name)
              {
                  if (sb.Length > 0)
                      sb.Append(splitStr);
@@ -396,10 +396,10 @@ namespace CalnoVia.MINEREX4.ClientUI
              //当前老师自习&自习是否显示.
 
            
-                 if ( !(viewLesson.LessonCategory!=null &&viewLesson.LessonCategory.TeachKind!=TeachKind.Manual && config.SelfStudySubject==ViewPropertyKind.None 	&& config[ViewDataKind.Teacher] != ViewPropertyKind.None && String.IsNullOrEmpty(viewLesson.TeacherNames )==false ))
+                 if ( !(viewLesson.LessonCategory!=null &&viewLesson.LessonCategory.TeachKind!=TeachKind.FixedCoaching && config.SelfStudySubject==ViewPropertyKind.Invalid 	&& config[ViewDataKind.Teacher] != ViewPropertyKind.Invalid && String.IsNullOrEmpty(viewLesson.TeacherNames )==false ))
                  {
                      //科目
-                     if (config[ViewDataKind.Subject] == ViewPropertyKind.FullName)
+                     if (config[ViewDataKind.Subject] == ViewPropertyKind.Name)
                      {
                          // This block is skipped when all of these hold: the lesson category's
                          // TeachKind is not Manual, the self-study subject setting is None, the
@@ -411,7 +411,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                              sb.Append(splitStr);
                          // A combined class group with a non-empty alias shows the alias in place
                          // of the subject names, under both the full and the short setting.
-                         if (viewLesson.Value.CombinedKind == LessonCombinedKind.CombinedClassGroup && string.IsNullOrEmpty(viewLesson.LessonAlias) == false)
+                         if (viewLesson.Value.CombinedKind == LessonCombinedKind.Assemblage && string.IsNullOrEmpty(viewLesson.LessonAlias) == false)
                              sb.Append(viewLesson.LessonAlias);
                          else
                              sb.Append(viewLesson.SubjectNames);
@@ -420,14 +420,14 @@ namespace CalnoVia.MINEREX4.ClientUI
                      {
                          if (sb.Length > 0)
                              sb.Append(splitStr);
-                         if (viewLesson.Value.CombinedKind == LessonCombinedKind.CombinedClassGroup && string.IsNullOrEmpty(viewLesson.LessonAlias) == false)
+                         if (viewLesson.Value.CombinedKind == LessonCombinedKind.Assemblage && string.IsNullOrEmpty(viewLesson.LessonAlias) == false)
                              sb.Append(viewLesson.LessonAlias);
                          else
                              sb.Append(String.IsNullOrEmpty(viewLesson.SubjectShortNames) ? viewLesson.SubjectNames : viewLesson.SubjectShortNames);
                      }
                      //单双周
 
-                     if (viewLesson.OddEvenWeek != TimeOddEven.None)
+                     if (viewLesson.OddEvenWeek != TimeOddEven.EveryWeek)
                          sb.Append("(" + viewLesson.OddEvenWeek.GetDescription() + "周)");
 
 
@@ -437,7 +437,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
 
              //老师.
-             if (config[ViewDataKind.Teacher] == ViewPropertyKind.FullName)
+             if (config[ViewDataKind.Teacher] == ViewPropertyKind.Name)
              {
                  if (!string.IsNullOrEmpty(viewLesson.TeacherNames))
                  {
@@ -461,7 +461,7 @@ namespace CalnoVia.MINEREX4.ClientUI
              }
 
              //教室.
-             if (config[ViewDataKind.Classroom] == ViewPropertyKind.FullName)
+             if (config[ViewDataKind.Classroom] == ViewPropertyKind.Name)
              {
                  if (!string.IsNullOrEmpty(viewLesson.ClassroomNames))
                  {
@@ -482,7 +482,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
              }
              //资源
-             if (config[ViewDataKind.Resource] == ViewPropertyKind.FullName)
+             if (config[ViewDataKind.Resource] == ViewPropertyKind.Name)
              {
                  if (!string.IsNullOrEmpty(viewLesson.ResourceNames))
                  {
@@ -519,7 +519,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                  throw new Exception("未配置实体类型对应的显示内容:" + rootEntity.GetType());
              var splitStr = viewConfig.GetSplitOfPropertyStr("课程元素分隔符");
              string result = template.GetFirstText();
-             if (config[ViewDataKind.Classroom] == ViewPropertyKind.FullName)
+             if (config[ViewDataKind.Classroom] == ViewPropertyKind.Name)
              {
                  var teacher = template.GetSecondText();
                  return result + (string.IsNullOrEmpty(teacher) ? null : splitStr + teacher);
@@ -778,7 +778,7 @@ namespace CalnoVia.MINEREX4.ClientUI
          private static void BuilderLessonBoxTextClassPart(CombinedLessonView lessseon, LessonSlot c0, LessonSlot c1, string splitStr, StringBuilder sb, VcViewConfigItem configItem)
          {
                    //班级
-                 if (configItem[ViewDataKind.Squad] == ViewPropertyKind.FullName)
+                 if (configItem[ViewDataKind.Squad] == ViewPropertyKind.Name)
                 {
                     if (sb.Length > 0)
                         sb.Append(splitStr);
@@ -841,11 +841,11 @@ namespace CalnoVia.MINEREX4.ClientUI
 
                  }
                  //科目
-                if (!(lessseon.LessonCategory != null && lessseon.LessonCategory.TeachKind != TeachKind.Manual && configItem.SelfStudySubject == ViewPropertyKind.None && configItem[ViewDataKind.Teacher] != ViewPropertyKind.None && String.IsNullOrEmpty(lessseon.TeacherNames) == false))
+                if (!(lessseon.LessonCategory != null && lessseon.LessonCategory.TeachKind != TeachKind.FixedCoaching && configItem.SelfStudySubject == ViewPropertyKind.Invalid && configItem[ViewDataKind.Teacher] != ViewPropertyKind.Invalid && String.IsNullOrEmpty(lessseon.TeacherNames) == false))
                  {
                      // The enclosing check uses the same self-study rule as ToBoxText, applied to
                      // the combined view's category and TeacherNames.
-                     if (configItem[ViewDataKind.Subject] == ViewPropertyKind.FullName)
+                     if (configItem[ViewDataKind.Subject] == ViewPropertyKind.Name)
                      {
                          if (sb.Length > 0)
                              sb.Append(splitStr);
@@ -917,7 +917,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                      }
                  }
                  //老师.
-                 if ((configItem[ViewDataKind.Teacher] == ViewPropertyKind.FullName || (configItem[ViewDataKind.Teacher]) == ViewPropertyKind.ShortName) && (String.IsNullOrEmpty(c0.GetTeacherName()) == false || String.IsNullOrEmpty(c1.GetTeacherName())==false)) //班级有合班情况
+                 if ((configItem[ViewDataKind.Teacher] == ViewPropertyKind.Name || (configItem[ViewDataKind.Teacher]) == ViewPropertyKind.ShortName) && (String.IsNullOrEmpty(c0.GetTeacherName()) == false || String.IsNullOrEmpty(c1.GetTeacherName())==false)) //班级有合班情况
                  {
                      // Teacher, classroom and resource treat FullName and ShortName alike and
                      // always print full names. Each part is skipped when both sides' names are
@@ -959,7 +959,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
          
                  //教室.
-                 if ((configItem[ViewDataKind.Classroom] == ViewPropertyKind.FullName || configItem[ViewDataKind.Classroom] == ViewPropertyKind.ShortName) && (String.IsNullOrEmpty(c0.GetClassroomName()) == false || String.IsNullOrEmpty(c1.GetClassroomName()) == false)) //班级有合班情况
+                 if ((configItem[ViewDataKind.Classroom] == ViewPropertyKind.Name || configItem[ViewDataKind.Classroom] == ViewPropertyKind.ShortName) && (String.IsNullOrEmpty(c0.GetClassroomName()) == false || String.IsNullOrEmpty(c1.GetClassroomName()) == false)) //班级有合班情况
                  {
                      if (sb.Length > 0)
                          sb.Append(splitStr);
@@ -989,7 +989,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                  }
                 
                  //资源.
-                 if ((configItem[ViewDataKind.Resource] == ViewPropertyKind.FullName || configItem[ViewDataKind.Resource] == ViewPropertyKind.ShortName) && (String.IsNullOrEmpty(c0.GetResourceName()) == false || String.IsNullOrEmpty(c1.GetResourceName())==false)) //班级有合班情况
+                 if ((configItem[ViewDataKind.Resource] == ViewPropertyKind.Name || configItem[ViewDataKind.Resource] == ViewPropertyKind.ShortName) && (String.IsNullOrEmpty(c0.GetResourceName()) == false || String.IsNullOrEmpty(c1.GetResourceName())==false)) //班级有合班情况
                  {
                      if (sb.Length > 0)
                          sb.Append(splitStr);

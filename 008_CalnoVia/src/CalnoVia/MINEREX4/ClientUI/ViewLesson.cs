@@ -170,15 +170,15 @@ namespace CalnoVia.MINEREX4.ClientUI
         {
             // The 无 value maps to an empty string so rows without an odd/even setting show
             // nothing.
-            get { return this.OddEvenWeek == TimeOddEven.无 ? "" : this.OddEvenWeek.GetDescription(); }
+            get { return this.OddEvenWeek == TimeOddEven.EveryWeek ? "" : this.OddEvenWeek.GetDescription(); }
         }
         public string GetOddEvenWeek(ViewPropertyKind kind)
         { 
             switch (kind)
             {
-                case ViewPropertyKind.集中:
+                case ViewPropertyKind.Name:
                     return "(" + this.OddEvenWeek.GetDescription() + "集中)";
-                case ViewPropertyKind.单双集中:
+                case ViewPropertyKind.ShortName:
                     // Only the first character of the description is kept, so the label shrinks to
                     // one character before "集中".
                     return "(" + this.OddEvenWeek.GetDescription().Substring(0, 1) + "集中)";
@@ -205,7 +205,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             // The guard fires only when the runtime type is exactly ViewLesson, so a derived row
             // type may wrap a whole-kind (整体) lesson; a null value passes the guard and then fails
             // on Clone below.
-            if (value != null && this.GetType() == typeof(ViewLesson) && value.CombinedKind == LessonCombinedKind.整体)
+            if (value != null && this.GetType() == typeof(ViewLesson) && value.CombinedKind == LessonCombinedKind.OddEvenWeek)
                 throw new Exception("课务value不能为整体性课务！" + value.GetType().Name);
             // The row holds its own copy, so edits through LessonActCount, DblLessonActCount,
             // Remark or SolutionId change the copy and never the lesson that was passed in.
@@ -218,7 +218,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                 this.LessonCategoryScript = this.LessonCategory.Script;
             }
             DataProviderBaseData dataProviderBaseData = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData();
-            if (this.Value.CombinedKind == LessonCombinedKind.标准)
+            if (this.Value.CombinedKind == LessonCombinedKind.Standard)
             {
                 // A standard lesson with GradeLessonId 0 is labelled as a squad-level standard;
                 // any other id, including a negative one, is labelled as a grade-level standard.
@@ -270,7 +270,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             }
             else
             {
-                if (this.Value.CombinedKind == LessonCombinedKind.整体)
+                if (this.Value.CombinedKind == LessonCombinedKind.OddEvenWeek)
                 {
                     this.CombinedKind = this.Value.CombinedKind.GetDescription();
                     // A nonzero id that the lookup cannot resolve is treated like id 0 and leaves

@@ -108,7 +108,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 			ExClone.CopyProperty<ViewLesson, ViewLessonAct>(SquadLesson, this);
 			// Example: a double period of a Normal lesson reads "连"; a single period of any other
 			// combined kind reads "单" followed by that kind's description.
-			IsExceptionTxt = (Value.IsDblAct ? "连" : "单") + (lsnAct.Lesson.CombinedKind == LessonCombinedKind.Normal ? "" : lsnAct.Lesson.CombinedKind.GetDescription());
+			IsExceptionTxt = (Value.IsDblAct ? "连" : "单") + (lsnAct.Lesson.CombinedKind == LessonCombinedKind.Standard ? "" : lsnAct.Lesson.CombinedKind.GetDescription());
 			// Time is shown only when the entry is placed in the schedule and has a nonzero time
 			// value; otherwise the column stays null, meaning not yet placed.
 			TimeTxt = Value.IsInSchedule && Value.TimeValue != 0 ? Value.Time.ToString(VC4WinFmApp.SolutionEngine.Solution.ActiveDays) : null;
@@ -124,7 +124,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 		{
 			// Normal lessons need no tooltip; only combined lessons show their classes, teachers,
 			// rooms and remark, one per line.
-			if (Value.Lesson.CombinedKind == LessonCombinedKind.Normal)
+			if (Value.Lesson.CombinedKind == LessonCombinedKind.Standard)
 				return null;
 			return SquadNames + Environment.NewLine + TeacherNames + Environment.NewLine + ClassroomNames + Environment.NewLine + Remark;
 		}

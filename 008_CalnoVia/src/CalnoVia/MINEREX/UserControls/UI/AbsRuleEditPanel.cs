@@ -102,24 +102,24 @@ namespace CalnoVia.MINEREX.UserControls.UI
                 // Each rule button carries its AbsRule in Tag, replacing the designer's string
                 // Tag; FineTs_Click casts Tag back, so a button without this assignment would
                 // throw on click.
-                this.EstopTs.Tag = AbsRule.估计缺座;
-                this.EstopTs.Text = AbsRule.估计缺座.GetDescription();
-                this.EstopTs.BackColor = this.GetColorConfig().RuleToColor(AbsRule.估计缺座);
+                this.EstopTs.Tag = AbsRule.Estop;
+                this.EstopTs.Text = AbsRule.Estop.GetDescription();
+                this.EstopTs.BackColor = this.GetColorConfig().RuleToColor(AbsRule.Estop);
 
-                this.IllTs.Tag = AbsRule.计入缺勤;
-                this.IllTs.Text = AbsRule.计入缺勤.GetDescription();
-                this.IllTs.BackColor = this.GetColorConfig().RuleToColor(AbsRule.计入缺勤);
+                this.IllTs.Tag = AbsRule.Ill;
+                this.IllTs.Text = AbsRule.Ill.GetDescription();
+                this.IllTs.BackColor = this.GetColorConfig().RuleToColor(AbsRule.Ill);
 
-                this.CommonTs.Tag = AbsRule.无需关注;
-                this.CommonTs.Text = AbsRule.无需关注.GetDescription();
-                this.CommonTs.BackColor = this.GetColorConfig().RuleToColor(AbsRule.无需关注);
+                this.CommonTs.Tag = AbsRule.Common;
+                this.CommonTs.Text = AbsRule.Common.GetDescription();
+                this.CommonTs.BackColor = this.GetColorConfig().RuleToColor(AbsRule.Common);
 
-                this.FineTs.Tag = AbsRule.正常出勤;
-                this.FineTs.Text = AbsRule.正常出勤.GetDescription();
-                this.FineTs.BackColor = this.GetColorConfig().RuleToColor(AbsRule.正常出勤);
+                this.FineTs.Tag = AbsRule.Fine;
+                this.FineTs.Text = AbsRule.Fine.GetDescription();
+                this.FineTs.BackColor = this.GetColorConfig().RuleToColor(AbsRule.Fine);
 
                 // The grid starts painting with the no-attention rule until a button is picked.
-                this.ruleGrid1.SetCellColor(AbsRule.无需关注);
+                this.ruleGrid1.SetCellColor(AbsRule.Common);
             }
         }
 

@@ -83,9 +83,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S0_SolutionMng
 			this.Export_SplitOfProperty.Items.Clear();
 			// The designer's placeholder items are cleared and replaced by enum descriptions, so
 			// each item is a KeyText whose Key is the ViewTextSplit value read back on OK.
-			this.UI_SplitOfProperty.Items.AddRange(ExEnum.ListDescription(new ViewTextSplit[] { ViewTextSplit.Leave }).ToArray());
-			this.Print_SplitOfProperty.Items.AddRange(ExEnum.ListDescription(new ViewTextSplit[] { ViewTextSplit.Leave }).ToArray());
-			this.Export_SplitOfProperty.Items.AddRange(ExEnum.ListDescription(new ViewTextSplit[] { ViewTextSplit.Leave }).ToArray());
+			this.UI_SplitOfProperty.Items.AddRange(ExEnum.ListDescription(new ViewTextSplit[] { ViewTextSplit.Invalid }).ToArray());
+			this.Print_SplitOfProperty.Items.AddRange(ExEnum.ListDescription(new ViewTextSplit[] { ViewTextSplit.Invalid }).ToArray());
+			this.Export_SplitOfProperty.Items.AddRange(ExEnum.ListDescription(new ViewTextSplit[] { ViewTextSplit.Invalid }).ToArray());
 
 			this.UI_IsColumnAtSectionsOrder.Checked = VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg.IsColumnAtSectionsOrder;
 			this.UI_IsSundayToEndCb.Checked = VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg.IsSundayToEnd;
@@ -153,25 +153,25 @@ namespace CalnoVia.MINEREX4.ClientUI.S0_SolutionMng
 			var PublicTimeCfg = VC4WinFmApp.SolutionEngine.SolutionCfg.PublishCfg.Clone();
 			
 			//s
-			list_UIStyle.Add(new ViewConfigItem( UICfg[ViewDataKind.Section] ));
-			list_UIStyle.Add(new ViewConfigItem( UICfg[ViewDataKind.Day] ));
-			list_UIStyle.Add(new ViewConfigItem( UICfg[ViewDataKind.Period] ));
+			list_UIStyle.Add(new ViewConfigItem( UICfg[ViewDataKind.Squad] ));
+			list_UIStyle.Add(new ViewConfigItem( UICfg[ViewDataKind.Teacher] ));
+			list_UIStyle.Add(new ViewConfigItem( UICfg[ViewDataKind.Classroom] ));
 
 
 			//p
-			list_PrintStyle.Add(new ViewConfigItem(PrintCfg[ViewDataKind.Section]));
-			list_PrintStyle.Add(new ViewConfigItem(PrintCfg[ViewDataKind.Day]));
-			list_PrintStyle.Add(new ViewConfigItem(PrintCfg[ViewDataKind.Period]));
+			list_PrintStyle.Add(new ViewConfigItem(PrintCfg[ViewDataKind.Squad]));
+			list_PrintStyle.Add(new ViewConfigItem(PrintCfg[ViewDataKind.Teacher]));
+			list_PrintStyle.Add(new ViewConfigItem(PrintCfg[ViewDataKind.Classroom]));
 
 			//e
-			list_ExportStyle.Add(new ViewConfigItem(ExportCfg[ViewDataKind.Section]));
-			list_ExportStyle.Add(new ViewConfigItem(ExportCfg[ViewDataKind.Day]));
-			list_ExportStyle.Add(new ViewConfigItem(ExportCfg[ViewDataKind.Period]));
+			list_ExportStyle.Add(new ViewConfigItem(ExportCfg[ViewDataKind.Squad]));
+			list_ExportStyle.Add(new ViewConfigItem(ExportCfg[ViewDataKind.Teacher]));
+			list_ExportStyle.Add(new ViewConfigItem(ExportCfg[ViewDataKind.Classroom]));
 
 			//t
-			list_PublicTimeStyle.Add(new ViewConfigItem(PublicTimeCfg[ViewDataKind.Section]));
-			list_PublicTimeStyle.Add(new ViewConfigItem(PublicTimeCfg[ViewDataKind.Day]));
-			list_PublicTimeStyle.Add(new ViewConfigItem(PublicTimeCfg[ViewDataKind.Period]));
+			list_PublicTimeStyle.Add(new ViewConfigItem(PublicTimeCfg[ViewDataKind.Squad]));
+			list_PublicTimeStyle.Add(new ViewConfigItem(PublicTimeCfg[ViewDataKind.Teacher]));
+			list_PublicTimeStyle.Add(new ViewConfigItem(PublicTimeCfg[ViewDataKind.Classroom]));
 
 			//恢复方式设置
 			VC4WinFmApp.SolutionEngine.SolutionCfg.AllLikeUICfg = AllLikeUICfg;
@@ -186,7 +186,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S0_SolutionMng
 			// Only the two named properties get the full ViewPropertyKind list for their lookup
 			// column; any other lookup column gets the descriptions built from an empty array.
 			if (gridBindColumnLookupAttribute.PropertyName == StringTable.StringTable.Get(14054) || gridBindColumnLookupAttribute.PropertyName == StringTable.StringTable.Get(14076))
-				return ExEnum.ListDescription(ViewPropertyKind.Leave);
+				return ExEnum.ListDescription(ViewPropertyKind.ShortName);
 			else
 				return ExEnum.ListDescription(new ViewPropertyKind[0]);
 		}
@@ -235,21 +235,21 @@ namespace CalnoVia.MINEREX4.ClientUI.S0_SolutionMng
 				// Each grid row is looked up by its ConfigTo kind rather than by position, because
 				// the grid may be reordered. First throws if a kind's row is missing, so every
 				// grid must keep one row each for Section, Day and Period.
-				UICfg[ViewDataKind.Section] = uiCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Section).Value;
-				UICfg[ViewDataKind.Day] = uiCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Day).Value;
-				UICfg[ViewDataKind.Period] = uiCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Period).Value;
+				UICfg[ViewDataKind.Squad] = uiCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Squad).Value;
+				UICfg[ViewDataKind.Teacher] = uiCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Teacher).Value;
+				UICfg[ViewDataKind.Classroom] = uiCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Classroom).Value;
 
 				//p
 				var printCfgItems = this.gridViewBind_Print.DataSource;
-				PrintCfg[ViewDataKind.Section] = printCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Section).Value;
-				PrintCfg[ViewDataKind.Day] = printCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Day).Value;
-				PrintCfg[ViewDataKind.Period] = printCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Period).Value;
+				PrintCfg[ViewDataKind.Squad] = printCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Squad).Value;
+				PrintCfg[ViewDataKind.Teacher] = printCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Teacher).Value;
+				PrintCfg[ViewDataKind.Classroom] = printCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Classroom).Value;
 				
 				//e
 				var exportCfgItems = this.gridViewBind_Export.DataSource;
-				ExportCfg[ViewDataKind.Section] = exportCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Section).Value;
-				ExportCfg[ViewDataKind.Day] = exportCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Day).Value;
-				ExportCfg[ViewDataKind.Period] = exportCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Period).Value;
+				ExportCfg[ViewDataKind.Squad] = exportCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Squad).Value;
+				ExportCfg[ViewDataKind.Teacher] = exportCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Teacher).Value;
+				ExportCfg[ViewDataKind.Classroom] = exportCfgItems.First(item => item.Value.ConfigTo == ViewDataKind.Classroom).Value;
 				
 				// The edited clones replace the stored configs as whole objects, after every field
 				// is filled in, so other readers never see a half-updated config.
@@ -303,28 +303,28 @@ namespace CalnoVia.MINEREX4.ClientUI.S0_SolutionMng
 			// The reset edits the bound items in place, so the grid only needs a repaint, not a
 			// rebind.
 			var cfgs = dgv.DataSource as IList<ViewConfigItem>;
-			var SectionCfg = cfgs.First(item=>item.Value.ConfigTo== ViewDataKind.Section).Value;
-			var DayCfg = cfgs.First(item => item.Value.ConfigTo == ViewDataKind.Day).Value;
-			var PeriodCfg = cfgs.First(item => item.Value.ConfigTo == ViewDataKind.Period).Value;
+			var SectionCfg = cfgs.First(item=>item.Value.ConfigTo== ViewDataKind.Squad).Value;
+			var DayCfg = cfgs.First(item => item.Value.ConfigTo == ViewDataKind.Teacher).Value;
+			var PeriodCfg = cfgs.First(item => item.Value.ConfigTo == ViewDataKind.Classroom).Value;
 			
 			// Each data kind's own row is forced to SectionInRow. Where another kind is also
 			// SectionInRow it is moved to SectionInColumn, and other values stay as they are. For
 			// example, on the Section row a Day value of SectionInRow becomes SectionInColumn.
-			SectionCfg[ViewDataKind.Section] = ViewPropertyKind.SectionInRow;
-			if (SectionCfg[ViewDataKind.Week] == ViewPropertyKind.SectionInRow)	SectionCfg[ViewDataKind.Week] = ViewPropertyKind.SectionInColumn;
-			if (SectionCfg[ViewDataKind.Day] == ViewPropertyKind.SectionInRow)	SectionCfg[ViewDataKind.Day] = ViewPropertyKind.SectionInColumn;
-			SectionCfg[ViewDataKind.Period] = ViewPropertyKind.SectionInRow;
+			SectionCfg[ViewDataKind.Squad] = ViewPropertyKind.Invalid;
+			if (SectionCfg[ViewDataKind.Subject] == ViewPropertyKind.Invalid)	SectionCfg[ViewDataKind.Subject] = ViewPropertyKind.Name;
+			if (SectionCfg[ViewDataKind.Teacher] == ViewPropertyKind.Invalid)	SectionCfg[ViewDataKind.Teacher] = ViewPropertyKind.Name;
+			SectionCfg[ViewDataKind.Classroom] = ViewPropertyKind.Invalid;
 
-			if (DayCfg[ViewDataKind.Section] == ViewPropertyKind.SectionInRow) DayCfg[ViewDataKind.Section] = ViewPropertyKind.SectionInColumn;
-			if (DayCfg[ViewDataKind.Week] == ViewPropertyKind.SectionInRow) DayCfg[ViewDataKind.Week] = ViewPropertyKind.SectionInColumn;
-			DayCfg[ViewDataKind.Day] = ViewPropertyKind.SectionInRow;
+			if (DayCfg[ViewDataKind.Squad] == ViewPropertyKind.Invalid) DayCfg[ViewDataKind.Squad] = ViewPropertyKind.Name;
+			if (DayCfg[ViewDataKind.Subject] == ViewPropertyKind.Invalid) DayCfg[ViewDataKind.Subject] = ViewPropertyKind.Name;
+			DayCfg[ViewDataKind.Teacher] = ViewPropertyKind.Invalid;
 			// On the Day row both Day and Period are placed in the row section.
-			DayCfg[ViewDataKind.Period] = ViewPropertyKind.SectionInRow;
+			DayCfg[ViewDataKind.Classroom] = ViewPropertyKind.Invalid;
 			
-			if (PeriodCfg[ViewDataKind.Section] == ViewPropertyKind.SectionInRow) PeriodCfg[ViewDataKind.Section] = ViewPropertyKind.SectionInColumn;
-			if (PeriodCfg[ViewDataKind.Week] == ViewPropertyKind.SectionInRow) PeriodCfg[ViewDataKind.Week] = ViewPropertyKind.SectionInColumn;
-			if (PeriodCfg[ViewDataKind.Day] == ViewPropertyKind.SectionInRow) PeriodCfg[ViewDataKind.Day] = ViewPropertyKind.SectionInColumn;
-			PeriodCfg[ViewDataKind.Period] = ViewPropertyKind.SectionInRow;
+			if (PeriodCfg[ViewDataKind.Squad] == ViewPropertyKind.Invalid) PeriodCfg[ViewDataKind.Squad] = ViewPropertyKind.Name;
+			if (PeriodCfg[ViewDataKind.Subject] == ViewPropertyKind.Invalid) PeriodCfg[ViewDataKind.Subject] = ViewPropertyKind.Name;
+			if (PeriodCfg[ViewDataKind.Teacher] == ViewPropertyKind.Invalid) PeriodCfg[ViewDataKind.Teacher] = ViewPropertyKind.Name;
+			PeriodCfg[ViewDataKind.Classroom] = ViewPropertyKind.Invalid;
 			
 			// Refresh repaints the cells so they show the changed item values.
 			dgv.Refresh();			

@@ -139,7 +139,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     if (string.IsNullOrEmpty(item.NewValue.Name))
                     {
                         item.Infomation = "年级名称不能为空！";
-                        item.MergeResult = DataMergeResult.数据错误;
+                        item.MergeResult = DataMergeResult.NewValueIsFail;
                     }
                 }
             }
@@ -151,7 +151,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     if (string.IsNullOrEmpty(item.NewValue.Name))
                     {
                         item.Infomation = "试题分类名称不能为空！";
-                        item.MergeResult = DataMergeResult.数据错误;
+                        item.MergeResult = DataMergeResult.NewValueIsFail;
                     }
                 }
             }
@@ -163,7 +163,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     if (string.IsNullOrEmpty(item.NewValue.Name))
                     {
                         item.Infomation = "试题类型名称不能为空！";
-                        item.MergeResult = DataMergeResult.数据错误;
+                        item.MergeResult = DataMergeResult.NewValueIsFail;
                     }
                 }
             }
@@ -175,7 +175,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     if (string.IsNullOrEmpty(item.NewValue.Name))
                     {
                         item.Infomation = "知识点名称不能为空！";
-                        item.MergeResult = DataMergeResult.数据错误;
+                        item.MergeResult = DataMergeResult.NewValueIsFail;
                     }
                 }
             }
@@ -188,9 +188,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
         {
             // These three results count as rows with problems. 导入新增, 导入更新 and 相同条件 are not
             // counted.
-            return result == DataMergeResult.重复条件 ||
-                   result == DataMergeResult.数据错误 ||
-                   result == DataMergeResult.数据冲突;
+            return result == DataMergeResult.IsDuplicate ||
+                   result == DataMergeResult.NewValueIsFail ||
+                   result == DataMergeResult.RelationIsFail;
         }
 
         #endregion 辅助函数
@@ -228,7 +228,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                 // Only rows still marked 正在对比 are compared. Rows already flagged 数据错误 for an empty
                 // name are skipped, so they never reach the duplicate set and never get an old
                 // value.
-                if (item.MergeResult != DataMergeResult.正在对比)
+                if (item.MergeResult != DataMergeResult.Unknown)
                     continue;
 
                 // The first row with a given name wins. Later rows with the same name become 重复条件
@@ -236,7 +236,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                 // flagged.
                 if (treeSet.Contains(item.NewValue.Name))
                 {
-                    item.MergeResult = DataMergeResult.重复条件;
+                    item.MergeResult = DataMergeResult.IsDuplicate;
                     continue;
                 }
 
@@ -248,7 +248,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                 item.OldValue = _db.Squads.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Squads, etpSquad_0 => etpSquad_0.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
-                    item.MergeResult = DataMergeResult.导入新增;
+                    item.MergeResult = DataMergeResult.ToAdd;
                     continue;
                 }
                 // string.Concat turns a null into an empty string, so a null field and an empty
@@ -259,12 +259,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     string.Concat(item.NewValue.ShortName) == string.Concat(item.OldValue.ShortName) &&
                     string.Concat(item.NewValue.Sequence) == string.Concat(item.OldValue.Sequence))
                 {
-                    item.MergeResult = DataMergeResult.相同条件;
+                    item.MergeResult = DataMergeResult.IsSame;
                     continue;
                 }
                 // Any difference in the compared fields makes the row an update. Fields outside
                 // this list do not affect the result.
-                item.MergeResult = DataMergeResult.导入更新;
+                item.MergeResult = DataMergeResult.ToUpdate;
             }
         }
 
@@ -280,12 +280,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
             foreach (var item in SubjectMerges)
             {
 
-                if (item.MergeResult != DataMergeResult.正在对比)
+                if (item.MergeResult != DataMergeResult.Unknown)
                     continue;
 
                 if (treeSet.Contains(item.NewValue.Name))
                 {
-                    item.MergeResult = DataMergeResult.重复条件;
+                    item.MergeResult = DataMergeResult.IsDuplicate;
                     continue;
                 }
 
@@ -294,17 +294,17 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                 item.OldValue = _db.Subjects.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Subjects, etpSubject_0 => etpSubject_0.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
-                    item.MergeResult = DataMergeResult.导入新增;
+                    item.MergeResult = DataMergeResult.ToAdd;
                     continue;
                 }
                 if (string.Concat(item.NewValue.Name) == string.Concat(item.OldValue.Name) &&
                     string.Concat(item.NewValue.ShortName) == string.Concat(item.OldValue.ShortName) &&
                     string.Concat(item.NewValue.Sequence) == string.Concat(item.OldValue.Sequence))
                 {
-                    item.MergeResult = DataMergeResult.相同条件;
+                    item.MergeResult = DataMergeResult.IsSame;
                     continue;
                 }
-                item.MergeResult = DataMergeResult.导入更新;
+                item.MergeResult = DataMergeResult.ToUpdate;
             }
         }
 
@@ -320,12 +320,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
             foreach (var item in TeacherMerges)
             {
 
-                if (item.MergeResult != DataMergeResult.正在对比)
+                if (item.MergeResult != DataMergeResult.Unknown)
                     continue;
 
                 if (treeSet.Contains(item.NewValue.Name))
                 {
-                    item.MergeResult = DataMergeResult.重复条件;
+                    item.MergeResult = DataMergeResult.IsDuplicate;
                     continue;
                 }
 
@@ -334,17 +334,17 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                 item.OldValue = _db.Teachers.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Teachers, etpTeacher_0 => etpTeacher_0.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
-                    item.MergeResult = DataMergeResult.导入新增;
+                    item.MergeResult = DataMergeResult.ToAdd;
                     continue;
                 }
                 if (string.Concat(item.NewValue.Name) == string.Concat(item.OldValue.Name) &&
                     string.Concat(item.NewValue.MainSubject) == string.Concat(item.OldValue.MainSubject) &&
                     string.Concat(item.NewValue.Sequence) == string.Concat(item.OldValue.Sequence))
                 {
-                    item.MergeResult = DataMergeResult.相同条件;
+                    item.MergeResult = DataMergeResult.IsSame;
                     continue;
                 }
-                item.MergeResult = DataMergeResult.导入更新;
+                item.MergeResult = DataMergeResult.ToUpdate;
             }
         }
 
@@ -359,12 +359,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
             BaseSet20<string> treeSet = new RBTreeSet20<string>();
             foreach (var item in ClassroomMerges)
             {
-                if (item.MergeResult != DataMergeResult.正在对比)
+                if (item.MergeResult != DataMergeResult.Unknown)
                     continue;
 
                 if (treeSet.Contains(item.NewValue.Name))
                 {
-                    item.MergeResult = DataMergeResult.重复条件;
+                    item.MergeResult = DataMergeResult.IsDuplicate;
                     continue;
                 }
 
@@ -373,17 +373,17 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                 item.OldValue = _db.Classrooms.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Classrooms, etpClassroom_0 => etpClassroom_0.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
-                    item.MergeResult = DataMergeResult.导入新增;
+                    item.MergeResult = DataMergeResult.ToAdd;
                     continue;
                 }
                 if (string.Concat(item.NewValue.Name) == string.Concat(item.OldValue.Name) &&
                     string.Concat(item.NewValue.TheTypeText) == string.Concat(item.OldValue.TheTypeText) &&
                     string.Concat(item.NewValue.Sequence) == string.Concat(item.OldValue.Sequence))
                 {
-                    item.MergeResult = DataMergeResult.相同条件;
+                    item.MergeResult = DataMergeResult.IsSame;
                     continue;
                 }
-                item.MergeResult = DataMergeResult.导入更新;
+                item.MergeResult = DataMergeResult.ToUpdate;
             }
         }
 
@@ -448,9 +448,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
             {
                 // Only new, updated and deleted rows are saved. Unchanged, duplicate, error and
                 // conflict rows are left out of the container.
-                if (item.MergeResult != DataMergeResult.导入新增 &&
-                    item.MergeResult != DataMergeResult.导入更新 &&
-                    item.MergeResult != DataMergeResult.导入删除)
+                if (item.MergeResult != DataMergeResult.ToAdd &&
+                    item.MergeResult != DataMergeResult.ToUpdate &&
+                    item.MergeResult != DataMergeResult.ToDelete)
                     continue;
 
                 // The entity is always built from the imported values, even for Delete. Only
@@ -465,18 +465,18 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     }
                 };
 
-                if (item.MergeResult == DataMergeResult.导入新增)
+                if (item.MergeResult == DataMergeResult.ToAdd)
                 {
                     kv_entity.Key = DbCrud.Create;
                 }
-                else if (item.MergeResult == DataMergeResult.导入删除)
+                else if (item.MergeResult == DataMergeResult.ToDelete)
                 {
                     kv_entity.Key = DbCrud.Delete;
                     // OldValue is set only when the name matched a stored record, so Delete and
                     // Update entries depend on that lookup having succeeded.
                     kv_entity.Value.AutoId = item.OldValue.Value.AutoId;
                 }
-                else if (item.MergeResult == DataMergeResult.导入更新)
+                else if (item.MergeResult == DataMergeResult.ToUpdate)
                 {
                     kv_entity.Key = DbCrud.Update;
                     kv_entity.Value.AutoId = item.OldValue.Value.AutoId;
@@ -522,9 +522,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
             // not used for them.
             foreach (var item in SubjectMerges)
             {
-                if (item.MergeResult != DataMergeResult.导入新增 &&
-                    item.MergeResult != DataMergeResult.导入更新 &&
-                    item.MergeResult != DataMergeResult.导入删除)
+                if (item.MergeResult != DataMergeResult.ToAdd &&
+                    item.MergeResult != DataMergeResult.ToUpdate &&
+                    item.MergeResult != DataMergeResult.ToDelete)
                     continue;
 
                 var kv_entity = new KeyValue<DbCrud, EnVCSubject>()
@@ -537,16 +537,16 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     }
                 };
 
-                if (item.MergeResult == DataMergeResult.导入新增)
+                if (item.MergeResult == DataMergeResult.ToAdd)
                 {
                     kv_entity.Key = DbCrud.Create;
                 }
-                else if (item.MergeResult == DataMergeResult.导入删除)
+                else if (item.MergeResult == DataMergeResult.ToDelete)
                 {
                     kv_entity.Key = DbCrud.Delete;
                     kv_entity.Value.AutoId = item.OldValue.Value.AutoId;
                 }
-                else if (item.MergeResult == DataMergeResult.导入更新)
+                else if (item.MergeResult == DataMergeResult.ToUpdate)
                 {
                     kv_entity.Key = DbCrud.Update;
                     kv_entity.Value.AutoId = item.OldValue.Value.AutoId;
@@ -564,9 +564,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
         {
             foreach (var item in TeacherMerges)
             {
-                if (item.MergeResult != DataMergeResult.导入新增 &&
-                    item.MergeResult != DataMergeResult.导入更新 &&
-                    item.MergeResult != DataMergeResult.导入删除)
+                if (item.MergeResult != DataMergeResult.ToAdd &&
+                    item.MergeResult != DataMergeResult.ToUpdate &&
+                    item.MergeResult != DataMergeResult.ToDelete)
                     continue;
 
                 var kv_entity = new KeyValue<DbCrud, EnVCTeacher>()
@@ -579,16 +579,16 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     }
                 };
 
-                if (item.MergeResult == DataMergeResult.导入新增)
+                if (item.MergeResult == DataMergeResult.ToAdd)
                 {
                     kv_entity.Key = DbCrud.Create;
                 }
-                else if (item.MergeResult == DataMergeResult.导入删除)
+                else if (item.MergeResult == DataMergeResult.ToDelete)
                 {
                     kv_entity.Key = DbCrud.Delete;
                     kv_entity.Value.AutoId = item.OldValue.Value.AutoId;
                 }
-                else if (item.MergeResult == DataMergeResult.导入更新)
+                else if (item.MergeResult == DataMergeResult.ToUpdate)
                 {
                     kv_entity.Key = DbCrud.Update;
                     kv_entity.Value.AutoId = item.OldValue.Value.AutoId;
@@ -606,9 +606,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
         {
             foreach (var item in ClassroomMerges)
             {
-                if (item.MergeResult != DataMergeResult.导入新增 &&
-                    item.MergeResult != DataMergeResult.导入更新 &&
-                    item.MergeResult != DataMergeResult.导入删除)
+                if (item.MergeResult != DataMergeResult.ToAdd &&
+                    item.MergeResult != DataMergeResult.ToUpdate &&
+                    item.MergeResult != DataMergeResult.ToDelete)
                     continue;
 
                 var kv_entity = new KeyValue<DbCrud, EnVCClassroom>()
@@ -621,16 +621,16 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     }
                 };
 
-                if (item.MergeResult == DataMergeResult.导入新增)
+                if (item.MergeResult == DataMergeResult.ToAdd)
                 {
                     kv_entity.Key = DbCrud.Create;
                 }
-                else if (item.MergeResult == DataMergeResult.导入删除)
+                else if (item.MergeResult == DataMergeResult.ToDelete)
                 {
                     kv_entity.Key = DbCrud.Delete;
                     kv_entity.Value.AutoId = item.OldValue.Value.AutoId;
                 }
-                else if (item.MergeResult == DataMergeResult.导入更新)
+                else if (item.MergeResult == DataMergeResult.ToUpdate)
                 {
                     kv_entity.Key = DbCrud.Update;
                     kv_entity.Value.AutoId = item.OldValue.Value.AutoId;

@@ -154,9 +154,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng
                     lastAutoIds.Add(viewEntity.AutoId);
                 }
             }
-            // Only teachers of TeacherType.Normal are listed, so other teacher types never appear
+            // Only teachers of TeacherType.All are listed, so other teacher types never appear
             // in this grid.
-            var vEnt = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.Normal);
+            var vEnt = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All);
             var newList = new List<EnVCTeacher>();
             foreach (var item in lastAutoIds)
             {

@@ -73,7 +73,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			{
 				num += TelriRio2.Count(this.GetSquadMerges(), delegate(EtpGradeSquadMerge merge)
 				{
-					return merge.MergeResult == DataMergeResult.Duplicate || merge.MergeResult == DataMergeResult.PropertyError || merge.MergeResult == DataMergeResult.RelationError;
+					return merge.MergeResult == DataMergeResult.IsDuplicate || merge.MergeResult == DataMergeResult.NewValueIsFail || merge.MergeResult == DataMergeResult.RelationIsFail;
 				});
 			}
 			bool flag2 = this.GetGradeLessonMerges() != null;
@@ -81,7 +81,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			{
 				num += TelriRio2.Count(this.GetGradeLessonMerges(), delegate(EtpGradeLessonMerge merge)
 				{
-					return merge.MergeResult == DataMergeResult.Duplicate || merge.MergeResult == DataMergeResult.PropertyError || merge.MergeResult == DataMergeResult.RelationError;
+					return merge.MergeResult == DataMergeResult.IsDuplicate || merge.MergeResult == DataMergeResult.NewValueIsFail || merge.MergeResult == DataMergeResult.RelationIsFail;
 				});
 			}
 			bool flag3 = this.GetUnitaryLessonMerges() != null;
@@ -89,7 +89,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			{
 				num += TelriRio2.Count(this.GetUnitaryLessonMerges(), delegate(EtpUnitaryLessonMerge merge)
 				{
-					return merge.MergeResult == DataMergeResult.Duplicate || merge.MergeResult == DataMergeResult.PropertyError || merge.MergeResult == DataMergeResult.RelationError;
+					return merge.MergeResult == DataMergeResult.IsDuplicate || merge.MergeResult == DataMergeResult.NewValueIsFail || merge.MergeResult == DataMergeResult.RelationIsFail;
 				});
 			}
 			bool flag4 = this.GetSpecialLessonMerges() != null;
@@ -97,7 +97,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			{
 				num += TelriRio2.Count(this.GetSpecialLessonMerges(), delegate(EtpSpecialLesson_SquadMerge merge)
 				{
-					return merge.MergeResult == DataMergeResult.Duplicate || merge.MergeResult == DataMergeResult.PropertyError || merge.MergeResult == DataMergeResult.RelationError;
+					return merge.MergeResult == DataMergeResult.IsDuplicate || merge.MergeResult == DataMergeResult.NewValueIsFail || merge.MergeResult == DataMergeResult.RelationIsFail;
 				});
 			}
 			return num;
@@ -185,7 +185,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 					if (flag2)
 					{
 						etpGradeSquadMerge.Infomation = "班级名称不能为空";
-						etpGradeSquadMerge.MergeResult = DataMergeResult.PropertyError;
+						etpGradeSquadMerge.MergeResult = DataMergeResult.NewValueIsFail;
 					}
 				}
 			}
@@ -198,7 +198,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 					if (flag4)
 					{
 						etpGradeLessonMerge.Infomation = "年级名称不能为空";
-						etpGradeLessonMerge.MergeResult = DataMergeResult.PropertyError;
+						etpGradeLessonMerge.MergeResult = DataMergeResult.NewValueIsFail;
 					}
 					else
 					{
@@ -206,7 +206,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 						if (flag5)
 						{
 							etpGradeLessonMerge.Infomation = "科目名称不能为空";
-							etpGradeLessonMerge.MergeResult = DataMergeResult.PropertyError;
+							etpGradeLessonMerge.MergeResult = DataMergeResult.NewValueIsFail;
 						}
 						else
 						{
@@ -217,7 +217,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							if (flag6)
 							{
 								etpGradeLessonMerge.Infomation = "课时数、双排课次数应在0~60范围内";
-								etpGradeLessonMerge.MergeResult = DataMergeResult.PropertyError;
+								etpGradeLessonMerge.MergeResult = DataMergeResult.NewValueIsFail;
 							}
 						}
 					}
@@ -232,7 +232,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 					if (flag8)
 					{
 						etpUnitaryLessonMerge.Infomation = "班级名称不能为空";
-						etpUnitaryLessonMerge.MergeResult = DataMergeResult.PropertyError;
+						etpUnitaryLessonMerge.MergeResult = DataMergeResult.NewValueIsFail;
 					}
 					else
 					{
@@ -240,7 +240,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 						if (flag9)
 						{
 							etpUnitaryLessonMerge.Infomation = "科目名称不能为空";
-							etpUnitaryLessonMerge.MergeResult = DataMergeResult.PropertyError;
+							etpUnitaryLessonMerge.MergeResult = DataMergeResult.NewValueIsFail;
 						}
 					}
 				}
@@ -254,7 +254,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 					if (flag11)
 					{
 						etpSpecialLesson_SquadMerge.Infomation = "班级名称不能为空";
-						etpSpecialLesson_SquadMerge.MergeResult = DataMergeResult.PropertyError;
+						etpSpecialLesson_SquadMerge.MergeResult = DataMergeResult.NewValueIsFail;
 					}
 					else
 					{
@@ -262,7 +262,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 						if (flag12)
 						{
 							etpSpecialLesson_SquadMerge.Infomation = "科目名称不能为空";
-							etpSpecialLesson_SquadMerge.MergeResult = DataMergeResult.PropertyError;
+							etpSpecialLesson_SquadMerge.MergeResult = DataMergeResult.NewValueIsFail;
 						}
 						else
 						{
@@ -270,7 +270,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							if (flag13)
 							{
 								etpSpecialLesson_SquadMerge.Infomation = "课时数、双排课次数应在0~60范围内";
-								etpSpecialLesson_SquadMerge.MergeResult = DataMergeResult.PropertyError;
+								etpSpecialLesson_SquadMerge.MergeResult = DataMergeResult.NewValueIsFail;
 							}
 						}
 					}
@@ -312,13 +312,13 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 						// Rows already flagged by ValidateMerges are skipped, so an invalid row
 						// never takes a name slot and a later valid row with the same name is not
 						// marked Duplicate.
-						bool flag2 = squadMerge.MergeResult == DataMergeResult.None;
+						bool flag2 = squadMerge.MergeResult == DataMergeResult.Unknown;
 						if (flag2)
 						{
 							bool flag3 = setMergeSquadName.Contains(squadMerge.NewValue.SquadName);
 							if (flag3)
 							{
-								squadMerge.MergeResult = DataMergeResult.Duplicate;
+								squadMerge.MergeResult = DataMergeResult.IsDuplicate;
 							}
 							else
 							{
@@ -336,18 +336,18 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 								bool flag4 = squadMerge.OldValue == null;
 								if (flag4)
 								{
-									squadMerge.MergeResult = DataMergeResult.New;
+									squadMerge.MergeResult = DataMergeResult.ToAdd;
 								}
 								else
 								{
 									bool flag5 = (squadMerge.NewValue.GradeName ?? "") == (squadMerge.OldValue.GradeName ?? "") && (squadMerge.NewValue.SquadShortName ?? "") == (squadMerge.OldValue.SquadShortName ?? "") && (squadMerge.NewValue.Sequence ?? "") == (squadMerge.OldValue.Sequence ?? "") && (squadMerge.NewValue.SquadHeadTeacher ?? "") == (squadMerge.OldValue.SquadHeadTeacher ?? "");
 									if (flag5)
 									{
-										squadMerge.MergeResult = DataMergeResult.Equal;
+										squadMerge.MergeResult = DataMergeResult.IsSame;
 									}
 									else
 									{
-										squadMerge.MergeResult = DataMergeResult.EqualButNeedImprot;
+										squadMerge.MergeResult = DataMergeResult.ToUpdate;
 									}
 								}
 							}
@@ -373,7 +373,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 						while (enumerator.MoveNext())
 						{
 							EtpGradeLessonMerge lessonMerge = enumerator.Current;
-							bool flag3 = lessonMerge.MergeResult == DataMergeResult.None;
+							bool flag3 = lessonMerge.MergeResult == DataMergeResult.Unknown;
 							if (flag3)
 							{
 								// The key is the grade name and subject name joined with nothing
@@ -383,7 +383,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 								bool flag4 = setMergeSquadName.Contains(key);
 								if (flag4)
 								{
-									lessonMerge.MergeResult = DataMergeResult.Duplicate;
+									lessonMerge.MergeResult = DataMergeResult.IsDuplicate;
 								}
 								else
 								{
@@ -406,11 +406,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 										bool flag6 = lessonMerge.NewValue.LessonActCount == 0;
 										if (flag6)
 										{
-											lessonMerge.MergeResult = DataMergeResult.Ignore;
+											lessonMerge.MergeResult = DataMergeResult.IsEmpty;
 										}
 										else
 										{
-											lessonMerge.MergeResult = DataMergeResult.New;
+											lessonMerge.MergeResult = DataMergeResult.ToAdd;
 										}
 									}
 									else
@@ -427,7 +427,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 										bool flag8 = (lessonMerge.NewValue.GradeName ?? "") == (lessonMerge.OldValue.GradeName ?? "") && (lessonMerge.NewValue.SubjectName ?? "") == (lessonMerge.OldValue.SubjectName ?? "") && (lessonMerge.NewValue.GroupForBalance ?? "") == (lessonMerge.OldValue.GroupForBalance ?? "") && lessonMerge.NewValue.LessonActCount == lessonMerge.OldValue.LessonActCount && lessonMerge.NewValue.DblLessonActCount == lessonMerge.OldValue.DblLessonActCount;
 										if (flag8)
 										{
-											lessonMerge.MergeResult = DataMergeResult.Equal;
+											lessonMerge.MergeResult = DataMergeResult.IsSame;
 										}
 										else
 										{
@@ -436,11 +436,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 											bool flag9 = lessonMerge.NewValue.LessonActCount == 0;
 											if (flag9)
 											{
-												lessonMerge.MergeResult = DataMergeResult.NeedDelete;
+												lessonMerge.MergeResult = DataMergeResult.ToDelete;
 											}
 											else
 											{
-												lessonMerge.MergeResult = DataMergeResult.EqualButNeedImprot;
+												lessonMerge.MergeResult = DataMergeResult.ToUpdate;
 											}
 										}
 									}
@@ -472,7 +472,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							EtpGradeLessonMerge item = new EtpGradeLessonMerge
 							{
 								OldValue = etpGradeLesson,
-								MergeResult = DataMergeResult.NeedDelete
+								MergeResult = DataMergeResult.ToDelete
 							};
 							this.GetGradeLessonMerges().Insert(0, item);
 						}
@@ -492,14 +492,14 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 					while (enumerator.MoveNext())
 					{
 						EtpUnitaryLessonMerge unitaryMerge = enumerator.Current;
-						bool flag2 = unitaryMerge.MergeResult == DataMergeResult.None;
+						bool flag2 = unitaryMerge.MergeResult == DataMergeResult.Unknown;
 						if (flag2)
 						{
 							string key = unitaryMerge.NewValue.SquadName + "" + unitaryMerge.NewValue.SubjectName;
 							bool flag3 = setMergeSquadName.Contains(key);
 							if (flag3)
 							{
-								unitaryMerge.MergeResult = DataMergeResult.Duplicate;
+								unitaryMerge.MergeResult = DataMergeResult.IsDuplicate;
 							}
 							else
 							{
@@ -525,7 +525,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 								bool flag5 = etpGradeSquad2 == null;
 								if (flag5)
 								{
-									unitaryMerge.MergeResult = DataMergeResult.RelationError;
+									unitaryMerge.MergeResult = DataMergeResult.RelationIsFail;
 									unitaryMerge.Infomation = "班级对应的年级无法识别";
 								}
 								else
@@ -542,7 +542,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 										bool flag7 = (unitaryMerge.NewValue.GradeName ?? "") != etpGradeSquad2.GradeName;
 										if (flag7)
 										{
-											unitaryMerge.MergeResult = DataMergeResult.RelationError;
+											unitaryMerge.MergeResult = DataMergeResult.RelationIsFail;
 											unitaryMerge.Infomation = "导入年级与班级所属的年级不一致";
 											continue;
 										}
@@ -568,7 +568,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 									bool flag9 = etpGradeLesson2 == null;
 									if (flag9)
 									{
-										unitaryMerge.MergeResult = DataMergeResult.RelationError;
+										unitaryMerge.MergeResult = DataMergeResult.RelationIsFail;
 										unitaryMerge.Infomation = "联合班班级对应的年级科目无法识别";
 									}
 									else
@@ -604,7 +604,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 										bool flag12 = unitaryMerge.NewValue.LessonActCount == 0;
 										if (flag12)
 										{
-											unitaryMerge.MergeResult = DataMergeResult.Ignore;
+											unitaryMerge.MergeResult = DataMergeResult.IsEmpty;
 										}
 										else
 										{
@@ -615,7 +615,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 											bool flag13 = etpUnitaryLesson == null;
 											if (flag13)
 											{
-												unitaryMerge.MergeResult = DataMergeResult.EqualButNeedImprot;
+												unitaryMerge.MergeResult = DataMergeResult.ToUpdate;
 											}
 											else
 											{
@@ -626,11 +626,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 												bool flag14 = (unitaryMerge.NewValue.TeacherName ?? "") == (unitaryMerge.OldValue.TeacherName ?? "") && (unitaryMerge.NewValue.ClassroomName ?? "") == (unitaryMerge.OldValue.ClassroomName ?? "");
 												if (flag14)
 												{
-													unitaryMerge.MergeResult = DataMergeResult.Equal;
+													unitaryMerge.MergeResult = DataMergeResult.IsSame;
 												}
 												else
 												{
-													unitaryMerge.MergeResult = DataMergeResult.EqualButNeedImprot;
+													unitaryMerge.MergeResult = DataMergeResult.ToUpdate;
 												}
 											}
 										}
@@ -657,7 +657,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 					while (enumerator.MoveNext())
 					{
 						EtpSpecialLesson_SquadMerge specialMerge = enumerator.Current;
-						bool flag2 = specialMerge.MergeResult == DataMergeResult.None;
+						bool flag2 = specialMerge.MergeResult == DataMergeResult.Unknown;
 						if (flag2)
 						{
 							EtpSpecialLesson_Squad etpSpecialLesson_Squad;
@@ -683,11 +683,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 								bool flag4 = (specialMerge.NewValue.GroupForBalance ?? "") == (specialMerge.OldValue.GroupForBalance ?? "") && specialMerge.NewValue.DblLessonActCount == etpSpecialLesson_Squad2.DblLessonActCount && specialMerge.NewValue.ClassroomName == etpSpecialLesson_Squad2.ClassroomName;
 								if (flag4)
 								{
-									specialMerge.MergeResult = DataMergeResult.Equal;
+									specialMerge.MergeResult = DataMergeResult.IsSame;
 								}
 								else
 								{
-									specialMerge.MergeResult = DataMergeResult.EqualButNeedImprot;
+									specialMerge.MergeResult = DataMergeResult.ToUpdate;
 								}
 							}
 						}
@@ -698,7 +698,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 					while (enumerator2.MoveNext())
 					{
 						EtpSpecialLesson_SquadMerge specialMerge = enumerator2.Current;
-						bool flag5 = specialMerge.MergeResult == DataMergeResult.None;
+						bool flag5 = specialMerge.MergeResult == DataMergeResult.Unknown;
 						if (flag5)
 						{
 							EtpSpecialLesson_Squad etpSpecialLesson_Squad;
@@ -719,11 +719,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 								bool flag7 = (specialMerge.NewValue.TeacherName ?? "") == (etpSpecialLesson_Squad3.TeacherName ?? "") && (specialMerge.NewValue.GroupForBalance ?? "") == (specialMerge.OldValue.GroupForBalance ?? "") && specialMerge.NewValue.DblLessonActCount == etpSpecialLesson_Squad3.DblLessonActCount && specialMerge.NewValue.ClassroomName == etpSpecialLesson_Squad3.ClassroomName;
 								if (flag7)
 								{
-									specialMerge.MergeResult = DataMergeResult.Equal;
+									specialMerge.MergeResult = DataMergeResult.IsSame;
 								}
 								else
 								{
-									specialMerge.MergeResult = DataMergeResult.EqualButNeedImprot;
+									specialMerge.MergeResult = DataMergeResult.ToUpdate;
 								}
 							}
 						}
@@ -734,7 +734,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 					while (enumerator3.MoveNext())
 					{
 						EtpSpecialLesson_SquadMerge specialMerge = enumerator3.Current;
-						bool flag8 = specialMerge.MergeResult == DataMergeResult.None;
+						bool flag8 = specialMerge.MergeResult == DataMergeResult.Unknown;
 						if (flag8)
 						{
 							EtpSpecialLesson_Squad etpSpecialLesson_Squad;
@@ -757,18 +757,18 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 								bool flag10 = specialMerge.NewValue.LessonActCount == etpSpecialLesson_Squad4.LessonActCount && specialMerge.NewValue.DblLessonActCount == etpSpecialLesson_Squad4.DblLessonActCount && (specialMerge.NewValue.GroupForBalance ?? "") == (specialMerge.OldValue.GroupForBalance ?? "") && specialMerge.NewValue.TeacherName == etpSpecialLesson_Squad4.TeacherName && specialMerge.NewValue.ClassroomName == etpSpecialLesson_Squad4.ClassroomName;
 								if (flag10)
 								{
-									specialMerge.MergeResult = DataMergeResult.Equal;
+									specialMerge.MergeResult = DataMergeResult.IsSame;
 								}
 								else
 								{
 									bool flag11 = specialMerge.NewValue.LessonActCount == 0;
 									if (flag11)
 									{
-										specialMerge.MergeResult = DataMergeResult.NeedDelete;
+										specialMerge.MergeResult = DataMergeResult.ToDelete;
 									}
 									else
 									{
-										specialMerge.MergeResult = DataMergeResult.EqualButNeedImprot;
+										specialMerge.MergeResult = DataMergeResult.ToUpdate;
 									}
 								}
 							}
@@ -779,17 +779,17 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 				// means there is nothing to create, so the row is ignored.
 				foreach (EtpSpecialLesson_SquadMerge etpSpecialLesson_SquadMerge in this.GetSpecialLessonMerges())
 				{
-					bool flag12 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.None;
+					bool flag12 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.Unknown;
 					if (flag12)
 					{
 						bool flag13 = etpSpecialLesson_SquadMerge.NewValue.LessonActCount == 0;
 						if (flag13)
 						{
-							etpSpecialLesson_SquadMerge.MergeResult = DataMergeResult.Ignore;
+							etpSpecialLesson_SquadMerge.MergeResult = DataMergeResult.IsEmpty;
 						}
 						else
 						{
-							etpSpecialLesson_SquadMerge.MergeResult = DataMergeResult.New;
+							etpSpecialLesson_SquadMerge.MergeResult = DataMergeResult.ToAdd;
 						}
 					}
 				}
@@ -808,7 +808,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 						EtpSpecialLesson_SquadMerge item = new EtpSpecialLesson_SquadMerge
 						{
 							OldValue = etpSpecialLesson_Squad5,
-							MergeResult = DataMergeResult.NeedDelete
+							MergeResult = DataMergeResult.ToDelete
 						};
 						this.GetSpecialLessonMerges().Insert(0, item);
 					}
@@ -837,7 +837,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			RBTreeSet20<string> setTeachers = new RBTreeSet20<string>();
 			foreach (EtpGradeSquadMerge etpGradeSquadMerge in this.GetSquadMerges())
 			{
-				bool flag = etpGradeSquadMerge.MergeResult == DataMergeResult.New || etpGradeSquadMerge.MergeResult == DataMergeResult.EqualButNeedImprot;
+				bool flag = etpGradeSquadMerge.MergeResult == DataMergeResult.ToAdd || etpGradeSquadMerge.MergeResult == DataMergeResult.ToUpdate;
 				if (flag)
 				{
 					KeyValue<DbCrud, EnVCSquad> keyValue = new KeyValue<DbCrud, EnVCSquad>
@@ -849,7 +849,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							Sequence = etpGradeSquadMerge.NewValue.Sequence
 						}
 					};
-					bool flag2 = etpGradeSquadMerge.MergeResult == DataMergeResult.New;
+					bool flag2 = etpGradeSquadMerge.MergeResult == DataMergeResult.ToAdd;
 					if (flag2)
 					{
 						keyValue.Key = DbCrud.Create;
@@ -857,7 +857,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 					}
 					else
 					{
-						bool flag3 = etpGradeSquadMerge.MergeResult != DataMergeResult.EqualButNeedImprot;
+						bool flag3 = etpGradeSquadMerge.MergeResult != DataMergeResult.ToUpdate;
 						if (!flag3)
 						{
 							// A squad can be EqualButNeedImprot because only its head teacher
@@ -872,7 +872,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							keyValue.Value.AutoId = etpGradeSquadMerge.OldValue.Value.AutoId;
 						}
 					}
-					bool flag5 = etpGradeSquadMerge.MergeResult == DataMergeResult.New || etpGradeSquadMerge.MergeResult == DataMergeResult.EqualButNeedImprot;
+					bool flag5 = etpGradeSquadMerge.MergeResult == DataMergeResult.ToAdd || etpGradeSquadMerge.MergeResult == DataMergeResult.ToUpdate;
 					if (flag5)
 					{
 						bool flag6 = !string.IsNullOrEmpty(etpGradeSquadMerge.NewValue.GradeName);
@@ -906,7 +906,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							}
 						}
 					}
-					bool flag9 = etpGradeSquadMerge.MergeResult == DataMergeResult.New || etpGradeSquadMerge.MergeResult == DataMergeResult.EqualButNeedImprot;
+					bool flag9 = etpGradeSquadMerge.MergeResult == DataMergeResult.ToAdd || etpGradeSquadMerge.MergeResult == DataMergeResult.ToUpdate;
 					if (flag9)
 					{
 						bool flag10 = string.IsNullOrEmpty(etpGradeSquadMerge.NewValue.SquadHeadTeacher);
@@ -934,7 +934,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			RBTreeSet20<string> setMergeSubjects = new RBTreeSet20<string>();
 			foreach (EtpGradeLessonMerge etpGradeLessonMerge in this.GetGradeLessonMerges())
 			{
-				bool flag12 = (etpGradeLessonMerge.MergeResult == DataMergeResult.New || etpGradeLessonMerge.MergeResult == DataMergeResult.EqualButNeedImprot) && dataProviderBaseData.TryGetSubject(etpGradeLessonMerge.NewValue.SubjectName) == null && !setMergeSubjects.Contains(etpGradeLessonMerge.NewValue.SubjectName);
+				bool flag12 = (etpGradeLessonMerge.MergeResult == DataMergeResult.ToAdd || etpGradeLessonMerge.MergeResult == DataMergeResult.ToUpdate) && dataProviderBaseData.TryGetSubject(etpGradeLessonMerge.NewValue.SubjectName) == null && !setMergeSubjects.Contains(etpGradeLessonMerge.NewValue.SubjectName);
 				if (flag12)
 				{
 					KeyValue<DbCrud, EnVCSubject> item3 = new KeyValue<DbCrud, EnVCSubject>
@@ -952,7 +952,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			RBTreeSet20<string> setMergeRooms = new RBTreeSet20<string>();
 			foreach (EtpUnitaryLessonMerge etpUnitaryLessonMerge in this.GetUnitaryLessonMerges())
 			{
-				bool flag13 = etpUnitaryLessonMerge.MergeResult == DataMergeResult.New || etpUnitaryLessonMerge.MergeResult == DataMergeResult.EqualButNeedImprot;
+				bool flag13 = etpUnitaryLessonMerge.MergeResult == DataMergeResult.ToAdd || etpUnitaryLessonMerge.MergeResult == DataMergeResult.ToUpdate;
 				if (flag13)
 				{
 					bool flag14 = !string.IsNullOrEmpty(etpUnitaryLessonMerge.NewValue.TeacherName) && dataProviderBaseData.TryGetTeacher(etpUnitaryLessonMerge.NewValue.TeacherName) == null && !setTeachers.Contains(etpUnitaryLessonMerge.NewValue.TeacherName);
@@ -987,7 +987,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			}
 			foreach (EtpSpecialLesson_SquadMerge etpSpecialLesson_SquadMerge in this.GetSpecialLessonMerges())
 			{
-				bool flag16 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.New || etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.EqualButNeedImprot;
+				bool flag16 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.ToAdd || etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.ToUpdate;
 				if (flag16)
 				{
 					// Special lessons may name a squad missing from both the provider and this
@@ -1080,7 +1080,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			{
 				foreach (EtpGradeLessonMerge etpGradeLessonMerge in this.GetGradeLessonMerges())
 				{
-					bool flag2 = etpGradeLessonMerge.MergeResult != DataMergeResult.New && etpGradeLessonMerge.MergeResult != DataMergeResult.NeedDelete && etpGradeLessonMerge.MergeResult != DataMergeResult.EqualButNeedImprot;
+					bool flag2 = etpGradeLessonMerge.MergeResult != DataMergeResult.ToAdd && etpGradeLessonMerge.MergeResult != DataMergeResult.ToDelete && etpGradeLessonMerge.MergeResult != DataMergeResult.ToUpdate;
 					if (!flag2)
 					{
 						KeyValue<DbCrud, EnVCGradeLesson> keyValue = new KeyValue<DbCrud, EnVCGradeLesson>
@@ -1094,7 +1094,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							keyValue.Value.DblLessonActCount = etpGradeLessonMerge.NewValue.DblLessonActCount;
 							keyValue.Value.GroupForBalance = etpGradeLessonMerge.NewValue.GroupForBalance;
 						}
-						bool flag4 = etpGradeLessonMerge.MergeResult == DataMergeResult.New;
+						bool flag4 = etpGradeLessonMerge.MergeResult == DataMergeResult.ToAdd;
 						if (flag4)
 						{
 							keyValue.Key = DbCrud.Create;
@@ -1112,7 +1112,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 						}
 						else
 						{
-							bool flag6 = etpGradeLessonMerge.MergeResult == DataMergeResult.NeedDelete;
+							bool flag6 = etpGradeLessonMerge.MergeResult == DataMergeResult.ToDelete;
 							if (flag6)
 							{
 								keyValue.Key = DbCrud.Delete;
@@ -1122,7 +1122,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							}
 							else
 							{
-								bool flag7 = etpGradeLessonMerge.MergeResult == DataMergeResult.EqualButNeedImprot;
+								bool flag7 = etpGradeLessonMerge.MergeResult == DataMergeResult.ToUpdate;
 								if (flag7)
 								{
 									keyValue.Key = DbCrud.Update;
@@ -1147,7 +1147,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 				{
 					// Only EqualButNeedImprot rows are written, and always as Update; unitary rows
 					// are never created or deleted here.
-					bool flag2 = etpUnitaryLessonMerge.MergeResult != DataMergeResult.EqualButNeedImprot;
+					bool flag2 = etpUnitaryLessonMerge.MergeResult != DataMergeResult.ToUpdate;
 					if (!flag2)
 					{
 						KeyValue<DbCrud, EnVCLesson> keyValue = new KeyValue<DbCrud, EnVCLesson>
@@ -1155,7 +1155,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							Key = DbCrud.Update,
 							Value = new EnVCLesson
 							{
-								CombinedKind = LessonCombinedKind.Unitary,
+								CombinedKind = LessonCombinedKind.Standard,
 								DblLessonActCount = etpUnitaryLessonMerge.NewValue.DblLessonActCount,
 								LessonActCount = etpUnitaryLessonMerge.NewValue.LessonActCount,
 								GroupForBalance = etpUnitaryLessonMerge.NewValue.GroupForBalance
@@ -1203,14 +1203,14 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			{
 				foreach (EtpSpecialLesson_SquadMerge etpSpecialLesson_SquadMerge in this.GetSpecialLessonMerges())
 				{
-					bool flag2 = etpSpecialLesson_SquadMerge.MergeResult != DataMergeResult.New && etpSpecialLesson_SquadMerge.MergeResult != DataMergeResult.NeedDelete && etpSpecialLesson_SquadMerge.MergeResult != DataMergeResult.EqualButNeedImprot;
+					bool flag2 = etpSpecialLesson_SquadMerge.MergeResult != DataMergeResult.ToAdd && etpSpecialLesson_SquadMerge.MergeResult != DataMergeResult.ToDelete && etpSpecialLesson_SquadMerge.MergeResult != DataMergeResult.ToUpdate;
 					if (!flag2)
 					{
 						KeyValue<DbCrud, EnVCLesson> keyValue = new KeyValue<DbCrud, EnVCLesson>
 						{
 							Value = new EnVCLesson
 							{
-								CombinedKind = LessonCombinedKind.Unitary
+								CombinedKind = LessonCombinedKind.Standard
 							}
 						};
 						bool flag9 = etpSpecialLesson_SquadMerge.NewValue != null;
@@ -1220,7 +1220,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							keyValue.Value.LessonActCount = etpSpecialLesson_SquadMerge.NewValue.LessonActCount;
 							keyValue.Value.GroupForBalance = etpSpecialLesson_SquadMerge.NewValue.GroupForBalance;
 						}
-						bool flag3 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.New || etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.EqualButNeedImprot;
+						bool flag3 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.ToAdd || etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.ToUpdate;
 						if (flag3)
 						{
 							EnVCSquad enVCSquad = baseData.TryGetSquad(etpSpecialLesson_SquadMerge.NewValue.SquadName);
@@ -1235,7 +1235,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							keyValue.Value.Squad1Id = enVCSquad.AutoId;
 							keyValue.Value.Subject1Id = enVCSubject.AutoId;
 						}
-						bool flag5 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.New || etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.EqualButNeedImprot;
+						bool flag5 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.ToAdd || etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.ToUpdate;
 						if (flag5)
 						{
 							EnVCTeacher enVCTeacher = string.IsNullOrEmpty(etpSpecialLesson_SquadMerge.NewValue.TeacherName) ? null : baseData.TryGetTeacher(etpSpecialLesson_SquadMerge.NewValue.TeacherName);
@@ -1243,14 +1243,14 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							keyValue.Value.Teacher1Id = ((enVCTeacher == null) ? 0L : enVCTeacher.AutoId);
 							keyValue.Value.Classroom1Id = ((enVCClassroom == null) ? 0L : enVCClassroom.AutoId);
 						}
-						bool flag6 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.New;
+						bool flag6 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.ToAdd;
 						if (flag6)
 						{
 							keyValue.Key = DbCrud.Create;
 						}
 						else
 						{
-							bool flag7 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.NeedDelete;
+							bool flag7 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.ToDelete;
 							if (flag7)
 							{
 								keyValue.Key = DbCrud.Delete;
@@ -1260,7 +1260,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							}
 							else
 							{
-								bool flag8 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.EqualButNeedImprot;
+								bool flag8 = etpSpecialLesson_SquadMerge.MergeResult == DataMergeResult.ToUpdate;
 								if (flag8)
 								{
 									keyValue.Key = DbCrud.Update;
@@ -1291,7 +1291,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 					// A pair is returned only for new or changed squads whose head teacher differs
 					// from the existing value, or that had no existing value. A teacher that is
 					// not found is passed as null, so a blank name clears the head teacher.
-					bool flag2 = (etpGradeSquadMerge.MergeResult == DataMergeResult.New || etpGradeSquadMerge.MergeResult == DataMergeResult.EqualButNeedImprot) && (etpGradeSquadMerge.OldValue == null || !((etpGradeSquadMerge.NewValue.SquadHeadTeacher ?? "") == (etpGradeSquadMerge.OldValue.SquadHeadTeacher ?? "")));
+					bool flag2 = (etpGradeSquadMerge.MergeResult == DataMergeResult.ToAdd || etpGradeSquadMerge.MergeResult == DataMergeResult.ToUpdate) && (etpGradeSquadMerge.OldValue == null || !((etpGradeSquadMerge.NewValue.SquadHeadTeacher ?? "") == (etpGradeSquadMerge.OldValue.SquadHeadTeacher ?? "")));
 					if (flag2)
 					{
 						EnVCSquad enVCSquad = string.IsNullOrEmpty(etpGradeSquadMerge.NewValue.SquadName) ? null : dataProviderBaseData.TryGetSquad(etpGradeSquadMerge.NewValue.SquadName);

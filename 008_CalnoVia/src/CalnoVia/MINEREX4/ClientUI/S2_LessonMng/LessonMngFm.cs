@@ -19,6 +19,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
     /// </summary>
     class LessonMngFm : Form
     {
+        // 不按课务构成筛选的三项, 取负值以区别于课务构成.
+        private const LessonCombinedKind KindAll = (LessonCombinedKind)(-1);
+        private const LessonCombinedKind KindFromGradeLesson = (LessonCombinedKind)(-2);
+        private const LessonCombinedKind KindNotFromGradeLesson = (LessonCombinedKind)(-3);
+
         IGridViewBind<ViewLesson> viewBind;
 
         private System.ComponentModel.IContainer components = null;
@@ -69,19 +74,19 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
         {
             // Adding an alternating-week lesson is offered only when the solution recycles on a
             // one-week cycle.
-            AddOddEvenWeekTs.Enabled = VC4WinFmApp.SolutionEngine.Solution.RecycleMode == TimeRecycleMode.Recy1Week;
+            AddOddEvenWeekTs.Enabled = VC4WinFmApp.SolutionEngine.Solution.RecycleMode == TimeRecycleMode.SingleWeek;
             viewBind = new GridViewBind<ViewLesson>(this.LessonGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel);
 
             // The combo items pair a lesson kind with its display text, and QueryUc_Query reads
             // the selected key back from them.
             List<KeyText<LessonCombinedKind>> kindItems = new List<KeyText<LessonCombinedKind>>();
-            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = LessonCombinedKind.线上上课课程, Text = "只看周上课课程" });
-            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = LessonCombinedKind.普通课零时排课课程, Text = "只看教室替换课程" });
-            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = LessonCombinedKind.排版课课程, Text = "只看排版课课程" });
-            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = LessonCombinedKind.普通课, Text = "只看常规课课程" });
-            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = LessonCombinedKind.联排课, Text = "只看合班课课程" });
-            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = LessonCombinedKind.条件合班课, Text = "只看条件合班课课程" });
-            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = LessonCombinedKind.单双周课, Text = "只看单周双周课课程" });
+            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = KindAll, Text = "只看周上课课程" });
+            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = KindFromGradeLesson, Text = "只看教室替换课程" });
+            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = KindNotFromGradeLesson, Text = "只看排版课课程" });
+            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = LessonCombinedKind.Standard, Text = "只看常规课课程" });
+            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = LessonCombinedKind.MultiResource, Text = "只看合班课课程" });
+            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = LessonCombinedKind.Assemblage, Text = "只看条件合班课课程" });
+            kindItems.Add(new KeyText<LessonCombinedKind>() { Key = LessonCombinedKind.OddEvenWeek, Text = "只看单周双周课课程" });
 
             // The data source must be set before the first query runs, because QueryUc_Query
             // dereferences SelectedItem without a null check.
@@ -178,7 +183,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             {
                 // Ordinary and 联排课 lessons share the standard editor. Kinds not matched by any
                 // branch below open no editor.
-                if (lesson.CombinedKind == LessonCombinedKind.普通课 || lesson.CombinedKind == LessonCombinedKind.联排课)
+                if (lesson.CombinedKind == LessonCombinedKind.Standard || lesson.CombinedKind == LessonCombinedKind.MultiResource)
                 {
                     LessonEditFm_Standard_1 fm = new LessonEditFm_Standard_1();
                     fm.SetLesson(viewBind.Current.Value);
@@ -192,7 +197,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
                     };
                     fm.ShowDialog();
                 }
-                else if (lesson.CombinedKind == LessonCombinedKind.条件合班课)
+                else if (lesson.CombinedKind == LessonCombinedKind.Assemblage)
                 {
                     LessonEditFm_Assemblage_1 fm = new LessonEditFm_Assemblage_1();
                     fm.Lesson = viewBind.Current.Value;
@@ -206,7 +211,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
                     };
                     fm.ShowDialog();
                 }
-                else if (lesson.CombinedKind == LessonCombinedKind.单双周课)
+                else if (lesson.CombinedKind == LessonCombinedKind.OddEvenWeek)
                 {
                     LessonEditFm_OddEvenWeek_1 fm = new LessonEditFm_OddEvenWeek_1();
                     fm.SetLesson(viewBind.Current.Value);
@@ -258,7 +263,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             // The selector returns Key false when the user cancels, and the previous filter is
             // then kept. When Key is true, a null Value clears the filter, and the Tag holds the
             // entity that QueryUc_Query reads.
-            KeyValue<bool, EnVCSquad> sltsquad = EntitySelectors.SelectSquad(null, EntityTreeTarget.无场地树,
+            KeyValue<bool, EnVCSquad> sltsquad = EntitySelectors.SelectSquad(null, EntityTreeTarget.LessonEdit,
                                                                           this.SquadTbx.Tag as EnVCSquad, true);
             if (sltsquad.Key)
             {
@@ -281,7 +286,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
 
         private void TeacherSltBtn_Click(object sender, EventArgs e)
         {
-            KeyValue<bool, EnVCTeacher> sltteacher = EntitySelectors.SelectTeacher(null, EntityTreeTarget.无场地树,
+            KeyValue<bool, EnVCTeacher> sltteacher = EntitySelectors.SelectTeacher(null, EntityTreeTarget.LessonEdit,
                                                                                  null, this.TeacherTbx.Tag as EnVCTeacher,
                                                                                  true);
             if (sltteacher.Key)
@@ -293,7 +298,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
 
         private void ClassroomSltBtn_Click(object sender, EventArgs e)
         {
-            KeyValue<bool, EnVCClassroom> sltclassroom = EntitySelectors.SelectClassroom(null, EntityTreeTarget.无场地树,
+            KeyValue<bool, EnVCClassroom> sltclassroom = EntitySelectors.SelectClassroom(null, EntityTreeTarget.LessonEdit,
                                                                                        this.ClassroomTbx.Tag as EnVCClassroom,
                                                                                        true);
             if (sltclassroom.Key)
@@ -310,13 +315,13 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             KeyText<LessonCombinedKind> kindKt = this.LessonCombinedKindCb.SelectedItem as KeyText<LessonCombinedKind>;
 
             IEnumerable<EnVCLesson> enlessons = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson();
-            if (kindKt.Key == LessonCombinedKind.普通课零时排课课程)
+            if (kindKt.Key == KindFromGradeLesson)
             {
                 enlessons = enlessons.Where(r => r.GradeLessonId > 0);
             }
-            // 排版课课程 keeps every lesson without a grade lesson id, whatever its combined kind. Any
+            // KindNotFromGradeLesson keeps every lesson without a grade lesson id, whatever its combined kind. Any
             // other non-negative key also requires the combined kind to equal that key.
-            if (kindKt.Key == LessonCombinedKind.排版课课程)
+            if (kindKt.Key == KindNotFromGradeLesson)
             {
                 enlessons = enlessons.Where(r => r.GradeLessonId == 0);
             }

@@ -60,7 +60,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 
         private void LoadTeacherTree()
         {
-            EntityTreeNode root = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.EntityTree, Data.Common.TeacherType.主讲教师);
+            EntityTreeNode root = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.LessonEdit, Data.Common.TeacherType.HasLesson);
             //添加闲置资源树
             root.Nodes.Insert(0, new EntityTreeNode() { Name = "未排名师闲置资源", MemberList = new List<EntityIdf>() { new EntityIdf(new EnVCTeacher() { Name = "闲置资源" }) } });
             foreach (EntityTreeNode child in root.Nodes)
@@ -141,7 +141,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
         private void RefreshTeacherList(object sender, QueryEventArgs2 e)
         {
             EnVCTeacher selected = TeacherGridBind.Current;
-            IList<EnVCTeacher> teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.GetSubject(), Data.Common.TeacherType.主讲教师);
+            IList<EnVCTeacher> teachers = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.QueryTeacher(e.Name, e.GetSubject(), Data.Common.TeacherType.HasLesson);
             // Records whether a name search is active, from the query's name text.
             isSearchTeacher = !string.IsNullOrEmpty(e.Name);
             // The idle entry is appended last here but inserted first for classrooms; ReSequence

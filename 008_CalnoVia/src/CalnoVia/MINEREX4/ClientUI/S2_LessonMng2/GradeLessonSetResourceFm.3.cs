@@ -50,7 +50,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                     };
                     lessons.Add(etp);
                 }
-                var r = ExcelImportExport.ExportPlane<EtpLessonAtSetResource>(path, lessons, true);
+                var r = VCClientAppCommon.ExcelImportExport.ExportPlane<EtpLessonAtSetResource>(path, lessons, true);
                 if (r.Key)
                     ExUI.ShowInfo("导出成功！文件：" + path);
                 else
@@ -62,7 +62,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             string path = ExFileDialog.GetOpenFileName("xls文件(.xls)|*.xls",null,VC4WinFmApp.Path_DataImport);
             if (!string.IsNullOrEmpty(path))
             {
-                var ret = ExcelImportExport.ImportPlane<EtpLessonAtSetResource>(path);
+                var ret = VCClientAppCommon.ExcelImportExport.ImportPlane<EtpLessonAtSetResource>(path);
                 // A null list means the file could not be parsed; an empty list means it had no
                 // usable rows.
                 if (ret.Key == null)
@@ -107,7 +107,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             if (subject == null || subject.AutoId == 0)
                 subject = LessonGridBind.Current == null ? null : LessonGridBind.Current.Subject;
             var teacher = LessonGridBind.Current == null ? null : LessonGridBind.Current.AtEditTeacher;
-            var ret = EntitySelectors.SelectTeacher(null, EntityTreeTarget.OnlyMe, subject, teacher, true);
+            var ret = EntitySelectors.SelectTeacher(null, EntityTreeTarget.LessonEdit, subject, teacher, true);
             if (ret != null && ret.Key)
             {
                 foreach (ViewLessonAtSetResource lesson in LessonGridBind.SelectedObjects)
@@ -119,7 +119,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
         void SltClassroomTs_Click(object sender, EventArgs e)
         {
             var cls = LessonGridBind.Current == null ? null : LessonGridBind.Current.AtEditClassroom;
-            var ret = EntitySelectors.SelectClassroom(null, EntityTreeTarget.OnlyMe, cls, true);
+            var ret = EntitySelectors.SelectClassroom(null, EntityTreeTarget.LessonEdit, cls, true);
             if (ret != null && ret.Key)
             {
                 // Classrooms are only applied to real subjects, so a class-manager row keeps no
@@ -142,7 +142,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                 // column, or on a classroom cell of a class-manager row, do nothing.
                 if (col.DataPropertyName == "ExTeacherNameDisplay")
                 {
-                    var ret = EntitySelectors.SelectTeacher(null, EntityTreeTarget.OnlyMe, lesson.Subject, lesson.AtEditTeacher, true);
+                    var ret = EntitySelectors.SelectTeacher(null, EntityTreeTarget.LessonEdit, lesson.Subject, lesson.AtEditTeacher, true);
                     // A cancelled picker returns before the redraw, leaving the lesson unchanged.
                     if (ret == null || !ret.Key)
                     {
@@ -152,7 +152,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                 }
                 else if (col.DataPropertyName == "ExClassroomNameDisplay" && lesson.Subject.AutoId != 0)
                 {
-                    var ret = EntitySelectors.SelectClassroom(null, EntityTreeTarget.OnlyMe, lesson.AtEditClassroom, true);
+                    var ret = EntitySelectors.SelectClassroom(null, EntityTreeTarget.LessonEdit, lesson.AtEditClassroom, true);
                     if (ret != null && ret.Key)
                         lesson.AtEditClassroom = ret.Value;
                     else

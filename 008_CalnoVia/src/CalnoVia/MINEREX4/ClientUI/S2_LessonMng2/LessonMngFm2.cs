@@ -28,7 +28,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             // The alternating-week toolbar is usable only when the solution's recycle mode is
             // AllSingleAllDouble. In any other mode the grid still loads, but nothing can be
             // added, edited or deleted there.
-            SimulOddEvenWeekLsnTs.Enabled = VC4WinFmApp.SolutionEngine.Solution.RecycleMode == TimeRecycleMode.AllSingleAllDouble;
+            SimulOddEvenWeekLsnTs.Enabled = VC4WinFmApp.SolutionEngine.Solution.RecycleMode == TimeRecycleMode.OddAndEvenWeeks;
 
             //绑定表格和控件对象
             gridViewBind_GradeStandard = new GridViewBind<ViewLesson>(GradeStandardGrid, VCClientAppCommon.UserEnv.UserConfig, VCClientAppCommon.BindToExcel, 0, null);
@@ -262,7 +262,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             }
 
             // The class lesson grid shows only lessons whose combined kind is None or Real.
-            var allStandards = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(lsn => lsn.CombinedKind == LessonCombinedKind.None || lsn.CombinedKind == LessonCombinedKind.Real);
+            var allStandards = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical().Where(lsn => lsn.CombinedKind == LessonCombinedKind.Standard || lsn.CombinedKind == LessonCombinedKind.Standard);
             var viewLsns = new List<ViewLesson>();
 
             // This keeps the same ordering rule as the grade grid: surviving old rows first in
@@ -342,7 +342,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                 foreach (var item in gridViewBind_DelaminationLsn.DataSource)
                     oldValues.Add(item.Value.AutoId);
             }
-            var allStandards = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical(LessonCombinedKind.DblAfternoon);
+            var allStandards = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical(LessonCombinedKind.Delamination);
 
             var viewLsns = new List<ViewLesson>();
             foreach (var oldId in oldValues)
@@ -356,7 +356,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                 if (!oldValues.Contains(lsn.AutoId))
                     viewLsns.Add(ViewBuilder.BuilderViewLesson(lsn));
             }
-            gridViewBind_DelaminationLsn.Binding(viewLsns.ToList(), VC4WinFmApp.SolutionEngine.Solution.Name + "--" + LessonCombinedKind.DblAfternoon.GetDescription());
+            gridViewBind_DelaminationLsn.Binding(viewLsns.ToList(), VC4WinFmApp.SolutionEngine.Solution.Name + "--" + LessonCombinedKind.Delamination.GetDescription());
         }
 
         void RefreshSelectiveLsn()
@@ -844,7 +844,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             // (Teacher1Id > 0); otherwise null is passed.
             var teacher = lsn.Teacher1Id > 0 ? new EnVCTeacher() : null;
             var subject = new EnVCSubject() { AutoId = lsn.Subject1Id };
-            var rlt = EntitySelectors.SelectTeacher(null, EntityTreeTarget.MustChecked, subject, teacher, true);
+            var rlt = EntitySelectors.SelectTeacher(null, EntityTreeTarget.LessonEdit, subject, teacher, true);
             if (rlt != null && rlt.Key)
             {
                 // Every selected row gets the chosen teacher, not only the current row; the
@@ -868,7 +868,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             var lsn = gridViewBind_GradeStandard.Current.Value;
             var classroom = lsn.Classroom1Id > 0 ? new EnVCClassroom() : null;
 
-            var rlt = EntitySelectors.SelectClassroom(null, EntityTreeTarget.MustChecked, classroom, true);
+            var rlt = EntitySelectors.SelectClassroom(null, EntityTreeTarget.LessonEdit, classroom, true);
             if (rlt != null && rlt.Key)
             {
                 // This works like teacher assignment: all selected rows get the chosen classroom

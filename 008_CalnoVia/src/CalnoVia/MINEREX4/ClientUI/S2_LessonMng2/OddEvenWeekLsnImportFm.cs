@@ -161,16 +161,16 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 
 					// Starts as true, so rows with any other merge result pass as successes.
 					KeyText<bool> er = new KeyText<bool>(true);
-					if (importObj.MergeResult == DataMergeResult.NeedAdd)
+					if (importObj.MergeResult == DataMergeResult.ToAdd)
 					{
 						var stemp = VC4WinFmApp.SolutionEngine.LessonMng.AddLesson(importObj.Value);
 						// AddLesson reports success with a non-null key.
 						er.Key = stemp.Key != null;
 						er.Text = stemp.Text;
 					}
-					else if (importObj.MergeResult == DataMergeResult.NeedUpdate)
+					else if (importObj.MergeResult == DataMergeResult.ToUpdate)
 						er = VC4WinFmApp.SolutionEngine.LessonMng.ModifyLesson(importObj.Value, true);
-					else if (importObj.MergeResult == DataMergeResult.NeedDelete)
+					else if (importObj.MergeResult == DataMergeResult.ToDelete)
 						er = VC4WinFmApp.SolutionEngine.LessonMng.DeleteLesson(importObj.Value);
 
 					if (er.Key == false)

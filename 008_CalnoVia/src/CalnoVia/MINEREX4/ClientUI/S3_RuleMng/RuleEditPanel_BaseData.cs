@@ -422,12 +422,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
         /// </summary>
         public void UIEventHandler(object sender, UIEventArgs e)
         {
-            if (e.Kind == UIEventKind.MainFormRefreshForWorkChg)
+            if (e.Kind == UIEventKind.NowSolutionChanged)
             {
                 this.RulesEdit.SetSolution(new VcSolution(VC4WinFmApp.SolutionEngine.Solution));
                 this.RulesEdit.RefreshGrid();
             }
-            else if (e.Kind == UIEventKind.FormRefreshForTchingContextChg)
+            else if (e.Kind == UIEventKind.BaseDataChanged)
             {
                 // A teaching-context change invalidates every pending edit, because the tree and
                 // its entities are rebuilt.

@@ -178,7 +178,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
 			this.BorderStyle = BorderStyle.None;
 			this.BorderStyle = BorderStyle.Fixed3D;
 			// This is the colour shown before SetAbsRule is called.
-			this.BackColor = this.vcViewColorConfig.RuleToColor(AbsRule.值则添加);
+			this.BackColor = this.vcViewColorConfig.RuleToColor(AbsRule.Common);
 			this.TextChanged += this.PreScheduleEditCell_TextChanged;
 			this.WordWrap = false;
 		}

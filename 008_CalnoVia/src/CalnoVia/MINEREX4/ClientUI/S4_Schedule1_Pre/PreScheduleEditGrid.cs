@@ -77,7 +77,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                     {
                         cell.Focus();
                     }
-                    cell.SetAbsRule(AbsRule.None);
+                    cell.SetAbsRule(AbsRule.Common);
                 }
             }
         }
@@ -152,7 +152,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                 while (enumerator.MoveNext())
                 {
                     VcTimeAbsRule timeAbsRule = enumerator.Current.GetTimeAbsRule();
-                    if (timeAbsRule.RuleValue != AbsRule.None)
+                    if (timeAbsRule.RuleValue != AbsRule.Common)
                     {
                         source.Add(timeAbsRule);
                     }
@@ -280,7 +280,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                 }
                 foreach (PreScheduleEditCell cell in this.allCell.GetAllTimeControls())
                 {
-                    cell.SetAbsRule(AbsRule.None);
+                    cell.SetAbsRule(AbsRule.Common);
                     cell.SetRemark(null);
                 }
                 if (list != null)
@@ -377,7 +377,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                         break;
                     }
                     PreScheduleEditCell current = enumerator.Current;
-                    current.SetAbsRule(AbsRule.None);
+                    current.SetAbsRule(AbsRule.Common);
                     current.SetRemark(null);
                     if (current.Act != null)
                     {

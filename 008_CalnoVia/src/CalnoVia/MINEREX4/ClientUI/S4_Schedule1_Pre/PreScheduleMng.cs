@@ -307,8 +307,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                             var oldact = list.FirstOrDefault(item => item.Time == newact.Time && item.Lesson.GradeLessonId != 0);
 
                             if (oldactsflag == 1 && oldact.Lesson.OddEvenWeek != newact.GradeLesson.OddEvenWeek
-                                && oldact.Lesson.OddEvenWeek != TimeOddEven.None
-                                && newact.GradeLesson.OddEvenWeek != TimeOddEven.None
+                                && oldact.Lesson.OddEvenWeek != TimeOddEven.EveryWeek
+                                && newact.GradeLesson.OddEvenWeek != TimeOddEven.EveryWeek
                                 && newact.IsDblAct == oldact.IsDblAct
                                 )
                             {
@@ -387,11 +387,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                             // of an odd/even pair. Exactly one act must already be at that time,
                             // with the same length and the opposite set parity. Otherwise its time
                             // is cleared, so two acts never show in one slot.
-                            if (act.Lesson != null && act.Lesson.OddEvenWeek != TimeOddEven.None)
+                            if (act.Lesson != null && act.Lesson.OddEvenWeek != TimeOddEven.EveryWeek)
                             {
                                 var oldacts = list.Where(item => item.Time.Value == act.Time.Value);
                                 var oldact = oldacts.FirstOrDefault();
-                                if (oldacts.Count() > 1 || oldact == null || oldact.Lesson == null || oldact.Lesson.OddEvenWeek == act.Lesson.OddEvenWeek || oldact.IsDblAct != act.IsDblAct || oldact.Lesson.OddEvenWeek == TimeOddEven.None)//避免上单周调取到了双周的课，设置位置为空。也要避免多节单周课在一个时间点出现，过滤重复的。
+                                if (oldacts.Count() > 1 || oldact == null || oldact.Lesson == null || oldact.Lesson.OddEvenWeek == act.Lesson.OddEvenWeek || oldact.IsDblAct != act.IsDblAct || oldact.Lesson.OddEvenWeek == TimeOddEven.EveryWeek)//避免上单周调取到了双周的课，设置位置为空。也要避免多节单周课在一个时间点出现，过滤重复的。
                                 {
                                     act.Time = new VcTime();
                                 }

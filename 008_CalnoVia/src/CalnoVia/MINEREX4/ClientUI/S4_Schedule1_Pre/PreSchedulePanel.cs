@@ -203,19 +203,19 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
             this.InitTreeData();
 
             // 设置工具栏的按钮信息
-            this.EstopBtn.Tag = AbsRule.RuleEstop;
-            this.EstopBtn.BackColor = this.GetColorConfig().RuleToColor(AbsRule.RuleEstop);
-            this.IllBtn.Tag = AbsRule.RuleIll;
-            this.IllBtn.Text = AbsRule.RuleIll.GetDescription();
-            this.IllBtn.BackColor = this.GetColorConfig().RuleToColor(AbsRule.RuleIll);
-            this.CommonBtn.Tag = AbsRule.RuleCommon;
-            this.CommonBtn.Text = AbsRule.RuleCommon.GetDescription();
-            this.CommonBtn.BackColor = this.GetColorConfig().RuleToColor(AbsRule.RuleCommon);
-            this.FineBtn.Tag = AbsRule.RuleFine;
-            this.FineBtn.Text = AbsRule.RuleFine.GetDescription();
-            this.FineBtn.BackColor = this.GetColorConfig().RuleToColor(AbsRule.RuleFine);
+            this.EstopBtn.Tag = AbsRule.Estop;
+            this.EstopBtn.BackColor = this.GetColorConfig().RuleToColor(AbsRule.Estop);
+            this.IllBtn.Tag = AbsRule.Ill;
+            this.IllBtn.Text = AbsRule.Ill.GetDescription();
+            this.IllBtn.BackColor = this.GetColorConfig().RuleToColor(AbsRule.Ill);
+            this.CommonBtn.Tag = AbsRule.Common;
+            this.CommonBtn.Text = AbsRule.Common.GetDescription();
+            this.CommonBtn.BackColor = this.GetColorConfig().RuleToColor(AbsRule.Common);
+            this.FineBtn.Tag = AbsRule.Fine;
+            this.FineBtn.Text = AbsRule.Fine.GetDescription();
+            this.FineBtn.BackColor = this.GetColorConfig().RuleToColor(AbsRule.Fine);
 
-            this.EditGrid.SetCellColor(AbsRule.RuleCommon);
+            this.EditGrid.SetCellColor(AbsRule.Common);
             switch (TreeType)
             {
                 case TreeTypeEnum.班级:
@@ -250,7 +250,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                     node1 = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTreeForSquadList();
                     break;
                 case TreeTypeEnum.教师:
-                    node1 = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.ClassHasTeachTask, TeacherType.Normal);
+                    node1 = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.Schedule, TeacherType.All);
                     break;
                 case TreeTypeEnum.教学场所:
                     node1 = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTreeForClassroomList();
@@ -437,7 +437,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                         // same week type, Act2 is already used, the start times differ, or one act
                         // is a double lesson and the other is not. A refused act goes to the
                         // summary instead.
-                        if (leson1 == null || leson2 == null || leson2.OddEvenWeek == TimeOddEven.Normal || leson1.OddEvenWeek == TimeOddEven.Normal || leson2.OddEvenWeek == leson1.OddEvenWeek || this.EditGrid[act.Time].Act2 != null || act.Time.Value != this.EditGrid[act.Time].Act.GetCurrentAct().Time.Value || this.EditGrid[act.Time].Act.GetCurrentAct().IsDblAct != act.IsDblAct)
+                        if (leson1 == null || leson2 == null || leson2.OddEvenWeek == TimeOddEven.EveryWeek || leson1.OddEvenWeek == TimeOddEven.EveryWeek || leson2.OddEvenWeek == leson1.OddEvenWeek || this.EditGrid[act.Time].Act2 != null || act.Time.Value != this.EditGrid[act.Time].Act.GetCurrentAct().Time.Value || this.EditGrid[act.Time].Act.GetCurrentAct().IsDblAct != act.IsDblAct)
                         {
                             this.BuilderViewPreScheduleActSumary(list2, act);
                             continue;
@@ -457,7 +457,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                         var leson2 = act.GradeLesson;
                         // Same pairing rules as for class lessons, written as nested conditions;
                         // if any one fails, the code falls through to the summary below.
-                        if (leson1 != null && leson2 != null && leson2.OddEvenWeek != TimeOddEven.Normal && leson1.OddEvenWeek != TimeOddEven.Normal && leson2.OddEvenWeek != leson1.OddEvenWeek && this.EditGrid[act.Time].Act2 == null)
+                        if (leson1 != null && leson2 != null && leson2.OddEvenWeek != TimeOddEven.EveryWeek && leson1.OddEvenWeek != TimeOddEven.EveryWeek && leson2.OddEvenWeek != leson1.OddEvenWeek && this.EditGrid[act.Time].Act2 == null)
                             if (act.Time.Value == this.EditGrid[act.Time].Act.GetCurrentAct().Time.Value && this.EditGrid[act.Time].Act.GetCurrentAct().IsDblAct == act.IsDblAct)
                             {
 
@@ -707,11 +707,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                     }
                     else if(secondAct == null)
                     {
-                        if(firstAct.GetCurrentAct().Lesson != null && preScheduleAct4UI.Lesson != null && firstAct.GetCurrentAct().Lesson.OddEvenWeek != TimeOddEven.Normal && preScheduleAct4UI.Lesson.OddEvenWeek != TimeOddEven.Normal && firstAct.GetCurrentAct().Lesson.OddEvenWeek != preScheduleAct4UI.Lesson.OddEvenWeek)
+                        if(firstAct.GetCurrentAct().Lesson != null && preScheduleAct4UI.Lesson != null && firstAct.GetCurrentAct().Lesson.OddEvenWeek != TimeOddEven.EveryWeek && preScheduleAct4UI.Lesson.OddEvenWeek != TimeOddEven.EveryWeek && firstAct.GetCurrentAct().Lesson.OddEvenWeek != preScheduleAct4UI.Lesson.OddEvenWeek)
                         {
                             e.Effect = DragDropEffects.Move;
                         }
-                        else if (firstAct.GetCurrentAct().GradeLesson != null && preScheduleAct4UI.GradeLesson != null && firstAct.GetCurrentAct().GradeLesson.OddEvenWeek != TimeOddEven.Normal && preScheduleAct4UI.GradeLesson.OddEvenWeek != TimeOddEven.Normal && firstAct.GetCurrentAct().GradeLesson.OddEvenWeek != preScheduleAct4UI.GradeLesson.OddEvenWeek)
+                        else if (firstAct.GetCurrentAct().GradeLesson != null && preScheduleAct4UI.GradeLesson != null && firstAct.GetCurrentAct().GradeLesson.OddEvenWeek != TimeOddEven.EveryWeek && preScheduleAct4UI.GradeLesson.OddEvenWeek != TimeOddEven.EveryWeek && firstAct.GetCurrentAct().GradeLesson.OddEvenWeek != preScheduleAct4UI.GradeLesson.OddEvenWeek)
                         {
                             e.Effect = DragDropEffects.Move;
                         }
@@ -759,7 +759,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
         {
             switch (e.Kind)
             {
-                case UIEventKind.ColorConfig:       //颜色换了的话重新绘制表格
+                case UIEventKind.ViewStyleChanged:       //颜色换了的话重新绘制表格
                     // Redrawing creates the cells anew, so the drag handlers have to be registered
                     // again on the new cells.
                     this.EditGrid.DrawGridCells(VC4WinFmApp.SolutionEngine.Solution, VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
@@ -767,7 +767,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                     this.EditGrid.SetSolution(new VcSolution(VC4WinFmApp.SolutionEngine.Solution));
                     this.EditGrid.ReloadAbsRules();
                     break;
-                case UIEventKind.ViewConfig:        //失去焦点时重新保存时间的规则到；content里去，这里就直接保存了
+                case UIEventKind.BaseDataChanged:        //失去焦点时重新保存时间的规则到；content里去，这里就直接保存了
                     // The cache is replaced before Save, so Save writes only the rules picked up
                     // by its own EditGrid_Leave call for the entity currently shown.
                     EntityToRulesDict = new Dictionary<EntityIdf, IList<VcTimeAbsRule>>();

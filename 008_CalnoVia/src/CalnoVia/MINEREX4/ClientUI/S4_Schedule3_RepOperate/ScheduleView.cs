@@ -90,7 +90,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 					break;
 				case TreeTypeEnum.教师:
 					this.labeltype.Text = "讲师列表";
-					entityTreeNode = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.Squad, TeacherType.Normal);
+					entityTreeNode = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileTeacherTree(EntityTreeTarget.Schedule, TeacherType.All);
 					break;
 				case TreeTypeEnum.教学场所:
 					this.labeltype.Text = "教学场所列表";
@@ -236,7 +236,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 		public void UIEventHandler(object sender, UIEventArgs e)
 		{
 			// The flag is computed but never read; every event goes straight to the panel.
-			bool Value = e.Kind == UIEventKind.BeforeSave;
+			bool Value = e.Kind == UIEventKind.ScheduleIsModifiedChanged;
 			this.schedulePanelMain.UIEventHandler(sender, e);
 		}
 

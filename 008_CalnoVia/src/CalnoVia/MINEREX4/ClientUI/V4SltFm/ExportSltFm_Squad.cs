@@ -86,7 +86,7 @@ namespace CalnoVia.MINEREX4.ClientUI.V4SltFm
 
 		private void InitializeTreeControl()
 		{
-			EntityTreeTarget target = EntityTreeTarget.SquadTreeNode;
+			EntityTreeTarget target = EntityTreeTarget.Export;
 			EntityTreeNode allNode = VC4WinFmApp.SolutionEngine.GetEntityTreeBulderImpl().BuileSquadTree(target, null);
 			foreach (EntityTreeNode node in allNode.Nodes)
 			{

@@ -386,14 +386,14 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
 		{
 			// Leaves the wizard by switching the main UI state. Any loaded Data is kept on this
 			// form.
-			VC4WinFmApp.UIRoot.SetUIStatus(CalnoVia.MINEREX.Model.UIStatus.BusinessForm);
+			VC4WinFmApp.UIRoot.SetUIStatus(CalnoVia.MINEREX.Model.UIStatus.HomeState);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void UIEventHandler(object sender, CalnoVia.MINEREX.Model.UIEventArgs e)
 		{
 			// On a project change, the grids are refilled from the new project's data.
-			if (e.Kind == CalnoVia.MINEREX.Model.UIEventKind.ProjectChanged)
+			if (e.Kind == CalnoVia.MINEREX.Model.UIEventKind.NowSolutionChanged)
 			{
 				this.LoadCurrentData();
 			}

@@ -183,7 +183,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
         }
 
         /// <summary>
-        /// Same order-keeping refresh as InitGrade, but only teachers of the TeacherType.任课 kind
+        /// Same order-keeping refresh as InitGrade, but only teachers of the TeacherType.HasLesson kind
         /// are listed, so teachers of other types never appear in this grid.
         /// </summary>
         private void InitTeacher()
@@ -197,7 +197,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
                 }
             }
 
-            IList<EnVCTeacher> list = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.任课);
+            IList<EnVCTeacher> list = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(Data.Common.TeacherType.HasLesson);
             List<EnVCTeacher> vciList = new List<EnVCTeacher>();
             foreach (long id in OldIds)
             {

@@ -152,7 +152,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
 
             IEnumerable<EnVCLesson> finalList = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson_Atypical();
             // Only lessons whose CombinedKind is standard or special appear in the special grid.
-            finalList = finalList.Where(kk => kk.CombinedKind == LessonCombinedKind.standard || kk.CombinedKind == LessonCombinedKind.special);
+            finalList = finalList.Where(kk => kk.CombinedKind == LessonCombinedKind.Standard || kk.CombinedKind == LessonCombinedKind.MultiResource);
 
             List<ViewLesson> finalViewList = new List<ViewLesson>();
 
@@ -528,7 +528,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             EnVCSubject Subject = new EnVCSubject() { AutoId = enVCLesson.Subject1Id };
 
             // Key is false when the dialog is cancelled, and then nothing is changed.
-            KeyValue<bool, EnVCTeacher> selectValue = EntitySelectors.SelectTeacher(null, EntityTreeTarget.Grade_Subject, Subject, enVCTeacher, true);
+            KeyValue<bool, EnVCTeacher> selectValue = EntitySelectors.SelectTeacher(null, EntityTreeTarget.LessonEdit, Subject, enVCTeacher, true);
 
             if (selectValue != null && selectValue.Key)
             {
@@ -562,7 +562,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // exists, and a null Value clears the room to id 0.
             EnVCClassroom enVCClassroom = enVCLesson.Classroom1Id > 0 ? new EnVCClassroom() : null;
 
-            KeyValue<bool, EnVCClassroom> selectValue = EntitySelectors.SelectClassroom(null, EntityTreeTarget.AllClassroomType, enVCClassroom, true);
+            KeyValue<bool, EnVCClassroom> selectValue = EntitySelectors.SelectClassroom(null, EntityTreeTarget.LessonEdit, enVCClassroom, true);
 
             if (selectValue != null && selectValue.Key)
             {

@@ -20,7 +20,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
         /// </summary>
         public void UIEventHandler(object sender, UIEventArgs e)
         {
-            if (e.Kind == UIEventKind.ChangeGrade)
+            if (e.Kind == UIEventKind.BaseDataChanged)
                 if (ruleEditPanelBaseData.IsChanged)
                     ruleEditPanelBaseData.Save();
             ruleEditPanelBaseData.UIEventHandler(sender, e);

@@ -19,7 +19,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
         /// </summary>
         public void UIEventHandler(object sender, UIEventArgs e)
         {
-            if (e.Kind == UIEventKind.ChangeGrade)
+            if (e.Kind == UIEventKind.BaseDataChanged)
                 if (preSchedulePanel1.IsChanged)
                     preSchedulePanel1.Save();
             preSchedulePanel1.UIEventHandler(sender, e);

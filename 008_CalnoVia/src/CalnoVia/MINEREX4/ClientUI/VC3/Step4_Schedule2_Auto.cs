@@ -217,12 +217,12 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
                 //--输入初始化参数有排课类型、班级、排课科目
                 SquadList = selectedSquadList,
                 SubjectIdSet = GetSubjectIdSet(),
-                Kind = PerfectRbtn.Checked ? ScheduleKind.Perfect : (ContinueScheduleRbtn.Checked ? ScheduleKind.ContinueSchedule : ScheduleKind.NewSchedule),
+                Kind = PerfectRbtn.Checked ? ScheduleKind.Perfect : (ContinueScheduleRbtn.Checked ? ScheduleKind.ContinueSchedule : ScheduleKind.ReSchedule),
                 IsDoContinueSchedule = ContinueScheduleCb.Checked,
                 ScheduleEvent = PrintDetailsLog
             };
 
-            if (SchedulePara.Kind == ScheduleKind.NewSchedule
+            if (SchedulePara.Kind == ScheduleKind.ReSchedule
                 && (!VC4WinFmApp.Confirm("将清除所有排课科目的课表，并完全重新安排。" + VC4WinFmApp.ProgrameConfirmStr)))
                 return;
             
@@ -305,7 +305,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
         {
             IList<EnVCLessonAct> oldLessonActs = VC4WinFmApp.SolutionEngine.LessonMng.GetLessonActs(); 
             DoHelper.IsSchdule = false;
-            var combiLessons = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson().Where(item => item.CombinedKind == LessonCombinedKind.Comp_Lesson);
+            var combiLessons = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson().Where(item => item.CombinedKind == LessonCombinedKind.Delamination);
             Dictionary<long, IList<EnVCLessonAct>> comp_LessonToActs = new Dictionary<long, IList<EnVCLessonAct>>(); 
            
             List<long> squadIds = dtPara.SquadList.Select(item => item.AutoId).ToList();
@@ -707,7 +707,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             {
                 SquadList = GetSquadList(),
                 SubjectIdSet = GetSubjectIdSet(),
-                Kind = PerfectRbtn.Checked ? ScheduleKind.Perfect : (ContinueScheduleRbtn.Checked ? ScheduleKind.ContinueSchedule : ScheduleKind.NewSchedule),
+                Kind = PerfectRbtn.Checked ? ScheduleKind.Perfect : (ContinueScheduleRbtn.Checked ? ScheduleKind.ContinueSchedule : ScheduleKind.ReSchedule),
                 IsDoContinueSchedule = ContinueScheduleCb.Checked,
                 ScheduleEvent = PrintDetailsLog
             };
@@ -742,7 +742,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
 
 
         private static long GetSquadId(EnVCSquad enVCSquad) { return enVCSquad.AutoId; }
-        private static bool ResultIsImpossibly(DtEntityAbsRule dtEntityAbsRule) { return dtEntityAbsRule.AnalysisResult == RuleAnalysisResult.Impossiblly; }
+        private static bool ResultIsImpossibly(DtEntityAbsRule dtEntityAbsRule) { return dtEntityAbsRule.AnalysisResult == RuleAnalysisResult.Impossibly; }
 
 
         #region ISchedulePanel 成员
@@ -763,7 +763,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
         /// </summary>
         public void UIEventHandler(object sender, UIEventArgs e)
         {
-            if(e.Kind == UIEventKind.DataChanged)
+            if(e.Kind == UIEventKind.BaseDataChanged)
             {
                 InitTreeStatus();
 

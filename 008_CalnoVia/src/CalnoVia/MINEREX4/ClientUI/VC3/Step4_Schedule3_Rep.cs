@@ -97,10 +97,10 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
                 // A warning is listed only if its cause matches one of the four checked boxes.
                 // Causes outside these four are never shown in the warning grid, though they still
                 // count against the score.
-                if ((WarnShowMarchFailCb.Checked && item.Cause == FailedAndWarnCause.March_Teacher_TireHoliday)
-                    || (WarnShowBumpyCb.Checked && item.Cause == FailedAndWarnCause.Squad_DidNoVc_Max2)
-                    || (WarnShowTchTireCb.Checked && item.Cause == FailedAndWarnCause.Teacher_Maybe_Tired)
-                    || (WarnShowAbsRuleCb.Checked && item.Cause == FailedAndWarnCause.AbsRuleScore_NotPass))
+                if ((WarnShowMarchFailCb.Checked && item.Cause == FailedAndWarnCause.Warn4MarchFail)
+                    || (WarnShowBumpyCb.Checked && item.Cause == FailedAndWarnCause.Warn4Bumpy)
+                    || (WarnShowTchTireCb.Checked && item.Cause == FailedAndWarnCause.Warn4TchTire)
+                    || (WarnShowAbsRuleCb.Checked && item.Cause == FailedAndWarnCause.Warn4AbsRule))
                 {
                     results2.Add(new ViewFailedAndWarnItem(VC4WinFmApp.SolutionEngine.GetDataProviderBaseData(), item));
                 }
@@ -419,8 +419,8 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
                 // Teacher-tiredness causes open the teacher's timetable, using the item's own
                 // entity when it has one. Every other cause opens the timetable of each class of
                 // the lesson.
-                if (item.FailedCause == FailedAndWarnCause.Teacher_Maybe_Tired
-                    || item.FailedCause == FailedAndWarnCause.March_Teacher_TireHoliday)
+                if (item.FailedCause == FailedAndWarnCause.Warn4TchTire
+                    || item.FailedCause == FailedAndWarnCause.Warn4MarchFail)
                 {
                     IRootEntity enit = item.Entity != null ? VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().GetEntity(item.Entity)
                         : VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetTeacher(lesson.Teacher1Id);

@@ -347,7 +347,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
         public string EntityText => null;
         public void UIEventHandler(object sender, UIEventArgs e)
         {
-            if (e.Kind == UIEventKind.SolutionReLoad)
+            if (e.Kind == UIEventKind.NowSolutionScheduleChanged)
                 BuildTree();
         }
         public void FocusedCellEventHandler(object sender, FocusedCellEventArgs e)

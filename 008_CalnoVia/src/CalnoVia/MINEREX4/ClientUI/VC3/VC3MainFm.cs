@@ -95,7 +95,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
                 this.InitControlStatus();
                 // A SolutionOperation event is raised right after start-up to refresh the title
                 // and the enabled state of the buttons.
-                VC4WinFmApp.UIRoot.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.SolutionOperation });
+                VC4WinFmApp.UIRoot.OnUIEvent(this, new UIEventArgs() { Kind = UIEventKind.NowSolutionChanged });
             }
 
             if (AgencyInfo.IsSeller)
@@ -308,11 +308,11 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
         {
             // UIStatus values are mapped onto VC3Step pages. Any status not listed falls back to
             // the home page.
-            if (status == UIStatus.BaseData) { SetUIStatus(VC3Step.Step1_BaseDataMng); return; }
-            if (status == UIStatus.CreateLessonCount) { SetUIStatus(VC3Step.Step2_LessonMng); return; }
-            if (status == UIStatus.SetArrangementRule) { SetUIStatus(VC3Step.Step3_RuleMng); return; }
-            if (status == UIStatus.SetArrangement) { SetUIStatus(VC3Step.Step4_Schedule3_Rep); return; }
-            if (status == UIStatus.Export) { SetUIStatus(VC3Step.Step5_Export); return; }
+            if (status == UIStatus.BaseDataMng) { SetUIStatus(VC3Step.Step1_BaseDataMng); return; }
+            if (status == UIStatus.LessonMng) { SetUIStatus(VC3Step.Step2_LessonMng); return; }
+            if (status == UIStatus.RuleMng) { SetUIStatus(VC3Step.Step3_RuleMng); return; }
+            if (status == UIStatus.ScheduleByHand) { SetUIStatus(VC3Step.Step4_Schedule3_Rep); return; }
+            if (status == UIStatus.ScheduleOutput) { SetUIStatus(VC3Step.Step5_Export); return; }
             SetUIStatus(VC3Step.HomeState);
         }
         public void SetUIStatus(VC3Step step)
@@ -480,10 +480,10 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
 
             // These event kinds invalidate cached views, so the buffer is cleared before the
             // hosted page handles the event.
-            if (e.Kind == UIEventKind.SolutionOperation ||
-                e.Kind == UIEventKind.UpdateAll ||
-                e.Kind == UIEventKind.ChangeConfig ||
-                e.Kind == UIEventKind.ChangeNomalConfig)
+            if (e.Kind == UIEventKind.NowSolutionChanged ||
+                e.Kind == UIEventKind.NowSolutionScheduleChanged ||
+                e.Kind == UIEventKind.ViewStyleChanged ||
+                e.Kind == UIEventKind.ViewStyleChanged)
             {
                 ViewBuilder.ClearViewBuf();
             }
@@ -493,13 +493,13 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
 
             switch (e.Kind)
             {
-                case UIEventKind.SolutionOperation:
+                case UIEventKind.NowSolutionChanged:
                     this.SetTitle();
                     break;
-                case UIEventKind.Logout:
+                case UIEventKind.NowSolutionScheduleChanged:
                     this.SetTitle();
                     break;
-                case UIEventKind.Login:
+                case UIEventKind.NowSolutionNameChanged:
                     this.SetTitle();
                     break;
 

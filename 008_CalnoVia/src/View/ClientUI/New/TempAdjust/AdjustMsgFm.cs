@@ -291,23 +291,16 @@ namespace View.ClientUI.New.TempAdjust
             // Sequence numbers are assigned after sorting, so they follow the displayed order.
             tempGridViewBind.Binding(result.ReSequence());
 
-            // The click below is aimed using screen coordinates built from ParentForm's location,
-            // this form's offset and the cell rectangle of column 3, row 0, so ParentForm must be
-            // set whenever rows are bound. The cursor is put back afterwards.
+            // The cell under the point 30 px into column 3 and 50 px below row 0 is clicked: Mono has
+            // no user32 to move the cursor and send the click, so the grid is focused and that cell
+            // made current, as the click does.
             if (temps.Count > 0)
             {
-                Win32API.POINT currentPointPosition;
-                MouseHelper.GetCursorPos(out currentPointPosition);
-                Point client = this.LocationOnClient(dgvTemp);
                 Point clientSquadTree = new Point(dgvTemp.GetCellDisplayRectangle(3, 0, true).Left + 30, dgvTemp.GetCellDisplayRectangle(3, 0, true).Y + 50);
-
-                MouseHelper.SetCursorPos(clientSquadTree.X + this.ParentForm.Location.X + client.X, clientSquadTree.Y + this.ParentForm.Location.Y + client.Y);
-                // Passing both flags in one call sends the button-down and button-up together,
-                // which acts as a single left click.
-                MouseHelper.mouse_event(MouseEventLeftDown | MouseEventLeftUp, 0, 0, 0, 0);
-
-                //恢复鼠标原来位置
-                MouseHelper.SetCursorPos(currentPointPosition.X, currentPointPosition.Y);
+                DataGridView.HitTestInfo hit = dgvTemp.HitTest(clientSquadTree.X, clientSquadTree.Y);
+                dgvTemp.Focus();
+                if (hit.RowIndex >= 0 && hit.ColumnIndex >= 0)
+                    dgvTemp.CurrentCell = dgvTemp[hit.ColumnIndex, hit.RowIndex];
             }
 
             if (isLoad)

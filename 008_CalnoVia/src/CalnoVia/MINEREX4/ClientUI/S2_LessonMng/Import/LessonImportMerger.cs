@@ -83,7 +83,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng.Import
                 // name lookup is done.
                 if (string.IsNullOrEmpty(item.NewValue.Squad1Name) && string.IsNullOrEmpty(item.NewValue.Squad2Name))
                 {
-                    item.MergeResult = DataMergeResult.LsnIllegal;
+                    item.MergeResult = DataMergeResult.NewValueIsFail;
                     continue;
                 }
 
@@ -108,7 +108,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng.Import
                                         && (((l.SubjectAName ?? "") == (item.NewValue.SubjectAName ?? "") && (l.SubjectBName ?? "") == (item.NewValue.SubjectBName ?? ""))
                                     || ((l.SubjectAName ?? "") == (item.NewValue.SubjectBName ?? "") && (l.SubjectBName ?? "") == (item.NewValue.SubjectAName ?? ""))));
                 if (item.OldValue == null)
-                    item.MergeResult = item.NewValue.LessonActCount == 0 ? DataMergeResult.LsnIllegal : DataMergeResult.Add;
+                    item.MergeResult = item.NewValue.LessonActCount == 0 ? DataMergeResult.NewValueIsFail : DataMergeResult.ToAdd;
                 else
                 {
                     // Carry over the existing lesson's id so that Update and Delete act on the
@@ -119,15 +119,15 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng.Import
                     // above.
                     if (item.NewValue.LessonActCount == 0)
                     {
-                        item.MergeResult = DataMergeResult.Delete;
+                        item.MergeResult = DataMergeResult.ToDelete;
                     }
                     else if ((item.NewValue.Squad1Name ?? "") == (item.OldValue.Squad1Name ?? "") && (item.NewValue.Squad2Name ?? "") == (item.OldValue.Squad2Name ?? "")
                         && (item.NewValue.SubjectAName ?? "") == (item.OldValue.SubjectAName ?? "") && (item.NewValue.SubjectBName ?? "") == (item.OldValue.SubjectBName ?? "")
                     && (item.NewValue.TeacherAName ?? "") == (item.OldValue.TeacherAName ?? "") && (item.NewValue.TeacherBName ?? "") == (item.OldValue.TeacherBName ?? "")
                     && (item.NewValue.ClassroomAName ?? "") == (item.OldValue.ClassroomAName ?? "") && (item.NewValue.ClassroomBName ?? "") == (item.OldValue.ClassroomBName ?? ""))
-                        item.MergeResult = DataMergeResult.SameData;
+                        item.MergeResult = DataMergeResult.IsSame;
                     else
-                        item.MergeResult = DataMergeResult.Update;
+                        item.MergeResult = DataMergeResult.ToUpdate;
                 }
             }
 

@@ -185,17 +185,17 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng.Import
 					// Rows whose MergeResult is not NotExist, Modify or Delete keep this true
 					// result and are skipped.
 					KeyText<bool> result = new KeyText<bool>(true);
-					if (dataMerge.MergeResult == DataMergeResult.NotExist)
+					if (dataMerge.MergeResult == DataMergeResult.ToAdd)
 					{
 						KeyText<EnVCLesson> addResult = VC4WinFmApp.SolutionEngine.LessonMng.AddLesson(dataMerge.Value);
 						result.Key = addResult.Key != null;
 						result.Text = addResult.Text;
 					}
-					else if (dataMerge.MergeResult == DataMergeResult.Modify)
+					else if (dataMerge.MergeResult == DataMergeResult.ToUpdate)
 					{
 						result = VC4WinFmApp.SolutionEngine.LessonMng.ModifyLesson(dataMerge.Value, true);
 					}
-                    else if (dataMerge.MergeResult == DataMergeResult.Delete)
+                    else if (dataMerge.MergeResult == DataMergeResult.ToDelete)
                     {
                         result = VC4WinFmApp.SolutionEngine.LessonMng.DeleteLesson(dataMerge.Value);
                     }

@@ -25,18 +25,18 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                 // The maximum is the total of the grade, class, subject, teacher and classroom
                 // items in the 新增, 未处理 and 拓展 states. For example, 3 grades and 20 classes give a
                 // maximum of 23.
-                maximum = merger.GetGrademerges().Count((EtpGradeMerge f) => f.MergeResult == DataMergeResult.新增 || f.MergeResult == DataMergeResult.未处理 || f.MergeResult == DataMergeResult.拓展);
-                maximum += merger.GetGradesquadmerges().Count((EtpGradeSquadMerge f) => f.MergeResult == DataMergeResult.新增 || f.MergeResult == DataMergeResult.未处理 || f.MergeResult == DataMergeResult.拓展);
-                maximum += merger.GetSMlist().Count(f => (f.MergeResult == DataMergeResult.新增 || f.MergeResult == DataMergeResult.未处理) || f.MergeResult == DataMergeResult.拓展);
-                maximum += merger.GetTeacherMerges().Count(f => (f.MergeResult == DataMergeResult.新增 || f.MergeResult == DataMergeResult.未处理) || f.MergeResult == DataMergeResult.拓展);
-                maximum += merger.GetClassroommerges().Count(f => (f.MergeResult == DataMergeResult.新增 || f.MergeResult == DataMergeResult.未处理) || f.MergeResult == DataMergeResult.拓展);
+                maximum = merger.GetGrademerges().Count((EtpGradeMerge f) => f.MergeResult == DataMergeResult.ToAdd || f.MergeResult == DataMergeResult.ToDelete || f.MergeResult == DataMergeResult.ToUpdate);
+                maximum += merger.GetGradesquadmerges().Count((EtpGradeSquadMerge f) => f.MergeResult == DataMergeResult.ToAdd || f.MergeResult == DataMergeResult.ToDelete || f.MergeResult == DataMergeResult.ToUpdate);
+                maximum += merger.GetSMlist().Count(f => (f.MergeResult == DataMergeResult.ToAdd || f.MergeResult == DataMergeResult.ToDelete) || f.MergeResult == DataMergeResult.ToUpdate);
+                maximum += merger.GetTeacherMerges().Count(f => (f.MergeResult == DataMergeResult.ToAdd || f.MergeResult == DataMergeResult.ToDelete) || f.MergeResult == DataMergeResult.ToUpdate);
+                maximum += merger.GetClassroommerges().Count(f => (f.MergeResult == DataMergeResult.ToAdd || f.MergeResult == DataMergeResult.ToDelete) || f.MergeResult == DataMergeResult.ToUpdate);
             }
             // This list collects readable failure messages and is returned with both a cancel and
             // a completed import.
             List<string> list = new List<string>();
             foreach (EtpGradeMerge item in merger.GetGrademerges())
             {
-                if (item.MergeResult == DataMergeResult.新增 || item.MergeResult == DataMergeResult.错误 || item.MergeResult == DataMergeResult.拓展 || item.MergeResult == DataMergeResult.未处理)
+                if (item.MergeResult == DataMergeResult.ToAdd || item.MergeResult == DataMergeResult.IsSame || item.MergeResult == DataMergeResult.ToUpdate || item.MergeResult == DataMergeResult.ToDelete)
                 {
                     if (progressHandler != null)
                     {
@@ -58,7 +58,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                     }
                     // The 未处理 state removes the existing entry (CurrentValue); NewValue is not
                     // used on this path.
-                    if (item.MergeResult == DataMergeResult.未处理)
+                    if (item.MergeResult == DataMergeResult.ToDelete)
                     {
                         VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.DeleteGrade(item.CurrentValue);
                         continue;
@@ -68,11 +68,11 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                     // Entries in the 错误 state reach this point as well. They are modified only
                     // when their Sequence differs from the current one, and otherwise nothing is
                     // done.
-                    if (item.MergeResult == DataMergeResult.新增)
+                    if (item.MergeResult == DataMergeResult.ToAdd)
                     {
                         VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.AddGrade(item.NewValue);
                     }
-                    else if (item.MergeResult == DataMergeResult.拓展 || item.NewValue.Sequence != item.CurrentValue.Sequence)
+                    else if (item.MergeResult == DataMergeResult.ToUpdate || item.NewValue.Sequence != item.CurrentValue.Sequence)
                     {
                         // The existing AutoId is copied so that ModifyGrade updates the stored
                         // grade rather than a new record.
@@ -87,7 +87,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
             DataProviderBaseData dataProviderBaseData = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData();
             foreach (EtpGradeSquadMerge item2 in merger.GetGradesquadmerges())
             {
-                if (item2.MergeResult == DataMergeResult.新增 || item2.MergeResult == DataMergeResult.错误 || item2.MergeResult == DataMergeResult.拓展 || item2.MergeResult == DataMergeResult.未处理)
+                if (item2.MergeResult == DataMergeResult.ToAdd || item2.MergeResult == DataMergeResult.IsSame || item2.MergeResult == DataMergeResult.ToUpdate || item2.MergeResult == DataMergeResult.ToDelete)
                 {
                     if (progressHandler != null)
                     {
@@ -105,7 +105,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                             return keyText;
                         }
                     }
-                    if (item2.MergeResult == DataMergeResult.未处理)
+                    if (item2.MergeResult == DataMergeResult.ToDelete)
                     {
                         EnVCSquad enVCSquad = dataProviderBaseData.TryGetSquad(item2.CurrentValue.SquadName);
                         if (enVCSquad != null)
@@ -122,7 +122,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                         Name = item2.NewValue.SquadName,
                         Sequence = item2.Sequence
                     };
-                    if (item2.MergeResult == DataMergeResult.新增)
+                    if (item2.MergeResult == DataMergeResult.ToAdd)
                     {
                         VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.AddSquad(enVCSquad2);
                         continue;
@@ -130,7 +130,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                     EnVCSquad enVCSquad3 = dataProviderBaseData.TryGetSquad(item2.NewValue.SquadName);
                     // Both the 拓展 and 错误 states lead here. The stored class is looked up by the
                     // new name, so its existing AutoId is reused for the update.
-                    if (item2.MergeResult == DataMergeResult.拓展 || item2.Sequence != enVCSquad3.Sequence)
+                    if (item2.MergeResult == DataMergeResult.ToUpdate || item2.Sequence != enVCSquad3.Sequence)
                     {
                         // The stored id is carried over so ModifySquad updates the existing class.
                         enVCSquad2.AutoId = enVCSquad3.AutoId;
@@ -140,7 +140,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
             }
             foreach (EtpSubjectMerge item3 in merger.GetSMlist())
             {
-                if (item3.MergeResult == DataMergeResult.新增 || item3.MergeResult == DataMergeResult.错误 || item3.MergeResult == DataMergeResult.拓展 || item3.MergeResult == DataMergeResult.未处理)
+                if (item3.MergeResult == DataMergeResult.ToAdd || item3.MergeResult == DataMergeResult.IsSame || item3.MergeResult == DataMergeResult.ToUpdate || item3.MergeResult == DataMergeResult.ToDelete)
                 {
                     if (progressHandler != null)
                     {
@@ -158,7 +158,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                             return keyText;
                         }
                     }
-                    if (item3.MergeResult == DataMergeResult.未处理)
+                    if (item3.MergeResult == DataMergeResult.ToDelete)
                     {
                         // The subject to delete is found by its current name.
                         EnVCSubject enVCSubject = dataProviderBaseData.TryGetSubject(item3.CurrentValue.Name);
@@ -172,7 +172,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                         ShortName = item3.NewValue.ShortName,
                         Sequence = item3.Sequence
                     };
-                    if (item3.MergeResult == DataMergeResult.新增)
+                    if (item3.MergeResult == DataMergeResult.ToAdd)
                     {
                         // A null Key means the add failed. The reason is recorded and the import
                         // carries on with the next subject.
@@ -186,7 +186,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                     // The stored subject is found by name, and its AutoId is given to the new
                     // object so the modify targets that subject.
                     EnVCSubject enVCSubject3 = dataProviderBaseData.TryGetSubject(enVCSubject2.Name);
-                    if (item3.MergeResult == DataMergeResult.拓展 || item3.Sequence != enVCSubject3.Sequence)
+                    if (item3.MergeResult == DataMergeResult.ToUpdate || item3.Sequence != enVCSubject3.Sequence)
                     {
                         enVCSubject2.AutoId = enVCSubject3.AutoId;
                         KeyText<bool> keyText3 = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.ModifySubject(enVCSubject2);
@@ -200,7 +200,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
             }
             foreach (EtpTeacherMerge item4 in merger.GetTeacherMerges())
             {
-                if (item4.MergeResult == DataMergeResult.新增 || item4.MergeResult == DataMergeResult.错误 || item4.MergeResult == DataMergeResult.拓展 || item4.MergeResult == DataMergeResult.未处理)
+                if (item4.MergeResult == DataMergeResult.ToAdd || item4.MergeResult == DataMergeResult.IsSame || item4.MergeResult == DataMergeResult.ToUpdate || item4.MergeResult == DataMergeResult.ToDelete)
                 {
                     if (progressHandler != null)
                     {
@@ -218,7 +218,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                             return keyText;
                         }
                     }
-                    if (item4.MergeResult == DataMergeResult.未处理)
+                    if (item4.MergeResult == DataMergeResult.ToDelete)
                     {
                         // The teacher to delete is found by its current name.
                         EnVCTeacher enVCTeacher = dataProviderBaseData.TryGetTeacher(item4.CurrentValue.Name);
@@ -231,7 +231,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                         Name = item4.NewValue.Name,
                         Sequence = item4.Sequence
                     };
-                    if (item4.MergeResult == DataMergeResult.新增)
+                    if (item4.MergeResult == DataMergeResult.ToAdd)
                     {
                         VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.AddTeacher(enVCTeacher2);
                         continue;
@@ -239,7 +239,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                     // The stored teacher is found by name, and its AutoId becomes the id of the
                     // update.
                     EnVCTeacher enVCTeacher3 = dataProviderBaseData.TryGetTeacher(enVCTeacher2.Name);
-                    if (item4.MergeResult == DataMergeResult.拓展 || item4.Sequence != enVCTeacher3.Sequence)
+                    if (item4.MergeResult == DataMergeResult.ToUpdate || item4.Sequence != enVCTeacher3.Sequence)
                     {
                         enVCTeacher2.AutoId = enVCTeacher3.AutoId;
                         VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ModifyTeacher(enVCTeacher2);
@@ -248,7 +248,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
             }
             foreach (EtpClassroomMerge item5 in merger.GetClassroommerges())
             {
-                if (item5.MergeResult != DataMergeResult.新增 && item5.MergeResult != DataMergeResult.错误 && item5.MergeResult != DataMergeResult.拓展 && item5.MergeResult != DataMergeResult.未处理)
+                if (item5.MergeResult != DataMergeResult.ToAdd && item5.MergeResult != DataMergeResult.IsSame && item5.MergeResult != DataMergeResult.ToUpdate && item5.MergeResult != DataMergeResult.ToDelete)
                 {
                     continue;
                 }
@@ -268,7 +268,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                         return keyText;
                     }
                 }
-                if (item5.MergeResult == DataMergeResult.未处理)
+                if (item5.MergeResult == DataMergeResult.ToDelete)
                 {
                     // The classroom to delete is found by its current name.
                     EnVCClassroom enVCClassroom = dataProviderBaseData.TryGetClassroom(item5.CurrentValue.Name);
@@ -282,14 +282,14 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                     IsShare = item5.NewValue.TheTypeText == "共有",
                     Sequence = item5.Sequence
                 };
-                if (item5.MergeResult == DataMergeResult.新增)
+                if (item5.MergeResult == DataMergeResult.ToAdd)
                 {
                     VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.AddClassroom(enVCClassroom2);
                     continue;
                 }
                 // The stored classroom is found by name so that its AutoId can be reused.
                 EnVCClassroom enVCClassroom3 = dataProviderBaseData.TryGetClassroom(enVCClassroom2.Name);
-                if (item5.MergeResult == DataMergeResult.拓展 || item5.Sequence != enVCClassroom3.Sequence)
+                if (item5.MergeResult == DataMergeResult.ToUpdate || item5.Sequence != enVCClassroom3.Sequence)
                 {
                     enVCClassroom2.AutoId = enVCClassroom3.AutoId;
                     VC4WinFmApp.SolutionEngine.BaseDataMng.AreaAndClassroomMng.ModifyClassroom(enVCClassroom2);
@@ -308,16 +308,16 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                 // Entries in the 错误 state count only when their member list is to be updated,
                 // matching the filter used in the loop below.
                 maximum = merger.GetGrouprulemerges().Count(
-                    f => ((f.MergeResult == DataMergeResult.错误 && f.IsUpdateMemberList) || f.MergeResult == DataMergeResult.新增
-                      || f.MergeResult == DataMergeResult.未处理 || f.MergeResult == DataMergeResult.拓展));
+                    f => ((f.MergeResult == DataMergeResult.IsSame && f.IsUpdateMemberList) || f.MergeResult == DataMergeResult.ToAdd
+                      || f.MergeResult == DataMergeResult.ToDelete || f.MergeResult == DataMergeResult.ToUpdate));
             }
 
             foreach (EtpGroupOfRuleMerge item in merger.GetGrouprulemerges())
             {
                 // An entry in the 错误 state is processed only when IsUpdateMemberList is set. Any
                 // other 错误 entry is ignored.
-                if ((item.MergeResult == DataMergeResult.错误 && item.IsUpdateMemberList) || item.MergeResult == DataMergeResult.新增
-                      || item.MergeResult == DataMergeResult.未处理 || item.MergeResult == DataMergeResult.拓展)
+                if ((item.MergeResult == DataMergeResult.IsSame && item.IsUpdateMemberList) || item.MergeResult == DataMergeResult.ToAdd
+                      || item.MergeResult == DataMergeResult.ToDelete || item.MergeResult == DataMergeResult.ToUpdate)
                 {
                     if (progressHandler != null)
                     {
@@ -338,13 +338,13 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                         }
                     }
 
-                    if (item.MergeResult == DataMergeResult.未处理)
+                    if (item.MergeResult == DataMergeResult.ToDelete)
                     {
                         // The 未处理 state deletes the stored group that is held in CurrentValue.
                         VC4WinFmApp.SolutionEngine.RlnAndRuleMng.DeleteGroupOfRule(item.CurrentValue);
                         continue;
                     }
-                    else if (item.MergeResult == DataMergeResult.新增)
+                    else if (item.MergeResult == DataMergeResult.ToAdd)
                     {
                         EnVCGroupOfRuleEx enVCGroupOfRuleEx = new EnVCGroupOfRuleEx
                         {
@@ -421,10 +421,10 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
             {
                 // The maximum is the total of grade lesson counts and class subject resources in
                 // the 新增, 未处理 and 拓展 states.
-                maximum = merger.GetGradesubjectActcountmerges().Count(f => f.MergeResult == DataMergeResult.新增
-                || f.MergeResult == DataMergeResult.未处理 || f.MergeResult == DataMergeResult.拓展);
-                maximum += merger.GetSquadsubjectresourcemerges().Count(f => f.MergeResult == DataMergeResult.新增
-                || f.MergeResult == DataMergeResult.未处理 || f.MergeResult == DataMergeResult.拓展);
+                maximum = merger.GetGradesubjectActcountmerges().Count(f => f.MergeResult == DataMergeResult.ToAdd
+                || f.MergeResult == DataMergeResult.ToDelete || f.MergeResult == DataMergeResult.ToUpdate);
+                maximum += merger.GetSquadsubjectresourcemerges().Count(f => f.MergeResult == DataMergeResult.ToAdd
+                || f.MergeResult == DataMergeResult.ToDelete || f.MergeResult == DataMergeResult.ToUpdate);
             }
 
             var dataProviderBaseData = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData();
@@ -435,8 +435,8 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
             //导入：年级课时数(处理合并、年级课时)
             foreach (EtpGradeSubjectActCountMerge item in merger.GetGradesubjectActcountmerges())
             {
-                if (item.MergeResult == DataMergeResult.拓展 || item.MergeResult == DataMergeResult.新增
-                || item.MergeResult == DataMergeResult.未处理)
+                if (item.MergeResult == DataMergeResult.ToUpdate || item.MergeResult == DataMergeResult.ToAdd
+                || item.MergeResult == DataMergeResult.ToDelete)
                 {
                     if (progressHandler != null)
                     {
@@ -449,7 +449,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                             return keyText;
                         }
                     }
-                    if (item.MergeResult == DataMergeResult.未处理)
+                    if (item.MergeResult == DataMergeResult.ToDelete)
                     {
                         //根据课时设置（currentValue）的年级科目信息重置课时
                         var enVCGrade = dataProviderBaseData.TryGetGrade(item.CurrentValue.GradeName);
@@ -481,11 +481,11 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                                 LessonActCount = item.NewValue.LessonActCount,
                                 DblLessonActCount = item.NewValue.DblLessonActCount
                             };
-                            if (item.MergeResult == DataMergeResult.新增)
+                            if (item.MergeResult == DataMergeResult.ToAdd)
                             {
                                 VC4WinFmApp.SolutionEngine.LessonMng.AddGradeLesson(enVCGradeLesson);
                             }
-                            else if (item.MergeResult == DataMergeResult.拓展)
+                            else if (item.MergeResult == DataMergeResult.ToUpdate)
                             {
                                 // The existing grade lesson for the same grade and subject
                                 // supplies the AutoId, so ModifyGradeLesson updates it in place.
