@@ -248,17 +248,21 @@ namespace TorsaRen.Framework.ORM
             }
         }
 
+        /// <summary>
+        /// A quote in a title or description would end the N'...' literal in which OrmPlanar writes
+        /// them into the SQL Server table comments, so it is refused.
+        /// </summary>
         private void CheckTitle()
         {
             if (EntityAttribute == null)
                 return;
-            if (!string.IsNullOrEmpty(EntityAttribute.Description) && EntityAttribute.Description.IndexOf("") >= 0)
+            if (!string.IsNullOrEmpty(EntityAttribute.Description) && EntityAttribute.Description.IndexOf("'") >= 0)
                 throw new Exception("" + EntityType.Name);
-            if (PKOrmInfo != null && !string.IsNullOrEmpty(PKOrmInfo.OrmAttribute.Title) && PKOrmInfo.OrmAttribute.Title.IndexOf("") >= 0)
+            if (PKOrmInfo != null && !string.IsNullOrEmpty(PKOrmInfo.OrmAttribute.Title) && PKOrmInfo.OrmAttribute.Title.IndexOf("'") >= 0)
                 throw new Exception("" + EntityType.Name + "" + PKOrmInfo.PropertyInfo.Name);
             foreach (OrmInfoAndPropertyMap ormInfo in PropertyOrmInfoList)
             {
-                if (!string.IsNullOrEmpty(ormInfo.OrmAttribute.Title) && ormInfo.OrmAttribute.Title.IndexOf("") >= 0)
+                if (!string.IsNullOrEmpty(ormInfo.OrmAttribute.Title) && ormInfo.OrmAttribute.Title.IndexOf("'") >= 0)
                     throw new Exception("" + EntityType.Name + "" + ormInfo.PropertyInfo.Name);
             }
         }
