@@ -61,8 +61,8 @@ internal class ClassroomMngFm : Form
     private void AddTs_Click(object sender, EventArgs e)
     {
         var fm = new ClassroomEditFm { };
-        fm.method_2(OnClassroomAdded);
-        fm.method_4(OnClassroomUpdated);
+        fm.ClassroomAdded += OnClassroomAdded;
+        fm.ClassroomModified += OnClassroomUpdated;
         fm.ShowDialog();
 
         RefreshSelectionState();
@@ -71,9 +71,9 @@ internal class ClassroomMngFm : Form
     private void EditTs_Click(object sender, EventArgs e)
     {
         var fm = new ClassroomEditFm { };
-        fm.method_1(_gridViewBind.Current);
-        fm.method_2(OnClassroomAdded);
-        fm.method_4(OnClassroomUpdated);
+        fm.SetOldClassroom(_gridViewBind.Current);
+        fm.ClassroomAdded += OnClassroomAdded;
+        fm.ClassroomModified += OnClassroomUpdated;
         fm.ShowDialog();
     }
 

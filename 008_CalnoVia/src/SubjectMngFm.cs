@@ -63,7 +63,7 @@ internal class SubjectMngFm : Form
 
     private void AddTs_Click(object sender, EventArgs e)
     {
-        SubjectEditDialog ufm = new SubjectEditDialog();
+        SubjectEditFm ufm = new SubjectEditFm();
         ufm.Geted += AddGeted;
         ufm.Saved += AddSaved;
         ufm.ShowDialog();
@@ -72,8 +72,8 @@ internal class SubjectMngFm : Form
 
     private void EditTs_Click(object sender, EventArgs e)
     {
-        SubjectEditDialog ufm = new SubjectEditDialog();
-        ufm.SetEdit(oGridView.Current);
+        SubjectEditFm ufm = new SubjectEditFm();
+        ufm.SetSubject(oGridView.Current);
         ufm.Geted += AddGeted;
         ufm.Saved += AddSaved;
         ufm.ShowDialog();

@@ -71,7 +71,7 @@ public partial class TeacherBaseMng : Form
 
     private void TeacherAddSomeTs_Click(object sender, EventArgs e)
     {
-        TeacherAddSomeFm teacherAddSomeFm = new TeacherAddSomeFm();
+        TeacherWizardFm teacherAddSomeFm = new TeacherWizardFm();
         teacherAddSomeFm.ShowDialog();
         LoadTeacherGridView();
         InitToolButton();

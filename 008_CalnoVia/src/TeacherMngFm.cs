@@ -61,7 +61,7 @@ internal partial class TeacherMngFm : Form
     private void EditTs_Click(object sender, EventArgs e)
     {
         TeacherEditFm fm = new TeacherEditFm();
-        fm.EditObj = m_DataBind.Current;
+        fm.SetOldTeacher(m_DataBind.Current);
         fm.AddHandle_InfoGet += this.AddHandle_InfoGet;
         fm.EditHandle_InfoGet += this.EditHandle_InfoGet;
         fm.ShowDialog();

@@ -35,7 +35,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             // having no grade.
             grade = grade == null || grade.AutoId == 0 ? null : grade;
 
-            SquadLessonEditFm Fm = new SquadLessonEditFm();
+            LessonEditFm_Standard Fm = new LessonEditFm_Standard();
             Fm.BaseForm = this;
             Fm.Grade = grade;
             Fm.StartPosition = FormStartPosition.CenterParent;
@@ -77,9 +77,9 @@ namespace CalnoVia.MINEREX4.ClientUI
 
             if (current != null)
             {
-                SquadLessonEditFm Fm = new SquadLessonEditFm();
+                LessonEditFm_Standard Fm = new LessonEditFm_Standard();
                 Fm.BaseForm = this;
-                Fm.OldLesson = current.Value;
+                Fm.SetInitialLesson(current.Value);
                 Fm.StartPosition = FormStartPosition.CenterParent;
                 if (Fm.ShowDialog() == DialogResult.OK)
                 {

@@ -367,7 +367,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng
         private void SubjectAddTs_Click(object sender, System.EventArgs e)
         {
             // With no Set call, the dialog opens empty for a new subject.
-            var owner = new SubjectEditDialog();
+            var owner = new SubjectEditFm();
             owner.ShowDialog();
             this.LoadSubjectGridBind();
             this.UpdateUI();
@@ -375,8 +375,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng
 
         private void SubjectEditTs_Click(object sender, System.EventArgs e)
         {
-            var owner = new SubjectEditDialog();
-            owner.Set(this.subjectGridBind.Current);
+            var owner = new SubjectEditFm();
+            owner.SetSubject(this.subjectGridBind.Current);
             owner.ShowDialog();
             this.LoadSubjectGridBind();
             this.UpdateUI();
@@ -425,7 +425,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng
         private void TeacherEditTs_Click(object sender, System.EventArgs e)
         {
             var owner = new TeacherEditFm();
-            owner.Set(this.teacherGridViewBind.Current);
+            owner.SetOldTeacher(this.teacherGridViewBind.Current);
             owner.ShowDialog();
             this.LoadTeacherGridViewBind();
             this.UpdateUI();
@@ -476,7 +476,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng
         private void ClassroomEditTs_Click(object sender, System.EventArgs e)
         {
             var owner = new ClassroomEditFm();
-            owner.Set(this.classroomGridViewBind.Current);
+            owner.SetOldClassroom(this.classroomGridViewBind.Current);
             owner.ShowDialog();
             this.LoadClassroomGridViewBind();
             this.UpdateUI();

@@ -130,7 +130,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
 
         private void AddStandardTs_Click(object sender, EventArgs e)
         {
-            LessonEditFm_Standard_1 fm = new LessonEditFm_Standard_1();
+            LessonEditFm_Standard fm = new LessonEditFm_Standard();
 
             fm.LessonAdded += (sender1, e1) =>
             {
@@ -185,8 +185,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
                 // branch below open no editor.
                 if (lesson.CombinedKind == LessonCombinedKind.Standard || lesson.CombinedKind == LessonCombinedKind.MultiResource)
                 {
-                    LessonEditFm_Standard_1 fm = new LessonEditFm_Standard_1();
-                    fm.SetLesson(viewBind.Current.Value);
+                    LessonEditFm_Standard fm = new LessonEditFm_Standard();
+                    fm.SetInitialLesson(viewBind.Current.Value);
                     fm.LessonAdded += (sender1, e1) =>
                     {
                         viewBind.Add(ViewBuilder.BuilderViewLesson(e1.Value));

@@ -496,7 +496,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
 
         private void TeacherAddSomeTs_Click(object sender, EventArgs e)
         {
-            var frm = new TeacherAddSomeFm() { };
+            var frm = new TeacherWizardFm() { };
             frm.ShowDialog();
             InitTeacher();
             SetSituation();

@@ -287,7 +287,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
                 KeyText<bool> result = VC4WinFmApp.SolutionMng.UpdateSolution(fm.GetNewSolution());
                 if (result.Key)
                 {
-                    VC4WinFmApp.SolutionEngine.RefreshScheduleFocus();
+                    VC4WinFmApp.SolutionEngine.ReloadSolution();
                 }
                 else
                 {
@@ -439,8 +439,9 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
         {
             if (VC4WinFmApp.SolutionEngine != null)
             {
-                DtScheduleTransient aff = VC4WinFmApp.SolutionEngine.GetScheduleTransient();
-                VC4WinFmApp.SolutionEngine.UpdateScheduleTransient(aff);
+                // The engine is rebuilt over the current data, keeping the unsaved placements
+                // and locks.
+                VC4WinFmApp.SolutionEngine.ReLoadScheduleMngImpl(true);
             }
         }
 
@@ -459,7 +460,8 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             int count = (affectiveMarks.ActList == null ? 0 : affectiveMarks.ActList.Count) + (affectiveMarks.EntityLockList == null ? 0 : affectiveMarks.EntityLockList.Count);
             if (count <= 0 || VC4WinFmApp.Confirm("當前在任課表中的操作記錄共" + count + VC4WinFmApp.ProgrameConfirmStr))
             {
-                VC4WinFmApp.SolutionEngine.OnSolutionCancelChanage();
+                // The engine starts again from the stored schedule, dropping the unsaved changes.
+                VC4WinFmApp.SolutionEngine.RebuildScheduleMngImpl();
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -7,13 +8,14 @@ using CalnoVia.MINEREX.Model;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 
-namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
+namespace CalnoVia.MINEREX4.ClientUI
 {
     /// <summary>
-    /// 标准课编辑: 一个班级、一个科目、一位教师、一个教学场所.
-    /// 没有 SetLesson 时新建课节, 保存后发出 LessonAdded 或 LessonModified.
+    /// 班级标准课编辑: 一个班级、一个科目、一位教师、一个教学场所.
+    /// 没有 SetInitialLesson 时新建课节; 设置 Grade 时只列出该年级的班级.
+    /// 保存后发出 LessonAdded 或 LessonModified, 并以 OK 关闭.
     /// </summary>
-    internal class LessonEditFm_Standard_1 : Form
+    internal class LessonEditFm_Standard : Form
     {
         public event EventHandler<EventArgs<EnVCLesson>> LessonAdded;
 
@@ -26,8 +28,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
         protected Button OkBtn;
         private Panel panel2;
         private Label label1;
-        private TextBox SquadTb;
-        private Button SquadSltBtn;
+        private ComboBox SquadCb;
         private Label label2;
         private TextBox SubjectTb;
         private Button SubjectSltBtn;
@@ -46,15 +47,25 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
 
         private EnVCLesson editingLesson;
 
-        public LessonEditFm_Standard_1()
+        public LessonEditFm_Standard()
         {
             InitializeComponent();
         }
 
         /// <summary>
+        /// 打开本窗口的窗体, 本窗口显示在它的中间
+        /// </summary>
+        public Form BaseForm { get; set; }
+
+        /// <summary>
+        /// 新建课节所在的年级; 为空时列出全部班级
+        /// </summary>
+        public EnVCGrade Grade { get; set; }
+
+        /// <summary>
         /// 要编辑的课节; 不设置时新建
         /// </summary>
-        public void SetLesson(EnVCLesson value)
+        public void SetInitialLesson(EnVCLesson value)
         {
             this.lesson = value;
         }
@@ -69,10 +80,21 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             };
         }
 
-        private void LessonEditFm_Standard_1_Load(object sender, EventArgs e)
+        private void LessonEditFm_Standard_Load(object sender, EventArgs e)
         {
+            if (this.BaseForm != null)
+            {
+                this.StartPosition = FormStartPosition.Manual;
+                this.Location = new Point(this.BaseForm.Left + (this.BaseForm.Width - this.Width) / 2, this.BaseForm.Top + (this.BaseForm.Height - this.Height) / 2);
+            }
             // 编辑副本, 取消时调用方的课节不变.
             this.editingLesson = this.lesson == null ? NewLesson() : this.lesson.Clone();
+            IList<EnVCSquad> squads = this.Grade == null
+                ? VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad()
+                : VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListSquad(this.Grade.AutoId);
+            this.SquadCb.DisplayMember = "Name";
+            this.SquadCb.DataSource = squads;
+            this.SquadCb.SelectedItem = squads.FirstOrDefault(s => s.AutoId == this.editingLesson.Squad1Id);
             this.LessonActCountNud.Value = this.editingLesson.LessonActCount;
             this.DblLsnActCountNud.Value = this.editingLesson.DblLessonActCount;
             DisplayLsnInfo();
@@ -82,21 +104,15 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
         private void DisplayLsnInfo()
         {
             var viewLesson = ViewBuilder.BuilderViewLesson(this.editingLesson);
-            this.SquadTb.Text = viewLesson.SquadNames;
             this.SubjectTb.Text = viewLesson.SubjectNames;
             this.TeacherTb.Text = viewLesson.TeacherNames;
             this.ClassroomTb.Text = viewLesson.ClassroomNames;
         }
 
-        private void SquadSltBtn_Click(object sender, EventArgs e)
+        private void SquadCb_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            EnVCSquad squad = this.editingLesson.Squad1Id == 0 ? null : VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSquad(this.editingLesson.Squad1Id);
-            var kv = EntitySelectors.SelectSquad(null, EntityTreeTarget.LessonEdit, squad, false);
-            if (kv.Key && kv.Value != null)
-            {
-                this.editingLesson.Squad1Id = kv.Value.AutoId;
-                DisplayLsnInfo();
-            }
+            EnVCSquad squad = this.SquadCb.SelectedItem as EnVCSquad;
+            this.editingLesson.Squad1Id = squad == null ? 0 : squad.AutoId;
         }
 
         private void SubjectSltBtn_Click(object sender, EventArgs e)
@@ -149,7 +165,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             }
         }
 
-        private void LessonEditFm_Standard_1_FormClosing(object sender, FormClosingEventArgs e)
+        private void LessonEditFm_Standard_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (this.DialogResult == DialogResult.OK)
                 e.Cancel = !SaveInfo();
@@ -222,8 +238,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             this.OkBtn = new Button();
             this.panel2 = new Panel();
             this.label1 = new Label();
-            this.SquadTb = new TextBox();
-            this.SquadSltBtn = new Button();
+            this.SquadCb = new ComboBox();
             this.label2 = new Label();
             this.SubjectTb = new TextBox();
             this.SubjectSltBtn = new Button();
@@ -290,8 +305,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             // 
             this.panel2.BorderStyle = BorderStyle.Fixed3D;
             this.panel2.Controls.Add(this.label1);
-            this.panel2.Controls.Add(this.SquadTb);
-            this.panel2.Controls.Add(this.SquadSltBtn);
+            this.panel2.Controls.Add(this.SquadCb);
             this.panel2.Controls.Add(this.label2);
             this.panel2.Controls.Add(this.SubjectTb);
             this.panel2.Controls.Add(this.SubjectSltBtn);
@@ -318,24 +332,14 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             this.label1.Name = "label1";
             this.label1.Text = "班级：";
             // 
-            // SquadTb
+            // SquadCb
             // 
-            this.SquadTb.BackColor = SystemColors.Window;
-            this.SquadTb.Location = new Point(110, 20);
-            this.SquadTb.Name = "SquadTb";
-            this.SquadTb.ReadOnly = true;
-            this.SquadTb.Size = new Size(260, 21);
-            this.SquadTb.TabStop = false;
-            // 
-            // SquadSltBtn
-            // 
-            this.SquadSltBtn.Location = new Point(380, 19);
-            this.SquadSltBtn.Name = "SquadSltBtn";
-            this.SquadSltBtn.Size = new Size(29, 21);
-            this.SquadSltBtn.TabIndex = 1;
-            this.SquadSltBtn.Text = "...";
-            this.SquadSltBtn.UseVisualStyleBackColor = true;
-            this.SquadSltBtn.Click += new EventHandler(this.SquadSltBtn_Click);
+            this.SquadCb.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.SquadCb.Location = new Point(110, 20);
+            this.SquadCb.Name = "SquadCb";
+            this.SquadCb.Size = new Size(260, 20);
+            this.SquadCb.TabIndex = 1;
+            this.SquadCb.SelectionChangeCommitted += new EventHandler(this.SquadCb_SelectionChangeCommitted);
             // 
             // label2
             // 
@@ -445,7 +449,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             this.ClassroomSltBtn.UseVisualStyleBackColor = true;
             this.ClassroomSltBtn.Click += new EventHandler(this.ClassroomSltBtn_Click);
             // 
-            // LessonEditFm_Standard_1
+            // LessonEditFm_Standard
             // 
             this.AcceptButton = this.OkBtn;
             this.AutoScaleDimensions = new SizeF(6F, 12F);
@@ -457,11 +461,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "LessonEditFm_Standard_1";
+            this.Name = "LessonEditFm_Standard";
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "标准课";
-            this.FormClosing += new FormClosingEventHandler(this.LessonEditFm_Standard_1_FormClosing);
-            this.Load += new EventHandler(this.LessonEditFm_Standard_1_Load);
+            this.FormClosing += new FormClosingEventHandler(this.LessonEditFm_Standard_FormClosing);
+            this.Load += new EventHandler(this.LessonEditFm_Standard_Load);
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             this.panel2.PerformLayout();
