@@ -389,7 +389,7 @@ partial class TeacherBaseMng
         // 所属组别
         // 
         this.所属组别.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-        this.所属组别.DataPropertyName = "GroupName";
+        this.所属组别.DataPropertyName = "GroupNames";
         this.所属组别.FillWeight = 36.54822F;
         this.所属组别.HeaderText = "所属组别";
         this.所属组别.Name = "所属组别";
@@ -398,7 +398,7 @@ partial class TeacherBaseMng
         // 现授科目
         // 
         this.现授科目.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-        this.现授科目.DataPropertyName = "CurSubjectName";
+        this.现授科目.DataPropertyName = "NowSubject";
         this.现授科目.FillWeight = 18.27411F;
         this.现授科目.HeaderText = "现授科目";
         this.现授科目.Name = "现授科目";
@@ -407,7 +407,7 @@ partial class TeacherBaseMng
         // 授课科目
         // 
         this.授课科目.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-        this.授课科目.DataPropertyName = "SubjectNames";
+        this.授课科目.DataPropertyName = "MainSubject";
         this.授课科目.FillWeight = 18.27411F;
         this.授课科目.HeaderText = "授课科目";
         this.授课科目.Name = "授课科目";
@@ -416,7 +416,7 @@ partial class TeacherBaseMng
         // 身份
         // 
         this.身份.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-        this.身份.DataPropertyName = "IdentityName";
+        this.身份.DataPropertyName = "IsAdminStr";
         this.身份.FillWeight = 12F;
         this.身份.HeaderText = "身份";
         this.身份.Name = "身份";
@@ -425,7 +425,7 @@ partial class TeacherBaseMng
         // 手机号码
         // 
         this.手机号码.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-        this.手机号码.DataPropertyName = "Mobile";
+        this.手机号码.DataPropertyName = "Telephone";
         this.手机号码.FillWeight = 20F;
         this.手机号码.HeaderText = "手机号码";
         this.手机号码.Name = "手机号码";

@@ -15,8 +15,9 @@ namespace TorsaRen.DB {
             // Hidden columns are skipped, and the same Visible test in the row loop keeps values
             // aligned with the table's columns.
             for (int r = 0; r < Grd.ColumnCount; r++) {
+                // Mono leaves ValueType unset on a designer column bound to a property.
                 if (Grd.Columns[r].Visible)
-                    dt.Columns.Add(new DataColumn(Grd.Columns[r].HeaderText, Grd.Columns[r].ValueType));
+                    dt.Columns.Add(new DataColumn(Grd.Columns[r].HeaderText, Grd.Columns[r].ValueType ?? typeof(object)));
             }
             for (int r = 0; r < Grd.RowCount; r++) {
                 object[] values = new object[dt.Columns.Count];

@@ -223,9 +223,9 @@ namespace TorsaRen.Extend
         public static void ResetCloseReason(this Form fm)
         {
             // Form has no public setter for this, so reflection on the non-public property is
-            // used; a framework without it makes pi null and the next line throws.
+            // used; Mono's Form keeps no close reason, so there is nothing to reset there.
             var pi = typeof(Form).GetProperty("CloseReason", BindingFlags.Instance | BindingFlags.SetProperty | BindingFlags.NonPublic);
-            pi.SetValue(fm, CloseReason.None, null);
+            if (pi != null) pi.SetValue(fm, CloseReason.None, null);
         }
     }
 }

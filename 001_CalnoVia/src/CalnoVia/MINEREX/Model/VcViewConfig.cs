@@ -22,8 +22,15 @@ namespace CalnoVia.MINEREX.Model
         public ViewTextSplit SplitOfProperty { get; set; }
         public string GetSplitOfPropertyStr(string newLineStr)
         {
-            // Ignores SplitOfProperty and always returns the given newline string.
-            return newLineStr;
+            // Callers pass a placeholder naming the separator; the configured one is returned.
+            switch (SplitOfProperty)
+            {
+                case ViewTextSplit.Blank: return " ";
+                case ViewTextSplit.Semicolon: return "; ";
+                case ViewTextSplit.Comma: return ", ";
+                case ViewTextSplit.ShortHorizontal: return "-";
+                default: return Environment.NewLine;
+            }
         }
         public int FontSizeCfg { get; set; }
 

@@ -183,8 +183,11 @@ namespace TorsaRen.Framework.GridBind.WinForm {
                 }
 
                 // 所有的属性在缺省状态下都不显示。
+                // Only the columns named after their property, as the binding generates them; the
+                // designer's own columns keep the layout it gave them.
                 foreach(DataGridViewColumn clm in grid.Columns)
-                    clm.Visible = false;
+                    if(clm.Name == clm.DataPropertyName)
+                        clm.Visible = false;
 
                 for(int i = 0; i < ets.Count; i++) {
                     GridBindColumnAndPropertyMap etm = ets[i];

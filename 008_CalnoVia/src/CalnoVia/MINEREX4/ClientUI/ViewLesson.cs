@@ -230,8 +230,8 @@ namespace CalnoVia.MINEREX4.ClientUI
                     this.SquadShortNames = string.IsNullOrEmpty(squad.ShortName) ? squad.Name : squad.ShortName;
                     this.SquadSequence = squad.Sequence;
                     EnVCGrade grade = dataProviderBaseData.TryGetGrade(squad.GradeId);
-                    this.GradeName = grade.Name;
-                    this.GradeSequence = grade.Sequence;
+                    this.GradeName = grade?.Name;
+                    this.GradeSequence = grade?.Sequence;
                 }
 
                 if (this.Value.Subject1Id > 0)
@@ -335,8 +335,8 @@ namespace CalnoVia.MINEREX4.ClientUI
                         if (string.IsNullOrEmpty(this.GradeName))
                         {
                             EnVCGrade grade = dataProviderBaseData.TryGetGrade(squad.GradeId);
-                            this.GradeName = grade.Name;
-                            this.GradeSequence = grade.Sequence;
+                            this.GradeName = grade?.Name;
+                            this.GradeSequence = grade?.Sequence;
                         }
                     }
                     this.SquadNames = ExString.Join(SplitOfSection, squadNames);

@@ -44,7 +44,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         /// </summary>
         internal VCLessonData LessonData { get => this.lessonData; private set => this.lessonData = value; }
 
-        public Dictionary<string, string> DicSquadLessonAllNum;
+        public Dictionary<string, string> DicSquadLessonAllNum = new Dictionary<string, string>();
 
         internal RuleIndex RuleData { get => this.ruleData; private set => this.ruleData = value; }
 

@@ -779,31 +779,31 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode1.Name = "";
             treeNode1.NodeFont = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             treeNode1.SelectedImageIndex = 7;
-            treeNode1.Tag = "10";
+            treeNode1.Tag = "7770040";
             treeNode1.Text = "班級總時數統計";
             treeNode2.ImageIndex = 7;
             treeNode2.Name = "";
             treeNode2.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode2.SelectedImageIndex = 7;
-            treeNode2.Tag = "20";
+            treeNode2.Tag = "7770050";
             treeNode2.Text = "教師總時數統計";
             treeNode3.ImageIndex = 7;
             treeNode3.Name = "";
             treeNode3.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode3.SelectedImageIndex = 7;
-            treeNode3.Tag = "30";
+            treeNode3.Tag = "7770060";
             treeNode3.Text = "學科總時數統計";
             treeNode4.ImageIndex = 7;
             treeNode4.Name = "";
             treeNode4.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode4.SelectedImageIndex = 7;
-            treeNode4.Tag = "40";
+            treeNode4.Tag = "7770070";
             treeNode4.Text = "班級課程計劃表";
             treeNode5.ImageIndex = 7;
             treeNode5.Name = "";
             treeNode5.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode5.SelectedImageIndex = 7;
-            treeNode5.Tag = "50";
+            treeNode5.Tag = "7770080";
             treeNode5.Text = "教師課程計劃表";
             treeNode6.ImageIndex = 0;
             treeNode6.Name = "节点0";
@@ -849,25 +849,25 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode13.Name = "";
             treeNode13.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode13.SelectedImageIndex = 7;
-            treeNode13.Tag = "40";
+            treeNode13.Tag = "3330030";
             treeNode13.Text = "教師時間限制";
             treeNode14.ImageIndex = 7;
             treeNode14.Name = "";
             treeNode14.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode14.SelectedImageIndex = 7;
-            treeNode14.Tag = "50";
+            treeNode14.Tag = "3330040";
             treeNode14.Text = "科目時間限制";
             treeNode15.ImageIndex = 7;
             treeNode15.Name = "";
             treeNode15.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode15.SelectedImageIndex = 7;
-            treeNode15.Tag = "60";
+            treeNode15.Tag = "3330020";
             treeNode15.Text = "班級時間限制";
             treeNode16.ImageIndex = 7;
             treeNode16.Name = "";
             treeNode16.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode16.SelectedImageIndex = 7;
-            treeNode16.Tag = "70";
+            treeNode16.Tag = "3330050";
             treeNode16.Text = "教室時間限制";
             treeNode17.ImageIndex = 2;
             treeNode17.Name = "节点0";
@@ -878,7 +878,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode18.Name = "";
             treeNode18.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode18.SelectedImageIndex = 7;
-            treeNode18.Tag = "10";
+            treeNode18.Tag = "3330020";
             treeNode18.Text = "預排課表";
             treeNode19.ImageIndex = 3;
             treeNode19.Name = "node10";
@@ -889,37 +889,37 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode20.Name = "";
             treeNode20.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode20.SelectedImageIndex = 7;
-            treeNode20.Tag = "10";
+            treeNode20.Tag = "5550010";
             treeNode20.Text = "班級課表";
             treeNode21.ImageIndex = 7;
             treeNode21.Name = "";
             treeNode21.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode21.SelectedImageIndex = 7;
-            treeNode21.Tag = "20";
+            treeNode21.Tag = "5550020";
             treeNode21.Text = "教師課表";
             treeNode22.ImageIndex = 7;
             treeNode22.Name = "";
             treeNode22.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode22.SelectedImageIndex = 7;
-            treeNode22.Tag = "30";
+            treeNode22.Tag = "5550030";
             treeNode22.Text = "教室課表";
             treeNode23.ImageIndex = 7;
             treeNode23.Name = "";
             treeNode23.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode23.SelectedImageIndex = 7;
-            treeNode23.Tag = "40";
+            treeNode23.Tag = "5550040";
             treeNode23.Text = "全校班級課表";
             treeNode24.ImageIndex = 7;
             treeNode24.Name = "";
             treeNode24.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode24.SelectedImageIndex = 7;
-            treeNode24.Tag = "50";
+            treeNode24.Tag = "5550050";
             treeNode24.Text = "全校教師課表";
             treeNode25.ImageIndex = 7;
             treeNode25.Name = "";
             treeNode25.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode25.SelectedImageIndex = 7;
-            treeNode25.Tag = "60";
+            treeNode25.Tag = "5550060";
             treeNode25.Text = "批量導出課表";
             treeNode26.ImageIndex = 4;
             treeNode26.Name = "节点0";
@@ -930,13 +930,13 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode27.Name = "";
             treeNode27.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode27.SelectedImageIndex = 7;
-            treeNode27.Tag = "10";
+            treeNode27.Tag = "7770070";
             treeNode27.Text = "班級課程計劃表";
             treeNode28.ImageIndex = 7;
             treeNode28.Name = "";
             treeNode28.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode28.SelectedImageIndex = 7;
-            treeNode28.Tag = "20";
+            treeNode28.Tag = "7770080";
             treeNode28.Text = "教師課程計劃表";
             treeNode29.ImageIndex = 7;
             treeNode29.Name = "";
@@ -948,25 +948,25 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode30.Name = "";
             treeNode30.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode30.SelectedImageIndex = 7;
-            treeNode30.Tag = "40";
+            treeNode30.Tag = "7770050";
             treeNode30.Text = "教師課時統計表";
             treeNode31.ImageIndex = 7;
             treeNode31.Name = "";
             treeNode31.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode31.SelectedImageIndex = 7;
-            treeNode31.Tag = "50";
+            treeNode31.Tag = "7770040";
             treeNode31.Text = "班級課時統計表";
             treeNode32.ImageIndex = 7;
             treeNode32.Name = "";
             treeNode32.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode32.SelectedImageIndex = 7;
-            treeNode32.Tag = "60";
+            treeNode32.Tag = "7770060";
             treeNode32.Text = "學科課時統計表";
             treeNode33.ImageIndex = 7;
             treeNode33.Name = "";
             treeNode33.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode33.SelectedImageIndex = 7;
-            treeNode33.Tag = "70";
+            treeNode33.Tag = "7770090";
             treeNode33.Text = "學科分佈";
             treeNode44.ImageIndex = 7;
             treeNode44.Name = "";
@@ -983,49 +983,49 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode35.Name = "";
             treeNode35.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode35.SelectedImageIndex = 7;
-            treeNode35.Tag = "10";
+            treeNode35.Tag = "6660010";
             treeNode35.Text = "安排考試";
             treeNode36.ImageIndex = 7;
             treeNode36.Name = "";
             treeNode36.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode36.SelectedImageIndex = 7;
-            treeNode36.Tag = "20";
+            treeNode36.Tag = "6660020";
             treeNode36.Text = "考試限制";
             treeNode37.ImageIndex = 7;
             treeNode37.Name = "";
             treeNode37.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode37.SelectedImageIndex = 7;
-            treeNode37.Tag = "30";
+            treeNode37.Tag = "6660030";
             treeNode37.Text = "考試科目計劃";
             treeNode38.ImageIndex = 7;
             treeNode38.Name = "";
             treeNode38.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode38.SelectedImageIndex = 7;
-            treeNode38.Tag = "40";
+            treeNode38.Tag = "6660040";
             treeNode38.Text = "考試場室計劃";
             treeNode39.ImageIndex = 7;
             treeNode39.Name = "";
             treeNode39.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode39.SelectedImageIndex = 7;
-            treeNode39.Tag = "50";
+            treeNode39.Tag = "6660050";
             treeNode39.Text = "專職監考教師";
             treeNode40.ImageIndex = 7;
             treeNode40.Name = "";
             treeNode40.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode40.SelectedImageIndex = 7;
-            treeNode40.Tag = "60";
+            treeNode40.Tag = "6660060";
             treeNode40.Text = "生成考試計劃";
             treeNode41.ImageIndex = 7;
             treeNode41.Name = "";
             treeNode41.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode41.SelectedImageIndex = 7;
-            treeNode41.Tag = "70";
+            treeNode41.Tag = "6660070";
             treeNode41.Text = "查看考試結果";
             treeNode42.ImageIndex = 7;
             treeNode42.Name = "";
             treeNode42.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode42.SelectedImageIndex = 7;
-            treeNode42.Tag = "80";
+            treeNode42.Tag = "6660080";
             treeNode42.Text = "教師考試統計";
             treeNode45.ImageIndex = 7;
             treeNode45.Name = "";
@@ -1119,7 +1119,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.全校班级总课表打印ToolStripMenuItem.Name = "全校班级总课表打印ToolStripMenuItem";
             this.全校班级总课表打印ToolStripMenuItem.Size = new System.Drawing.Size(191, 22);
-            this.全校班级总课表打印ToolStripMenuItem.Tag = "40,1";
+            this.全校班级总课表打印ToolStripMenuItem.Tag = "4,3";
             this.全校班级总课表打印ToolStripMenuItem.Text = "全校班級總课表打印";
             this.全校班级总课表打印ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 
@@ -1127,7 +1127,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.全校教师总课表打印ToolStripMenuItem.Name = "全校教师总课表打印ToolStripMenuItem";
             this.全校教师总课表打印ToolStripMenuItem.Size = new System.Drawing.Size(191, 22);
-            this.全校教师总课表打印ToolStripMenuItem.Tag = "40,2";
+            this.全校教师总课表打印ToolStripMenuItem.Tag = "4,4";
             this.全校教师总课表打印ToolStripMenuItem.Text = "全校教師總课表打印";
             this.全校教师总课表打印ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 
@@ -1150,7 +1150,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.班级课时统计ToolStripMenuItem.Name = "班级课时统计ToolStripMenuItem";
             this.班级课时统计ToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
-            this.班级课时统计ToolStripMenuItem.Tag = "40,7.10";
+            this.班级课时统计ToolStripMenuItem.Tag = "5,4";
             this.班级课时统计ToolStripMenuItem.Text = "班级课时统计";
             this.班级课时统计ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 
@@ -1158,7 +1158,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.教师课时统计ToolStripMenuItem.Name = "教师课时统计ToolStripMenuItem";
             this.教师课时统计ToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
-            this.教师课时统计ToolStripMenuItem.Tag = "40,7.20";
+            this.教师课时统计ToolStripMenuItem.Tag = "5,3";
             this.教师课时统计ToolStripMenuItem.Text = "教师课时统计";
             this.教师课时统计ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 
@@ -1166,7 +1166,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.学科课时统计ToolStripMenuItem.Name = "学科课时统计ToolStripMenuItem";
             this.学科课时统计ToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
-            this.学科课时统计ToolStripMenuItem.Tag = "40,7.60";
+            this.学科课时统计ToolStripMenuItem.Tag = "5,5";
             this.学科课时统计ToolStripMenuItem.Text = "学科课时统计";
             this.学科课时统计ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 
@@ -1174,7 +1174,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.班级课程计划表ToolStripMenuItem.Name = "班级课程计划表ToolStripMenuItem";
             this.班级课程计划表ToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
-            this.班级课程计划表ToolStripMenuItem.Tag = "40,7.10";
+            this.班级课程计划表ToolStripMenuItem.Tag = "5,0";
             this.班级课程计划表ToolStripMenuItem.Text = "班级课程计划表";
             this.班级课程计划表ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 
@@ -1182,7 +1182,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.教师课程计划表ToolStripMenuItem.Name = "教师课程计划表ToolStripMenuItem";
             this.教师课程计划表ToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
-            this.教师课程计划表ToolStripMenuItem.Tag = "40,7.20";
+            this.教师课程计划表ToolStripMenuItem.Tag = "5,1";
             this.教师课程计划表ToolStripMenuItem.Text = "教师课程计划表";
             this.教师课程计划表ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 

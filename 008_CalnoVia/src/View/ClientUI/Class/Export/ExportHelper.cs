@@ -34,7 +34,7 @@ namespace View.ClientUI.Class.Export
 
         public static bool ExportToExcel(IRootEntity entity, VcViewConfigItem config, string path, TreeTypeEnum EntityType, string filename = "")
         {
-            return false;
+            return ExportToExcel(new List<IRootEntity> { entity }, config, Path.Combine(path, filename), EntityType);
         }
         /// <summary>
         /// 导出课表
