@@ -1,20 +1,32 @@
 #!/bin/bash
-# Builds every project and runs all tests (xunit console runner under Mono inside xvfb-run).
-# Prints the closing line "N passed, N failed". Needs MariaDB (scripts/mariadb-start.sh).
+# Builds every project and runs all tests (xunit console runner under Mono inside xvfb-run), each test class in a
+# process of its own. Prints the closing line "N passed, N failed". Needs MariaDB (scripts/mariadb-start.sh).
 set -e
 cd "$(dirname "$0")/.."
 dotnet build CalnoVia.slnx -nologo -v:q -clp:ErrorsOnly
 bash scripts/mariadb-start.sh
-export MONO_IOMAP=all
-RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+export MONO_IOMAP=all RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+rm -f tests/bin/results-*.xml
+CLASSES=$(grep -l -E '\[(Fact|Theory)' tests/*.cs | xargs sed -n -E 's/^public class ([A-Za-z0-9_]+).*/\1/p')
 set +e
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" tests/bin/Debug/Tests.dll -noshadow -parallel none -xml tests/bin/results.xml
-rc=$?
+xvfb-run -a -s "-screen 0 1280x1024x24" bash -c '
+  for c in '"$(echo $CLASSES)"'; do
+    mono "$RUNNER" tests/bin/Debug/Tests.dll -noshadow -parallel none -class "$c" -xml "tests/bin/results-$c.xml"
+    # Mono 6.8 now and then crashes (SIGSEGV) inside the runner'"'"'s test AppDomain: a class whose process ended
+    # without writing its results runs once more.
+    [ -f "tests/bin/results-$c.xml" ] || mono "$RUNNER" tests/bin/Debug/Tests.dll -noshadow -parallel none -class "$c" -xml "tests/bin/results-$c.xml"
+  done'
 set -e
-python3 - <<'PY'
-import xml.etree.ElementTree as ET
-a = ET.parse('tests/bin/results.xml').getroot().find('assembly')
-t, f, e = int(a.get('total')), int(a.get('failed')), int(a.get('errors'))
-print(f"{t - f - e - int(a.get('skipped'))} passed, {f + e} failed")
+python3 - $CLASSES <<'PY'
+import sys, os, xml.etree.ElementTree as ET
+passed = failed = 0
+for c in sys.argv[1:]:
+    f = 'tests/bin/results-%s.xml' % c
+    if not os.path.exists(f):
+        print('no results for %s (the test process ended abnormally)' % c); failed += 1; continue
+    a = ET.parse(f).getroot().find('assembly')
+    t, fl, e, s = (int(a.get(k)) for k in ('total', 'failed', 'errors', 'skipped'))
+    passed += t - fl - e - s; failed += fl + e
+print(f"{passed} passed, {failed} failed")
+sys.exit(1 if failed else 0)
 PY
-exit $rc

@@ -47,7 +47,8 @@ namespace TorsaRen.Extend
         {
             SaveFileDialog df = new SaveFileDialog();
 
-            df.Filter = Filter;
+            // Callers pass either a filter ("Excel文件|*.xls") or the dialog's title.
+            if (Filter != null && Filter.Contains("|")) df.Filter = Filter; else df.Title = Filter;
             df.FilterIndex = 1;
             df.RestoreDirectory = true;
             df.OverwritePrompt = true;
@@ -79,7 +80,7 @@ namespace TorsaRen.Extend
         {
             OpenFileDialog df = new OpenFileDialog();
 
-            df.Filter = Filter;
+            if (Filter != null && Filter.Contains("|")) df.Filter = Filter; else df.Title = Filter;
             df.FilterIndex = 1;
             df.RestoreDirectory = true;
 

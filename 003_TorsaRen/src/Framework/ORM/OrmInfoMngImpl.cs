@@ -171,6 +171,9 @@ namespace TorsaRen.Framework.ORM
 
         protected virtual OrmPropertyAttribute GetOrmProperty(PropertyInfo propertyInfo)
         {
+            // A key marked as a value too stays the key, in whatever order the attributes come.
+            foreach (Attribute attribute in propertyInfo.GetCustomAttributes(typeof(OrmPKAttribute), true))
+                return attribute as OrmPropertyAttribute;
             foreach (Attribute attribute in propertyInfo.GetCustomAttributes(true))
             {
                 if (attribute is OrmPropertyAttribute)

@@ -147,7 +147,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             this.linkDown.Size = new System.Drawing.Size(41, 12);
             this.linkDown.TabIndex = 7;
             this.linkDown.TabStop = true;
-            this.linkDown.Text = "上  移";
+            this.linkDown.Text = "下  移";
             this.linkDown.VisitedLinkColor = System.Drawing.Color.Blue;
             this.linkDown.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkDown_LinkClicked);
             // 
@@ -174,7 +174,7 @@ namespace CalnoVia.MINEREX4.ClientUI
             this.linkUp.Size = new System.Drawing.Size(41, 12);
             this.linkUp.TabIndex = 7;
             this.linkUp.TabStop = true;
-            this.linkUp.Text = "下  移";
+            this.linkUp.Text = "上  移";
             this.linkUp.VisitedLinkColor = System.Drawing.Color.Blue;
             this.linkUp.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkUp_LinkClicked);
             // 

@@ -247,7 +247,7 @@ namespace View.ClientUI.Class
         {
             PrintScheduleBodyMsg("开始安排监考老师。");
             // Signals run from 1 to SignalExamTeachers; each number must match an act property
-            // named "TeacherId{n}号", which is read and written by reflection.
+            // named "Teacher{n}Id", which is read and written by reflection.
             for (int signalRun = 1; signalRun < SchedulePara.SignalExamTeachers + 1; signalRun++)
             {
                 if (IsInSchedule)
@@ -291,7 +291,7 @@ namespace View.ClientUI.Class
                                         tscore.Remove(score);
 
                                         //如果本信号位置尚未安排老师
-                                        if ((long)act.GetType().GetProperty("TeacherId" + signalRun + "号").GetValue(act, null) == 0)
+                                        if ((long)act.GetType().GetProperty("Teacher" + signalRun + "Id").GetValue(act, null) == 0)
                                         {
                                             //监考老师的可用时间
                                             var teacher = ContentPara.AbleTeacher.FirstOrDefault(item => item.Teacher.AutoId == score.Teacher.AutoId);
@@ -306,7 +306,7 @@ namespace View.ClientUI.Class
                                                     PrintScheduleDetailMsg("监考老师算法异常：" + act.AutoId);
                                                     continue;
                                                 }
-                                                act.GetType().GetProperty("TeacherId" + signalRun + "号").SetValue(act, score.Teacher.AutoId, null);
+                                                act.GetType().GetProperty("Teacher" + signalRun + "Id").SetValue(act, score.Teacher.AutoId, null);
                                                 teacher.Times--;
                                                 teacher.HasTimes++;
                                                 ContentPara.TeacherHelperDics[score.Teacher.AutoId].ScreeningIds.Add(act.ScreeningId);

@@ -253,7 +253,7 @@ namespace View.ClientUI.New
                     ExClassroomIdList = lessonssel.Select( item => item.Classroom1Id ).Distinct( ).ToList() ,
                     ExTeacherIdList = lessonssel.SelectAny( item => item.ExTeacherIdList ).Distinct( ).ToList() ,
                     ExSubjectIdList = subjectids,
-                    CombinedKind = LessonCombinedKind.Assemblage,
+                    CombinedKind = LessonCombinedKind.Selective,
                     DblLessonActCount = lesson.DblLessonActCount * subjectids.Count,
                     GroupForBalance = System.Guid.NewGuid( ).ToString( ),
                     LessonActCount = lesson.LessonActCount * subjectids.Count,

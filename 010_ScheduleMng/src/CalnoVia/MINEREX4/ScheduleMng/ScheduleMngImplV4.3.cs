@@ -354,6 +354,9 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
             foreach (var clashLsnActElement in actList)
             {
+                // The act placed at this time is among the acts of the time, and is no clash of its own.
+                if (clashLsnActElement.AutoId == enVCLessonAct.AutoId)
+                    continue;
                 if (exceptActIdSet != null && exceptActIdSet.Contains(clashLsnActElement.AutoId))
                     continue;
 

@@ -74,7 +74,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
         public bool IsAdjust { get => this.isAdjust; set => this.isAdjust = value; }
 
-        private object IsLoadTeacherActMsg;//加载教师课信息时锁
+        private object IsLoadTeacherActMsg = false;//加载教师课信息时锁
         public bool IsModified
         {
             get
@@ -92,7 +92,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         }
         public List<ADtSquadSchedule> ModifiedList { get => TelriRio2.ToList<ADtSquadSchedule>(TelriRio2.Where<ADtSquadSchedule>(this.AtEditSchedule.SquadSchedule().Values, new PKFunc<ADtSquadSchedule, bool>(DelegateCache.Instance.IsSquadModified))); }
 
-        public List<DtOperation> HistoryOptions;
+        public List<DtOperation> HistoryOptions = new List<DtOperation>();
         public bool WriteHistory;
         static object _historylock = new object();
         public object _lock = new object();

@@ -115,13 +115,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                 // A grade with AutoId 0 acts as "all grades".
                 var grade = GradeCb.SelectedItem == null || (GradeCb.SelectedItem as EnVCGrade).AutoId == 0 ? null : GradeCb.SelectedItem as EnVCGrade;
                 var subject = SubjectCb.SelectedItem == null ? null : SubjectCb.SelectedItem as EnVCSubject;
-                // A subject with AutoId 0 is treated as no filter unless it is named "全部", in
-                // which case it still filters by equality.
-                if (subject != null && subject.AutoId == 0 && subject.Name != "全部")
+                // "全部" is no filter; "无" (AutoId 0) keeps the class-manager rows.
+                if (subject != null && subject.AutoId == 0 && subject.Name == "全部")
                     subject = null;
-                // Grade and subject are matched by reference, so the combo items must be the same
-                // instances the lessons hold.
-                IEnumerable<ViewLessonAtSetResource> glist = LessonList.Where(x => (grade == null || x.Grade == grade) && (subject == null || x.Subject == subject));
+                // The combo items are copies of the base data the lessons hold, so they are matched
+                // by AutoId.
+                IEnumerable<ViewLessonAtSetResource> glist = LessonList.Where(x => (grade == null || (x.Grade != null && x.Grade.AutoId == grade.AutoId)) && (subject == null || x.Subject.AutoId == subject.AutoId));
                 if (glist == null)
                     glist = new List<ViewLessonAtSetResource>();
                 LessonGridBind.Binding(glist.ToList(), VC4WinFmApp.SolutionEngine.Solution.Name + "-资源安排-课节列表");

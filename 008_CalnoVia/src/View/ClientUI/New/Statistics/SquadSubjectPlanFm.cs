@@ -384,8 +384,9 @@ namespace View.ClientUI.New.Statistics
                     (row.DataBoundItem as SquadSubjectPlan).IsHead)
                     row.DefaultCellStyle = new DataGridViewCellStyle(row.InheritedStyle)
                     {
+                        // A cell's inherited style holds the grid's font; under Mono the row's does not.
                         Font = new System.Drawing.Font(
-                              row.InheritedStyle.Font,
+                              row.Cells[0].InheritedStyle.Font,
                               System.Drawing.FontStyle.Bold)
                     };
             }

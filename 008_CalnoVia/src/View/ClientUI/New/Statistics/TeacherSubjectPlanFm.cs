@@ -54,7 +54,7 @@ namespace View.ClientUI.New.Statistics
             string protyp = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.Name;
             if (!string.IsNullOrEmpty(protyp))
                 protyp = protyp.Replace('.', '_');
-            string savefile = ExFileDialog.GetSaveFileName("Excel files (*.xls)|", protyp + "任课计划名单", CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.Path_ScheduleOutput);
+            string savefile = ExFileDialog.GetSaveFileName("Excel files (*.xls)|*.xls", protyp + "任课计划名单", CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.Path_ScheduleOutput);
             if (!string.IsNullOrEmpty(savefile))
             {
                 var data = TeacherSubjectPlanGridViewBind.DataSource;
@@ -228,7 +228,8 @@ namespace View.ClientUI.New.Statistics
                 if (d.DataBoundItem is TeacherSubjectPlan && (d.DataBoundItem as TeacherSubjectPlan).IsHead)
                     d.DefaultCellStyle = new DataGridViewCellStyle(d.InheritedStyle)
                     {
-                        Font = new Font(d.InheritedStyle.Font, FontStyle.Bold)
+                        // A cell's inherited style holds the grid's font; under Mono the row's does not.
+                        Font = new Font(d.Cells[0].InheritedStyle.Font, FontStyle.Bold)
                     };
             }
         }

@@ -183,7 +183,7 @@ namespace View.ClientUI.New.Exam.QueryDetails
                 y = 1;
                 foreach (var row in Headers)
                 {
-                    var strs = row.Replace(Environment.NewLine, "<br>").Split('*');
+                    var strs = row.Replace(Environment.NewLine, "*").Split('*');
                     worksheet.Cells[x, y].PutValue(strs[0]);
                     worksheet.Cells[x, y].Style.VerticalAlignment = Aspose.Cells.TextAlignmentType.Center;
                     worksheet.Cells[x, y].Style.HorizontalAlignment = Aspose.Cells.TextAlignmentType.Center;
