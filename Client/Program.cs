@@ -21,6 +21,7 @@ internal static class Program
         AgencyInfo.ProductSupportInfo = settings["ProductSupportInfo"];
         AgencyInfo.Url_ProductHomeSite = settings["Url_ProductHomeSite"];
         AgencyInfo.Url_KB = settings["Url_KB"];
+        AgencyInfo.GetAboutFm = () => new AboutFm();
 
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);

@@ -69,7 +69,7 @@ internal class SolutionNameInputFm : System.Windows.Forms.Form {
             SolutionMng solutionMng = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionMng;
             TorsaRen.Framework.Criterion.WhereList whereList = new TorsaRen.Framework.Criterion.WhereList();
             whereList.Add((TorsaRen.Framework.Criterion.IWhereNode)new TorsaRen.Framework.Criterion.WhereNodeString(
-                nameof(CalnoVia.MINEREX.Model.EnVCSolution.Name), text));
+                StringTable.StringTable.x18ZyIKtY(2760), text));
             exists = solutionMng.QuerySolution(whereList).Count > 0;
         } else {
             exists = true;

@@ -254,14 +254,15 @@ namespace CalnoVia.MINEREX4.ClientUI
                 }
                 control.AllowDrop = true;
                 // Only lesson and empty children get drag, click and context-menu handlers;
-                // meeting labels get none.
-                control.MouseClick += new MouseEventHandler(this.GetDragStruct().EditCellMouseClick);
-                control.DoubleClick += new EventHandler(this.GetDragStruct().EditCellDoubleClick);
-                control.DragEnter += new DragEventHandler(this.GetDragStruct().DragEnter);
-                control.QueryContinueDrag += new QueryContinueDragEventHandler(this.GetDragStruct().QueryContinueDrag);
-                control.DragDrop += new DragEventHandler(this.GetDragStruct().DragDrop);
-                control.MouseDown += new MouseEventHandler(this.GetDragStruct().MouseDown);
-                control.MouseMove += new MouseEventHandler(this.GetDragStruct().MouseMove);
+                // meeting labels get none. A handler the panel leaves unset (a reference or
+                // read-only timetable) is simply not added.
+                control.MouseClick += this.GetDragStruct().EditCellMouseClick;
+                control.DoubleClick += this.GetDragStruct().EditCellDoubleClick;
+                control.DragEnter += this.GetDragStruct().DragEnter;
+                control.QueryContinueDrag += this.GetDragStruct().QueryContinueDrag;
+                control.DragDrop += this.GetDragStruct().DragDrop;
+                control.MouseDown += this.GetDragStruct().MouseDown;
+                control.MouseMove += this.GetDragStruct().MouseMove;
                 control.ContextMenuStrip = this.GetDragStruct().ContextMenu;
                 result = (control as IEditCellHost);
             }

@@ -90,7 +90,6 @@ namespace View.ClientUI.New.TempAdjust
             EntityIdf idf = this.tvSquad.SelectedNode == null ? null : this.tvSquad.SelectedNode.Tag as EntityIdf;
             if (idf == null || this.schedulePanel.EditPanel == null) return;
             this.schedulePanel.EditPanel.IsAdjust = true;
-            this.schedulePanel.EditPanel.TreeTypeEnum = TreeTypeEnum.班级;
             this.schedulePanel.Entity = idf.GetEntity() as IRootEntity;
         }
 

@@ -7,7 +7,7 @@ namespace View.ClientUI.New.ViewSchedule
     /// One class's timetable in the per-class layout of the whole-school view: a RefScheduleFm
     /// shown inside a panel.
     /// </summary>
-    public class SmallSquadPanel : Panel
+    public class SmallSquadPanel : UserControl
     {
         /// <summary>
         /// 班级课表
@@ -25,6 +25,9 @@ namespace View.ClientUI.New.ViewSchedule
             this.Form.Dock = DockStyle.Fill;
             this.Controls.Add(this.Form);
             this.Form.Show();
+            // The whole-school view reloads the panel before adding it anywhere, so the form is
+            // created (and loaded) here.
+            this.CreateControl();
         }
 
         /// <summary>

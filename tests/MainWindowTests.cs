@@ -1,0 +1,364 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using CalnoVia.MINEREX.Model;
+using CalnoVia.MINEREX4.ClientUI;
+using CalnoVia.MINEREX4.ClientUI.VC3;
+using MySqlConnector;
+using TorsaRen.Framework.GridBind.WinForm;
+using Xunit;
+
+/// <summary>
+/// The main window (VC3MainFm) through its own handlers on a database of its own: the start, 新課表, 保存,
+/// 課程表庫 (open, delete), 另存為, and the left tree and the toolbar items that lead into it.
+/// </summary>
+public class MainWindowTests : IClassFixture<MainWindowTests.ClientStart>, IDisposable
+{
+    readonly ClientStart start;
+    readonly Dialogs dialogs = new Dialogs();
+    VC3MainFm main;
+
+    public MainWindowTests(ClientStart start)
+    {
+        this.start = start;
+    }
+
+    public void Dispose()
+    {
+        dialogs.Dispose();
+        if (main != null) main.Dispose();
+    }
+
+    /// <summary>
+    /// The client started once as the program starts (Program.Main, run with ExecuteAssembly, which also makes the
+    /// client the entry assembly VC3MainFm_Load reads its version from), closed once its window is shown. Its settings
+    /// are the client's App.config copied beside the test, given this test's database. WinFmAppInit reads them through
+    /// ConfigImpl_Configuration, which outside a WinForms start folder opens the web configuration; ".appVPath" gives
+    /// that its root, and it then reads the entry assembly's config.
+    /// </summary>
+    public class ClientStart
+    {
+        public readonly string Db = "t_mainwindow";
+        public readonly int ExitCode;
+        public readonly List<string> Shown;
+        public bool LoadedOnItsDatabase;
+
+        public ClientStart()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            Environment.CurrentDirectory = dir;
+            string exe = Path.Combine(dir, "CalnoVia.Client.exe");
+            var cfg = new XmlDocument();
+            cfg.Load(exe + ".config");
+            ((XmlElement)cfg.SelectSingleNode("/configuration/Common/add[@key='key_DbConnString']")).SetAttribute("value", TestDb.Create(Db));
+            cfg.Save(exe + ".config");
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            VC3MainFm.Instance = null;
+            using (var dialogs = new Dialogs())
+            using (var hook = new Timer { Interval = 20 })
+            {
+                hook.Tick += (s, e) =>
+                {
+                    VC3MainFm fm = VC3MainFm.Instance;
+                    if (fm == null || hook.Tag != null) return;
+                    hook.Tag = fm;
+                    fm.Shown += (s2, e2) =>
+                    {
+                        LoadedOnItsDatabase = VC4WinFmAppField<object>("UIRoot") == fm;
+                        fm.BeginInvoke(new MethodInvoker(fm.Close));
+                    };
+                };
+                hook.Start();
+                ExitCode = AppDomain.CurrentDomain.ExecuteAssembly(exe);
+                Shown = dialogs.Shown;
+            }
+        }
+    }
+
+    [Fact]
+    public void Start_ShowsTheMainWindow_OnTheDatabaseItsSettingsName_AfterTheOfflineStatusCheck()
+    {
+        Assert.Equal(0, start.ExitCode);
+        Assert.True(start.LoadedOnItsDatabase);
+        Assert.Contains("未获取到服务器时间", start.Shown);
+        Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE() AND table_name = 'TVCSolution'"));
+    }
+
+    [Fact]
+    public void NewSolution_IsSaved_FoundInTheLibrary_AndOpenedAgain()
+    {
+        Open();
+        NewSolution("课表一", f =>
+        {
+            Field<ComboBox>(f, "cbActityDays").SelectedIndex = 5;
+            Field<ComboBox>(f, "cbForenoon").SelectedIndex = 5;
+        });
+        Assert.True(Field<Panel>(main, "paneltree").Visible);
+        Assert.EndsWith("--  课表一   ", main.Text);
+        SolutionEngine engine = Engine();
+        Assert.Equal(6, engine.Solution.ActiveDays);
+        Assert.Equal("0,5,0,3,0", engine.Solution.SectionSizeArrRv);
+
+        long sid = engine.Solution.AutoId;
+        EnVCLesson lesson = engine.LessonMng.AddLesson(new EnVCLesson
+        {
+            SolutionId = sid,
+            CombinedKind = LessonCombinedKind.Standard,
+            Squad1Id = engine.BaseDataMng.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "1班", ShortName = "1" }).Key.AutoId,
+            Subject1Id = engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = sid, Name = "语文", ShortName = "语" }).Key.AutoId,
+            Teacher1Id = engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = sid, Name = "王", ShortName = "王" }).Key.AutoId,
+            LessonActCount = 1
+        }).Key;
+        engine.TrySynchronizationClientModule();
+        VcTime time = new VcTime { Day = 1, Section = TimeDaysSection.Forenoon, SectionsOrder = 5 };
+        Assert.NotNull(engine.ScheduleMngImpl.DragDropAct(null, engine.LessonMng.GetLessonAct(lesson.AutoId)[0], time).Key);
+        Assert.True(Field<Button>(main, "btnSave").Enabled);
+        Handler("btnSave_Click");
+        Assert.Equal(new[] { "保存成功" }, dialogs.Take());
+        Assert.False(Field<Button>(main, "btnSave").Enabled);
+
+        NewSolution("课表二", null);
+        List<string> listed = null;
+        dialogs.On("SolutionMngFm", f =>
+        {
+            var bind = Field<IGridViewBind<EnVCSolution>>(f, "bindHelper");
+            listed = bind.DataSource.Select(s => s.Name).ToList();
+            bind.Current = bind.DataSource.Single(s => s.AutoId == sid);
+            Field<Button>(f, "OpenBtn").PerformClick();
+        });
+        Handler("btnOpenSolution_Click");
+        Assert.Contains("课表一", listed);
+        Assert.Contains("课表二", listed);
+        Assert.EndsWith("--  课表一   ", main.Text);
+        engine = Engine();
+        Assert.Equal(sid, engine.Solution.AutoId);
+        Assert.Equal(6, engine.Solution.ActiveDays);
+        Assert.Equal(time.Value, engine.LessonMng.GetLessonAct(lesson.AutoId)[0].TimeValue);
+        Assert.Empty(dialogs.Take());
+    }
+
+    [Fact]
+    public void SaveAs_RefusesAnEmptyName_WithTheFormsOwnMessage_AndKeepsTheDialogOpen()
+    {
+        Open();
+        NewSolution("空名另存", null);
+        bool okEnabled = true, stillOpen = false;
+        dialogs.On("SolutionNameInputFm", f =>
+        {
+            Field<TextBox>(f, "NameTb").Text = "  ";
+            okEnabled = Field<Button>(f, "OkBtn").Enabled;
+            f.DialogResult = DialogResult.OK;
+        });
+        dialogs.On("SolutionNameInputFm", f =>
+        {
+            stillOpen = true;
+            f.DialogResult = DialogResult.Cancel;
+        });
+        Handler("SaveAsTs_Click");
+        Assert.False(okEnabled);
+        Assert.True(stillOpen);
+        Assert.Equal(new[] { StringTable.StringTable.x18ZyIKtY(31400) }, dialogs.Take());
+        Assert.Equal("空名另存", Engine().Solution.Name);
+        Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM TVCSolution WHERE TRIM(FName) = ''"));
+    }
+
+    [Fact]
+    public void Library_DeletingTheOpenSolution_ClosesItInTheWindow()
+    {
+        Open();
+        NewSolution("删除的课表", null);
+        long sid = Engine().Solution.AutoId;
+        dialogs.On("SolutionMngFm", f =>
+        {
+            Assert.Equal(sid, Field<IGridViewBind<EnVCSolution>>(f, "bindHelper").Current.AutoId);
+            Field<ToolStripButton>(f, "DeleteTs").PerformClick();
+            Field<Button>(f, "CancelBtn").PerformClick();
+        });
+        Handler("btnOpenSolution_Click");
+        Assert.Equal(new[] { "您是否需要删除当前方案" + VC4WinFmAppField<string>("ProgrameConfirmStr"), "方案:删除的课表已移到回收站!" }, dialogs.Take());
+        Assert.Null(Engine());
+        Assert.False(Field<Panel>(main, "paneltree").Visible);
+        Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM TVCSolution WHERE FAutoId = " + sid));
+    }
+
+    [Fact]
+    public void TreeNodesAndMenuItems_OpenTheScreensTheirTextsName_OthersKeepTheNotice()
+    {
+        Open();
+        NewSolution("导航课表", null);
+        Panel client = Field<Panel>(main, "ClientPnl");
+        TreeView tree = Field<TreeView>(main, "treeView1");
+        Assert.Equal("班級總時數統計", tree.SelectedNode.Text);
+        Assert.Equal("LsnActCountFm_Squad", client.Tag.GetType().Name);
+
+        Handler("treeView1_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(tree.Nodes[2].Nodes[5], MouseButtons.Left, 1, 0, 0));
+        Assert.Equal("班級時間限制", tree.Nodes[2].Nodes[5].Text);
+        Assert.Equal("SquadPreSchedule", client.Tag.GetType().Name);
+
+        Handler("菜单ToolStripMenuItem_Click", Field<ToolStripMenuItem>(main, "学科课时统计ToolStripMenuItem"), EventArgs.Empty);
+        Assert.Equal("學科課時統計表", tree.SelectedNode.Text);
+        Assert.Equal("LsnActCountFm_Subject", client.Tag.GetType().Name);
+
+        Handler("菜单ToolStripMenuItem_Click", Field<ToolStripMenuItem>(main, "全校班级总课表打印ToolStripMenuItem"), EventArgs.Empty);
+        Assert.Equal("全校班級課表", tree.SelectedNode.Text);
+        Assert.Equal("AllSquadScheduleView", client.Tag.GetType().Name);
+        Assert.Empty(dialogs.Take());
+
+        Handler("treeView1_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(tree.Nodes[2].Nodes[0], MouseButtons.Left, 1, 0, 0));
+        Assert.Equal(new[] { "該功能正在努力制作中" }, dialogs.Take());
+        Assert.Equal("AllSquadScheduleView", client.Tag.GetType().Name);
+    }
+
+    /// <summary>A main window of its own, loaded as the program loads it, with no solution open.</summary>
+    void Open()
+    {
+        typeof(VC4WinFmApp).GetProperty("SolutionEngine", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        bool loaded = false;
+        main = new VC3MainFm();
+        main.Load += (s, e) => loaded = true;
+        main.Show();
+        Pump(() => loaded);
+        dialogs.Take();
+    }
+
+    void NewSolution(string name, Action<Form> edit)
+    {
+        dialogs.On("SolutionEditFmVC3", f =>
+        {
+            Field<TextBox>(f, "NameTb").Text = name;
+            if (edit != null) edit(f);
+            Field<Button>(f, "OkBtn").PerformClick();
+        });
+        Handler("btnNewSolution_Click");
+        Assert.Equal(name, Engine().Solution.Name);
+    }
+
+    void Handler(string name, object sender = null, EventArgs e = null)
+    {
+        typeof(VC3MainFm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(main, new[] { sender, e ?? EventArgs.Empty });
+        Pump(() => dialogs.Idle);
+    }
+
+    static SolutionEngine Engine()
+    {
+        return VC4WinFmAppField<SolutionEngine>("SolutionEngine");
+    }
+
+    static T VC4WinFmAppField<T>(string name)
+    {
+        MemberInfo m = typeof(VC4WinFmApp).GetMember(name, BindingFlags.NonPublic | BindingFlags.Static)[0];
+        return (T)(m is PropertyInfo ? ((PropertyInfo)m).GetValue(null) : ((FieldInfo)m).GetValue(null));
+    }
+
+    static T Field<T>(object o, string name)
+    {
+        return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+    }
+
+    long Scalar(string sql)
+    {
+        using (var conn = new MySqlConnection(TestDb.Server + "Database=" + start.Db + ";"))
+        {
+            conn.Open();
+            return Convert.ToInt64(new MySqlCommand(sql, conn).ExecuteScalar());
+        }
+    }
+
+    static void Pump(Func<bool> until)
+    {
+        DateTime end = DateTime.Now.AddSeconds(30);
+        while (!until() && DateTime.Now < end)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+    }
+
+    /// <summary>
+    /// Works the dialogs the handlers open while they wait in ShowDialog: message boxes (Mono's MessageBoxForm) are
+    /// answered OK and their texts kept; when none is up, each step runs once, posted to the first shown form of its
+    /// type. An exception in a step or in the message loop is kept with the texts and ends the dialogs still open.
+    /// </summary>
+    public sealed class Dialogs : IDisposable
+    {
+        public readonly List<string> Shown = new List<string>();
+        readonly List<KeyValuePair<string, Action<Form>>> steps = new List<KeyValuePair<string, Action<Form>>>();
+        readonly Timer timer = new Timer { Interval = 50 };
+        bool failed;
+
+        public Dialogs()
+        {
+            Application.ThreadException += Failed;
+            timer.Tick += (s, e) =>
+            {
+                Form[] open = Application.OpenForms.OfType<Form>().Where(f => f.Visible).ToArray();
+                Form[] boxes = open.Where(f => f.GetType().Name == "MessageBoxForm").ToArray();
+                foreach (Form box in boxes)
+                {
+                    Shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.DialogResult = DialogResult.OK;
+                }
+                if (boxes.Length > 0) return;
+                if (failed)
+                {
+                    foreach (Form f in open.Where(f => f.Modal))
+                        f.Dispose();
+                    return;
+                }
+                foreach (Form f in open)
+                {
+                    int i = steps.FindIndex(p => p.Key == f.GetType().Name);
+                    if (i < 0) continue;
+                    Action<Form> step = steps[i].Value;
+                    steps.RemoveAt(i);
+                    f.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        try
+                        {
+                            step(f);
+                        }
+                        catch (Exception ex)
+                        {
+                            Failed(null, new System.Threading.ThreadExceptionEventArgs(ex));
+                        }
+                    }));
+                }
+            };
+            timer.Start();
+        }
+
+        void Failed(object sender, System.Threading.ThreadExceptionEventArgs e)
+        {
+            Shown.Add(e.Exception.ToString());
+            steps.Clear();
+            failed = true;
+        }
+
+        public bool Idle
+        {
+            get { return steps.Count == 0; }
+        }
+
+        public void On(string formType, Action<Form> step)
+        {
+            steps.Add(new KeyValuePair<string, Action<Form>>(formType, step));
+        }
+
+        public string[] Take()
+        {
+            string[] texts = Shown.ToArray();
+            Shown.Clear();
+            return texts;
+        }
+
+        public void Dispose()
+        {
+            Application.ThreadException -= Failed;
+            timer.Dispose();
+        }
+    }
+}
