@@ -58,6 +58,8 @@ public class RuleAndScheduleScreensTests : IDisposable
             object panel = F(host.Open("View.ClientUI.New.PreSchedule.SquadPreSchedule"), "preSchedulePanel");
             SelectEntity((TreeView)F(panel, "ScheduleListTreeView"), ScreenHost.Data.Squad1);
             Click((Button)F(panel, "EstopBtn"));
+            // The grid lays its cells out on a pool thread after a short pause.
+            ScreenHost.PumpUntil(() => ((Control)F(F(panel, "EditGrid"), "panel1")).Visible && Cell(panel, time).Width > 0);
             Mouse(Cell(panel, time), MouseButtons.Left);
             host.ClosePage();
         }
@@ -733,6 +735,13 @@ internal sealed class ScreenHost : Form, IUIRoot
         clientPnl.Tag = fm;
         Pump(600);
         return fm;
+    }
+
+    public static void PumpUntil(Func<bool> done)
+    {
+        var watch = System.Diagnostics.Stopwatch.StartNew();
+        while (!done() && watch.ElapsedMilliseconds < 10000)
+            Pump(50);
     }
 
     /// <summary>Lets the page's timers and posted layout run, as the message loop would while the user looks.</summary>

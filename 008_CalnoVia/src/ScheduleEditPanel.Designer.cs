@@ -1724,19 +1724,9 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
             }
             else
             {
-                ThreadPool.QueueUserWorkItem(delegate(object ee)
-                {
-                    try
-                    {
-                        reSchedule.ShowDialog();
-
-                    }
-                    catch (Exception)
-                    {
-
-                    }
-                });    
-
+                // The progress form is shown on this thread, which keeps it painted through the
+                // DoEvents above; Mono cannot show a form on a pool thread and close it from here.
+                reSchedule.Show();
             }
         }
         catch (Exception)
