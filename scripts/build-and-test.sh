@@ -5,7 +5,7 @@ set -e
 cd "$(dirname "$0")/.."
 dotnet build CalnoVia.slnx -nologo -v:q -clp:ErrorsOnly
 bash scripts/mariadb-start.sh
-export MONO_IOMAP=all RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+export MONO_ENV_OPTIONS=-O=-inline MONO_IOMAP=all RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 rm -f tests/bin/results-*.xml
 CLASSES=$(grep -l -E '\[(Fact|Theory)' tests/*.cs | xargs sed -n -E 's/^public class ([A-Za-z0-9_]+).*/\1/p')
 set +e

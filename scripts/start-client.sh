@@ -5,6 +5,6 @@ set -e
 cd "$(dirname "$0")/.."
 bash scripts/mariadb-start.sh
 cd Client/bin/Debug
-export MONO_IOMAP=all
+export MONO_IOMAP=all MONO_ENV_OPTIONS=-O=-inline
 if [ -n "$DISPLAY" ]; then exec mono CalnoVia.Client.exe "$@"; fi
 exec xvfb-run -a -s "-screen 0 1280x1024x24" mono CalnoVia.Client.exe "$@"
