@@ -46,8 +46,15 @@ internal class TeacherWizardFm : Form
 
     private IList<string> GetTeacherNames()
     {
+        return GetNames(this.textBox1.Text);
+    }
+
+    /// <summary>
+    /// 粘贴的名称列表: 按换行与中英文标点拆开, 去掉空白与重复, 保持原顺序
+    /// </summary>
+    internal static IList<string> GetNames(string text)
+    {
         List<string> list = new List<string>();
-        string text = this.textBox1.Text;
         string[] separators = new string[8];
         separators[0] = "\r\n";
         separators[1] = ",";

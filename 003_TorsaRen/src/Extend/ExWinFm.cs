@@ -219,6 +219,16 @@ namespace TorsaRen.Extend
             process1.Start();
         }
 
+        /// <summary>
+        /// 把窗体放在 baseForm 的中间; baseForm 为 null 时不动
+        /// </summary>
+        public static void CenterTo(this Form fm, Form baseForm)
+        {
+            if (baseForm == null) return;
+            fm.StartPosition = FormStartPosition.Manual;
+            fm.Location = new System.Drawing.Point(baseForm.Left + (baseForm.Width - fm.Width) / 2, baseForm.Top + (baseForm.Height - fm.Height) / 2);
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ResetCloseReason(this Form fm)
         {

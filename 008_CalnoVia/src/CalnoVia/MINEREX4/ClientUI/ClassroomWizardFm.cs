@@ -45,34 +45,7 @@ internal class ClassroomWizardFm : Form
 
     private IList<string> GetClassroomNames()
     {
-        List<string> list = new List<string>();
-        string text = this.textBox1.Text;
-        string[] separators = new string[8];
-        separators[0] = "\r\n";
-        separators[1] = ",";
-        separators[2] = ";";
-        separators[3] = "、";
-        separators[4] = ".";
-        separators[5] = "，";
-        separators[6] = "･";
-        separators[7] = "．";
-        // Splitting on both ASCII and full-width punctuation accepts pasted lists in either form;
-        // RemoveEmptyEntries drops runs of separators.
-        string[] parts = text.Split(separators, StringSplitOptions.RemoveEmptyEntries);
-        HashSet20<string> set = new HashSet20<string>();
-        foreach (string part in parts)
-        {
-            // Trimming after the split means whitespace-only parts become empty and are skipped,
-            // and names differing only by surrounding spaces count as duplicates.
-            string item = part.Trim();
-            // The set removes repeats while the list keeps first-seen order.
-            if (!(string.IsNullOrEmpty(item) || set.Contains(item)))
-            {
-                list.Add(item);
-                set.Add(item);
-            }
-        }
-        return list;
+        return TeacherWizardFm.GetNames(this.textBox1.Text);
     }
 
     private void FormatBtn_Click(object sender, EventArgs e)

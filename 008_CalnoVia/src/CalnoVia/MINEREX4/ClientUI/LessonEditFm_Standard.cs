@@ -82,11 +82,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
         private void LessonEditFm_Standard_Load(object sender, EventArgs e)
         {
-            if (this.BaseForm != null)
-            {
-                this.StartPosition = FormStartPosition.Manual;
-                this.Location = new Point(this.BaseForm.Left + (this.BaseForm.Width - this.Width) / 2, this.BaseForm.Top + (this.BaseForm.Height - this.Height) / 2);
-            }
+            this.CenterTo(this.BaseForm);
             // 编辑副本, 取消时调用方的课节不变.
             this.editingLesson = this.lesson == null ? NewLesson() : this.lesson.Clone();
             IList<EnVCSquad> squads = this.Grade == null

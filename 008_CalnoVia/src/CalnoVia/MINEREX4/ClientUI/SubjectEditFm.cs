@@ -56,11 +56,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
         private void SubjectEditFm_Load(object sender, EventArgs e)
         {
-            if (this.BaseForm != null)
-            {
-                this.StartPosition = FormStartPosition.Manual;
-                this.Location = new Point(this.BaseForm.Left + (this.BaseForm.Width - this.Width) / 2, this.BaseForm.Top + (this.BaseForm.Height - this.Height) / 2);
-            }
+            this.CenterTo(this.BaseForm);
             if (this.oldSubject != null)
             {
                 this.Text = "修改科目";

@@ -59,11 +59,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
         private void TeacherEditFm_Load(object sender, EventArgs e)
         {
-            if (this.BaseForm != null)
-            {
-                this.StartPosition = FormStartPosition.Manual;
-                this.Location = new Point(this.BaseForm.Left + (this.BaseForm.Width - this.Width) / 2, this.BaseForm.Top + (this.BaseForm.Height - this.Height) / 2);
-            }
+            this.CenterTo(this.BaseForm);
             if (this.oldTeacher != null)
             {
                 this.Text = "修改教师";
