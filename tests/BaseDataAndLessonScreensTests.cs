@@ -8,6 +8,7 @@ using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng;
+using CalnoVia.MINEREX4.ClientUI.VC3;
 using Data.Common;
 using NPOI.SS.UserModel;
 using TorsaRen.ExcelImportExport.ByAspose;
@@ -16,8 +17,8 @@ using View.ClientUI.New;
 using Xunit;
 
 /// <summary>
-/// The base-data, lesson and import screens of the tree (基础数据: 1110002-1110005, 课程设置: 2220010, 2220030) opened on
-/// a new solution as VC3MainFm.OpenWindows embeds them, each job done through the screen's own buttons and dialogs.
+/// The base-data, lesson and import screens of the tree (基礎數據: 1110002-1110005, 課務安排: 2220010, 2220030) opened on
+/// a new solution through their tree nodes, each job done through the screen's own buttons and dialogs.
 /// A squad can't be put in a grade here (its grade lessons are queried by hidden-string property names, issue 13),
 /// so the squads of these tests have none.
 /// </summary>
@@ -433,9 +434,9 @@ public class BaseDataAndLessonScreensTests : IDisposable
 }
 
 /// <summary>
-/// A solution opened as ClientKit opens it, with what VCClientAppCommon.WinFmAppInit gives the screens (user
-/// environment, Excel binder, client config); a host window standing for VC3MainFm's ClientPnl; and a watch that
-/// answers the dialogs and message boxes the screens open while their buttons run.
+/// A solution made as ClientKit makes it, with what VCClientAppCommon.WinFmAppInit gives the screens (user
+/// environment, Excel binder, client config), opened in a main window (MainWindowTests.OpenInMainWindow) whose tree
+/// opens the screens; and a watch that answers the dialogs and message boxes the screens open while their buttons run.
 /// </summary>
 internal sealed class ScreenKit : IDisposable
 {
@@ -444,20 +445,20 @@ internal sealed class ScreenKit : IDisposable
     readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> answers = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
     // Mono does not fire a timer again while its tick runs, so a box shown inside an answer is met by another timer.
     readonly Timer[] timers = Enumerable.Range(0, 4).Select(i => new Timer { Interval = 50 }).ToArray();
-    readonly Form host = new Form { Width = 1200, Height = 800 };
+    readonly VC3MainFm host = new VC3MainFm { Width = 1200, Height = 800 };
     Exception failure;
     readonly List<Form> answered = new List<Form>();
     readonly Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
 
     public static ScreenKit Open(string db)
     {
-        SolutionEngine engine = ClientKit.OpenNewSolution(db);
+        ClientKit.OpenNewSolution(db);
         ClientKit.EndDialogWatch();
         SetCommon("UserEnv", new UserEnvironmentImpl());
         SetCommon("BindToExcel", new BindToExcelImpl());
         SetCommon("ExcelImportExport", new ExcelImportExportImpl());
         SetCommon("ClientAppConfig", new ConfigImpl_XML(Path.GetTempFileName(), false));
-        return new ScreenKit(engine);
+        return new ScreenKit();
     }
 
     static void SetCommon(string property, object value)
@@ -465,27 +466,20 @@ internal sealed class ScreenKit : IDisposable
         typeof(VCClientAppCommon).GetProperty(property).SetValue(null, value);
     }
 
-    ScreenKit(SolutionEngine engine)
+    ScreenKit()
     {
-        Engine = engine;
-        host.Show();
         foreach (Timer timer in timers)
         {
             timer.Tick += (s, e) => Answer();
             timer.Start();
         }
+        Engine = MainWindowTests.OpenInMainWindow(host);
     }
 
-    /// <summary>As VC3MainFm.OpenWindows: a borderless child filling the panel.</summary>
+    /// <summary>The screen the tree node of its code opens.</summary>
     public T Show<T>() where T : Form, new()
     {
-        T fm = new T();
-        fm.FormBorderStyle = FormBorderStyle.None;
-        fm.TopLevel = false;
-        fm.Parent = host;
-        fm.Dock = DockStyle.Fill;
-        fm.Show();
-        Application.DoEvents();
+        T fm = (T)MainWindowTests.OpenByTree(host, typeof(T));
         Rethrow();
         return fm;
     }

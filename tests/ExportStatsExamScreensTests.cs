@@ -23,7 +23,7 @@ using View.ClientUI.New.ViewSchedule;
 using Xunit;
 
 /// <summary>
-/// The statistics, exam, export/print, cloud and settings screens of the main window, opened as VC3MainFm opens them
+/// The statistics, exam, export/print, cloud and settings screens of the main window, opened by its tree nodes
 /// over a solution on MariaDB, each driven through its own handlers; the dialogs they show are answered by Screens.
 /// Printing is checked as the preview runs it (PreviewPrintController), which needs a printer queue.
 /// </summary>
@@ -347,7 +347,7 @@ public class ExportStatsExamScreensTests : IDisposable
 }
 
 /// <summary>
-/// The main window's set-up (VC3MainFm_Load) over a new solution, a host for the screens it embeds (OpenWindows), and
+/// The main window's set-up (VC3MainFm_Load) with a new solution opened in it, whose tree opens the screens, and
 /// a watch on the modal dialogs they show: message boxes are answered yes/OK and recorded in Shown, file dialogs are
 /// given SaveAs, print dialogs have their document run as the preview runs it (pages in PrintedPages) and are
 /// cancelled, and other dialogs go to OnDialog.
@@ -361,7 +361,7 @@ internal static class Screens
     public static Func<Form, bool> OnDialog;
     static Timer timer;
     static HashSet<Form> handled = new HashSet<Form>();
-    static Form host;
+    static CalnoVia.MINEREX4.ClientUI.VC3.VC3MainFm main;
 
     static Screens()
     {
@@ -382,7 +382,7 @@ internal static class Screens
         public EnVCTeacher Wang, Li;
     }
 
-    /// <summary>A new solution with BuildTimetable's data, opened again as after a restart.</summary>
+    /// <summary>A new solution with BuildTimetable's data, opened in the main window as after a restart.</summary>
     public static Timetable Setup(string db)
     {
         SolutionEngine engine = ClientKit.OpenNewSolution(db);
@@ -393,13 +393,12 @@ internal static class Screens
         SetCommon("BindToExcel", new TorsaRen.ExcelImportExport.ByAspose.BindToExcelImpl());
         SetCommon("ExcelImportExport", new TorsaRen.ExcelImportExport.ByAspose.ExcelImportExportImpl());
         SetCommon("ClientAppConfig", new ConfigImpl_XML(Path.Combine(Dir, "client.config.xml"), false));
-        var main = new CalnoVia.MINEREX4.ClientUI.VC3.VC3MainFm();
+        main = new CalnoVia.MINEREX4.ClientUI.VC3.VC3MainFm { Width = 1200, Height = 800 };
         ClientKit.SetApp("UIRoot", main);
         VCClientAppCommon.UIRoot = main;
         ClientKit.SetApp("Path_ScheduleOutput", Dir);
         ClientKit.SetApp("ColorCfg", new VcViewColorConfig(VCClientAppCommon.UserEnv.UserConfig));
         Timetable t = BuildTimetable(engine);
-        ClientKit.Reopen(engine);
         Shown.Clear();
         PrintedPages.Clear();
         handled.Clear();
@@ -408,8 +407,7 @@ internal static class Screens
         timer = new Timer { Interval = 50 };
         timer.Tick += (s, e) => Watch();
         timer.Start();
-        host = new Form { Width = 1200, Height = 800 };
-        host.Show();
+        MainWindowTests.OpenInMainWindow(main);
         return t;
     }
 
@@ -422,8 +420,8 @@ internal static class Screens
     {
         if (timer != null) timer.Dispose();
         timer = null;
-        if (host != null) host.Close();
-        host = null;
+        if (main != null) main.Dispose();
+        main = null;
         Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
     }
 
@@ -534,21 +532,10 @@ internal static class Screens
         return Screens.Engine;
     }
 
-    /// <summary>As VC3MainFm.OpenWindows embeds a screen in ClientPnl.</summary>
+    /// <summary>The screen the tree node of its code opens.</summary>
     public static Form Open(Type type)
     {
-        foreach (Form open in host.Controls.OfType<Form>().ToArray())
-            open.Close();
-        Form fm = (Form)Activator.CreateInstance(type);
-        fm.Height = host.ClientSize.Height;
-        fm.Width = host.ClientSize.Width;
-        fm.FormBorderStyle = FormBorderStyle.None;
-        fm.TopLevel = false;
-        fm.Parent = host;
-        fm.Dock = DockStyle.Fill;
-        fm.Show();
-        Application.DoEvents();
-        return fm;
+        return MainWindowTests.OpenByTree(main, type);
     }
 
     public static T Get<T>(object owner, string field)

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
+using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX4.ClientUI.VC3;
@@ -185,32 +186,80 @@ public class MainWindowTests : IClassFixture<MainWindowTests.ClientStart>, IDisp
         Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM TVCSolution WHERE FAutoId = " + sid));
     }
 
+    /// <summary>
+    /// The screen each child node of the left tree opens (its code in VC3MainFm.treeView1_NodeMouseClick), in tree order:
+    /// 基礎數據, 課務安排, 規則設置, 自動排課, 共用課表, 考試安排, 統計分析.
+    /// </summary>
+    public static readonly string[] TreeScreens =
+    {
+        "SolutionBaseMng", "GradeBaseMsg", "SubjectBaseMng", "TeacherBaseMng", "ClassroomBaseMng",
+        "LessonCommonMng", "LessonAssemblageMng",
+        "TimeCellSetupFm_DblLessonStart", "SquadPreSchedule", "TeacherPreSchedule", "SubjectPreSchedule", "ClassroomPreSchedule", "TeacherSpecialRuleFm", "SubjectSpecialRuleFm",
+        "Step4_Schedule2_Auto",
+        "SquadScheduleView", "TeacherScheuleView", "ClassroomScheuleView", "AllSquadScheduleView", "AllTeacherScheduleView", "ScheduleBatchExportFm",
+        "ExamListFm", "ScreeningListFm", "ExamSubjectListFm", "ExamRoomListFm", "ExamTeacherSpecialSettingFm", "ExamScheduleAutoFm", "ExamPlanQueryMainFm", "TeacherExamStatisticsFm",
+        "TempAdjustSettingFm", "AdjustMsgFm", "QueryTeacherByTimeFm", "LsnActCountFm_Squad", "TeacherLsnCountFm", "LsnActCountFm_Subject", "SquadSubjectPlanFm", "TeacherSubjectPlanFm", "SubjectDistribute"
+    };
+
     [Fact]
-    public void TreeNodesAndMenuItems_OpenTheScreensTheirTextsName_OthersKeepTheNotice()
+    public void TreeNodesAndMenuItems_OpenTheScreensOfTheirPlaceAndText()
     {
         Open();
         NewSolution("导航课表", null);
         Panel client = Field<Panel>(main, "ClientPnl");
         TreeView tree = Field<TreeView>(main, "treeView1");
-        Assert.Equal("班級總時數統計", tree.SelectedNode.Text);
-        Assert.Equal("LsnActCountFm_Squad", client.Tag.GetType().Name);
+        Assert.Equal("方案基礎信息", tree.SelectedNode.Text);
+        Assert.Equal("SolutionBaseMng", client.Tag.GetType().Name);
 
-        Handler("treeView1_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(tree.Nodes[2].Nodes[5], MouseButtons.Left, 1, 0, 0));
-        Assert.Equal("班級時間限制", tree.Nodes[2].Nodes[5].Text);
-        Assert.Equal("SquadPreSchedule", client.Tag.GetType().Name);
+        var opened = new List<string>();
+        foreach (TreeNode node in tree.Nodes.Cast<TreeNode>().SelectMany(r => r.Nodes.Cast<TreeNode>()))
+        {
+            Handler("treeView1_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+            opened.Add(client.Tag.GetType().Name);
+        }
+        Assert.Equal(TreeScreens, opened);
+        Assert.DoesNotContain("該功能正在努力制作中", dialogs.Take());
 
-        Handler("菜单ToolStripMenuItem_Click", Field<ToolStripMenuItem>(main, "学科课时统计ToolStripMenuItem"), EventArgs.Empty);
-        Assert.Equal("學科課時統計表", tree.SelectedNode.Text);
-        Assert.Equal("LsnActCountFm_Subject", client.Tag.GetType().Name);
+        var items = new[] { "全校班级总课表打印:AllSquadScheduleView", "全校教师总课表打印:AllTeacherScheduleView", "班级课时统计:LsnActCountFm_Squad", "教师课时统计:TeacherLsnCountFm",
+            "学科课时统计:LsnActCountFm_Subject", "班级课程计划表:SquadSubjectPlanFm", "教师课程计划表:TeacherSubjectPlanFm" };
+        foreach (string item in items)
+        {
+            Handler("菜单ToolStripMenuItem_Click", Field<ToolStripMenuItem>(main, item.Split(':')[0] + "ToolStripMenuItem"), EventArgs.Empty);
+            Assert.Equal(item, item.Split(':')[0] + ":" + client.Tag.GetType().Name);
+        }
+    }
 
-        Handler("菜单ToolStripMenuItem_Click", Field<ToolStripMenuItem>(main, "全校班级总课表打印ToolStripMenuItem"), EventArgs.Empty);
-        Assert.Equal("全校班級課表", tree.SelectedNode.Text);
-        Assert.Equal("AllSquadScheduleView", client.Tag.GetType().Name);
-        Assert.Empty(dialogs.Take());
+    /// <summary>
+    /// Shows a main window over the solution the client engine holds and opens that solution in it as 新課表 and 課程表庫
+    /// open one (VC3MainFm.OpenSolution, which shows its first node). The window's start (VC3MainFm_Load: the client's
+    /// settings and database) is left out; the screen kits give what it sets. Returns the engine it opened.
+    /// </summary>
+    public static SolutionEngine OpenInMainWindow(VC3MainFm main)
+    {
+        EnVCSolution solution = Engine().Solution;
+        typeof(Form).GetEvent("Load").RemoveEventHandler(main, Delegate.CreateDelegate(typeof(EventHandler), main, typeof(VC3MainFm).GetMethod("VC3MainFm_Load", BindingFlags.NonPublic | BindingFlags.Instance)));
+        typeof(VC4WinFmApp).GetProperty("UIRoot", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);
+        VCClientAppCommon.UIRoot = main;
+        main.Show();
+        typeof(VC4WinFmApp).GetProperty("SolutionEngine", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        main.OpenSolution(solution);
+        Application.DoEvents();
+        return Engine();
+    }
 
-        Handler("treeView1_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(tree.Nodes[2].Nodes[0], MouseButtons.Left, 1, 0, 0));
-        Assert.Equal(new[] { "該功能正在努力制作中" }, dialogs.Take());
-        Assert.Equal("AllSquadScheduleView", client.Tag.GetType().Name);
+    /// <summary>A user's click on the node of the left tree whose code opens that screen; the screen it opened.</summary>
+    public static Form OpenByTree(VC3MainFm main, Type screen)
+    {
+        TreeView tree = Field<TreeView>(main, "treeView1");
+        int i = Array.IndexOf(TreeScreens, screen.Name);
+        Assert.True(i >= 0, "no node of the tree opens " + screen.Name);
+        TreeNode node = tree.Nodes.Cast<TreeNode>().SelectMany(r => r.Nodes.Cast<TreeNode>()).ElementAt(i);
+        tree.SelectedNode = node;
+        typeof(VC3MainFm).GetMethod("treeView1_NodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
+        Application.DoEvents();
+        Form page = Field<Panel>(main, "ClientPnl").Tag as Form;
+        Assert.IsType(screen, page);
+        return page;
     }
 
     /// <summary>A main window of its own, loaded as the program loads it, with no solution open.</summary>

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
+using CalnoVia.MINEREX4.ClientUI.VC3;
 using CalnoVia.MINEREX4.ScheduleMng;
 using Data;
 using Data.Rule;
@@ -16,7 +17,7 @@ using Xunit;
 
 /// <summary>
 /// The rule, pre-schedule, scheduling, timetable and temporary-adjustment screens of the main window's tree, each
-/// hosted as VC3MainFm.OpenWindows hosts it (ScreenHost) over a solution on MariaDB, driven through their handlers.
+/// opened by its tree node (ScreenHost) over a solution on MariaDB, driven through their handlers.
 /// </summary>
 public class RuleAndScheduleScreensTests : IDisposable
 {
@@ -625,28 +626,19 @@ public class RuleAndScheduleScreensTests : IDisposable
 }
 
 /// <summary>
-/// Stands for VC3MainFm once started (VC3MainFm_Load's settings) with a solution opened: hosts one page at a time
-/// in its panel as VC3MainFm.OpenWindows does and passes the engine's UI events to it.
+/// The main window with the settings VC3MainFm_Load makes and a solution opened in it (OpenSolution): its tree opens
+/// one page at a time in its panel, and it passes the engine's UI events to the page.
 /// </summary>
-internal sealed class ScreenHost : Form, IUIRoot
+internal sealed class ScreenHost : IDisposable
 {
-    readonly Panel clientPnl = new Panel { Dock = DockStyle.Fill };
+    static VC3MainFm main;
 
-    public ScreenHost()
+    public void Dispose()
     {
-        Width = 1200;
-        Height = 800;
-        Controls.Add(clientPnl);
-        ClientKit.SetApp("UIRoot", this);
-        ClientKit.SetApp("OpenScheduleFm", (EventHandler<RefScheduleArgs>)((sender, e) =>
-        {
-            string name = Page == null ? null : Page.GetType().Name == "Step4_Schedule3_Rep" ? "OnEntityFocused" : Page.GetType().BaseType.Name == "ScheduleView" ? "LoadPanleData" : null;
-            if (name != null) Page.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(Page, new[] { sender, e });
-        }));
-        Show();
+        main.Dispose();
     }
 
-    /// <summary>A new solution (ClientKit) with the timetable below, reopened, and the settings VC3MainFm_Load makes.</summary>
+    /// <summary>A new solution (ClientKit) with the timetable below and the settings VC3MainFm_Load makes, opened in the main window.</summary>
     public static SolutionEngine OpenSolution(string db)
     {
         SolutionEngine engine = ClientKit.OpenNewSolution(db);
@@ -657,7 +649,14 @@ internal sealed class ScreenHost : Form, IUIRoot
         typeof(VCClientAppCommon).GetProperty("UserEnv").SetValue(null, new UserEnvironmentImpl());
         typeof(VCClientAppCommon).GetProperty("BindToExcel").SetValue(null, new TorsaRen.ExcelImportExport.ByAspose.BindToExcelImpl());
         ClientKit.SetApp("ColorCfg", new VcViewColorConfig(VCClientAppCommon.UserEnv.UserConfig));
-        return ClientKit.Reopen(engine);
+        ClientKit.SetApp("OpenScheduleFm", (EventHandler<RefScheduleArgs>)((sender, e) =>
+        {
+            Form page = Hosted();
+            string name = page == null ? null : page.GetType().Name == "Step4_Schedule3_Rep" ? "OnEntityFocused" : page.GetType().BaseType.Name == "ScheduleView" ? "LoadPanleData" : null;
+            if (name != null) page.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(page, new[] { sender, e });
+        }));
+        main = new VC3MainFm { Width = 1200, Height = 800 };
+        return MainWindowTests.OpenInMainWindow(main);
     }
 
     public static Timetable Data;
@@ -709,30 +708,28 @@ internal sealed class ScreenHost : Form, IUIRoot
         return added.Key;
     }
 
-    public Form Page { get { return clientPnl.Tag as Form; } }
+    static Form Hosted()
+    {
+        return ((Panel)RuleAndScheduleScreensTests.F(main, "ClientPnl")).Tag as Form;
+    }
+
+    public Form Page { get { return Hosted(); } }
 
     public Form Open(string typeName)
     {
         return Open(typeof(VC4WinFmApp).Assembly.GetType(typeName, true));
     }
 
+    /// <summary>The main window going home (VC3MainFm.SetUIStatus), which closes the page.</summary>
     public void ClosePage()
     {
-        Page.Close();
-        clientPnl.Tag = null;
+        main.SetUIStatus(VC3Step.HomeState);
     }
 
+    /// <summary>The page the tree node of its code opens.</summary>
     public Form Open(Type t)
     {
-        if (Page != null)
-            ClosePage();
-        Form fm = (Form)Activator.CreateInstance(t, true);
-        fm.FormBorderStyle = FormBorderStyle.None;
-        fm.TopLevel = false;
-        fm.Parent = clientPnl;
-        fm.Dock = DockStyle.Fill;
-        fm.Show();
-        clientPnl.Tag = fm;
+        Form fm = MainWindowTests.OpenByTree(main, t);
         Pump(600);
         return fm;
     }
@@ -753,23 +750,6 @@ internal sealed class ScreenHost : Form, IUIRoot
             Application.DoEvents();
             System.Threading.Thread.Sleep(10);
         }
-    }
-
-    public void SetUIStatus(UIStatus value) { }
-
-    public void OnUIEvent(object sender, UIEventArgs e)
-    {
-        if (Page is ISchedulePanel) (Page as ISchedulePanel).UIEventHandler(sender, e);
-    }
-
-    public void OnFocusedCellEvent(object sender, FocusedCellEventArgs e)
-    {
-        if (Page is ISchedulePanel) (Page as ISchedulePanel).FocusedCellEventHandler(sender, e);
-    }
-
-    public void OnReferenceActEvent(object sender, ReferenceActEventArgs e)
-    {
-        if (Page is ISchedulePanel) (Page as ISchedulePanel).ReferenceActEventHandler(sender, e);
     }
 }
 

@@ -628,29 +628,29 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(VC3MainFm));
-            System.Windows.Forms.TreeNode treeNode1 = new System.Windows.Forms.TreeNode("班級總時數統計", 7, 7);
-            System.Windows.Forms.TreeNode treeNode2 = new System.Windows.Forms.TreeNode("教師總時數統計", 7, 7);
-            System.Windows.Forms.TreeNode treeNode3 = new System.Windows.Forms.TreeNode("學科總時數統計", 7, 7);
-            System.Windows.Forms.TreeNode treeNode4 = new System.Windows.Forms.TreeNode("班級課程計劃表", 7, 7);
-            System.Windows.Forms.TreeNode treeNode5 = new System.Windows.Forms.TreeNode("教師課程計劃表", 7, 7);
-            System.Windows.Forms.TreeNode treeNode6 = new System.Windows.Forms.TreeNode("總時數統計", 0, 0, new System.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode1 = new System.Windows.Forms.TreeNode("方案基礎信息", 7, 7);
+            System.Windows.Forms.TreeNode treeNode2 = new System.Windows.Forms.TreeNode("年級班級", 7, 7);
+            System.Windows.Forms.TreeNode treeNode3 = new System.Windows.Forms.TreeNode("科目管理", 7, 7);
+            System.Windows.Forms.TreeNode treeNode4 = new System.Windows.Forms.TreeNode("教師管理", 7, 7);
+            System.Windows.Forms.TreeNode treeNode5 = new System.Windows.Forms.TreeNode("教室管理", 7, 7);
+            System.Windows.Forms.TreeNode treeNode6 = new System.Windows.Forms.TreeNode("基礎數據", 0, 0, new System.Windows.Forms.TreeNode[] {
             treeNode1,
             treeNode2,
             treeNode3,
             treeNode4,
             treeNode5});
-            System.Windows.Forms.TreeNode treeNode7 = new System.Windows.Forms.TreeNode("瞬間查看", 7, 7);
-            System.Windows.Forms.TreeNode treeNode8 = new System.Windows.Forms.TreeNode("查看結果", 7, 7);
-            System.Windows.Forms.TreeNode treeNode9 = new System.Windows.Forms.TreeNode("課程顯示", 1, 1, new System.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode7 = new System.Windows.Forms.TreeNode("分班課程", 7, 7);
+            System.Windows.Forms.TreeNode treeNode8 = new System.Windows.Forms.TreeNode("合班課", 7, 7);
+            System.Windows.Forms.TreeNode treeNode9 = new System.Windows.Forms.TreeNode("課務安排", 1, 1, new System.Windows.Forms.TreeNode[] {
             treeNode7,
             treeNode8});
-            System.Windows.Forms.TreeNode treeNode10 = new System.Windows.Forms.TreeNode("時間處理", 7, 7);
-            System.Windows.Forms.TreeNode treeNode11 = new System.Windows.Forms.TreeNode("科目分周", 7, 7);
-            System.Windows.Forms.TreeNode treeNode12 = new System.Windows.Forms.TreeNode("單雙周課程", 7, 7);
-            System.Windows.Forms.TreeNode treeNode13 = new System.Windows.Forms.TreeNode("教師時間限制", 7, 7);
-            System.Windows.Forms.TreeNode treeNode14 = new System.Windows.Forms.TreeNode("科目時間限制", 7, 7);
-            System.Windows.Forms.TreeNode treeNode15 = new System.Windows.Forms.TreeNode("班級時間限制", 7, 7);
-            System.Windows.Forms.TreeNode treeNode16 = new System.Windows.Forms.TreeNode("教室時間限制", 7, 7);
+            System.Windows.Forms.TreeNode treeNode10 = new System.Windows.Forms.TreeNode("雙課連排時間設置", 7, 7);
+            System.Windows.Forms.TreeNode treeNode11 = new System.Windows.Forms.TreeNode("班級預排", 7, 7);
+            System.Windows.Forms.TreeNode treeNode12 = new System.Windows.Forms.TreeNode("教師預排", 7, 7);
+            System.Windows.Forms.TreeNode treeNode13 = new System.Windows.Forms.TreeNode("科目預排", 7, 7);
+            System.Windows.Forms.TreeNode treeNode14 = new System.Windows.Forms.TreeNode("教學場所預排", 7, 7);
+            System.Windows.Forms.TreeNode treeNode15 = new System.Windows.Forms.TreeNode("教師特殊規則", 7, 7);
+            System.Windows.Forms.TreeNode treeNode16 = new System.Windows.Forms.TreeNode("科目特殊規則", 7, 7);
             System.Windows.Forms.TreeNode treeNode17 = new System.Windows.Forms.TreeNode("規則設置", 2, 2, new System.Windows.Forms.TreeNode[] {
             treeNode10,
             treeNode11,
@@ -659,8 +659,8 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode14,
             treeNode15,
             treeNode16});
-            System.Windows.Forms.TreeNode treeNode18 = new System.Windows.Forms.TreeNode("預排課表", 7, 7);
-            System.Windows.Forms.TreeNode treeNode19 = new System.Windows.Forms.TreeNode("預排課表", 3, 3, new System.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode18 = new System.Windows.Forms.TreeNode("自動排課", 7, 7);
+            System.Windows.Forms.TreeNode treeNode19 = new System.Windows.Forms.TreeNode("自動排課", 3, 3, new System.Windows.Forms.TreeNode[] {
             treeNode18});
             System.Windows.Forms.TreeNode treeNode20 = new System.Windows.Forms.TreeNode("班級課表", 7, 7);
             System.Windows.Forms.TreeNode treeNode21 = new System.Windows.Forms.TreeNode("教師課表", 7, 7);
@@ -675,15 +675,15 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode23,
             treeNode24,
             treeNode25});
-            System.Windows.Forms.TreeNode treeNode27 = new System.Windows.Forms.TreeNode("班級課程計劃表", 7, 7);
-            System.Windows.Forms.TreeNode treeNode28 = new System.Windows.Forms.TreeNode("教師課程計劃表", 7, 7);
-            System.Windows.Forms.TreeNode treeNode29 = new System.Windows.Forms.TreeNode("學科使用計劃表", 7, 7);
-            System.Windows.Forms.TreeNode treeNode30 = new System.Windows.Forms.TreeNode("教師課時統計表", 7, 7);
-            System.Windows.Forms.TreeNode treeNode31 = new System.Windows.Forms.TreeNode("班級課時統計表", 7, 7);
-            System.Windows.Forms.TreeNode treeNode32 = new System.Windows.Forms.TreeNode("學科課時統計表", 7, 7);
-            System.Windows.Forms.TreeNode treeNode33 = new System.Windows.Forms.TreeNode("學科分佈", 7, 7);
-            System.Windows.Forms.TreeNode treeNode44 = new System.Windows.Forms.TreeNode("", 7, 7);
-            System.Windows.Forms.TreeNode treeNode34 = new System.Windows.Forms.TreeNode("統計分析", 5, 5, new System.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode27 = new System.Windows.Forms.TreeNode("安排考試", 7, 7);
+            System.Windows.Forms.TreeNode treeNode28 = new System.Windows.Forms.TreeNode("考試限制", 7, 7);
+            System.Windows.Forms.TreeNode treeNode29 = new System.Windows.Forms.TreeNode("考試科目計劃", 7, 7);
+            System.Windows.Forms.TreeNode treeNode30 = new System.Windows.Forms.TreeNode("考試場室計劃", 7, 7);
+            System.Windows.Forms.TreeNode treeNode31 = new System.Windows.Forms.TreeNode("專職監考教師", 7, 7);
+            System.Windows.Forms.TreeNode treeNode32 = new System.Windows.Forms.TreeNode("生成考試計劃", 7, 7);
+            System.Windows.Forms.TreeNode treeNode33 = new System.Windows.Forms.TreeNode("查看考試結果", 7, 7);
+            System.Windows.Forms.TreeNode treeNode44 = new System.Windows.Forms.TreeNode("教師監考統計", 7, 7);
+            System.Windows.Forms.TreeNode treeNode34 = new System.Windows.Forms.TreeNode("考試安排", 5, 5, new System.Windows.Forms.TreeNode[] {
             treeNode27,
             treeNode28,
             treeNode29,
@@ -692,16 +692,16 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode32,
             treeNode33,
             treeNode44});
-            System.Windows.Forms.TreeNode treeNode35 = new System.Windows.Forms.TreeNode("安排考試", 7, 7);
-            System.Windows.Forms.TreeNode treeNode36 = new System.Windows.Forms.TreeNode("考試限制", 7, 7);
-            System.Windows.Forms.TreeNode treeNode37 = new System.Windows.Forms.TreeNode("考試科目計劃", 7, 7);
-            System.Windows.Forms.TreeNode treeNode38 = new System.Windows.Forms.TreeNode("考試場室計劃", 7, 7);
-            System.Windows.Forms.TreeNode treeNode39 = new System.Windows.Forms.TreeNode("專職監考教師", 7, 7);
-            System.Windows.Forms.TreeNode treeNode40 = new System.Windows.Forms.TreeNode("生成考試計劃", 7, 7);
-            System.Windows.Forms.TreeNode treeNode41 = new System.Windows.Forms.TreeNode("查看考試結果", 7, 7);
-            System.Windows.Forms.TreeNode treeNode42 = new System.Windows.Forms.TreeNode("教師考試統計", 7, 7);
-            System.Windows.Forms.TreeNode treeNode45 = new System.Windows.Forms.TreeNode("", 7, 7);
-            System.Windows.Forms.TreeNode treeNode43 = new System.Windows.Forms.TreeNode("考試安排", 6, 6, new System.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode35 = new System.Windows.Forms.TreeNode("調課設置", 7, 7);
+            System.Windows.Forms.TreeNode treeNode36 = new System.Windows.Forms.TreeNode("變課記錄", 7, 7);
+            System.Windows.Forms.TreeNode treeNode37 = new System.Windows.Forms.TreeNode("按時間查詢教師", 7, 7);
+            System.Windows.Forms.TreeNode treeNode38 = new System.Windows.Forms.TreeNode("報課統計", 7, 7);
+            System.Windows.Forms.TreeNode treeNode39 = new System.Windows.Forms.TreeNode("高中教師周課時統計", 7, 7);
+            System.Windows.Forms.TreeNode treeNode40 = new System.Windows.Forms.TreeNode("學科課時統計", 7, 7);
+            System.Windows.Forms.TreeNode treeNode41 = new System.Windows.Forms.TreeNode("年級方案", 7, 7);
+            System.Windows.Forms.TreeNode treeNode42 = new System.Windows.Forms.TreeNode("教師任課計劃", 7, 7);
+            System.Windows.Forms.TreeNode treeNode45 = new System.Windows.Forms.TreeNode("學科分佈", 7, 7);
+            System.Windows.Forms.TreeNode treeNode43 = new System.Windows.Forms.TreeNode("統計分析", 6, 6, new System.Windows.Forms.TreeNode[] {
             treeNode35,
             treeNode36,
             treeNode37,
@@ -779,96 +779,96 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode1.Name = "";
             treeNode1.NodeFont = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             treeNode1.SelectedImageIndex = 7;
-            treeNode1.Tag = "7770040";
-            treeNode1.Text = "班級總時數統計";
+            treeNode1.Tag = "1110001";
+            treeNode1.Text = "方案基礎信息";
             treeNode2.ImageIndex = 7;
             treeNode2.Name = "";
             treeNode2.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode2.SelectedImageIndex = 7;
-            treeNode2.Tag = "7770050";
-            treeNode2.Text = "教師總時數統計";
+            treeNode2.Tag = "1110002";
+            treeNode2.Text = "年級班級";
             treeNode3.ImageIndex = 7;
             treeNode3.Name = "";
             treeNode3.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode3.SelectedImageIndex = 7;
-            treeNode3.Tag = "7770060";
-            treeNode3.Text = "學科總時數統計";
+            treeNode3.Tag = "1110003";
+            treeNode3.Text = "科目管理";
             treeNode4.ImageIndex = 7;
             treeNode4.Name = "";
             treeNode4.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode4.SelectedImageIndex = 7;
-            treeNode4.Tag = "7770070";
-            treeNode4.Text = "班級課程計劃表";
+            treeNode4.Tag = "1110004";
+            treeNode4.Text = "教師管理";
             treeNode5.ImageIndex = 7;
             treeNode5.Name = "";
             treeNode5.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode5.SelectedImageIndex = 7;
-            treeNode5.Tag = "7770080";
-            treeNode5.Text = "教師課程計劃表";
+            treeNode5.Tag = "1110005";
+            treeNode5.Text = "教室管理";
             treeNode6.ImageIndex = 0;
             treeNode6.Name = "节点0";
             treeNode6.NodeFont = new System.Drawing.Font("宋体", 12F);
             treeNode6.SelectedImageIndex = 0;
-            treeNode6.Text = "總時數統計";
+            treeNode6.Text = "基礎數據";
             treeNode7.ImageIndex = 7;
             treeNode7.Name = "";
             treeNode7.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode7.SelectedImageIndex = 7;
-            treeNode7.Tag = "10";
-            treeNode7.Text = "瞬間查看";
+            treeNode7.Tag = "2220010";
+            treeNode7.Text = "分班課程";
             treeNode8.ImageIndex = 7;
             treeNode8.Name = "";
             treeNode8.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode8.SelectedImageIndex = 7;
-            treeNode8.Tag = "20";
-            treeNode8.Text = "查看結果";
+            treeNode8.Tag = "2220030";
+            treeNode8.Text = "合班課";
             treeNode9.ImageIndex = 1;
             treeNode9.Name = "节点0";
             treeNode9.NodeFont = new System.Drawing.Font("宋体", 12F);
             treeNode9.SelectedImageIndex = 1;
-            treeNode9.Text = "課程顯示";
+            treeNode9.Text = "課務安排";
             treeNode10.ImageIndex = 7;
             treeNode10.Name = "";
             treeNode10.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode10.SelectedImageIndex = 7;
-            treeNode10.Tag = "10";
-            treeNode10.Text = "時間處理";
+            treeNode10.Tag = "3330010";
+            treeNode10.Text = "雙課連排時間設置";
             treeNode11.ImageIndex = 7;
             treeNode11.Name = "";
             treeNode11.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode11.SelectedImageIndex = 7;
-            treeNode11.Tag = "20";
-            treeNode11.Text = "科目分周";
+            treeNode11.Tag = "3330020";
+            treeNode11.Text = "班級預排";
             treeNode12.ImageIndex = 7;
             treeNode12.Name = "";
             treeNode12.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode12.SelectedImageIndex = 7;
-            treeNode12.Tag = "30";
-            treeNode12.Text = "單雙周課程";
+            treeNode12.Tag = "3330030";
+            treeNode12.Text = "教師預排";
             treeNode13.ImageIndex = 7;
             treeNode13.Name = "";
             treeNode13.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode13.SelectedImageIndex = 7;
-            treeNode13.Tag = "3330030";
-            treeNode13.Text = "教師時間限制";
+            treeNode13.Tag = "3330040";
+            treeNode13.Text = "科目預排";
             treeNode14.ImageIndex = 7;
             treeNode14.Name = "";
             treeNode14.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode14.SelectedImageIndex = 7;
-            treeNode14.Tag = "3330040";
-            treeNode14.Text = "科目時間限制";
+            treeNode14.Tag = "3330050";
+            treeNode14.Text = "教學場所預排";
             treeNode15.ImageIndex = 7;
             treeNode15.Name = "";
             treeNode15.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode15.SelectedImageIndex = 7;
-            treeNode15.Tag = "3330020";
-            treeNode15.Text = "班級時間限制";
+            treeNode15.Tag = "3330060";
+            treeNode15.Text = "教師特殊規則";
             treeNode16.ImageIndex = 7;
             treeNode16.Name = "";
             treeNode16.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode16.SelectedImageIndex = 7;
-            treeNode16.Tag = "3330050";
-            treeNode16.Text = "教室時間限制";
+            treeNode16.Tag = "3330070";
+            treeNode16.Text = "科目特殊規則";
             treeNode17.ImageIndex = 2;
             treeNode17.Name = "节点0";
             treeNode17.NodeFont = new System.Drawing.Font("宋体", 12F);
@@ -878,13 +878,13 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode18.Name = "";
             treeNode18.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode18.SelectedImageIndex = 7;
-            treeNode18.Tag = "3330020";
-            treeNode18.Text = "預排課表";
+            treeNode18.Tag = "4440010";
+            treeNode18.Text = "自動排課";
             treeNode19.ImageIndex = 3;
             treeNode19.Name = "node10";
             treeNode19.NodeFont = new System.Drawing.Font("宋体", 12F);
             treeNode19.SelectedImageIndex = 3;
-            treeNode19.Text = "預排課表";
+            treeNode19.Text = "自動排課";
             treeNode20.ImageIndex = 7;
             treeNode20.Name = "";
             treeNode20.NodeFont = new System.Drawing.Font("宋体", 10.5F);
@@ -930,114 +930,114 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             treeNode27.Name = "";
             treeNode27.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode27.SelectedImageIndex = 7;
-            treeNode27.Tag = "7770070";
-            treeNode27.Text = "班級課程計劃表";
+            treeNode27.Tag = "6660010";
+            treeNode27.Text = "安排考試";
             treeNode28.ImageIndex = 7;
             treeNode28.Name = "";
             treeNode28.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode28.SelectedImageIndex = 7;
-            treeNode28.Tag = "7770080";
-            treeNode28.Text = "教師課程計劃表";
+            treeNode28.Tag = "6660020";
+            treeNode28.Text = "考試限制";
             treeNode29.ImageIndex = 7;
             treeNode29.Name = "";
             treeNode29.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode29.SelectedImageIndex = 7;
-            treeNode29.Tag = "30";
-            treeNode29.Text = "學科使用計劃表";
+            treeNode29.Tag = "6660030";
+            treeNode29.Text = "考試科目計劃";
             treeNode30.ImageIndex = 7;
             treeNode30.Name = "";
             treeNode30.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode30.SelectedImageIndex = 7;
-            treeNode30.Tag = "7770050";
-            treeNode30.Text = "教師課時統計表";
+            treeNode30.Tag = "6660040";
+            treeNode30.Text = "考試場室計劃";
             treeNode31.ImageIndex = 7;
             treeNode31.Name = "";
             treeNode31.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode31.SelectedImageIndex = 7;
-            treeNode31.Tag = "7770040";
-            treeNode31.Text = "班級課時統計表";
+            treeNode31.Tag = "6660050";
+            treeNode31.Text = "專職監考教師";
             treeNode32.ImageIndex = 7;
             treeNode32.Name = "";
             treeNode32.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode32.SelectedImageIndex = 7;
-            treeNode32.Tag = "7770060";
-            treeNode32.Text = "學科課時統計表";
+            treeNode32.Tag = "6660060";
+            treeNode32.Text = "生成考試計劃";
             treeNode33.ImageIndex = 7;
             treeNode33.Name = "";
             treeNode33.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode33.SelectedImageIndex = 7;
-            treeNode33.Tag = "7770090";
-            treeNode33.Text = "學科分佈";
+            treeNode33.Tag = "6660070";
+            treeNode33.Text = "查看考試結果";
             treeNode44.ImageIndex = 7;
             treeNode44.Name = "";
             treeNode44.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode44.SelectedImageIndex = 7;
-            treeNode44.Tag = "80";
-            treeNode44.Text = "";
+            treeNode44.Tag = "6660080";
+            treeNode44.Text = "教師監考統計";
             treeNode34.ImageIndex = 5;
             treeNode34.Name = "node10";
             treeNode34.NodeFont = new System.Drawing.Font("宋体", 12F);
             treeNode34.SelectedImageIndex = 5;
-            treeNode34.Text = "統計分析";
+            treeNode34.Text = "考試安排";
             treeNode35.ImageIndex = 7;
             treeNode35.Name = "";
             treeNode35.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode35.SelectedImageIndex = 7;
-            treeNode35.Tag = "6660010";
-            treeNode35.Text = "安排考試";
+            treeNode35.Tag = "7770010";
+            treeNode35.Text = "調課設置";
             treeNode36.ImageIndex = 7;
             treeNode36.Name = "";
             treeNode36.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode36.SelectedImageIndex = 7;
-            treeNode36.Tag = "6660020";
-            treeNode36.Text = "考試限制";
+            treeNode36.Tag = "7770020";
+            treeNode36.Text = "變課記錄";
             treeNode37.ImageIndex = 7;
             treeNode37.Name = "";
             treeNode37.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode37.SelectedImageIndex = 7;
-            treeNode37.Tag = "6660030";
-            treeNode37.Text = "考試科目計劃";
+            treeNode37.Tag = "7770030";
+            treeNode37.Text = "按時間查詢教師";
             treeNode38.ImageIndex = 7;
             treeNode38.Name = "";
             treeNode38.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode38.SelectedImageIndex = 7;
-            treeNode38.Tag = "6660040";
-            treeNode38.Text = "考試場室計劃";
+            treeNode38.Tag = "7770040";
+            treeNode38.Text = "報課統計";
             treeNode39.ImageIndex = 7;
             treeNode39.Name = "";
             treeNode39.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode39.SelectedImageIndex = 7;
-            treeNode39.Tag = "6660050";
-            treeNode39.Text = "專職監考教師";
+            treeNode39.Tag = "7770050";
+            treeNode39.Text = "高中教師周課時統計";
             treeNode40.ImageIndex = 7;
             treeNode40.Name = "";
             treeNode40.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode40.SelectedImageIndex = 7;
-            treeNode40.Tag = "6660060";
-            treeNode40.Text = "生成考試計劃";
+            treeNode40.Tag = "7770060";
+            treeNode40.Text = "學科課時統計";
             treeNode41.ImageIndex = 7;
             treeNode41.Name = "";
             treeNode41.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode41.SelectedImageIndex = 7;
-            treeNode41.Tag = "6660070";
-            treeNode41.Text = "查看考試結果";
+            treeNode41.Tag = "7770070";
+            treeNode41.Text = "年級方案";
             treeNode42.ImageIndex = 7;
             treeNode42.Name = "";
             treeNode42.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode42.SelectedImageIndex = 7;
-            treeNode42.Tag = "6660080";
-            treeNode42.Text = "教師考試統計";
+            treeNode42.Tag = "7770080";
+            treeNode42.Text = "教師任課計劃";
             treeNode45.ImageIndex = 7;
             treeNode45.Name = "";
             treeNode45.NodeFont = new System.Drawing.Font("宋体", 10.5F);
             treeNode45.SelectedImageIndex = 7;
-            treeNode45.Tag = "90";
-            treeNode45.Text = "";
+            treeNode45.Tag = "7770090";
+            treeNode45.Text = "學科分佈";
             treeNode43.ImageIndex = 6;
             treeNode43.Name = "node11";
             treeNode43.NodeFont = new System.Drawing.Font("宋体", 12F);
             treeNode43.SelectedImageIndex = 6;
-            treeNode43.Text = "考試安排";
+            treeNode43.Text = "統計分析";
             this.treeView1.Nodes.AddRange(new System.Windows.Forms.TreeNode[] {
             treeNode6,
             treeNode9,
@@ -1150,7 +1150,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.班级课时统计ToolStripMenuItem.Name = "班级课时统计ToolStripMenuItem";
             this.班级课时统计ToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
-            this.班级课时统计ToolStripMenuItem.Tag = "5,4";
+            this.班级课时统计ToolStripMenuItem.Tag = "6,3";
             this.班级课时统计ToolStripMenuItem.Text = "班级课时统计";
             this.班级课时统计ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 
@@ -1158,7 +1158,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.教师课时统计ToolStripMenuItem.Name = "教师课时统计ToolStripMenuItem";
             this.教师课时统计ToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
-            this.教师课时统计ToolStripMenuItem.Tag = "5,3";
+            this.教师课时统计ToolStripMenuItem.Tag = "6,4";
             this.教师课时统计ToolStripMenuItem.Text = "教师课时统计";
             this.教师课时统计ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 
@@ -1166,7 +1166,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.学科课时统计ToolStripMenuItem.Name = "学科课时统计ToolStripMenuItem";
             this.学科课时统计ToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
-            this.学科课时统计ToolStripMenuItem.Tag = "5,5";
+            this.学科课时统计ToolStripMenuItem.Tag = "6,5";
             this.学科课时统计ToolStripMenuItem.Text = "学科课时统计";
             this.学科课时统计ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 
@@ -1174,7 +1174,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.班级课程计划表ToolStripMenuItem.Name = "班级课程计划表ToolStripMenuItem";
             this.班级课程计划表ToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
-            this.班级课程计划表ToolStripMenuItem.Tag = "5,0";
+            this.班级课程计划表ToolStripMenuItem.Tag = "6,6";
             this.班级课程计划表ToolStripMenuItem.Text = "班级课程计划表";
             this.班级课程计划表ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 
@@ -1182,7 +1182,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             // 
             this.教师课程计划表ToolStripMenuItem.Name = "教师课程计划表ToolStripMenuItem";
             this.教师课程计划表ToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
-            this.教师课程计划表ToolStripMenuItem.Tag = "5,1";
+            this.教师课程计划表ToolStripMenuItem.Tag = "6,7";
             this.教师课程计划表ToolStripMenuItem.Text = "教师课程计划表";
             this.教师课程计划表ToolStripMenuItem.Click += new System.EventHandler(this.菜单ToolStripMenuItem_Click);
             // 
