@@ -48,7 +48,7 @@ namespace View.ClientUI.Class
 
 
             var VERSION = CalnoVia.MINEREX.BizLogic.VCClientAppCommon.ClientAppInfo.ClientAppVersion; 
-            string resstr = HttpHelper.HttpGet("http://update.vendor.example/timetable/cpvc/client/vercheck/"+ Education.Base.MachineCodeHelper.GetMachineCode(), "");
+            string resstr = HttpHelper.HttpGet(Function.Constant.CloudServerUrl + "timetable/cpvc/client/vercheck/"+ Education.Base.MachineCodeHelper.GetMachineCode(), "");
             if (!string.IsNullOrEmpty(resstr))
             {
 

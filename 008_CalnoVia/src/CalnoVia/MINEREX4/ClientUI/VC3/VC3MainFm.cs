@@ -2079,7 +2079,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
                 long time = TimeHelper.GetTimeSpan();
                 // The request is signed over licence id, push hash and timestamp with the licence
                 // salt. The server log's hash selects which backup is downloaded.
-                string urlStr = string.Format(@"https://api.vendor.example/client/download?pushhash={0}&timestamp={1}&licenseid={2}&sign={3}&token=" + Education.Base.MachineCodeHelper.GetMachineCode(), log.pushhash, time, AgencyInfo.LicenseId, Action.SignHelper.MakeSign(AgencyInfo.LicenseSalt, AgencyInfo.LicenseId.ToString(), log.pushhash, time.ToString()));
+                string urlStr = string.Format(Function.Constant.CloudServerUrl + @"client/download?pushhash={0}&timestamp={1}&licenseid={2}&sign={3}&token=" + Education.Base.MachineCodeHelper.GetMachineCode(), log.pushhash, time, AgencyInfo.LicenseId, Action.SignHelper.MakeSign(AgencyInfo.LicenseSalt, AgencyInfo.LicenseId.ToString(), log.pushhash, time.ToString()));
                 // The file goes into the current directory as backup.zip, and UnZip then reads it
                 // by that relative name. Both rely on the working directory staying the same.
                 string filePath = HttpHelper.DownloadFile(urlStr, new DownloadProgressModel(), Environment.CurrentDirectory, "backup.zip");//方案下载到哪里
@@ -2325,7 +2325,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
                     long time = TimeHelper.GetTimeSpan();
                     Helper.UploadFileModel model = new UploadFileModel
                     {
-                        Url = string.Format(@"https://api.vendor.example/client/upload?pushhash={0}&timestamp={1}&licenseid={2}&sign={3}" + "&token=" + Education.Base.MachineCodeHelper.GetMachineCode(),
+                        Url = string.Format(Function.Constant.CloudServerUrl + @"client/upload?pushhash={0}&timestamp={1}&licenseid={2}&sign={3}" + "&token=" + Education.Base.MachineCodeHelper.GetMachineCode(),
                             log.pushhash, time, AgencyInfo.LicenseId, Action.SignHelper.MakeSign(AgencyInfo.LicenseSalt, AgencyInfo.LicenseId.ToString(), log.pushhash, time.ToString())),
                         ClientPath = Environment.CurrentDirectory + "/backup.zip",
                         FileName = "backup.zip",

@@ -187,19 +187,19 @@ namespace View.ClientUI.New.BaseMsg
             btnCancel.UseVisualStyleBackColor = true;
 
             选择.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-            选择.DataPropertyName = "";
+            选择.DataPropertyName = "IsSelect";
             选择.HeaderText = "";
             选择.Name = "";
             选择.Width = 50;
 
             排课方案名称.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            排课方案名称.DataPropertyName = "";
+            排课方案名称.DataPropertyName = "Name";
             排课方案名称.HeaderText = "";
             排课方案名称.Name = "";
             排课方案名称.ReadOnly = true;
 
             创建时间.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-            创建时间.DataPropertyName = "";
+            创建时间.DataPropertyName = "CreateTimeStr";
             创建时间.FillWeight = 20.30457F;
             创建时间.HeaderText = "";
             创建时间.Name = "";
