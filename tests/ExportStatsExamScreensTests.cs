@@ -174,12 +174,14 @@ public class ExportStatsExamScreensTests : IDisposable
 
     // ---- J. export and print ----
 
-    /// <summary>As after an upload to the school cloud (see PrintPreview_IsRefusedWhileTheSolutionIsNotInStepWithTheCloud).</summary>
+    /// <summary>After an upload to the school cloud (see PrintPreview_IsRefusedWhileTheSolutionIsNotInStepWithTheCloud).</summary>
     [Fact]
     public void BatchExport_WritesOneSheetPerCheckedSquad()
     {
+        CloudTests.StartClient();
         Screens.Setup("t_scr_batch");
-        Screens.Engine.Solution.IsOutSync = false;
+        Screens.OnDialog = CloudTests.TickAllAndConfirm;
+        Screens.Call(CalnoVia.MINEREX4.ClientUI.VC3.VC3MainFm.Instance, "btnUpload_Click");
         Form fm = Screens.Open(typeof(ScheduleBatchExportFm));
         Screens.Get<CheckBox>(fm, "chkAll").Checked = true;
         string file = Saved("课表.xlsx");
@@ -193,13 +195,15 @@ public class ExportStatsExamScreensTests : IDisposable
 
     /// <summary>
     /// Print and export go on only when the solution is in step with the school cloud (SolutionEngine.IsActChange
-    /// counts IsOutSync, which every save sets); a successful upload leaves it so, as set here.
+    /// counts IsOutSync, which every save sets); a successful upload, as here, leaves it so.
     /// </summary>
     [Fact]
     public void PrintPreview_OfTheCheckedSquads_PreviewsEachPage_ExportsExcel_AndWordThroughTheShippedTemplate()
     {
+        CloudTests.StartClient();
         Screens.Setup("t_scr_preview");
-        Screens.Engine.Solution.IsOutSync = false;
+        Screens.OnDialog = CloudTests.TickAllAndConfirm;
+        Screens.Call(CalnoVia.MINEREX4.ClientUI.VC3.VC3MainFm.Instance, "btnUpload_Click");
         string template = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "Client", "Template", "班级课表模板.docx"));
         string word = Path.Combine(Screens.Dir, "课表.docx");
         int previewPages = 0;
