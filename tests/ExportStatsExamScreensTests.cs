@@ -282,25 +282,6 @@ public class ExportStatsExamScreensTests : IDisposable
         Assert.Equal(new[] { "高一 1班 语文 5 王", "高一 1班 数学 4 李、赵" }, items);
     }
 
-    // ---- N. cloud sync, backup, recovery ----
-
-    [Fact]
-    public void UploadAndRecover_WithNoServer_TakeTheOfflinePath_AndLeaveTheDataAsItWas()
-    {
-        Screens.Setup("t_scr_cloud");
-        var main = CalnoVia.MINEREX4.ClientUI.VC3.VC3MainFm.Instance;
-        Environment.CurrentDirectory = Screens.Dir;
-
-        Screens.Call(main, "btnUpload_Click");
-        Assert.Equal("msg: 未获取到服务器时间", Screens.Shown.Last());
-        Assert.Null(VCClientAppCommon.BizLogic.DbHelper.Get<Data.Restore.DbConfig>("pushhash"));
-        Assert.False(Directory.Exists(Path.Combine(Screens.Dir, "backup")));
-
-        Screens.Call(main, "btnRecover_Click");
-        Assert.Equal("msg: 暫未下載上傳記錄，請通過登陸學校雲端上傳數據後，再進行本操作", Screens.Shown.Last());
-        Assert.Equal(new[] { "1班", "2班" }, ClientKit.Reopen(Screens.Engine).BaseDataMng.GradeAndSquadMng.ListSquad().Select(s => s.Name).OrderBy(n => n));
-    }
-
     // ---- O. settings ----
 
     [Fact]

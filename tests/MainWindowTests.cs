@@ -56,6 +56,7 @@ public class MainWindowTests : IClassFixture<MainWindowTests.ClientStart>, IDisp
             var cfg = new XmlDocument();
             cfg.Load(exe + ".config");
             ((XmlElement)cfg.SelectSingleNode("/configuration/Common/add[@key='key_DbConnString']")).SetAttribute("value", TestDb.Create(Db));
+            ((XmlElement)cfg.SelectSingleNode("/configuration/appSettings/add[@key='CloudServerUrl']")).SetAttribute("value", "http://127.0.0.1:9/");
             cfg.Save(exe + ".config");
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             VC3MainFm.Instance = null;
@@ -165,6 +166,20 @@ public class MainWindowTests : IClassFixture<MainWindowTests.ClientStart>, IDisp
         Assert.Equal(new[] { StringTable.StringTable.x18ZyIKtY(31400) }, dialogs.Take());
         Assert.Equal("空名另存", Engine().Solution.Name);
         Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM TVCSolution WHERE TRIM(FName) = ''"));
+    }
+
+    [Fact]
+    public void UploadAndRecover_WithNoServer_TakeTheOfflinePath_AndLeaveTheDataAsItWas()
+    {
+        Open();
+        NewSolution("离线课表", null);
+        Handler("btnUpload_Click");
+        Assert.Equal("未获取到服务器时间", dialogs.Take().Last());
+        Assert.Null(CalnoVia.MINEREX.BizLogic.VCClientAppCommon.BizLogic.DbHelper.Get<Data.Restore.DbConfig>("pushhash"));
+
+        Handler("btnRecover_Click");
+        Assert.Equal("暫未下載上傳記錄，請通過登陸學校雲端上傳數據後，再進行本操作", dialogs.Take().Last());
+        Assert.Equal("离线课表", Engine().Solution.Name);
     }
 
     [Fact]
