@@ -1,10 +1,11 @@
 #!/bin/bash
 # Builds every project and runs all tests (xunit console runner under Mono inside xvfb-run), each test class in a
-# process of its own. Prints the closing line "N passed, N failed". Needs MariaDB (scripts/mariadb-start.sh).
+# process of its own. Prints the closing line "N passed, N failed". Starts MariaDB and the cloud stand-in when none answers.
 set -e
 cd "$(dirname "$0")/.."
 dotnet build CalnoVia.slnx -nologo -v:q -clp:ErrorsOnly
 bash scripts/mariadb-start.sh
+bash scripts/cloud-start.sh
 export MONO_ENV_OPTIONS=-O=-inline MONO_IOMAP=all RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 rm -f tests/bin/results-*.xml
 CLASSES=$(grep -l -E '\[(Fact|Theory)' tests/*.cs | xargs sed -n -E 's/^public class ([A-Za-z0-9_]+).*/\1/p')
