@@ -25,6 +25,9 @@ internal static class Program
 
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
-        Application.Run(new CalnoVia.MINEREX4.ClientUI.VC3.VC3MainFm());
+        var main = new CalnoVia.MINEREX4.ClientUI.VC3.VC3MainFm();
+        // Once the window shows, the solution open when the client last closed opens again.
+        main.Shown += (s, e) => CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.OpenLastSolution();
+        Application.Run(main);
     }
 }

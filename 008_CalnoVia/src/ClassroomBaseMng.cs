@@ -265,7 +265,7 @@ public class ClassroomBaseMng : Form
         this.btnImpExcel.Name = "btnImpExcel";
         this.btnImpExcel.Size = new Size(79, 28);
         this.btnImpExcel.TabIndex = 20;
-        this.btnImpExcel.Text = "";
+        this.btnImpExcel.Text = "Excel导入";
         this.btnImpExcel.UseVisualStyleBackColor = true;
         this.btnImpExcel.Click += new EventHandler(this.btnImpExcel_Click);
         // 
@@ -342,7 +342,7 @@ public class ClassroomBaseMng : Form
         this.btnExport.Name = "btnExport";
         this.btnExport.Size = new Size(79, 28);
         this.btnExport.TabIndex = 0;
-        this.btnExport.Text = "";
+        this.btnExport.Text = "导出";
         this.btnExport.UseVisualStyleBackColor = true;
         this.btnExport.Click += new EventHandler(this.btnExport_Click);
         // 
@@ -353,7 +353,7 @@ public class ClassroomBaseMng : Form
         this.ClassroomDeleteBtn.Name = "ClassroomDeleteBtn";
         this.ClassroomDeleteBtn.Size = new Size(79, 28);
         this.ClassroomDeleteBtn.TabIndex = 0;
-        this.ClassroomDeleteBtn.Text = "";
+        this.ClassroomDeleteBtn.Text = "删除";
         this.ClassroomDeleteBtn.UseVisualStyleBackColor = true;
         this.ClassroomDeleteBtn.Click += new EventHandler(this.ClassroomDeleteTs_Click);
         // 
@@ -364,7 +364,7 @@ public class ClassroomBaseMng : Form
         this.ClassroomEditBtn.Name = "ClassroomEditBtn";
         this.ClassroomEditBtn.Size = new Size(79, 28);
         this.ClassroomEditBtn.TabIndex = 0;
-        this.ClassroomEditBtn.Text = "";
+        this.ClassroomEditBtn.Text = "修改";
         this.ClassroomEditBtn.UseVisualStyleBackColor = true;
         this.ClassroomEditBtn.Click += new EventHandler(this.ClassroomEditTs_Click);
         // 
@@ -375,7 +375,7 @@ public class ClassroomBaseMng : Form
         this.ClassroomAddBtn.Name = "ClassroomAddBtn";
         this.ClassroomAddBtn.Size = new Size(79, 28);
         this.ClassroomAddBtn.TabIndex = 0;
-        this.ClassroomAddBtn.Text = "";
+        this.ClassroomAddBtn.Text = "添加";
         this.ClassroomAddBtn.UseVisualStyleBackColor = true;
         this.ClassroomAddBtn.Click += new EventHandler(this.ClassroomAddTs_Click);
         // 
@@ -452,7 +452,7 @@ public class ClassroomBaseMng : Form
         // 序号
         // 
         this.序号.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-        this.序号.DataPropertyName = "";
+        this.序号.DataPropertyName = "ReSequence";
         this.序号.FillWeight = 33F;
         this.序号.HeaderText = "序号";
         this.序号.Name = "序号";
@@ -461,7 +461,7 @@ public class ClassroomBaseMng : Form
         // 名称
         // 
         this.名称.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-        this.名称.DataPropertyName = "";
+        this.名称.DataPropertyName = "Name";
         this.名称.FillWeight = 33F;
         this.名称.HeaderText = "";
         this.名称.Name = "名称";
@@ -470,7 +470,7 @@ public class ClassroomBaseMng : Form
         // 类型
         // 
         this.类型.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-        this.类型.DataPropertyName = "";
+        this.类型.DataPropertyName = "TheTypeText";
         this.类型.FillWeight = 33F;
         this.类型.HeaderText = "类型";
         this.类型.Name = "类型";
@@ -479,7 +479,7 @@ public class ClassroomBaseMng : Form
         // 容纳班级数
         // 
         this.容纳班级数.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-        this.容纳班级数.DataPropertyName = "";
+        this.容纳班级数.DataPropertyName = "MaxShareSquadCount";
         this.容纳班级数.FillWeight = 20F;
         this.容纳班级数.HeaderText = "容纳班级数";
         this.容纳班级数.Name = "容纳班级数";

@@ -68,7 +68,7 @@ internal partial class SquadMngFm
         AddTs.ImageTransparentColor = Color.Magenta;
         AddTs.Name = "AddTs";
         AddTs.Size = new Size(35, 22);
-        AddTs.Text = "";
+        AddTs.Text = "添加";
         AddTs.Click += new EventHandler(AddTs_Click);
         // 
         // EditTs
@@ -77,7 +77,7 @@ internal partial class SquadMngFm
         EditTs.ImageTransparentColor = Color.Magenta;
         EditTs.Name = "EditTs";
         EditTs.Size = new Size(35, 22);
-        EditTs.Text = "";
+        EditTs.Text = "修改";
         EditTs.Click += new EventHandler(EditTs_Click);
         // 
         // DeleteTs
@@ -86,7 +86,7 @@ internal partial class SquadMngFm
         DeleteTs.ImageTransparentColor = Color.Magenta;
         DeleteTs.Name = "DeleteTs";
         DeleteTs.Size = new Size(35, 22);
-        DeleteTs.Text = "";
+        DeleteTs.Text = "删除";
         DeleteTs.Click += new EventHandler(DeleteTs_Click);
         // 
         // toolStripSeparator1
@@ -100,7 +100,7 @@ internal partial class SquadMngFm
         WizardTs.ImageTransparentColor = Color.Magenta;
         WizardTs.Name = "WizardTs";
         WizardTs.Size = new Size(59, 22);
-        WizardTs.Text = "";
+        WizardTs.Text = "批量添加";
         WizardTs.Click += new EventHandler(WizardTs_Click);
         // 
         // QueryUc

@@ -690,8 +690,9 @@ namespace TorsaRen.Framework.Config {
                     item2.Value = remark;
             }
             try {
-                // Save writes the whole configuration file. Any error becomes false.
-                config.Save();
+                // Save writes the whole configuration file. Any error becomes false. Full, because
+                // Mono's default (Modified) drops every section read but left unchanged, such as Common.
+                config.Save(ConfigurationSaveMode.Full);
                 return true;
             } catch {
                 return false;
@@ -754,7 +755,7 @@ namespace TorsaRen.Framework.Config {
                 ((System.Configuration.AppSettingsSection)section1).Settings.Add(key, val);
                 if (!string.IsNullOrEmpty(remark)) ((System.Configuration.AppSettingsSection)section1).Settings.Add(key + "_remark", remark);
                 try {
-                    config.Save();
+                    config.Save(ConfigurationSaveMode.Full);
                 } catch {
                 }
             }

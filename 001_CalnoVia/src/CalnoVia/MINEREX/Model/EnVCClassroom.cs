@@ -81,6 +81,7 @@ namespace CalnoVia.MINEREX.Model
         [OrmValue(Width = 150, Size = 40)]
         [JsonProperty("FName")]
         [ExcelColumn(Title = "场地名称")]
+        [GridBindColumn(Title = "场地名称")]
         public string Name
         {
             get;

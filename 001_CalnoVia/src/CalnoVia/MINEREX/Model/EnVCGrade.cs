@@ -36,7 +36,7 @@ namespace CalnoVia.MINEREX.Model
         /// <summary>
         /// 名称
         /// </summary>
-        [OrmValue(Title = "名称", Index = true, Width = 150, Size = 40), JsonProperty("FName")]
+        [OrmValue(Title = "名称", Index = true, Width = 150, Size = 40), JsonProperty("FName"), GridBindColumn(Title = "年级名称")]
         public string Name { get; set; }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace CalnoVia.MINEREX.Model
         /// <summary>
         /// 名称
         /// </summary>
-        [OrmValue(Title = "方案名称", Index = true,Width=200,Size=50), JsonProperty("FName")]
+        [OrmValue(Title = "方案名称", Index = true,Width=200,Size=50), JsonProperty("FName"), GridBindColumn(Title = "方案名称")]
         public string Name {get;set;}
         /// <summary>
         /// 学校名称

@@ -73,6 +73,7 @@ namespace CalnoVia.MINEREX.Model
 		[OrmValue(Index = true, Width = 150, Size = 40)]
 		[JsonProperty("FName")]
 		[ExcelColumn(Title = "班级名称")]
+		[GridBindColumn(Title = "班级名称")]
 		public String Name { get; set; }
 
 		[OrmValue(Size = 40)]

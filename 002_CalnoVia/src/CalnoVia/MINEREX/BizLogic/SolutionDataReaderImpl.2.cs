@@ -183,9 +183,7 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <summary>返回学科数据列表</summary>
         public IList<EnVCSubject> ListSubject()
         {
-            // Subjects and teachers are read with a null filter, so they are not limited to one
-            // solution.
-            return this.DbHelper.Query<EnVCSubject>(null);
+            return this.DbHelper.Query<EnVCSubject>(Where);
         }
 
         /// <summary>返回教材数据列表</summary>
@@ -197,7 +195,7 @@ namespace CalnoVia.MINEREX.BizLogic
         /// <summary>返回教师数据列表</summary>
         public IList<EnVCTeacher> ListTeacher()
         {
-            return this.DbHelper.Query<EnVCTeacher>(null);
+            return this.DbHelper.Query<EnVCTeacher>(Where);
         }
 
         /// <summary>返回场室数据列表</summary>

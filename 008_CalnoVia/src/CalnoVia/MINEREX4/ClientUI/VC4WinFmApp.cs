@@ -36,6 +36,16 @@ namespace CalnoVia.MINEREX4.ClientUI
         }
 
         /// <summary>
+        /// 启动时重新打开上次关闭时打开的方案 (VC3MainFm_FormClosing 记下它), 它仍存在时
+        /// </summary>
+        internal static void OpenLastSolution()
+        {
+            long autoId = UserEnv.UserConfig.LoadInt64(VCClientAppCommon.ConstStrCommon, VCClientAppCommon.UserConfig_Arg_Keys.Schedule_Last_Solution_Id, 0);
+            EnVCSolution solution = autoId == 0 ? null : SolutionMng.GetSolution(autoId);
+            if (solution != null) VC3.VC3MainFm.Instance.OpenSolution(solution);
+        }
+
+        /// <summary>
         /// 用户环境设置
         /// </summary>
         internal static UserEnvironmentImpl UserEnv { get { return VCClientAppCommon.UserEnv; } }
