@@ -463,7 +463,7 @@ public class ClassroomBaseMng : Form
         this.名称.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
         this.名称.DataPropertyName = "Name";
         this.名称.FillWeight = 33F;
-        this.名称.HeaderText = "";
+        this.名称.HeaderText = "名称";
         this.名称.Name = "名称";
         this.名称.ReadOnly = true;
         // 

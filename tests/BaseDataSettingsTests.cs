@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using CalnoVia.MINEREX.BizLogic;
+using CalnoVia.MINEREX.Model;
+using CalnoVia.MINEREX4.ClientUI;
+using CalnoVia.MINEREX4.ClientUI.VC3;
+using View.ClientUI.New;
+using Xunit;
+
+/// <summary>
+/// Base data as a user meets it (issue 20): the client's settings survive its saves, the lists show names, each
+/// solution lists its own subjects and teachers, and a restart reopens the last solution.
+/// </summary>
+public class BaseDataSettingsTests : IDisposable
+{
+    static readonly string Exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CalnoVia.Client.exe");
+    // One database for every start of the client in this class: Mono keeps the configuration a start opened, so a
+    // later start in the same process reads the database its settings named then.
+    static readonly Lazy<string> Client = new Lazy<string>(() => TestDb.Create("t_i20_client"));
+    readonly MainWindowTests.Dialogs dialogs = new MainWindowTests.Dialogs();
+    ScreenKit kit;
+
+    public void Dispose()
+    {
+        dialogs.Dispose();
+        if (kit != null)
+            kit.Dispose();
+    }
+
+    [Fact]
+    public void Settings_SurviveOpeningASolutionFromTheLibrary()
+    {
+        Start(main =>
+        {
+            NewSolution(main, "设置课表甲");
+            NewSolution(main, "设置课表乙");
+            dialogs.On("SolutionMngFm", f => { ScreenKit.PickRow(f, "MainGrid", "设置课表甲"); ScreenKit.Click(f, "OpenBtn"); });
+            ScreenKit.Click(main, "btnOpenSolution");
+            Assert.EndsWith("--  设置课表甲   ", main.Text);
+        });
+        var cfg = new XmlDocument();
+        cfg.Load(Exe + ".config");
+        Assert.Equal(Client.Value, cfg.SelectSingleNode("/configuration/Common/add[@key='key_DbConnString']/@value").Value);
+    }
+
+    [Fact]
+    public void GradeClassClassroomAndLibraryLists_ShowTheNames()
+    {
+        kit = ScreenKit.Open("t_i20_names");
+        long sid = kit.Engine.Solution.AutoId;
+        var bd = kit.Engine.BaseDataMng;
+        bd.GradeAndSquadMng.AddGrade(new EnVCGrade { SolutionId = sid, Name = "高一" });
+        bd.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "1班" });
+        bd.AreaAndClassroomMng.AddClassroom(new EnVCClassroom { SolutionId = sid, Name = "机房" });
+        GradeBaseMsg page = kit.Show<GradeBaseMsg>();
+        Assert.Equal(new[] { "高一" }, Column((Form)ScreenKit.Field(page, "gradeMngFm"), "MainGrid", "年级名称"));
+        Assert.Equal(new[] { "1班" }, Column((Form)ScreenKit.Field(page, "squadMngFm"), "MainGrid", "班级名称"));
+        Assert.Equal(new[] { "机房" }, Column(kit.Show<ClassroomBaseMng>(), "ClassroomGrid", "名称"));
+        kit.Dispose();
+        kit = null;
+
+        string[] library = null;
+        Start(main =>
+        {
+            NewSolution(main, "名称课表");
+            dialogs.On("SolutionMngFm", f => { library = Column(f, "MainGrid", "方案名称"); ScreenKit.Click(f, "CancelBtn"); });
+            ScreenKit.Click(main, "btnOpenSolution");
+        });
+        Assert.Contains("名称课表", library);
+    }
+
+    [Fact]
+    public void ASecondSolution_ListsOnlyItsOwnSubjectsAndTeachers()
+    {
+        kit = ScreenKit.Open("t_i20_persolution");
+        kit.Engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = kit.Engine.Solution.AutoId, Name = "语文" });
+        kit.Engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = kit.Engine.Solution.AutoId, Name = "王" });
+        SolutionEngine second = OpenSecondSolution("第二方案");
+        second.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = second.Solution.AutoId, Name = "数学" });
+        second.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = second.Solution.AutoId, Name = "李" });
+
+        Assert.Equal(new[] { "数学" }, ScreenKit.Rows<EnVCSubject>(kit.Show<SubjectBaseMng>(), "SubjectGrid").Select(x => x.Name));
+        Assert.Equal(new[] { "李" }, ScreenKit.Rows<EnVCTeacher>(kit.Show<TeacherBaseMng>(), "TeacherGrid").Select(x => x.Name));
+    }
+
+    [Fact]
+    public void ARestart_ReopensTheSolutionOpenAtClose()
+    {
+        Start(main => NewSolution(main, "重开课表"));
+        string title = null;
+        bool tree = false;
+        Start(main =>
+        {
+            title = main.Text;
+            tree = ((Panel)ScreenKit.Field(main, "paneltree")).Visible;
+        });
+        Assert.EndsWith("--  重开课表   ", title);
+        Assert.True(tree);
+    }
+
+    /// <summary>The texts of a grid's visible column of that title, row by row.</summary>
+    static string[] Column(Form fm, string grid, string title)
+    {
+        DataGridView g = (DataGridView)ScreenKit.Field(fm, grid);
+        DataGridViewColumn column = g.Columns.Cast<DataGridViewColumn>().Single(c => c.Visible && c.HeaderText == title);
+        return g.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column.Index].FormattedValue)).ToArray();
+    }
+
+    /// <summary>A second solution made and opened as ClientKit makes and opens the first.</summary>
+    static SolutionEngine OpenSecondSolution(string name)
+    {
+        VcSolution solution = VcSolution.GetDefaultSolution(null);
+        solution.Name = name;
+        var added = VCClientAppCommon.BizLogic.SolutionMng.AddSolution(solution.GetSelutionClone());
+        Assert.True(added.Key != null, added.Text);
+        SolutionEngine engine = new SolutionEngine(null, VCClientAppCommon.BizLogic, added.Key.AutoId, null);
+        Assert.True(engine.IsInitSucceeded());
+        ClientKit.SetApp("SolutionEngine", engine);
+        return engine;
+    }
+
+    void NewSolution(VC3MainFm main, string name)
+    {
+        dialogs.On("SolutionEditFmVC3", f => { ScreenKit.SetText(f, "NameTb", name); ScreenKit.Click(f, "OkBtn"); });
+        ScreenKit.Click(main, "btnNewSolution");
+    }
+
+    /// <summary>
+    /// The client started as the program starts, as MainWindowTests.ClientStart starts it but on this class's database
+    /// and with no solution left open by an earlier start: once its window shows, the steps run and the window closes.
+    /// </summary>
+    void Start(Action<VC3MainFm> steps)
+    {
+        Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+        var cfg = new XmlDocument();
+        cfg.Load(Exe + ".config");
+        ((XmlElement)cfg.SelectSingleNode("/configuration/Common/add[@key='key_DbConnString']")).SetAttribute("value", Client.Value);
+        cfg.Save(Exe + ".config");
+        AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        ClientKit.SetApp("SolutionEngine", null);
+        VC3MainFm.Instance = null;
+        Exception failed = null;
+        using (var hook = new Timer { Interval = 20 })
+        {
+            hook.Tick += (s, e) =>
+            {
+                VC3MainFm fm = VC3MainFm.Instance;
+                if (fm == null || hook.Tag != null) return;
+                hook.Tag = fm;
+                fm.Shown += (s2, e2) => fm.BeginInvoke(new MethodInvoker(() =>
+                {
+                    try
+                    {
+                        steps(fm);
+                    }
+                    catch (Exception ex)
+                    {
+                        failed = ex;
+                    }
+                    fm.Close();
+                }));
+            };
+            hook.Start();
+            Assert.Equal(0, AppDomain.CurrentDomain.ExecuteAssembly(Exe));
+        }
+        if (failed != null)
+            throw new Exception("steps failed: " + string.Join("\n", dialogs.Take()), failed);
+    }
+}
