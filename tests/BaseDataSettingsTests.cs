@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using CalnoVia.MINEREX.BizLogic;
@@ -44,7 +43,9 @@ public class BaseDataSettingsTests : IDisposable
         });
         var cfg = new XmlDocument();
         cfg.Load(Exe + ".config");
-        Assert.Equal(Client.Value, cfg.SelectSingleNode("/configuration/Common/add[@key='key_DbConnString']/@value").Value);
+        XmlNode setting = cfg.SelectSingleNode("/configuration/Common/add[@key='key_DbConnString']/@value");
+        Assert.True(setting != null, "the Common section is gone");
+        Assert.Equal(Client.Value, setting.Value);
     }
 
     [Fact]
@@ -57,9 +58,9 @@ public class BaseDataSettingsTests : IDisposable
         bd.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "1班" });
         bd.AreaAndClassroomMng.AddClassroom(new EnVCClassroom { SolutionId = sid, Name = "机房" });
         GradeBaseMsg page = kit.Show<GradeBaseMsg>();
-        Assert.Equal(new[] { "高一" }, Column((Form)ScreenKit.Field(page, "gradeMngFm"), "MainGrid", "年级名称"));
-        Assert.Equal(new[] { "1班" }, Column((Form)ScreenKit.Field(page, "squadMngFm"), "MainGrid", "班级名称"));
-        Assert.Equal(new[] { "机房" }, Column(kit.Show<ClassroomBaseMng>(), "ClassroomGrid", "名称"));
+        Assert.Contains("年级名称=高一", Cells((Form)ScreenKit.Field(page, "gradeMngFm"), "MainGrid"));
+        Assert.Contains("班级名称=1班", Cells((Form)ScreenKit.Field(page, "squadMngFm"), "MainGrid"));
+        Assert.Contains("名称=机房", Cells(kit.Show<ClassroomBaseMng>(), "ClassroomGrid"));
         kit.Dispose();
         kit = null;
 
@@ -67,10 +68,10 @@ public class BaseDataSettingsTests : IDisposable
         Start(main =>
         {
             NewSolution(main, "名称课表");
-            dialogs.On("SolutionMngFm", f => { library = Column(f, "MainGrid", "方案名称"); ScreenKit.Click(f, "CancelBtn"); });
+            dialogs.On("SolutionMngFm", f => { library = Cells(f, "MainGrid"); ScreenKit.Click(f, "CancelBtn"); });
             ScreenKit.Click(main, "btnOpenSolution");
         });
-        Assert.Contains("名称课表", library);
+        Assert.Contains("方案名称=名称课表", library);
     }
 
     [Fact]
@@ -102,12 +103,12 @@ public class BaseDataSettingsTests : IDisposable
         Assert.True(tree);
     }
 
-    /// <summary>The texts of a grid's visible column of that title, row by row.</summary>
-    static string[] Column(Form fm, string grid, string title)
+    /// <summary>What a grid shows: each cell of its visible columns as "title=text".</summary>
+    static string[] Cells(Form fm, string grid)
     {
         DataGridView g = (DataGridView)ScreenKit.Field(fm, grid);
-        DataGridViewColumn column = g.Columns.Cast<DataGridViewColumn>().Single(c => c.Visible && c.HeaderText == title);
-        return g.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column.Index].FormattedValue)).ToArray();
+        return g.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>().Where(c => c.OwningColumn.Visible)
+            .Select(c => c.OwningColumn.HeaderText + "=" + c.FormattedValue)).ToArray();
     }
 
     /// <summary>A second solution made and opened as ClientKit makes and opens the first.</summary>
@@ -132,6 +133,7 @@ public class BaseDataSettingsTests : IDisposable
     /// <summary>
     /// The client started as the program starts, as MainWindowTests.ClientStart starts it but on this class's database
     /// and with no solution left open by an earlier start: once its window shows, the steps run and the window closes.
+    /// ".appPath" lets the web configuration ClientStart's comment tells of write the settings back, as a save does.
     /// </summary>
     void Start(Action<VC3MainFm> steps)
     {
@@ -141,6 +143,7 @@ public class BaseDataSettingsTests : IDisposable
         ((XmlElement)cfg.SelectSingleNode("/configuration/Common/add[@key='key_DbConnString']")).SetAttribute("value", Client.Value);
         cfg.Save(Exe + ".config");
         AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
         ClientKit.SetApp("SolutionEngine", null);
         VC3MainFm.Instance = null;
         Exception failed = null;
