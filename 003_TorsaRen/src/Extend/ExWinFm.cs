@@ -49,14 +49,10 @@ namespace TorsaRen.Extend
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ControlClick(this Control ctl)
         {
-            // Down and up are posted, not sent, so the click runs later on the control's own
-            // message loop, after this returns. Reading Handle creates the handle if it does not
-            // exist yet.
+            // The click is queued, not run, so it runs later on the control's own message loop,
+            // after this returns.
             if (ctl.Enabled)
-            {
-                PostMessage(ctl.Handle, WM_LBUTTONDOWN, IntPtr.Zero, IntPtr.Zero);
-                PostMessage(ctl.Handle, WM_LBUTTONUP, IntPtr.Zero, IntPtr.Zero);
-            }
+                ctl.BeginInvoke(new MethodInvoker(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ctl, new object[] { EventArgs.Empty })));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void FormClose(Form fm)

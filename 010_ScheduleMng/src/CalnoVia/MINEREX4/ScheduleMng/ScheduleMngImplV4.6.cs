@@ -467,9 +467,9 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             lock (_lock)
             {
                 // The default operation kind is passed. A null operation is also handed to
-                // MathRule; if MathRule is not set or returns null, the unchanged operation is
-                // returned.
-                return MathRule?.Invoke(operation, default(CalnoVia.MINEREX5.ScheduleMng.DtOperationKind)) ?? operation;
+                // MathRule; its answer is returned, so a null from it refuses the placement. If
+                // MathRule is not set, the unchanged operation is returned.
+                return MathRule != null ? MathRule(operation, default(CalnoVia.MINEREX5.ScheduleMng.DtOperationKind)) : operation;
             }
         }
 

@@ -1528,9 +1528,11 @@ namespace View.ClientUI.New.Print
             if (this.printDialog1.ShowDialog() == DialogResult.OK)
             {
                 // IsPrint must be true while Print runs, so that PrintPage advances through all
-                // entities.
+                // entities. The preview leaves its own controller on the document, so a standard
+                // one sends the pages to the printer.
                 IsPrint = true;
 
+                this.document.PrintController = new StandardPrintController();
                 this.document.Print();
                 // The index is reset after printing, so the preview and the next print start again
                 // at the first entity.

@@ -810,10 +810,12 @@ namespace View.ClientUI.New.Print
             {
                 // IsPrint switches document_PrintPage into multi-page mode for the length of
                 // Print(). The page indexes are reset first so printing starts from page one
-                // whatever the preview is showing.
+                // whatever the preview is showing. The preview leaves its own controller on the
+                // document, so a standard one sends the pages to the printer.
                 IsPrint = true;
                 CurrentDayIndex = -1;
                 CurrentEntityIndex = -1;
+                document.PrintController = new StandardPrintController();
                 document.Print();
                 IsPrint = false;
             }

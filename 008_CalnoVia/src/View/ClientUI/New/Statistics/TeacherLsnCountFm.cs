@@ -265,20 +265,20 @@ namespace View.ClientUI.New.Statistics
         }
 
         /// <summary>
-        /// Returns every lesson act with its Lesson attached. Acts that have a temporary move
-        /// overlapping the range get the new slot. Because TimeValue is overwritten on the shared
-        /// acts, callers clone them before editing.
+        /// Returns a copy of every lesson act with its Lesson attached. Acts that have a temporary
+        /// move overlapping the range get the new slot on their copy, so the engine's shared acts
+        /// keep their times.
         /// </summary>
         private IList<EnVCLessonAct> GetOneWeekActsWithTemp(DateTime min, DateTime max)
         {
-            IList<EnVCLessonAct> acts = VC4WinFmApp.SolutionEngine.LessonMng.GetLessonActs();
+            IList<EnVCLessonAct> acts = VC4WinFmApp.SolutionEngine.LessonMng.GetLessonActs().Select(item => item.Clone()).ToList();
             foreach (var act in acts)
                 act.Lesson = VC4WinFmApp.SolutionEngine.LessonMng.GetLesson(act.LessonId);
 
             var tempMoves = VC4WinFmApp.SolutionMng.GetTempChangeActs().Where(item => item.EndTime.Date > min && item.BeginTime.Date < max && item.Type == TempActType.临时调课);
             foreach (var tempAct in tempMoves)
             {
-                var act = acts.FirstOrDefault(item => item.AutoId == tempAct.AutoId);
+                var act = acts.FirstOrDefault(item => item.AutoId == tempAct.ActId);
                 if (act != null) act.TimeValue = (int)tempAct.TimeNewValue;
             }
 
