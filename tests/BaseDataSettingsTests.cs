@@ -131,46 +131,13 @@ public class BaseDataSettingsTests : IDisposable
     }
 
     /// <summary>
-    /// The client started as the program starts, as MainWindowTests.ClientStart starts it but on this class's database
-    /// and with no solution left open by an earlier start: once its window shows, the steps run and the window closes.
-    /// ".appPath" lets the web configuration ClientStart's comment tells of write the settings back, as a save does.
+    /// The client started as the program starts (MainWindowTestBase.StartClient) on this class's database: once its
+    /// window shows, the steps run and the window closes. ".appPath" lets the web configuration the start reads write
+    /// the settings back, as a save does.
     /// </summary>
     void Start(Action<VC3MainFm> steps)
     {
-        Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-        var cfg = new XmlDocument();
-        cfg.Load(Exe + ".config");
-        ((XmlElement)cfg.SelectSingleNode("/configuration/Common/add[@key='key_DbConnString']")).SetAttribute("value", Client.Value);
-        cfg.Save(Exe + ".config");
-        AppDomain.CurrentDomain.SetData(".appVPath", "/");
         AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
-        ClientKit.SetApp("SolutionEngine", null);
-        VC3MainFm.Instance = null;
-        Exception failed = null;
-        using (var hook = new Timer { Interval = 20 })
-        {
-            hook.Tick += (s, e) =>
-            {
-                VC3MainFm fm = VC3MainFm.Instance;
-                if (fm == null || hook.Tag != null) return;
-                hook.Tag = fm;
-                fm.Shown += (s2, e2) => fm.BeginInvoke(new MethodInvoker(() =>
-                {
-                    try
-                    {
-                        steps(fm);
-                    }
-                    catch (Exception ex)
-                    {
-                        failed = ex;
-                    }
-                    fm.Close();
-                }));
-            };
-            hook.Start();
-            Assert.Equal(0, AppDomain.CurrentDomain.ExecuteAssembly(Exe));
-        }
-        if (failed != null)
-            throw new Exception("steps failed: " + string.Join("\n", dialogs.Take()), failed);
+        MainWindowTestBase.StartClient(Client.Value, null, steps, dialogs);
     }
 }

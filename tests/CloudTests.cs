@@ -17,21 +17,13 @@ using Xunit;
 /// 上傳方案 and 恢復備份 of the main window (VC3MainFm's own handlers) against the school-cloud stand-in
 /// (stubs/CloudServer), on a client started with its settings pointed at it and at a database of its own.
 /// </summary>
-public class CloudTests : IClassFixture<CloudTests.CloudStart>, IDisposable
+public class CloudTests : MainWindowTestBase, IClassFixture<CloudTests.CloudStart>
 {
     readonly CloudStart start;
-    readonly MainWindowTests.Dialogs dialogs = new MainWindowTests.Dialogs();
-    VC3MainFm main;
 
-    public CloudTests(CloudStart start)
+    public CloudTests(CloudStart start) : base(start.Db)
     {
         this.start = start;
-    }
-
-    public void Dispose()
-    {
-        dialogs.Dispose();
-        if (main != null) main.Dispose();
     }
 
     public class CloudStart
@@ -48,41 +40,19 @@ public class CloudTests : IClassFixture<CloudTests.CloudStart>, IDisposable
     static List<string> started;
 
     /// <summary>
-    /// The client started once in this process as MainWindowTests.ClientStart starts it, its settings (the client's
-    /// App.config beside the test) given that database and the CloudServerUrl of Client/App.config, where
-    /// scripts/cloud-start.sh starts the stand-in when none answers; returns the texts its start showed.
+    /// The client started once in this process (MainWindowTestBase.StartClient) on that database, at the CloudServerUrl
+    /// of Client/App.config, where scripts/cloud-start.sh starts the stand-in when none answers; returns the texts its
+    /// start showed.
     /// </summary>
     public static List<string> StartClient(string db = "t_i19_start")
     {
         if (started != null) return started;
-        string dir = AppDomain.CurrentDomain.BaseDirectory, root = Path.GetFullPath(Path.Combine(dir, "..", "..", ".."));
+        string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", ".."));
         Process.Start(new ProcessStartInfo("bash", "scripts/cloud-start.sh") { WorkingDirectory = root, UseShellExecute = false }).WaitForExit();
         var source = new XmlDocument();
         source.Load(Path.Combine(root, "Client", "App.config"));
-        Environment.CurrentDirectory = dir;
-        string exe = Path.Combine(dir, "CalnoVia.Client.exe");
-        var cfg = new XmlDocument();
-        cfg.Load(exe + ".config");
-        ((XmlElement)cfg.SelectSingleNode("/configuration/Common/add[@key='key_DbConnString']")).SetAttribute("value", TestDb.Create(db));
-        string url = "/configuration/appSettings/add[@key='CloudServerUrl']";
-        ((XmlElement)cfg.SelectSingleNode(url)).SetAttribute("value", ((XmlElement)source.SelectSingleNode(url)).GetAttribute("value"));
-        cfg.Save(exe + ".config");
-        AppDomain.CurrentDomain.SetData(".appVPath", "/");
-        VC3MainFm.Instance = null;
-        using (var dialogs = new MainWindowTests.Dialogs())
-        using (var hook = new Timer { Interval = 20 })
-        {
-            hook.Tick += (s, e) =>
-            {
-                VC3MainFm fm = VC3MainFm.Instance;
-                if (fm == null || hook.Tag != null) return;
-                hook.Tag = fm;
-                fm.Shown += (s2, e2) => fm.BeginInvoke(new MethodInvoker(fm.Close));
-            };
-            hook.Start();
-            Assert.Equal(0, AppDomain.CurrentDomain.ExecuteAssembly(exe));
-            return started = dialogs.Shown;
-        }
+        string url = ((XmlElement)source.SelectSingleNode("/configuration/appSettings/add[@key='CloudServerUrl']")).GetAttribute("value");
+        return started = MainWindowTestBase.StartClient(TestDb.Create(db), url, null);
     }
 
     /// <summary>
@@ -150,23 +120,10 @@ public class CloudTests : IClassFixture<CloudTests.CloudStart>, IDisposable
         Assert.Equal(0L, (long)Scalar("SELECT COUNT(*) FROM TVCSolution WHERE FName = '之后的课表'"));
     }
 
-    /// <summary>A lesson of 1班 语文 (王) placed on 星期二上午1 and 保存 (MainWindowTests.NewSolution_IsSaved...).</summary>
+    /// <summary>A lesson placed on 星期二上午1 and 保存 (MainWindowTests.NewSolution_IsSaved...).</summary>
     void PlaceALessonAndSave()
     {
-        SolutionEngine engine = Engine();
-        long sid = engine.Solution.AutoId;
-        EnVCLesson lesson = engine.LessonMng.AddLesson(new EnVCLesson
-        {
-            SolutionId = sid,
-            CombinedKind = LessonCombinedKind.Standard,
-            Squad1Id = engine.BaseDataMng.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "1班", ShortName = "1" }).Key.AutoId,
-            Subject1Id = engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = sid, Name = "语文", ShortName = "语" }).Key.AutoId,
-            Teacher1Id = engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = sid, Name = "王", ShortName = "王" }).Key.AutoId,
-            LessonActCount = 1
-        }).Key;
-        engine.TrySynchronizationClientModule();
-        VcTime time = new VcTime { Day = 1, Section = TimeDaysSection.Forenoon, SectionsOrder = 1 };
-        Assert.NotNull(engine.ScheduleMngImpl.DragDropAct(null, engine.LessonMng.GetLessonAct(lesson.AutoId)[0], time).Key);
+        PlaceALesson(new VcTime { Day = 1, Section = TimeDaysSection.Forenoon, SectionsOrder = 1 });
         Handler("btnSave_Click");
         Assert.Equal(new[] { "保存成功" }, dialogs.Take());
     }
@@ -175,58 +132,5 @@ public class CloudTests : IClassFixture<CloudTests.CloudStart>, IDisposable
     {
         dialogs.On("MainSolutionChooseFm", f => TickAllAndConfirm(f));
         Handler("btnUpload_Click");
-    }
-
-    /// <summary>A main window of its own, loaded as the program loads it (MainWindowTests.Open).</summary>
-    void Open()
-    {
-        typeof(VC4WinFmApp).GetProperty("SolutionEngine", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        bool loaded = false;
-        main = new VC3MainFm();
-        main.Load += (s, e) => loaded = true;
-        main.Show();
-        Pump(() => loaded);
-        dialogs.Take();
-    }
-
-    void NewSolution(string name)
-    {
-        dialogs.On("SolutionEditFmVC3", f =>
-        {
-            ((TextBox)f.GetType().GetField("NameTb", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = name;
-            ((Button)f.GetType().GetField("OkBtn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
-        });
-        Handler("btnNewSolution_Click");
-        Assert.Equal(name, Engine().Solution.Name);
-    }
-
-    void Handler(string name)
-    {
-        typeof(VC3MainFm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
-        Pump(() => dialogs.Idle);
-    }
-
-    static SolutionEngine Engine()
-    {
-        return (SolutionEngine)typeof(VC4WinFmApp).GetProperty("SolutionEngine", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-    }
-
-    object Scalar(string sql)
-    {
-        using (var conn = new MySqlConnection(TestDb.Server + "Database=" + start.Db + ";"))
-        {
-            conn.Open();
-            return new MySqlCommand(sql, conn).ExecuteScalar();
-        }
-    }
-
-    static void Pump(Func<bool> until)
-    {
-        DateTime end = DateTime.Now.AddSeconds(30);
-        while (!until() && DateTime.Now < end)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(10);
-        }
     }
 }

@@ -17,74 +17,34 @@ using Xunit;
 /// The main window (VC3MainFm) through its own handlers on a database of its own: the start, 新課表, 保存,
 /// 課程表庫 (open, delete), 另存為, and the left tree and the toolbar items that lead into it.
 /// </summary>
-public class MainWindowTests : IClassFixture<MainWindowTests.ClientStart>, IDisposable
+public class MainWindowTests : MainWindowTestBase, IClassFixture<MainWindowTests.ClientStart>
 {
-    readonly ClientStart start;
-    readonly Dialogs dialogs = new Dialogs();
-    VC3MainFm main;
-
-    public MainWindowTests(ClientStart start)
+    public MainWindowTests(ClientStart start) : base(start.Db)
     {
         this.start = start;
     }
 
-    public void Dispose()
-    {
-        dialogs.Dispose();
-        if (main != null) main.Dispose();
-    }
+    readonly ClientStart start;
 
     /// <summary>
-    /// The client started once as the program starts (Program.Main, run with ExecuteAssembly, which also makes the
-    /// client the entry assembly VC3MainFm_Load reads its version from), closed once its window is shown. Its settings
-    /// are the client's App.config copied beside the test, given this test's database. WinFmAppInit reads them through
-    /// ConfigImpl_Configuration, which outside a WinForms start folder opens the web configuration; ".appVPath" gives
-    /// that its root, and it then reads the entry assembly's config.
+    /// The client started once as the program starts (MainWindowTestBase.StartClient), its cloud address a port where
+    /// nothing answers, so the start takes the offline path.
     /// </summary>
     public class ClientStart
     {
         public readonly string Db = "t_mainwindow";
-        public readonly int ExitCode;
         public readonly List<string> Shown;
         public bool LoadedOnItsDatabase;
 
         public ClientStart()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            Environment.CurrentDirectory = dir;
-            string exe = Path.Combine(dir, "CalnoVia.Client.exe");
-            var cfg = new XmlDocument();
-            cfg.Load(exe + ".config");
-            ((XmlElement)cfg.SelectSingleNode("/configuration/Common/add[@key='key_DbConnString']")).SetAttribute("value", TestDb.Create(Db));
-            ((XmlElement)cfg.SelectSingleNode("/configuration/appSettings/add[@key='CloudServerUrl']")).SetAttribute("value", "http://127.0.0.1:9/");
-            cfg.Save(exe + ".config");
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
-            VC3MainFm.Instance = null;
-            using (var dialogs = new Dialogs())
-            using (var hook = new Timer { Interval = 20 })
-            {
-                hook.Tick += (s, e) =>
-                {
-                    VC3MainFm fm = VC3MainFm.Instance;
-                    if (fm == null || hook.Tag != null) return;
-                    hook.Tag = fm;
-                    fm.Shown += (s2, e2) =>
-                    {
-                        LoadedOnItsDatabase = VC4WinFmAppField<object>("UIRoot") == fm;
-                        fm.BeginInvoke(new MethodInvoker(fm.Close));
-                    };
-                };
-                hook.Start();
-                ExitCode = AppDomain.CurrentDomain.ExecuteAssembly(exe);
-                Shown = dialogs.Shown;
-            }
+            Shown = StartClient(TestDb.Create(Db), "http://127.0.0.1:9/", fm => LoadedOnItsDatabase = VC4WinFmAppField<object>("UIRoot") == fm);
         }
     }
 
     [Fact]
     public void Start_ShowsTheMainWindow_OnTheDatabaseItsSettingsName_AfterTheOfflineStatusCheck()
     {
-        Assert.Equal(0, start.ExitCode);
         Assert.True(start.LoadedOnItsDatabase);
         Assert.Contains("未获取到服务器时间", start.Shown);
         Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = DATABASE() AND table_name = 'TVCSolution'"));
@@ -106,18 +66,8 @@ public class MainWindowTests : IClassFixture<MainWindowTests.ClientStart>, IDisp
         Assert.Equal("0,5,0,3,0", engine.Solution.SectionSizeArrRv);
 
         long sid = engine.Solution.AutoId;
-        EnVCLesson lesson = engine.LessonMng.AddLesson(new EnVCLesson
-        {
-            SolutionId = sid,
-            CombinedKind = LessonCombinedKind.Standard,
-            Squad1Id = engine.BaseDataMng.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "1班", ShortName = "1" }).Key.AutoId,
-            Subject1Id = engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = sid, Name = "语文", ShortName = "语" }).Key.AutoId,
-            Teacher1Id = engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = sid, Name = "王", ShortName = "王" }).Key.AutoId,
-            LessonActCount = 1
-        }).Key;
-        engine.TrySynchronizationClientModule();
         VcTime time = new VcTime { Day = 1, Section = TimeDaysSection.Forenoon, SectionsOrder = 5 };
-        Assert.NotNull(engine.ScheduleMngImpl.DragDropAct(null, engine.LessonMng.GetLessonAct(lesson.AutoId)[0], time).Key);
+        EnVCLesson lesson = PlaceALesson(time);
         Assert.True(Field<Button>(main, "btnSave").Enabled);
         Handler("btnSave_Click");
         Assert.Equal(new[] { "保存成功" }, dialogs.Take());
@@ -275,154 +225,5 @@ public class MainWindowTests : IClassFixture<MainWindowTests.ClientStart>, IDisp
         Form page = Field<Panel>(main, "ClientPnl").Tag as Form;
         Assert.IsType(screen, page);
         return page;
-    }
-
-    /// <summary>A main window of its own, loaded as the program loads it, with no solution open.</summary>
-    void Open()
-    {
-        typeof(VC4WinFmApp).GetProperty("SolutionEngine", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        bool loaded = false;
-        main = new VC3MainFm();
-        main.Load += (s, e) => loaded = true;
-        main.Show();
-        Pump(() => loaded);
-        dialogs.Take();
-    }
-
-    void NewSolution(string name, Action<Form> edit)
-    {
-        dialogs.On("SolutionEditFmVC3", f =>
-        {
-            Field<TextBox>(f, "NameTb").Text = name;
-            if (edit != null) edit(f);
-            Field<Button>(f, "OkBtn").PerformClick();
-        });
-        Handler("btnNewSolution_Click");
-        Assert.Equal(name, Engine().Solution.Name);
-    }
-
-    void Handler(string name, object sender = null, EventArgs e = null)
-    {
-        typeof(VC3MainFm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(main, new[] { sender, e ?? EventArgs.Empty });
-        Pump(() => dialogs.Idle);
-    }
-
-    static SolutionEngine Engine()
-    {
-        return VC4WinFmAppField<SolutionEngine>("SolutionEngine");
-    }
-
-    static T VC4WinFmAppField<T>(string name)
-    {
-        MemberInfo m = typeof(VC4WinFmApp).GetMember(name, BindingFlags.NonPublic | BindingFlags.Static)[0];
-        return (T)(m is PropertyInfo ? ((PropertyInfo)m).GetValue(null) : ((FieldInfo)m).GetValue(null));
-    }
-
-    static T Field<T>(object o, string name)
-    {
-        return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-    }
-
-    long Scalar(string sql)
-    {
-        using (var conn = new MySqlConnection(TestDb.Server + "Database=" + start.Db + ";"))
-        {
-            conn.Open();
-            return Convert.ToInt64(new MySqlCommand(sql, conn).ExecuteScalar());
-        }
-    }
-
-    static void Pump(Func<bool> until)
-    {
-        DateTime end = DateTime.Now.AddSeconds(30);
-        while (!until() && DateTime.Now < end)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(10);
-        }
-    }
-
-    /// <summary>
-    /// Works the dialogs the handlers open while they wait in ShowDialog: message boxes (Mono's MessageBoxForm) are
-    /// answered OK and their texts kept; when none is up, each step runs once, posted to the first shown form of its
-    /// type. An exception in a step or in the message loop is kept with the texts and ends the dialogs still open.
-    /// </summary>
-    public sealed class Dialogs : IDisposable
-    {
-        public readonly List<string> Shown = new List<string>();
-        readonly List<KeyValuePair<string, Action<Form>>> steps = new List<KeyValuePair<string, Action<Form>>>();
-        readonly Timer timer = new Timer { Interval = 50 };
-        bool failed;
-
-        public Dialogs()
-        {
-            Application.ThreadException += Failed;
-            timer.Tick += (s, e) =>
-            {
-                Form[] open = Application.OpenForms.OfType<Form>().Where(f => f.Visible).ToArray();
-                Form[] boxes = open.Where(f => f.GetType().Name == "MessageBoxForm").ToArray();
-                foreach (Form box in boxes)
-                {
-                    Shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                    box.DialogResult = DialogResult.OK;
-                }
-                if (boxes.Length > 0) return;
-                if (failed)
-                {
-                    foreach (Form f in open.Where(f => f.Modal))
-                        f.Dispose();
-                    return;
-                }
-                foreach (Form f in open)
-                {
-                    int i = steps.FindIndex(p => p.Key == f.GetType().Name);
-                    if (i < 0) continue;
-                    Action<Form> step = steps[i].Value;
-                    steps.RemoveAt(i);
-                    f.BeginInvoke(new MethodInvoker(() =>
-                    {
-                        try
-                        {
-                            step(f);
-                        }
-                        catch (Exception ex)
-                        {
-                            Failed(null, new System.Threading.ThreadExceptionEventArgs(ex));
-                        }
-                    }));
-                }
-            };
-            timer.Start();
-        }
-
-        void Failed(object sender, System.Threading.ThreadExceptionEventArgs e)
-        {
-            Shown.Add(e.Exception.ToString());
-            steps.Clear();
-            failed = true;
-        }
-
-        public bool Idle
-        {
-            get { return steps.Count == 0; }
-        }
-
-        public void On(string formType, Action<Form> step)
-        {
-            steps.Add(new KeyValuePair<string, Action<Form>>(formType, step));
-        }
-
-        public string[] Take()
-        {
-            string[] texts = Shown.ToArray();
-            Shown.Clear();
-            return texts;
-        }
-
-        public void Dispose()
-        {
-            Application.ThreadException -= Failed;
-            timer.Dispose();
-        }
     }
 }
