@@ -174,7 +174,7 @@ namespace View.ClientUI.New.BaseMsg
             btnOk.Name = "";
             btnOk.Size = new Size(103, 23);
             btnOk.TabIndex = 32;
-            btnOk.Text = "";
+            btnOk.Text = "确定";
             btnOk.UseVisualStyleBackColor = true;
             btnOk.Click += new EventHandler(btnOk_Click);
 
@@ -183,25 +183,25 @@ namespace View.ClientUI.New.BaseMsg
             btnCancel.Name = "";
             btnCancel.Size = new Size(103, 23);
             btnCancel.TabIndex = 32;
-            btnCancel.Text = "";
+            btnCancel.Text = "取消";
             btnCancel.UseVisualStyleBackColor = true;
 
             选择.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             选择.DataPropertyName = "IsSelect";
-            选择.HeaderText = "";
+            选择.HeaderText = "选择";
             选择.Name = "";
             选择.Width = 50;
 
             排课方案名称.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             排课方案名称.DataPropertyName = "Name";
-            排课方案名称.HeaderText = "";
+            排课方案名称.HeaderText = "排课方案名称";
             排课方案名称.Name = "";
             排课方案名称.ReadOnly = true;
 
             创建时间.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             创建时间.DataPropertyName = "CreateTimeStr";
             创建时间.FillWeight = 20.30457F;
-            创建时间.HeaderText = "";
+            创建时间.HeaderText = "创建时间";
             创建时间.Name = "";
             创建时间.ReadOnly = true;
             创建时间.Width = 150;
