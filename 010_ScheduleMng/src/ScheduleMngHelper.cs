@@ -1439,8 +1439,8 @@ internal class ScheduleMngHelper
                                     var teacherActs = this.scheduleMngImpl.AtEditSchedule.GetTeacherActs(exId, operation);
                                     var time = detail.To.ValueNoDay;
                                     // Keys 100, 200 and 300 plus the day index the teacher's
-                                    // per-day buckets. The acts being moved are excluded when
-                                    // counting.
+                                    // per-day buckets, which already hold the moved acts at their
+                                    // targets; the act being placed counts.
                                     var amKey = 100 + detail.To.Day; //上午
                                     var noonKey = 200 + detail.To.Day; //中午
                                     var pmKey = 300 + detail.To.Day; //下午
@@ -1453,8 +1453,8 @@ internal class ScheduleMngHelper
                                         // against the first two buckets together.
                                         if (specialRule.TimesAllDay > 0)
                                         {
-                                            amActNum = (teacherActs.ContainsKey(noonKey) ? teacherActs[noonKey].Count(act => act.AutoId != detail.Act.AutoId) : 0)
-                                               + (teacherActs.ContainsKey(amKey) ? teacherActs[amKey].Count(act => act.AutoId != detail.Act.AutoId) : 0);
+                                            amActNum = (teacherActs.ContainsKey(noonKey) ? teacherActs[noonKey].Count() : 0)
+                                               + (teacherActs.ContainsKey(amKey) ? teacherActs[amKey].Count() : 0);
                                             amRuleNum = specialRule.TimesAllDay;
                                         }
 
@@ -1469,8 +1469,8 @@ internal class ScheduleMngHelper
                                                 if (specialRule.Times > 0 || specialRule.Times2 > 0)
                                                 {
                                                     var dayPartKey = (time <= 20 ? amKey : noonKey);
-                                                    amActNum = (teacherActs.ContainsKey(dayPartKey) ? teacherActs[dayPartKey].Count(act => act.AutoId != detail.Act.AutoId) : 0)
-                                                      + (time > 20 && teacherActs.ContainsKey(pmKey) ? teacherActs[pmKey].Count(act => act.AutoId != detail.Act.AutoId) : 0);
+                                                    amActNum = (teacherActs.ContainsKey(dayPartKey) ? teacherActs[dayPartKey].Count() : 0)
+                                                      + (time > 20 && teacherActs.ContainsKey(pmKey) ? teacherActs[pmKey].Count() : 0);
                                                     amRuleNum = (time > 20 ? specialRule.Times2 : specialRule.Times);
                                                 }
                                             }
@@ -1482,7 +1482,7 @@ internal class ScheduleMngHelper
                                             {
                                                 if (specialRule.TimesNight > 0)
                                                 {
-                                                    amActNum = teacherActs.ContainsKey(pmKey) ? teacherActs[pmKey].Count(act => act.AutoId != detail.Act.AutoId) : 0;
+                                                    amActNum = teacherActs.ContainsKey(pmKey) ? teacherActs[pmKey].Count() : 0;
                                                     amRuleNum = specialRule.TimesNight;
                                                 }
                                             }

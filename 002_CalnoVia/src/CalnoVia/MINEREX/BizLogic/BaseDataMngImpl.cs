@@ -758,8 +758,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 return new KeyText<bool>(false, "请输入名称");
 
             var conditions = new WhereList();
-            // Subject names are checked for uniqueness without a SolutionId condition, so a
-            // duplicate in any solution blocks the name.
+            conditions.Add(new WhereNodeInt(nameof(EnVCSubject.SolutionId), enVCSubject.SolutionId));
             conditions.Add(new WhereNodeString(nameof(EnVCSubject.Name), enVCSubject.Name));
             var where = conditions;
             if (enVCSubject.AutoId > 0) where.Add(new WhereNodeInt(nameof(EnVCSubject.AutoId), enVCSubject.AutoId)
@@ -1060,8 +1059,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 return new KeyText<bool>(false, "请输入名称");
 
             var conditions = new WhereList();
-            // Teacher names are likewise checked across all solutions, with no SolutionId
-            // condition.
+            conditions.Add(new WhereNodeInt(nameof(EnVCTeacher.SolutionId), enVCTeacher.SolutionId));
             conditions.Add(new WhereNodeString(nameof(EnVCTeacher.Name), enVCTeacher.Name));
             var where = conditions;
             if (enVCTeacher.AutoId > 0) where.Add(new WhereNodeInt(nameof(EnVCTeacher.AutoId), enVCTeacher.AutoId)

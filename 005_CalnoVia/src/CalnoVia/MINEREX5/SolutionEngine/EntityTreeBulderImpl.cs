@@ -1190,7 +1190,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         {
             EntityTreeNode root = new EntityTreeNode
             {
-                Name = "教师"
+                Name = "考场"
                 ,
                 Nodes = new List<EntityTreeNode>()
                 ,

@@ -209,7 +209,7 @@ namespace View.ClientUI.New.Exam
             List<TreeNode> allnodes1 = TreeViewHepler.GetAllNodes(tv.Nodes);
             //老师
             IEnumerable<EnVCTeacher> teachers = (from item in allnodes1 where item.Checked && item.Tag is EnVCTeacher select item.Tag as EnVCTeacher).ToList().Distinct(item=>item.AutoId);
-            if (tv.Name.Contains("tv1"))
+            if (tv == tvTeacher1)
                 chooseComplete(teachers, tvChooseList1, 1);      
         }
 
@@ -320,7 +320,7 @@ namespace View.ClientUI.New.Exam
                         CheckChildren(e.Node);
                     CheckParent(e.Node);
                 }
-                if (tv.Name.Contains("tv1"))
+                if (tv == tvTeacher1)
                     isChange1 = true;
             }
         }
@@ -330,7 +330,7 @@ namespace View.ClientUI.New.Exam
             if (sender is LinkLabel)
             {
                 LinkLabel lklabel = sender as LinkLabel;
-                if (lklabel.Name.Contains("tv1"))
+                if (lklabel == linkClear1)
                 {
                     tvChooseList1.Clear();
                     List<TreeNode> nodes = TreeViewHepler.GetAllNodes(tvTeacher1.Nodes);

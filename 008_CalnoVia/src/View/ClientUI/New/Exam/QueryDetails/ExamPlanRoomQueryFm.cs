@@ -282,7 +282,7 @@ namespace View.ClientUI.New.Exam.QueryDetails
         /// </summary>
         private void dgvRooms_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
-            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && dgvRooms.Columns[e.ColumnIndex].DataPropertyName == "监考老师")
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && dgvRooms.Columns[e.ColumnIndex].DataPropertyName == "TeacherNames")
             {
                 var act = dgvRooms.Rows[e.RowIndex].DataBoundItem as ExamRoomExport;
 
@@ -519,7 +519,7 @@ namespace View.ClientUI.New.Exam.QueryDetails
             // 监考老师
             // 
             this.监考老师.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            this.监考老师.DataPropertyName = "监考老师";
+            this.监考老师.DataPropertyName = "TeacherNames";
             this.监考老师.FillWeight = 30F;
             this.监考老师.HeaderText = "监考老师";
             this.监考老师.Name = "监考老师";
