@@ -304,7 +304,7 @@ public class ClassroomBaseMng : Form
         this.linkDown.Size = new Size(41, 12);
         this.linkDown.TabIndex = 7;
         this.linkDown.TabStop = true;
-        this.linkDown.Text = "";
+        this.linkDown.Text = "下移";
         this.linkDown.VisitedLinkColor = Color.Blue;
         this.linkDown.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkDown_LinkClicked);
         // 
@@ -331,7 +331,7 @@ public class ClassroomBaseMng : Form
         this.linkUp.Size = new Size(41, 12);
         this.linkUp.TabIndex = 7;
         this.linkUp.TabStop = true;
-        this.linkUp.Text = "";
+        this.linkUp.Text = "上移";
         this.linkUp.VisitedLinkColor = Color.Blue;
         this.linkUp.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkUp_LinkClicked);
         // 

@@ -384,7 +384,7 @@ namespace View.ClientUI.New
             this.linkClear.Size = new System.Drawing.Size(29, 12);
             this.linkClear.TabIndex = 20;
             this.linkClear.TabStop = true;
-            this.linkClear.Text = "";
+            this.linkClear.Text = "清空";
             this.linkClear.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkClear_LinkClicked);
             // 
             // label10
@@ -444,7 +444,7 @@ namespace View.ClientUI.New
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(114, 39);
             this.btnCancel.TabIndex = 24;
-            this.btnCancel.Text = "";
+            this.btnCancel.Text = "取消";
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
@@ -455,7 +455,7 @@ namespace View.ClientUI.New
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(114, 39);
             this.btnOk.TabIndex = 25;
-            this.btnOk.Text = "";
+            this.btnOk.Text = "确定";
             this.btnOk.UseVisualStyleBackColor = true;
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             // 

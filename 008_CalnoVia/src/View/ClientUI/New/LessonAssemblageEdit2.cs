@@ -363,7 +363,7 @@ namespace View.ClientUI.New
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new Size(114, 39);
             this.btnCancel.TabIndex = 24;
-            this.btnCancel.Text = "";
+            this.btnCancel.Text = "取消";
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
             // 
@@ -374,7 +374,7 @@ namespace View.ClientUI.New
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new Size(114, 39);
             this.btnOk.TabIndex = 25;
-            this.btnOk.Text = "";
+            this.btnOk.Text = "确定";
             this.btnOk.UseVisualStyleBackColor = true;
             this.btnOk.Click += new EventHandler(this.btnOk_Click);
             // 

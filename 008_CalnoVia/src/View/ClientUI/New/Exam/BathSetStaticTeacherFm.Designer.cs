@@ -65,7 +65,7 @@ namespace View.ClientUI.New.Exam
             this.linkClear1.Size = new System.Drawing.Size(29, 12);
             this.linkClear1.TabIndex = 15;
             this.linkClear1.TabStop = true;
-            this.linkClear1.Text = "";
+            this.linkClear1.Text = "清空";
             this.linkClear1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkClear1_LinkClicked);
             // 
             // label10
@@ -106,7 +106,7 @@ namespace View.ClientUI.New.Exam
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(90, 30);
             this.btnOk.TabIndex = 0;
-            this.btnOk.Text = "";
+            this.btnOk.Text = "确定";
             this.btnOk.UseVisualStyleBackColor = true;
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             // 
@@ -140,7 +140,7 @@ namespace View.ClientUI.New.Exam
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(90, 30);
             this.btnCancel.TabIndex = 0;
-            this.btnCancel.Text = "";
+            this.btnCancel.Text = "取消";
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 

@@ -91,7 +91,7 @@ namespace View.ClientUI.New.Rule
             this.tabPage3.Padding = new System.Windows.Forms.Padding(2);
             this.tabPage3.Size = new System.Drawing.Size(500, 402);
             this.tabPage3.TabIndex = 2;
-            this.tabPage3.Text = "";
+            this.tabPage3.Text = "科目互斥限制";
             this.tabPage3.UseVisualStyleBackColor = true;
             // 
             // btnSeach1
@@ -101,7 +101,7 @@ namespace View.ClientUI.New.Rule
             this.btnSeach1.Name = "btnSeach1";
             this.btnSeach1.Size = new System.Drawing.Size(48, 24);
             this.btnSeach1.TabIndex = 27;
-            this.btnSeach1.Text = "";
+            this.btnSeach1.Text = "搜索";
             this.btnSeach1.UseVisualStyleBackColor = true;
             this.btnSeach1.Click += new System.EventHandler(this.btnSeach1_Click);
             // 
@@ -123,7 +123,7 @@ namespace View.ClientUI.New.Rule
             this.linkClear3.Size = new System.Drawing.Size(42, 21);
             this.linkClear3.TabIndex = 25;
             this.linkClear3.TabStop = true;
-            this.linkClear3.Text = "";
+            this.linkClear3.Text = "清空";
             this.linkClear3.Click += new System.EventHandler(this.linkClear1_Click);
             // 
             // label13
@@ -177,7 +177,7 @@ namespace View.ClientUI.New.Rule
             this.btnCancel1.Name = "btnCancel1";
             this.btnCancel1.Size = new System.Drawing.Size(89, 38);
             this.btnCancel1.TabIndex = 17;
-            this.btnCancel1.Text = "";
+            this.btnCancel1.Text = "取消";
             this.btnCancel1.UseVisualStyleBackColor = true;
             this.btnCancel1.Click += new System.EventHandler(this.btnCancel1_Click);
             // 
@@ -188,7 +188,7 @@ namespace View.ClientUI.New.Rule
             this.btnOk1.Name = "btnOk1";
             this.btnOk1.Size = new System.Drawing.Size(89, 38);
             this.btnOk1.TabIndex = 16;
-            this.btnOk1.Text = "";
+            this.btnOk1.Text = "确定";
             this.btnOk1.UseVisualStyleBackColor = true;
             this.btnOk1.Click += new System.EventHandler(this.btnOk1_Click);
             // 
@@ -214,7 +214,7 @@ namespace View.ClientUI.New.Rule
             this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage1.Size = new System.Drawing.Size(500, 402);
             this.tabPage1.TabIndex = 3;
-            this.tabPage1.Text = "";
+            this.tabPage1.Text = "科目前后限制";
             this.tabPage1.UseVisualStyleBackColor = true;
             // 
             // panel2
@@ -235,7 +235,7 @@ namespace View.ClientUI.New.Rule
             this.btnCancel2.Name = "btnCancel2";
             this.btnCancel2.Size = new System.Drawing.Size(89, 38);
             this.btnCancel2.TabIndex = 17;
-            this.btnCancel2.Text = "";
+            this.btnCancel2.Text = "取消";
             this.btnCancel2.UseVisualStyleBackColor = true;
             this.btnCancel2.Click += new System.EventHandler(this.btnCancel1_Click);
             // 
@@ -246,7 +246,7 @@ namespace View.ClientUI.New.Rule
             this.btnOK2.Name = "btnOK2";
             this.btnOK2.Size = new System.Drawing.Size(89, 38);
             this.btnOK2.TabIndex = 16;
-            this.btnOK2.Text = "";
+            this.btnOK2.Text = "确定";
             this.btnOK2.UseVisualStyleBackColor = true;
             this.btnOK2.Click += new System.EventHandler(this.btnOK2_Click);
             // 
@@ -285,7 +285,7 @@ namespace View.ClientUI.New.Rule
             this.tabPage2.Padding = new System.Windows.Forms.Padding(2);
             this.tabPage2.Size = new System.Drawing.Size(500, 402);
             this.tabPage2.TabIndex = 4;
-            this.tabPage2.Text = "";
+            this.tabPage2.Text = "科目时段限制";
             this.tabPage2.UseVisualStyleBackColor = true;
             // 
             // button3
@@ -295,7 +295,7 @@ namespace View.ClientUI.New.Rule
             this.button3.Name = "button3";
             this.button3.Size = new System.Drawing.Size(48, 24);
             this.button3.TabIndex = 39;
-            this.button3.Text = "";
+            this.button3.Text = "搜索";
             this.button3.UseVisualStyleBackColor = true;
             this.button3.Click += new System.EventHandler(this.btnSeach2_Click);
             // 
@@ -317,7 +317,7 @@ namespace View.ClientUI.New.Rule
             this.linkLabel1.Size = new System.Drawing.Size(42, 21);
             this.linkLabel1.TabIndex = 37;
             this.linkLabel1.TabStop = true;
-            this.linkLabel1.Text = "";
+            this.linkLabel1.Text = "清空";
             this.linkLabel1.Click += new System.EventHandler(this.linkClear2_Click);
             // 
             // label3
@@ -382,7 +382,7 @@ namespace View.ClientUI.New.Rule
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(89, 38);
             this.button1.TabIndex = 17;
-            this.button1.Text = "";
+            this.button1.Text = "取消";
             this.button1.UseVisualStyleBackColor = true;
             // 
             // btnOk3
@@ -392,7 +392,7 @@ namespace View.ClientUI.New.Rule
             this.btnOk3.Name = "btnOk3";
             this.btnOk3.Size = new System.Drawing.Size(89, 38);
             this.btnOk3.TabIndex = 16;
-            this.btnOk3.Text = "";
+            this.btnOk3.Text = "确定";
             this.btnOk3.UseVisualStyleBackColor = true;
             this.btnOk3.Click += new System.EventHandler(this.btnOk3_Click);
             // 
