@@ -12,7 +12,8 @@ using Xunit;
 
 /// <summary>
 /// Base data as a user meets it (issue 20): the client's settings survive its saves, the lists show names, each
-/// solution lists its own subjects and teachers, and a restart reopens the last solution.
+/// solution lists its own subjects and teachers and may reuse another's names (issue 24), and a restart reopens the
+/// last solution.
 /// </summary>
 public class BaseDataSettingsTests : IDisposable
 {
@@ -75,17 +76,28 @@ public class BaseDataSettingsTests : IDisposable
     }
 
     [Fact]
-    public void ASecondSolution_ListsOnlyItsOwnSubjectsAndTeachers()
+    public void ASecondSolution_AddsTheFirstOnesSubjectAndTeacherNamesOnce_AndListsOnlyItsOwn()
     {
         kit = ScreenKit.Open("t_i20_persolution");
         kit.Engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = kit.Engine.Solution.AutoId, Name = "语文" });
         kit.Engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = kit.Engine.Solution.AutoId, Name = "王" });
-        SolutionEngine second = OpenSecondSolution("第二方案");
-        second.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = second.Solution.AutoId, Name = "数学" });
-        second.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = second.Solution.AutoId, Name = "李" });
-
-        Assert.Equal(new[] { "数学" }, ScreenKit.Rows<EnVCSubject>(kit.Show<SubjectBaseMng>(), "SubjectGrid").Select(x => x.Name));
-        Assert.Equal(new[] { "李" }, ScreenKit.Rows<EnVCTeacher>(kit.Show<TeacherBaseMng>(), "TeacherGrid").Select(x => x.Name));
+        OpenSecondSolution("第二方案");
+        SubjectBaseMng subjects = kit.Show<SubjectBaseMng>();
+        for (int i = 0; i < 2; i++)
+        {
+            kit.When("SubjectEditFm", fm => { ScreenKit.SetText(fm, "NameTb", "语文"); ScreenKit.Click(fm, "OkBtn"); if (fm.DialogResult == DialogResult.None) ScreenKit.Click(fm, "CancelBtn"); });
+            ScreenKit.Click(subjects, "SubjectAddBtn");
+        }
+        Assert.Equal(new[] { "语文" }, ScreenKit.Rows<EnVCSubject>(subjects, "SubjectGrid").Select(x => x.Name));
+        TeacherBaseMng teachers = kit.Show<TeacherBaseMng>();
+        for (int i = 0; i < 2; i++)
+        {
+            kit.When("TeacherEditFm", fm => { ScreenKit.SetText(fm, "NameTb", "王"); ScreenKit.Click(fm, "OkBtn"); if (fm.DialogResult == DialogResult.None) ScreenKit.Click(fm, "CancelBtn"); });
+            ScreenKit.Click(teachers, "TeacherAddBtn");
+        }
+        Assert.Equal(new[] { "王" }, ScreenKit.Rows<EnVCTeacher>(teachers, "TeacherGrid").Select(x => x.Name));
+        // The class's own dialog watch answers some of the boxes.
+        Assert.Equal(new[] { "保存失败：名称与其它数据重复。", "保存失败：名称与其它数据重复。" }, kit.Messages.Concat(dialogs.Shown));
     }
 
     [Fact]
