@@ -1198,7 +1198,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             };
             EntityTreeNode mixningNode = new EntityTreeNode
             {
-                Name = "教师"
+                Name = "考场"
                 ,
                 Nodes = new List<EntityTreeNode>()
                 ,

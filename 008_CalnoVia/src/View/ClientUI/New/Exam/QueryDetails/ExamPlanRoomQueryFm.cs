@@ -92,10 +92,10 @@ namespace View.ClientUI.New.Exam.QueryDetails
                     (new WhereList {
                     new WhereNodeInt("SolutionId", VC4WinFmApp.SolutionEngine.Solution.AutoId),
                     new WhereNodeInt("ExamId", VC4WinFmApp.SolutionEngine.Examination.AutoId),
-                    new WhereNodeInt("SquadId", (node.Tag as EntityIdf).EntityId) });
+                    new WhereNodeInt("RoomId", (node.Tag as EntityIdf).EntityId) });
 
                 // Builds one row per screening, in screening order. A screening with no act for
-                // this class gets a placeholder act that holds only the screening, so every
+                // this room gets a placeholder act that holds only the screening, so every
                 // session still shows. If a screening has several acts, only the first is used.
                 var subActList = new List<EnVCExamSubjectAct>();
                 foreach (var screening in screenings)
