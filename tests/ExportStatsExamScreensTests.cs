@@ -15,6 +15,7 @@ using NPOI.SS.UserModel;
 using TorsaRen.Framework.Config;
 using TorsaRen.Framework.GridBind.WinForm;
 using View.ClientUI.Class;
+using View.ClientUI.Class.ExamExport;
 using View.ClientUI.New.Exam;
 using View.ClientUI.New.Exam.QueryDetails;
 using View.ClientUI.New.Print;
@@ -157,6 +158,46 @@ public class ExportStatsExamScreensTests : IDisposable
         ISheet sheet = Screens.Sheet(Path.Combine(Screens.Dir, "ExamPlanRoomAllQueryFm.xlsx"));
         Assert.Equal("第一场", sheet.GetRow(2).GetCell(1).StringCellValue);
         Assert.Equal("08:00~10:00", sheet.GetRow(3).GetCell(1).StringCellValue);
+    }
+
+    /// <summary>
+    /// 班级考场安排 shows each session's invigilators; a double-clicked row opens ExamTeacherSetting, where the other
+    /// teacher is ticked (shown once 当前科目下未排监考老师优先 is unticked) and taken into the chosen list by the form's timer.
+    /// </summary>
+    [Fact]
+    public void ExamRoomQuery_ShowsTheInvigilators_AndStoresTheTeacherTickedOnADoubleClickedRow()
+    {
+        Screens.Timetable t = Screens.Setup("t_scr_examroom");
+        SolutionEngine engine = Screens.ArrangeExam();
+        Assert.Equal("考场", new EntityTreeBulderImpl(engine).BuileTreeForExamRoomList().SimpleName);
+        Form query = Screens.Get<TabControl>(Screens.Open(typeof(ExamPlanQueryMainFm)), "tabControl1").TabPages[0].Controls.OfType<Form>().Single();
+        DataGridView grid = Screens.Get<DataGridView>(query, "dgvRooms");
+        EnVCExamSubjectAct act = ((ExamRoomExport)grid.Rows[0].DataBoundItem).Act;
+        EnVCTeacher first = act.TeacherIds.Single() == t.Wang.AutoId ? t.Wang : t.Li, other = first == t.Wang ? t.Li : t.Wang;
+        Assert.Equal(first.Name, grid.Rows[0].Cells["监考老师"].FormattedValue);
+        Screens.OnDialog = d =>
+        {
+            if (!(d is ExamTeacherSetting)) return false;
+            d.BeginInvoke(new MethodInvoker(() =>
+            {
+                Screens.Get<CheckBox>(d, "cbCurrentNoSchedule").Checked = false;
+                TreeView tree = Screens.Get<TreeView>(d, "tvTeacher1");
+                TreeNode node = Screens.Nodes(tree.Nodes).First(n => n.Text == other.Name);
+                node.Checked = true;
+                typeof(TreeView).GetMethod("OnAfterCheck", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { new TreeViewEventArgs(node, TreeViewAction.ByMouse) });
+                var chosen = Screens.Get<View.ClientUI.NewControl.NoticeControl>(d, "tvChooseList1");
+                for (DateTime end = DateTime.Now.AddSeconds(5); (chosen.Items == null || chosen.Items.Count < 2) && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                    Application.DoEvents();
+                Screens.Call(d, "btnOk_Click");
+            }));
+            return true;
+        };
+        grid.CurrentCell = grid.Rows[0].Cells[0];
+        typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, 0) });
+
+        Assert.Equal(new[] { "msg: 修改成功！" }, Screens.Shown);
+        Assert.Equal(new[] { first.AutoId, other.AutoId }, ClientKit.Reopen(engine).BaseDataMng.ExaminationMng.SubjectActs().Single(a => a.AutoId == act.AutoId).TeacherIds);
+        Assert.Equal(new[] { first.Name, other.Name }.OrderBy(x => x), ((string)grid.Rows[0].Cells["监考老师"].FormattedValue).Split(',').OrderBy(x => x));
     }
 
     [Fact]
