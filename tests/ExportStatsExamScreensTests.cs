@@ -169,8 +169,8 @@ public class ExportStatsExamScreensTests : IDisposable
     {
         Screens.Timetable t = Screens.Setup("t_scr_examroom");
         SolutionEngine engine = Screens.ArrangeExam();
-        Assert.Equal("考场", new EntityTreeBulderImpl(engine).BuileTreeForExamRoomList().SimpleName);
         Form query = Screens.Get<TabControl>(Screens.Open(typeof(ExamPlanQueryMainFm)), "tabControl1").TabPages[0].Controls.OfType<Form>().Single();
+        Assert.StartsWith("考场(", Screens.Get<TreeView>(query, "tvRoom").Nodes[0].Text);
         DataGridView grid = Screens.Get<DataGridView>(query, "dgvRooms");
         EnVCExamSubjectAct act = ((ExamRoomExport)grid.Rows[0].DataBoundItem).Act;
         EnVCTeacher first = act.TeacherIds.Single() == t.Wang.AutoId ? t.Wang : t.Li, other = first == t.Wang ? t.Li : t.Wang;
