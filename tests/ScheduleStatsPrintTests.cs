@@ -52,15 +52,46 @@ public class ScheduleStatsPrintTests : IDisposable
             && at.TryGetValue(fx.Lessons[a.LessonId].Squad1Id + "@" + a.Time.GetPrevious().Value, out long before) && before != english);
     }
 
-    /// <summary>The solution opened, and 续排 of those subjects in every squad as Step4_Schedule2_Auto's 开始 runs it, stopped after ten rounds.</summary>
-    static SolutionEngine ContinueSchedule(ScheduleFixture fx, List<long> subjects)
+    /// <summary>
+    /// 教师每天限制 上午 1次 for 语文老师 (as TeacherSpecialRuleDetailsFm saves it) in a solution of one day of four morning
+    /// periods, where he has a one-act 音乐 lesson in two squads: 续排 of 音乐 squad by squad (one act of his a run, so the
+    /// engine's parallel batches can't place two at once) places the first and leaves the second out.
+    /// </summary>
+    [Fact]
+    public void AutoSchedule_TeacherDailyLimit_KeepsOneMorningActADay()
+    {
+        var fx = new ScheduleFixture("t_i24_limit", times => times.Take(0));
+        var solution = new VcSolution(fx.Biz.SolutionMng.GetSolution(fx.SolutionId)) { ActiveDayCount = 1 };
+        solution.SectionSizeArr[(int)TimeDaysSection.Afternoon] = 0;
+        Assert.True(fx.Biz.SolutionMng.ModifySolution(solution.GetSelutionClone()).Key);
+        EnVCTeacher teacher = fx.Teachers[0];
+        var rule = new EnVCTeacherSpecialRule { SolutionId = fx.SolutionId, Type = TeacherSpecialRuleType.教师每天限制, ExTeacherIds = new List<long> { teacher.AutoId }, Times = 1, Description = "上午 1次" };
+        Assert.True(fx.Biz.RlnAndRuleMng.AddTeacherSpecialRule(rule).Key);
+        long music = fx.Biz.BaseData.AddSubject(new EnVCSubject { SolutionId = fx.SolutionId, Name = "音乐", ShortName = "音" }).Key.AutoId;
+        List<long> squads = fx.Lessons.Values.Select(l => l.Squad1Id).Distinct().Take(2).ToList();
+        foreach (long squad in squads)
+        {
+            var lesson = new EnVCLesson { SolutionId = fx.SolutionId, CombinedKind = LessonCombinedKind.Standard, Squad1Id = squad, Subject1Id = music, Teacher1Id = teacher.AutoId, LessonActCount = 1 };
+            lesson.InitDefaultGroupBalance();
+            Assert.True(fx.Biz.LessonMng.AddLesson(lesson).Key != null);
+        }
+
+        SolutionEngine engine = null;
+        foreach (long squad in squads)
+            Assert.True((engine = ContinueSchedule(fx, new List<long> { music }, squad)).SaveSolutionChange().Key);
+
+        Assert.Single(engine.ScheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values, a => a.IsInSchedule && a.Lesson.Teacher1Id == teacher.AutoId);
+    }
+
+    /// <summary>The solution opened, and 续排 of those subjects in every squad (or in the one given) as Step4_Schedule2_Auto's 开始 runs it, stopped after ten rounds.</summary>
+    static SolutionEngine ContinueSchedule(ScheduleFixture fx, List<long> subjects, long squad = 0)
     {
         var engine = new SolutionEngine(null, fx.Biz, fx.SolutionId, null);
         engine.ReLoadScheduleMngImpl(false);
         engine.BaseDataMng.IsModified = true;
         engine.LessonMng.IsModified = true;
         engine.TrySynchronizationClientModule();
-        var para = new DtSchedulePara { SquadList = engine.BaseDataMng.GradeAndSquadMng.ListSquad(), SubjectIdSet = new TorsaRen.Extend.HashSet20<long>(), Kind = ScheduleKind.ContinueSchedule };
+        var para = new DtSchedulePara { SquadList = engine.BaseDataMng.GradeAndSquadMng.ListSquad().Where(s => squad == 0 || s.AutoId == squad).ToList(), SubjectIdSet = new TorsaRen.Extend.HashSet20<long>(), Kind = ScheduleKind.ContinueSchedule };
         subjects.ForEach(s => para.SubjectIdSet.Add(s));
         int rounds = 0;
         para.ScheduleEvent = (sender, e) =>
