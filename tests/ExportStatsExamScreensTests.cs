@@ -184,7 +184,7 @@ public class ExportStatsExamScreensTests : IDisposable
                 TreeView tree = Screens.Get<TreeView>(d, "tvTeacher1");
                 TreeNode node = Screens.Nodes(tree.Nodes).First(n => n.Text == other.Name);
                 node.Checked = true;
-                typeof(TreeView).GetMethod("OnAfterCheck", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { new TreeViewEventArgs(node, TreeViewAction.ByMouse) });
+                RuleAndScheduleScreensTests.Raise(tree, "AfterCheck", new TreeViewEventArgs(node, TreeViewAction.ByMouse));
                 var chosen = Screens.Get<View.ClientUI.NewControl.NoticeControl>(d, "tvChooseList1");
                 for (DateTime end = DateTime.Now.AddSeconds(5); (chosen.Items == null || chosen.Items.Count < 2) && DateTime.Now < end; System.Threading.Thread.Sleep(20))
                     Application.DoEvents();
@@ -193,7 +193,7 @@ public class ExportStatsExamScreensTests : IDisposable
             return true;
         };
         grid.CurrentCell = grid.Rows[0].Cells[0];
-        typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, 0) });
+        RuleAndScheduleScreensTests.Raise(grid, "CellDoubleClick", new DataGridViewCellEventArgs(0, 0));
 
         Assert.Equal(new[] { "msg: 修改成功！" }, Screens.Shown);
         Assert.Equal(new[] { first.AutoId, other.AutoId }, ClientKit.Reopen(engine).BaseDataMng.ExaminationMng.SubjectActs().Single(a => a.AutoId == act.AutoId).TeacherIds);

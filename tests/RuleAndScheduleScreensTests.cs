@@ -540,7 +540,7 @@ public class RuleAndScheduleScreensTests : IDisposable
     }
 
     /// <summary>The control that shows a schedule cell's (first) lesson in a ScheduleEditPanel.</summary>
-    static Control CellHost(object editPanel, VcTime time)
+    internal static Control CellHost(object editPanel, VcTime time)
     {
         object layout = Call(editPanel, "GetCellLayout");
         object cell = ((System.Collections.IEnumerable)Call(layout, "GetAllTimeControls")).Cast<object>().Single(c => ((VcTime)F(c, "Time")).Value == time.Value);
@@ -593,9 +593,9 @@ public class RuleAndScheduleScreensTests : IDisposable
 
     static void Mouse(Control c, MouseButtons button) => Raise(c, "MouseDown", new MouseEventArgs(button, 1, 2, 2, 0));
 
-    static void Raise(Control c, string ev, EventArgs e)
+    internal static void Raise(Control c, string ev, EventArgs e)
     {
-        typeof(Control).GetMethod("On" + ev, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        c.GetType().GetMethod("On" + ev, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
     }
 
     internal static object F(object o, string name)

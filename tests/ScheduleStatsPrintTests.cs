@@ -224,16 +224,4 @@ public class ScheduleStatsPrintTests : IDisposable
         p.WaitForExit();
         return text.Split('\n').Count(l => l.StartsWith("PDF-"));
     }
-
-    /// <summary>The control that shows a schedule cell's (first) lesson in a ScheduleEditPanel.</summary>
-    static Control CellHost(object editPanel, VcTime time)
-    {
-        object cell = ((System.Collections.IEnumerable)Call(Call(editPanel, "GetCellLayout"), "GetAllTimeControls")).Cast<object>().Single(c => ((VcTime)F(c, "Time")).Value == time.Value);
-        return (Control)((System.Collections.IList)Call(cell, "GetCellControls"))[0];
-    }
-
-    static void Raise(Control c, string ev, EventArgs e)
-    {
-        typeof(Control).GetMethod("On" + ev, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-    }
 }
