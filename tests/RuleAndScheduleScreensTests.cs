@@ -187,7 +187,8 @@ public class RuleAndScheduleScreensTests : IDisposable
 
     /// <summary>
     /// 4440010: with 所有班级 ticked, 开始 (续排) places every act without a squad or teacher clash and turns to the
-    /// 排课结果 tab with its score, 保存 stores the timetable, and 清除课表 takes the ticked squads' acts off it again.
+    /// 排课结果 tab with its score, 保存 stores the timetable, and 清除课表 takes the ticked squads' acts off it again; after
+    /// a second run the class tree lists each squad once.
     /// </summary>
     [Fact]
     public void AutoSchedule_StartSaveAndClean()
@@ -216,9 +217,15 @@ public class RuleAndScheduleScreensTests : IDisposable
             Messages.Expect("保存排课完成。", () => Call(page, "SaveBtn_Click", null, EventArgs.Empty));
             Assert.Equal(12, Stored(engine).LessonMng.GetLessonActs().Count(a => a.TimeValue != 0));
 
+            // The run rebuilt the trees, unticked.
+            squads.Nodes[0].Checked = true;
+            Call(page, "SquadTree_AfterCheck", squads, new TreeViewEventArgs(squads.Nodes[0], TreeViewAction.ByMouse));
             Messages.Agree = true;
             Messages.Expect("将清除所有排课科目的课表。" + "确认要退出程序?", () => Call(page, "CleanBtn_Click", null, EventArgs.Empty));
             Assert.DoesNotContain(engine.ScheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values, a => a.IsInSchedule);
+
+            Call(page, "StartBtn_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "1班", "2班" }, AllNodes(squads.Nodes).Where(n => n.Tag is EnVCSquad).Select(n => n.Text));
         }
     }
 
@@ -331,6 +338,72 @@ public class RuleAndScheduleScreensTests : IDisposable
             List<EnVCLessonActEgn> acts = engine.ScheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values.Where(a => lessons.Contains(a.LessonId)).ToList();
             Assert.Equal(6, acts.Count);
             Assert.All(acts, a => Assert.True(a.IsInSchedule));
+        }
+    }
+
+    /// <summary>
+    /// 5550010 重排 of 1班 in a fresh start, with four forenoon and two afternoon periods, 李 全天最多 2 and 上午最多 1, 王
+    /// 上午最多 2, on a stored timetable within them where 2班 fills 李's Friday and 王's Monday forenoon: the run ends by
+    /// itself (the progress form's 停止排课 is pressed after four minutes), places 1班's one 数学 and two 语文 acts (one
+    /// of each teacher's acts a batch can move, so the engine's parallel batches can't mislead it) and keeps both limits.
+    /// </summary>
+    [Fact]
+    public void SquadView_ReScheduleUnderTeachersDailyLimits_EndsAndKeepsThem()
+    {
+        SolutionEngine engine = ScreenHost.OpenSolution("t_rs_limits");
+        var solution = new VcSolution(engine.BizLogic.SolutionMng.GetSolution(engine.Solution.AutoId));
+        foreach (TimeDaysSection section in new[] { TimeDaysSection.Morn, TimeDaysSection.Noon, TimeDaysSection.Evening })
+            solution.SectionSizeArr[(int)section] = 0;
+        solution.SectionSizeArr[(int)TimeDaysSection.Afternoon] = 2;
+        Assert.True(engine.BizLogic.SolutionMng.ModifySolution(solution.GetSelutionClone()).Key);
+        ScreenHost.Timetable t = ScreenHost.Data;
+        Func<int, TimeDaysSection, int, int> at = (day, section, order) => new VcTime { Day = day, Section = section, SectionsOrder = order }.Value;
+        const TimeDaysSection am = TimeDaysSection.Forenoon, pm = TimeDaysSection.Afternoon;
+        var times = new Dictionary<EnVCLesson, int[]>
+        {
+            { t.Maths1, new[] { at(0, am, 1) } },
+            { t.Chinese1, new[] { at(1, am, 2), at(2, am, 2) } },
+            { t.Maths2, new[] { at(0, pm, 1), at(1, pm, 1), at(2, pm, 1), at(3, pm, 1), at(4, pm, 1), at(4, am, 4) } },
+            { t.Chinese2, new[] { at(0, am, 3), at(0, am, 4), at(1, pm, 2), at(2, pm, 2), at(3, pm, 2) } },
+        };
+        foreach (var lesson in times)
+        {
+            lesson.Key.LessonActCount = lesson.Value.Length;
+            Assert.True(engine.BizLogic.LessonMng.ModifyLesson(lesson.Key).Key);
+        }
+        engine = ClientKit.Reopen(engine);
+        var acts = new List<EnVCLessonAct>();
+        foreach (var lesson in times)
+        {
+            IList<EnVCLessonAct> lessonActs = engine.LessonMng.GetLessonAct(lesson.Key.AutoId);
+            for (int i = 0; i < lessonActs.Count; i++)
+                lessonActs[i].TimeValue = lesson.Value[i];
+            acts.AddRange(lessonActs);
+        }
+        Assert.True(engine.BizLogic.SolutionMng.ModifySchedule(engine.Solution, DateTime.Now.ToString(), new DtScheduleTransient { ActList = acts }, false).Key);
+        Assert.True(engine.RlnAndRuleMng.AddTeacherSpecialRule(new EnVCTeacherSpecialRule { SolutionId = engine.Solution.AutoId, Type = TeacherSpecialRuleType.教师每天限制, ExTeacherIds = new List<long> { t.Li.AutoId }, TimesAllDay = 2, Times = 1 }).Key);
+        Assert.True(engine.RlnAndRuleMng.AddTeacherSpecialRule(new EnVCTeacherSpecialRule { SolutionId = engine.Solution.AutoId, Type = TeacherSpecialRuleType.教师每天限制, ExTeacherIds = new List<long> { t.Wang.AutoId }, Times = 2 }).Key);
+        engine = ClientKit.Reopen(engine);
+        Assert.Equal(14, engine.ScheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values.Count(a => a.IsInSchedule));
+        using (var host = new ScreenHost())
+        {
+            Form page = host.Open("CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate.SquadScheduleView");
+            SelectEntity((TreeView)F(page, "treeSquad"), t.Squad1);
+            object panel = F(F(page, "schedulePanelMain"), "EditPanel");
+            Messages.Agree = true;
+            using (var stop = new Timer { Interval = 240000 })
+            {
+                stop.Tick += (s, e) => Application.OpenForms.OfType<Form>().Where(f => f.GetType().Name == "ReScheduleFm").ToList().ForEach(f => Call(f, "btnStop_Click", null, EventArgs.Empty));
+                stop.Start();
+                Messages.Expect("班级重排成功,点击【确定】加载课表界面！", () => Messages.Expect("是否重排此班级？", () => Call(panel, "btnReSchedule_Click", null, EventArgs.Empty)));
+            }
+        }
+        List<EnVCLessonActEgn> placed = engine.ScheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values.ToList();
+        Assert.All(placed, a => Assert.True(a.IsInSchedule, a.LessonId + " not placed"));
+        foreach (var day in placed.GroupBy(a => a.Lesson.Teacher1Id + "@" + a.Time.Day))
+        {
+            int forenoon = day.Count(a => a.Time.Section == am);
+            Assert.True(day.First().Lesson.Teacher1Id == t.Li.AutoId ? day.Count() <= 2 && forenoon <= 1 : forenoon <= 2, day.Key + ": " + day.Count() + " acts, " + forenoon + " in the forenoon");
         }
     }
 

@@ -474,16 +474,24 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         public void InitAll()
         {
             AtEditSchedule.SquadTimeActs = new Dictionary<long, Dictionary<int, HashSet20<EnVCLessonAct>>>();
+            AtEditSchedule.TeacherDayActs = new Dictionary<long, Dictionary<int, HashSet20<EnVCLessonAct>>>();
+            AtEditSchedule.TeacherTimeActs = new Dictionary<long, Dictionary<int, HashSet20<EnVCLessonAct>>>();
+            AtEditSchedule.ShareClassroomActs = new Dictionary<long, Dictionary<int, HashSet20<EnVCLessonAct>>>();
+            AtEditSchedule.SubjectActs = new Dictionary<long, HashSet20<EnVCLessonAct>>();
+            AtEditSchedule.ActTeachers = new Dictionary<int, HashSet20<long>>();
             var lstActsDict = LessonData.GetLessonActDict();
             var lstDict = LessonData.LessonsDict();
             foreach (var lstAct in lstActsDict.Values)
             {
-                // Acts whose lesson is missing from the dictionary get a null Lesson and are left
-                // out of the statistics.
+                // Acts whose lesson is missing from the dictionary get a null Lesson.
                 lstAct.Lesson = lstDict.ContainsKey(lstAct.LessonId) ? lstDict[lstAct.LessonId].Lesson : null;
-                if (lstAct.Lesson != null)
-                    InitStaticsAct(new DtOperationItem { Act = lstAct, From = new VcTime(), To = lstAct.Time });
             }
+            // The statistics hold each placed act of the edited schedule once, the objects that
+            // ClearAct's moves add and remove, so ClearAct's first-edit seeding is done here. An
+            // unplaced act adds nothing but its teachers', rooms' and squads' entries.
+            foreach (var act in AtEditSchedule.GetAllLessonActDict().Values)
+                InitStaticsAct(new DtOperationItem { Act = act, From = new VcTime(), To = act.IsInSchedule ? act.Time : new VcTime() });
+            this.IsLoadTeacherActMsg = true;
         }
         #endregion
     }

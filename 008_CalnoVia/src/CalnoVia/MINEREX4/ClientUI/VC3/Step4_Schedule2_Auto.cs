@@ -44,6 +44,8 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
 
         private void InitTreeStatus()
         {
+            SubjectTree.Nodes.Clear();
+            SquadTree.Nodes.Clear();
             InitSubjectTree();
             InitSquadTree(false);
 
@@ -758,8 +760,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
         }
 
         /// <summary>
-        /// After data changes the trees are built again, and nodes are added to any that already
-        /// exist.
+        /// After data changes the trees are cleared and built again.
         /// </summary>
         public void UIEventHandler(object sender, UIEventArgs e)
         {
