@@ -82,19 +82,20 @@ public class BaseDataSettingsTests : IDisposable
         kit.Engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = kit.Engine.Solution.AutoId, Name = "语文" });
         kit.Engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = kit.Engine.Solution.AutoId, Name = "王" });
         OpenSecondSolution("第二方案");
-        SubjectBaseMng subjects = kit.Show<SubjectBaseMng>();
-        for (int i = 0; i < 2; i++)
+        // 新增 twice with the name, through the list's add button and its edit dialog (cancelled when the save fails).
+        Action<Form, string, string, string> addTwice = (list, button, dialog, name) =>
         {
-            kit.When("SubjectEditFm", fm => { ScreenKit.SetText(fm, "NameTb", "语文"); ScreenKit.Click(fm, "OkBtn"); if (fm.DialogResult == DialogResult.None) ScreenKit.Click(fm, "CancelBtn"); });
-            ScreenKit.Click(subjects, "SubjectAddBtn");
-        }
+            for (int i = 0; i < 2; i++)
+            {
+                kit.When(dialog, fm => { ScreenKit.SetText(fm, "NameTb", name); ScreenKit.Click(fm, "OkBtn"); if (fm.DialogResult == DialogResult.None) ScreenKit.Click(fm, "CancelBtn"); });
+                ScreenKit.Click(list, button);
+            }
+        };
+        SubjectBaseMng subjects = kit.Show<SubjectBaseMng>();
+        addTwice(subjects, "SubjectAddBtn", "SubjectEditFm", "语文");
         Assert.Equal(new[] { "语文" }, ScreenKit.Rows<EnVCSubject>(subjects, "SubjectGrid").Select(x => x.Name));
         TeacherBaseMng teachers = kit.Show<TeacherBaseMng>();
-        for (int i = 0; i < 2; i++)
-        {
-            kit.When("TeacherEditFm", fm => { ScreenKit.SetText(fm, "NameTb", "王"); ScreenKit.Click(fm, "OkBtn"); if (fm.DialogResult == DialogResult.None) ScreenKit.Click(fm, "CancelBtn"); });
-            ScreenKit.Click(teachers, "TeacherAddBtn");
-        }
+        addTwice(teachers, "TeacherAddBtn", "TeacherEditFm", "王");
         Assert.Equal(new[] { "王" }, ScreenKit.Rows<EnVCTeacher>(teachers, "TeacherGrid").Select(x => x.Name));
         // The class's own dialog watch answers some of the boxes.
         Assert.Equal(new[] { "保存失败：名称与其它数据重复。", "保存失败：名称与其它数据重复。" }, kit.Messages.Concat(dialogs.Shown));

@@ -364,18 +364,10 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
             lock (this.IsLoadTeacherActMsg)
             {
+                // The statistics are seeded once, guarded by the boxed flag, before the first edit
+                // when no run has seeded them.
                 if (!(bool)this.IsLoadTeacherActMsg)//没加载过加载
-                {
-                    foreach (var lsnAct in this.AtEditSchedule.GetAllLessonActDict().Values)
-                    {
-                        // Seeds the statistics as if every act were newly placed at its current
-                        // time; this runs only once, guarded by the boxed flag, before the first
-                        // edit.
-                        var oldtime = new DtOperationItem { Act = lsnAct, From = default(VcTime), To =  lsnAct.Time };
-                        InitStaticsAct(oldtime);
-                    }
-                    this.IsLoadTeacherActMsg = true;
-                }
+                    InitAll();
             }
             // The operation is recorded before it is applied. Undo later swaps each detail's From
             // and To in place, so the stored object must be the one being applied.
@@ -487,8 +479,8 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 lstAct.Lesson = lstDict.ContainsKey(lstAct.LessonId) ? lstDict[lstAct.LessonId].Lesson : null;
             }
             // The statistics hold each placed act of the edited schedule once, the objects that
-            // ClearAct's moves add and remove, so ClearAct's first-edit seeding is done here. An
-            // unplaced act adds nothing but its teachers', rooms' and squads' entries.
+            // ClearAct's moves add and remove. An unplaced act adds nothing but its teachers',
+            // rooms' and squads' entries.
             foreach (var act in AtEditSchedule.GetAllLessonActDict().Values)
                 InitStaticsAct(new DtOperationItem { Act = act, From = new VcTime(), To = act.IsInSchedule ? act.Time : new VcTime() });
             this.IsLoadTeacherActMsg = true;
