@@ -390,6 +390,11 @@ public class RuleAndScheduleScreensTests : IDisposable
             Form page = host.Open("CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate.SquadScheduleView");
             SelectEntity((TreeView)F(page, "treeSquad"), t.Squad1);
             object panel = F(F(page, "schedulePanelMain"), "EditPanel");
+            // The lesson edits start SubjectGroupHelper's background pass a second later, which builds a new schedule
+            // engine; 重排 waits for it, as a user is slower than that.
+            object groupLock = View.ClientUI.New.SubjectGroupHelper._lock;
+            ScreenHost.PumpUntil(() => LessonMngImpl.NoSyncSubjectGroupids.Count == 0 && System.Threading.Monitor.TryEnter(groupLock));
+            System.Threading.Monitor.Exit(groupLock);
             Messages.Agree = true;
             using (var stop = new Timer { Interval = 240000 })
             {
