@@ -55,7 +55,7 @@ namespace CalnoVia.MINEREX.Model
                     // as errors.
                     EnVCLessonAct target = LessonActList.FirstOrDefault(item => item.AutoId == temp.ActId);
                     if (target == null) continue;
-                    if (temp.Type == Data.TempActType.代课 && TempChangeActs.Any(item => item.Type == Data.TempActType.代课 && item.ActId == temp.ActId)) continue;
+                    if (temp.Type == Data.TempActType.代课 && TempChangeActs.Any(item => !ReferenceEquals(item, temp) && item.Type == Data.TempActType.代课 && item.ActId == temp.ActId)) continue;
                     // Skips a change whose old time no longer matches the lesson, so a stale
                     // change never moves a lesson from a slot it is no longer in.
                     if (temp.TimeOldValue != target.TimeValue) continue;
