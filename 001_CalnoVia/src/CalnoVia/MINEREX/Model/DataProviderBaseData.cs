@@ -47,7 +47,7 @@ namespace CalnoVia.MINEREX.Model
 				ClassroomSortedList = new List<EnVCClassroom>();
 			else
 				ClassroomSortedList = Data.ClassroomList.OrderBy(x =>
-					((x.AreaId == 0) ? new string(' ', 40) : TryGetArea(x.AreaId).Sequence.ToUniform(40)) + x.Sequence).ToList();
+					((x.AreaId == 0 || TryGetArea(x.AreaId) == null) ? new string(' ', 40) : TryGetArea(x.AreaId).Sequence.ToUniform(40)) + x.Sequence).ToList();
 			// Grades must be sorted before squads, since the squad sort key reads GradeSortedList
 			// through TryGetGrade.
 			if (Data.GradeList == null)
@@ -64,9 +64,9 @@ namespace CalnoVia.MINEREX.Model
 			else
 			{
 				// Same scheme as classrooms: padded grade sequence plus squad sequence, squads
-				// without a grade first, and an unmatched nonzero GradeId throws inside the sort.
+				// without a grade first, and an unmatched nonzero GradeId sorts with them.
 				SquadSortedList = Data.SquadList.OrderBy(x => 
-					((x.GradeId == 0) ? new string(' ', 40) : TryGetGrade(x.GradeId).Sequence.ToUniform(40)) + x.Sequence).ToList();
+					((x.GradeId == 0 || TryGetGrade(x.GradeId) == null) ? new string(' ', 40) : TryGetGrade(x.GradeId).Sequence.ToUniform(40)) + x.Sequence).ToList();
 				// Built from the sorted list, so the dictionary holds the same objects that
 				// ListSquad and EachSquad hand out.
 				SquadDict = SquadSortedList.TryToDictionary(x => x.AutoId);
