@@ -142,11 +142,13 @@ namespace CalnoVia.MINEREX.Model
 
         /// <summary>
         /// Names are compared after trimming and lower-casing the argument, but the stored names
-        /// are only lower-cased. This overload has no null check on LessonCategoryList, unlike the
-        /// id overload.
+        /// are only lower-cased. Like the id overload, this overload returns null when
+        /// LessonCategoryList is null.
         /// </summary>
         public EnVCLessonCategory TryGetLessonCategory(string name)
         {
+            if (Data.LessonCategoryList == null)
+                return null;
             name = name.SafeTrim().SafeToLower();
             return Data.LessonCategoryList.FirstOrDefault(x => x.Name.SafeToLower() == name);
         }
