@@ -125,13 +125,14 @@ namespace CalnoVia.MINEREX.Model
             //反序列bool数组
             for (int i = 0; i < _Solution.ActiveDays; i++)
             {
-                // Only the first ActiveDays indices become true, from day 0 upward; the stored
-                // ActiveDayArrRv string is not read back. With ActiveDays = 5 this marks days 0-4
-                // (Sunday-Thursday), not Monday-Friday.
+                // Only the first ActiveDays indices become true, from day 0 (星期一) upward; the
+                // stored ActiveDayArrRv string is not read back, since the editor sets the day
+                // count (cbActityDays) and writes the string from a hidden day list.
                 _ActiveDayArr[i] = true;
             }
             //反序列int数组
             var tempStr = _Solution.SectionSizeArrRv;
+            SectionSizeSum = 0;
             // Exactly five sections are read whatever the string holds; extra entries are ignored
             // and missing ones become 0.
             for (int i = 0; i < _SectionSizeArr.Length; i++)
@@ -142,9 +143,8 @@ namespace CalnoVia.MINEREX.Model
                 // never see a negative size.
                 temp = temp > 0 ? temp : 0;
                 _SectionSizeArr[i] = temp;
-                // SectionSizeSum is only added to and never reset, so calling AfterLoad again on
-                // the same instance doubles it. Later edits to SectionSizeArr do not update it
-                // either.
+                // SectionSizeSum is reset before this loop and rebuilt here. Later edits to
+                // SectionSizeArr do not update it.
                 SectionSizeSum += _SectionSizeArr[i];
             }
             //反序列化
@@ -416,10 +416,10 @@ namespace CalnoVia.MINEREX.Model
 
         public VcSolution Clone()
         {
-            // MemberwiseClone shares the _Solution entity with the original, so changes made
-            // through one copy's entity-backed properties appear in the other. Only the two arrays
-            // are copied.
+            // The _Solution entity and the two arrays are copied, so changes made through one
+            // copy do not appear in the other.
             var result = this.MemberwiseClone() as VcSolution;
+            result._Solution = _Solution.Clone();
             result._ActiveDayArr = ActiveDayArr.Clone() as bool[];
             result._SectionSizeArr = SectionSizeArr.Clone() as int[];
             return result;
