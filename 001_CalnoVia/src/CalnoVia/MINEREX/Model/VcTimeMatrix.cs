@@ -255,10 +255,10 @@ namespace CalnoVia.MINEREX.Model
                     EnVCLessonAct act = this[time] as EnVCLessonAct;
                     if (act != null)
                     {
-                        // An occupied slot still counts as free when the existing lesson runs in a
-                        // different odd/even week with the same single/double kind, or when it is
+                        // An occupied slot still counts as free when the existing lesson runs in the
+                        // other of odd and even weeks with the same single/double kind, or when it is
                         // a layered lesson.
-                        if (act.OddEvenWeek != week && isDblAct == act.IsDblAct)
+                        if (act.OddEvenWeek != week && week != TimeOddEven.EveryWeek && act.OddEvenWeek != TimeOddEven.EveryWeek && isDblAct == act.IsDblAct)
                             bRetute = true;
                         if (act.Lesson.CombinedKind == LessonCombinedKind.Delamination)
                             bRetute = true;
