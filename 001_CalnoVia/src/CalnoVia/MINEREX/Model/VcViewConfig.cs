@@ -105,7 +105,7 @@ namespace CalnoVia.MINEREX.Model
             {
                 re.Value = new VcViewConfigItem[Value.Length];
                 for (int i = 0; i < Value.Length; i++)
-                    re.Value[i] = Value[i].Clone();
+                    re.Value[i] = Value[i]?.Clone();
             }
             return re;
         }
@@ -223,14 +223,14 @@ namespace CalnoVia.MINEREX.Model
         {
             this.Value = new ViewPropertyKind[6];
             // Padding with defaults fills a short or empty string. An empty string gives
-            // "0100010", so Subject shows a name and position 5 is set.
-            values += "0100010";
+            // "01000100", so Subject shows a name and position 5 is set.
+            values += "01000100";
             for (int i = 0; i < this.Value.Length; i++)
             {
                 char c = values[i];
                 Value[i] = c == '1' ? ViewPropertyKind.Name : (c == '0' ? ViewPropertyKind.Invalid : ViewPropertyKind.ShortName);
             }
-            // An input shorter than 1 character makes index 7 fall past the padding and throws.
+            // An empty input takes index 7 from the padding.
             // Longer inputs ignore the padding.
             char c6 = values[6];
             EstopRemark = c6 == '1' ? ViewPropertyKind.Name : (c6 == '0' ? ViewPropertyKind.Invalid : ViewPropertyKind.ShortName);
