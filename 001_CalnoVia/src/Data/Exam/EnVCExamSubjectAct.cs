@@ -178,7 +178,7 @@ namespace Data.Exam
                 }
                 // Drops ids that are 0 or negative and duplicates, then packs the rest to the
                 // front. For example, [8,0,8,3] fills the slots with 8,3,0,0,0,0,0.
-                var ids = value.ToList().Where(item => item > 0L).Distinct();
+                var ids = value.Where(item => item > 0L).Distinct().ToList();
                 var count = ids.Count;
                 // Pads with zeros up to seven entries so that every slot below can be indexed.
                 for (var i = 0; i < 7 - count; i++) ids.Add(0L);
