@@ -251,7 +251,7 @@ namespace Action
                 item.Teacher5Id = GetTeacherId(new EntityIdf(new EnVCTeacher() { AutoId = item.Teacher5Id }));
                 item.Teacher6Id = GetTeacherId(new EntityIdf(new EnVCTeacher() { AutoId = item.Teacher6Id }));
                 item.Teacher7Id = GetTeacherId(new EntityIdf(new EnVCTeacher() { AutoId = item.Teacher7Id }));
-                item.AutoId = item.SubjectId;
+                item.AutoId = 0;
                 if (item.ExamId > 0 && item.ScreeningId > 0 && item.SubjectId > 0 && item.SquadId > 0)
                 {
                     DbHelper.Add(item);
@@ -278,7 +278,7 @@ namespace Action
                 item.AutoId = 0;
                 item.SolutionId = newSolution.AutoId;
                 item.GradeLesson1Id = GetTeacherId(new EntityIdf(new EnVCGradeLesson() { AutoId = item.GradeLesson1Id }));
-                item.GradeLesson1Id = GetTeacherId(new EntityIdf(new EnVCGradeLesson() { AutoId = item.GradeLesson1Id }));
+                item.GradeLesson2Id = GetTeacherId(new EntityIdf(new EnVCGradeLesson() { AutoId = item.GradeLesson2Id }));
                 item.cTime = Data.TimeHelper.GetTime();
                 DbHelper.Add(item);
                 Maps.Add(oldCalnoVia_MINEREX_Model_EntityIdf, item.AutoId);
