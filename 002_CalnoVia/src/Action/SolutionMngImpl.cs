@@ -199,6 +199,7 @@ namespace Action
             // rethrown only after all five have failed.
             for (int i = 0; i < 5; i++)
             {
+                bool keepZero = false;
                 try
                 {
                     #region 备份原数据库
@@ -349,13 +350,13 @@ namespace Action
                     {
                         try
                         {
-                            // Copies the backup over the live file; a failed copy is ignored and
-                            // the next attempt starts from whatever state the database is in.
+                            // Copies the backup over the live file; if the copy fails the backup is
+                            // kept and the next attempt starts from whatever state the database is in.
                             File.Copy(Environment.CurrentDirectory + "\\V5.db.zero", Environment.CurrentDirectory + "\\V5.db", true);
                         }
                         catch (Exception exb)
                         {
-
+                            keepZero = true;
                         }
                     }
 
@@ -366,10 +367,12 @@ namespace Action
                 finally
                 {
                     // Runs after every attempt, including failed ones, so each new attempt makes a
-                    // fresh backup copy, and automatic ids are always turned back on.
+                    // fresh backup copy unless copying it back failed, and automatic ids are always
+                    // turned back on.
                     try
                     {
-                        File.Delete(Environment.CurrentDirectory + "\\V5.db.zero");
+                        if (!keepZero)
+                            File.Delete(Environment.CurrentDirectory + "\\V5.db.zero");
                     }
                     catch (Exception exa)
                     {
