@@ -261,7 +261,7 @@ namespace Action
 				item.AutoId = 0;
 				item.SolutionId = newSolution.AutoId;
 				item.GradeLesson1Id = GetTeacherId(new EntityIdf(new EnVCGradeLesson() { AutoId = item.GradeLesson1Id }));
-				item.GradeLesson1Id = GetTeacherId(new EntityIdf(new EnVCGradeLesson() { AutoId = item.GradeLesson1Id }));
+				item.GradeLesson2Id = GetTeacherId(new EntityIdf(new EnVCGradeLesson() { AutoId = item.GradeLesson2Id }));
 				item.cTime = TimeHelper.GetTime();
 				DbHelper.Add(item);
 				Maps.Add(key, item.AutoId);
