@@ -255,7 +255,13 @@ namespace CalnoVia.MINEREX.BizLogic
 				// is dropped, so the table keeps the same rows without that index.
 				List<Data.Exam.EnVCExamSubjectAct> list = DbHelper.Query<Data.Exam.EnVCExamSubjectAct>(null).ToList();
 				DbHelper.Delete_List(list);
-				DbHelper.SQLQuery("drop index pk_act_seq_id on sg_vcexamsubjectact");
+				try
+				{
+					DbHelper.SQLQuery("drop index pk_act_seq_id on sg_vcexamsubjectact");
+				}
+				catch (System.Exception)
+				{
+				}
 				DbHelper.Add_List(list);
 				Data.Restore.DbConfig cf = new Data.Restore.DbConfig();
 				// The marker is written only after the rows are re-added; if a step above throws,
