@@ -286,6 +286,10 @@ namespace CalnoVia.MINEREX.BizLogic
             whereList3.Add(new WhereNodeInt(StringTable.Strings.x18ZyIKtY(0), squad.SolutionId));
             whereList3.Add(new WhereNodeIntIn(StringTable.Strings.x18ZyIKtY(604), TorsaRen.Extend.TelriRio2.Select<EnVCLesson, long>(list, LessonActIdSelector ?? (LessonActIdSelector = new PKFunc<EnVCLesson, long>(GetLessonAutoId22)))));
             dbHelper.Delete_Where<EnVCLessonAct>(whereList3);
+            WhereList whereList4 = new WhereList();
+            whereList4.Add(new WhereNodeInt(StringTable.Strings.x18ZyIKtY(0), squad.SolutionId));
+            whereList4.Add(new WhereNodeIntIn(StringTable.Strings.x18ZyIKtY(604), TorsaRen.Extend.TelriRio.Select<EnVCLesson, long>(list, LessonActIdSelector)));
+            ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(whereList4);
             foreach (EnVCLesson lessonModel in list)
             {
                 ThisModule.RlnAndRuleMng.DeleteLessons(lessonModel);
