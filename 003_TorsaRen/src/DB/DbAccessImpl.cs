@@ -106,10 +106,12 @@ namespace TorsaRen.DB
             IDbConnection conn = ConnProvider.OpenConn();
             try
             {
-                IDataReader r = CreateCmdAndSetPara(conn, Sql, Paras).ExecuteReader();
-                while (r.Read())
+                using (IDataReader r = CreateCmdAndSetPara(conn, Sql, Paras).ExecuteReader())
                 {
-                    yield return r;
+                    while (r.Read())
+                    {
+                        yield return r;
+                    }
                 }
             }
             finally
