@@ -126,7 +126,7 @@ namespace TorsaRen.DB {
                     }
                     // The current row always stays visible; hidden rows are deselected so later
                     // selection-based actions skip them.
-                    row.Visible = object.ReferenceEquals(row, Grid.CurrentRow) || isMatch;
+                    row.Visible = object.ReferenceEquals(row, Grid.CurrentRow) || row.IsNewRow || isMatch;
                     if (!row.Visible) row.Selected = false;
                 }
             }
