@@ -187,6 +187,11 @@ namespace TorsaRen.DB
                         IDbDataParameter dp = idps[i];
                         StoredProcParaAttribute spd = parameterMap[i];
                         object value = dp.Value;
+                        if (value == null || value is System.DBNull)
+                        {
+                            spd.PropertyInfo.SetValue(this, null, null);
+                            continue;
+                        }
                         System.Type valueType = value.GetType();
                         // e.g. a long property receiving an Int32 from the database gets a long.
                         if (spd.PropertyInfo.PropertyType != valueType)
