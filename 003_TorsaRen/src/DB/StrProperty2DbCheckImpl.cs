@@ -30,7 +30,12 @@ namespace TorsaRen.DB
             IList<StrProperty2DBCheckInfo> ret = null;
             // Several threads may miss at once and each build the list; only the first is stored,
             // but each caller uses the list it built.
-            if (!this.MapDict.TryGetValue(type, out ret))
+            bool found;
+            lock (this.MapDict)
+            {
+                found = this.MapDict.TryGetValue(type, out ret);
+            }
+            if (!found)
             {
                 ret = BuildStrPropertyCheckInfoMap(type);
                 lock (this.MapDict)
