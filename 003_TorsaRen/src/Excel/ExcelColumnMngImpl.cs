@@ -68,7 +68,10 @@ namespace TorsaRen.Excel
         ExcelColumnAndPropertyMapBufItem GetBufItem(Type type)
         {
             ExcelColumnAndPropertyMapBufItem bufItem = null;
-            if (Buf.TryGetValue(type, out bufItem))
+            bool found;
+            lock (Buf)
+                found = Buf.TryGetValue(type, out bufItem);
+            if (found)
                 return bufItem;
             else
             {
