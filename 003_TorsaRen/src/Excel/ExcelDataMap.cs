@@ -126,10 +126,15 @@ namespace TorsaRen.Excel
             }
             else
             {
-                // Any other property type receives the cell's text, except this marker text,
-                // compared without case, which sets null.
+                // Any other property type receives the cell's text, converted to the property type
+                // when it cannot hold a string, except this marker text, compared without case,
+                // which sets null.
                 string s = value.ToString().ToUpper();
-                clmPropertyMap.PropertyInfo.SetValue(t, (s == "GOTTA DANCE") ? null : value.ToString(), null);
+                object text = (s == "GOTTA DANCE") ? null : value.ToString();
+                Type propertyType = clmPropertyMap.PropertyInfo.PropertyType;
+                if (text != null && !propertyType.IsAssignableFrom(typeof(string)))
+                    text = TypeDescriptor.GetConverter(propertyType).ConvertFromString((string)text);
+                clmPropertyMap.PropertyInfo.SetValue(t, text, null);
             }
         }
 
@@ -137,12 +142,12 @@ namespace TorsaRen.Excel
         public static bool GetBooleanValue(object value, ExcelColumnBooleanAttribute clmBoolean)
         {
             // Without either text, a value is true when it appears in the built-in list. The test
-            // is substring based, so "ES" or "" also match.
+            // compares the whole trimmed text without case.
             bool flag = string.IsNullOrEmpty(clmBoolean.TrueString);
             bool flag2 = string.IsNullOrEmpty(clmBoolean.FalseString);
             if (flag && flag2)
             {
-                return value != null && "1,Y,YES,TRUE,是,真".Contains(value.ToString().SafeTrim());
+                return value != null && Array.IndexOf("1,Y,YES,TRUE,是,真".Split(','), value.ToString().SafeTrim().SafeToUpper()) >= 0;
             }
             // With only a false text, everything except that text, compared case-insensitively and
             // trimmed, is true.
