@@ -136,15 +136,8 @@ namespace ExportProcedure
                         string trimLine = line.Trim();
                         if (trimLine.ToUpper() == "AS")
                         {
-                            sb.Append("create or replace procedure ");
+                            sb.Append(line);
                             sb.Append("\r\n");
-                            if (!string.IsNullOrEmpty(owner))
-                            {
-                                sb.Append(" ");
-                                sb.Append(owner);
-                                sb.Append(".");
-                                sb.Append("\r\n");
-                            }
                         }
                         else if (trimLine.ToUpper().StartsWith("PROCEDURE"))
                         {
