@@ -21,10 +21,10 @@ namespace TorsaRen.Extend
 
         public int IndexOf(T item)
         {
-            // Equals is called on item, so a null item throws for reference types. Matching stops
+            // A null item matches null entries. Matching stops
             // at the first hit.
             for (int i = 0; i < Value.Length; i++)
-                if (item.Equals(Value[i]))
+                if (object.Equals(item, Value[i]))
                     return i;
 
             return -1;
@@ -73,7 +73,7 @@ namespace TorsaRen.Extend
         public bool Contains(T item)
         {
             for (int i = 0; i < Value.Length; i++)
-                if (item.Equals(Value[i]))
+                if (object.Equals(item, Value[i]))
                     return true;
 
             return false;
