@@ -120,7 +120,7 @@ namespace TorsaRen.Extend {
             var values = new Dictionary<T, bool>();
 
             foreach (T t in other)
-                if (Values.ContainsKey(t)) values.Add(t, false);
+                if (Values.ContainsKey(t)) values[t] = false;
 
             Values = values;
 
