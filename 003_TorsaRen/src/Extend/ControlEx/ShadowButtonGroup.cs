@@ -193,9 +193,11 @@ namespace TorsaRen.Extend.ControlEx
             {
                 // The same image is drawn in the button's own coordinates after the button paints
                 // itself, so the part inside the button lies over the face.
-                Bitmap b = new Bitmap(Image);
-                b.MakeTransparent(Color.White);
-                e.Graphics.DrawImage(b, ImageLeft, ImageTop);
+                using (Bitmap b = new Bitmap(Image))
+                {
+                    b.MakeTransparent(Color.White);
+                    e.Graphics.DrawImage(b, ImageLeft, ImageTop);
+                }
             }
         }
 
@@ -347,9 +349,11 @@ namespace TorsaRen.Extend.ControlEx
                 // White pixels are made transparent. The image is placed relative to the group
                 // button in this control's coordinates, so with the default negative offsets the
                 // part that sticks out above and left of the button is drawn here.
-                Bitmap b = new Bitmap(Image);
-                b.MakeTransparent(Color.White);
-                e.Graphics.DrawImage(b, groutButton.Left + ImageLeft, groutButton.Top + ImageTop);
+                using (Bitmap b = new Bitmap(Image))
+                {
+                    b.MakeTransparent(Color.White);
+                    e.Graphics.DrawImage(b, groutButton.Left + ImageLeft, groutButton.Top + ImageTop);
+                }
             }
         }
         #endregion
@@ -374,7 +378,7 @@ namespace TorsaRen.Extend.ControlEx
             b.Click += new EventHandler(Button_Click);
             b.ForeColor = this.ForeColor;
             b.ShadowColor = Color.DeepSkyBlue;
-            Buttons.Add(b);
+            Buttons.Insert(index, b);
             Locate();
         }
 
