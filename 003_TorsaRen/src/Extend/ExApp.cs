@@ -47,8 +47,8 @@ namespace TorsaRen.Extend
         public static string GetFullName()
         {
             FileInfo fi = new FileInfo(Application.ExecutablePath);
-            string Drive = fi.DirectoryName;
-            // Cuts off the folder, so for "C:\App\Run.exe" this returns "\Run.exe" with its
+            string Drive = Path.GetPathRoot(fi.FullName).TrimEnd('\\');
+            // Cuts off the drive, so for "C:\App\Run.exe" this returns "\App\Run.exe" with its
             // leading separator.
             return fi.FullName.Substring(Drive.Length);
         }
