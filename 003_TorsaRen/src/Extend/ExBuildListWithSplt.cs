@@ -50,10 +50,10 @@ namespace TorsaRen.Extend
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IList<T> StrToList(string value)
         {
-            // Null passes through as null; an empty string instead gives a one-item list holding
-            // the decode of "".
+            // Null passes through as null; an empty string gives an empty list.
             if (value == null) return null;
             IList<T> result = new List<T>();
+            if (value.Length == 0) return result;
             // Items are split on every separator, so plain items that contain the separator come
             // back split into extra items.
             foreach (var v in value.Split(Spliter))
