@@ -27,9 +27,9 @@ namespace TorsaRen.Extend
                 {
                     // Key example: Left 10, Top 20 gives 10 * 32767 + 20 = 327710. Left counts far
                     // more than Top, so order is by column first and by height within a column, as
-                    // long as Top stays below 32767. Two controls at the same position give the
-                    // same key, and SortedDictionary.Add throws ArgumentException for a duplicate.
-                    lstControl.Add(control.Left * 32767 + control.Top, control);
+                    // long as Top stays below 32767. Two controls at the same position share the
+                    // same position, and keep the order in which they appear in the collection.
+                    lstControl.Add(((long)control.Left * 32767 + control.Top) * Controls.Count + lstControl.Count, control);
                     // Tracks the lowest TabIndex seen, for example 3, 7 and 5 give 3.
                     MinTabIndex = MinTabIndex > control.TabIndex ? control.TabIndex : MinTabIndex;
                 }
