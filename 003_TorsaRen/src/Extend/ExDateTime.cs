@@ -198,9 +198,9 @@ namespace TorsaRen.Extend
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DateTime ConvertIntDateTime(double d)
         {
-            var time = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+            var time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // d may be fractional or negative, giving moments within or before the start point.
-            var now = time.AddSeconds(d);
+            var now = TimeZone.CurrentTimeZone.ToLocalTime(time.AddSeconds(d));
             return now;
         }
 
