@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -259,10 +260,13 @@ namespace TorsaRen.Extend
                 {
                     // A process's own entry has Id set and ParentId 0. Its module entries have
                     // ParentId set and Id 0, which is how the flat list tells them apart.
-                    list.Add(new ProcessesInfo() { Id = process.Id, Name = process.MainModule.ModuleName
-                        , FileName = process.MainModule.FileName });
+                    ProcessModule mainModule;
+                    try { mainModule = process.MainModule; }
+                    catch (Win32Exception) { continue; }
+                    list.Add(new ProcessesInfo() { Id = process.Id, Name = mainModule.ModuleName
+                        , FileName = mainModule.FileName });
                     foreach (ProcessModule item in process.Modules)
-                        if (item != process.MainModule)
+                        if (item.BaseAddress != mainModule.BaseAddress)
                             list.Add(new ProcessesInfo()
                             { ParentId = process.Id, Name = item.ModuleName, FileName = item.FileName });
                 }
