@@ -12,6 +12,7 @@ namespace TorsaRen.Extend
     public static class ExEnum
     {
         private static IDictionary<Type, object> enumDict;
+        private static readonly object enumDictLock = new object();
 
         /// <summary>指定枚举类型T是否在enumDict中存在并返回存在的部分（EnumItemDict），如果不存在则创建并添加到enumDict中；
         /// 如果参数enumDict也不存在则创建并初始化为一个Dictionary.
@@ -19,22 +20,20 @@ namespace TorsaRen.Extend
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static EnumItemDict<T> GetEnumDict<T>()
         {
-            if (enumDict == null)
-                enumDict = new Dictionary<Type, object>();
             object tmp;
-            // A miss builds the item table outside the lock. Inside the lock, only the first entry
-            // stored for a type is added.
-            if (!enumDict.TryGetValue(typeof(T), out tmp))
+            // The lookup and a miss's build of the item table both run inside the lock, so only
+            // one entry is ever stored for a type.
+            lock (enumDictLock)
             {
-                tmp = new EnumItemDict<T>();
-                lock (enumDict)
+                if (enumDict == null)
+                    enumDict = new Dictionary<Type, object>();
+                if (!enumDict.TryGetValue(typeof(T), out tmp))
                 {
-                    if (!enumDict.ContainsKey(typeof(T)))
-                        enumDict.Add(typeof(T), tmp);
+                    tmp = new EnumItemDict<T>();
+                    enumDict.Add(typeof(T), tmp);
                 }
             }
-            // On a race, the instance just built is returned even if another thread stored its
-            // own. Both are built from the same enum, so their content is equal.
+            // The instance returned is always the one stored for the type.
             return tmp as EnumItemDict<T>;
         }
 
