@@ -554,8 +554,8 @@ namespace TorsaRen.Extend
             if (string.IsNullOrEmpty(value))
                 return value == null ? null : "";
 
-            string HalfWidthFrom = "`~!@#$%^&*+=|\\:_'\"<>,.?/[{]}-(;):、。";//需要转化的
-            string FullWidthFrom = "·～！@＃￥％…※＋＝丨＼：＿‘’“”《》，。？／〔「」〕－（；）：、。";
+            string HalfWidthFrom = "`~!@#$%^&*+=|\\:_''\"\"<>,.?/[{]}-(;):、。";//需要转化的
+            string FullWidthFrom = "·～！@＃￥％…＆※＋＝丨＼：＿‘’“”《》，。？／〔「」〕－（；）：、。";
 
             StringBuilder builder = new StringBuilder(value);
 
@@ -605,9 +605,10 @@ namespace TorsaRen.Extend
                 {
                     if (bArr[1] == 0)
                     {
-                        // Setting the high byte to 0xFF keeps the low byte, so U+0041 becomes
-                        // U+FF41 and U+0020 becomes U+FF20.
+                        // Setting the high byte to 0xFF and lowering the low byte by 0x20 maps
+                        // U+0041 to U+FF21 and U+0021 to U+FF01.
                         bArr[1] = 255;
+                        bArr[0] = unchecked((byte)(bArr[0] - 0x20));
                         valueArr[i] = System.Text.Encoding.Unicode.GetChars(bArr)[0];
                     }
                 }
@@ -635,11 +636,12 @@ namespace TorsaRen.Extend
                 byte[] bArr = System.Text.Encoding.Unicode.GetBytes(valueArr, i, 1);
                 if (bArr.Length == 2)
                 {
-                    // Only chars in U+FF00 to U+FFFF change. Clearing the high byte maps U+FF41
-                    // back to U+0041, the reverse of ChangeStrToSBC.
+                    // Only chars in U+FF00 to U+FFFF change. Clearing the high byte and raising
+                    // the low byte by 0x20 maps U+FF21 back to U+0041, the reverse of ChangeStrToSBC.
                     if (bArr[1] == 255)
                     {
                         bArr[1] = 0;
+                        bArr[0] = unchecked((byte)(bArr[0] + 0x20));
                         valueArr[i] = System.Text.Encoding.Unicode.GetChars(bArr)[0];
                     }
                 }
