@@ -233,7 +233,7 @@ namespace TorsaRen.Extend
 
         public bool IsFixedSize
         {
-            get { return true; }
+            get { return false; }
         }
 
         object IList.this[int index]
