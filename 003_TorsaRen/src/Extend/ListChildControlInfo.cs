@@ -30,16 +30,14 @@ namespace TorsaRen.Extend
         }
         private bool AddChildHwndToValues(IntPtr hWnd, IntPtr parameter)
         {
-            // Recurses into the child before recording it, so descendants are listed ahead of
-            // their parent.
-            Win32Api.EnumChildWindows(hWnd, ChildProc, IntPtr.Zero);
+            // EnumChildWindows already visits all descendants, so each handle is recorded once.
             this.Values.Add(new ControlInfo() { Hwnd = hWnd });
             return true;
         }
 
         private void FillControlInfo()
         {
-            var sb = new System.Text.StringBuilder();
+            var sb = new System.Text.StringBuilder(260);
             var text = new StringBuilder();
             foreach (var c in this.Values)
             {
@@ -62,7 +60,10 @@ namespace TorsaRen.Extend
                     Win32Api.SendMessage(c.Hwnd, WM_GETTEXT, (IntPtr)text.Capacity, text);
                 }
                 else
+                {
+                    text = new StringBuilder(1024);
                     Win32Api.GetWindowText(c.Hwnd, text, 1024);
+                }
                 c.Text = text.ToString();
             }
         }
