@@ -47,7 +47,7 @@ namespace TorsaRen.Extend
 			// 建立属性Field
 			FieldBuilder propertyField = typeBuilder.DefineField("f" + propertyName, propertyType, FieldAttributes.Private);
 			// 构建属性Get方式
-			var methodAttr = MethodAttributes.Public | MethodAttributes.SpecialName;
+			var methodAttr = MethodAttributes.Public | MethodAttributes.SpecialName | MethodAttributes.Virtual | MethodAttributes.NewSlot;
 			// The get_ prefix and SpecialName flag follow the property accessor naming that
 			// reflection and data binding expect to find.
 			MethodBuilder methodBuilderGet = typeBuilder.DefineMethod("get_" + propertyName, methodAttr, propertyType, Type.EmptyTypes);
