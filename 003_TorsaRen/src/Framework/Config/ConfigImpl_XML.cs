@@ -82,10 +82,12 @@ namespace TorsaRen.Framework.Config
                 xmlDoc.XmlResolver = null;
                 xmlDoc.Load(FileName);
             }
-            catch
+            catch (Exception ex)
             {
-                // An unreadable or missing file is replaced by a fresh empty document, which drops
-                // any previous content.
+                // A missing or malformed file is replaced by a fresh empty document, which drops
+                // any previous content. Other load errors on an existing file are passed on.
+                if (System.IO.File.Exists(FileName) && !(ex is XmlException))
+                    throw;
                 NewXmlDoc();
             }
             XmlNodeList xmlNodes = xmlDoc.GetElementsByTagName("SGConfig");
