@@ -272,7 +272,7 @@ namespace TorsaRen.Framework
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static int Comparison(ConstTreeNode x, ConstTreeNode y) { return x.NodeAttribute.Sequence - y.NodeAttribute.Sequence; }
+		private static int Comparison(ConstTreeNode x, ConstTreeNode y) { return (x.NodeAttribute == null ? 0 : x.NodeAttribute.Sequence) - (y.NodeAttribute == null ? 0 : y.NodeAttribute.Sequence); }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static ConstTreeDataBag GetConstTreeDataBag(Type constTreeType)
@@ -280,7 +280,12 @@ namespace TorsaRen.Framework
 			ConstTreeDataBag constTreeDataBag;
 			// The build runs outside the lock; if another thread stored a bag first, that one
 			// stays cached and this call still returns its own copy.
-			if (!DataBagDict.TryGetValue(constTreeType, out constTreeDataBag))
+			bool found;
+			lock (DataBagDict)
+			{
+				found = DataBagDict.TryGetValue(constTreeType, out constTreeDataBag);
+			}
+			if (!found)
 			{
 				constTreeDataBag = new ConstTreeDataBag
 				{
