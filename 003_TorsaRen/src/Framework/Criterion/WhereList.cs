@@ -158,9 +158,12 @@ namespace TorsaRen.Framework.Criterion
         /// <returns></returns>
         public IWhereNode Clone()
         {
-            // Only the items are cloned; Bind, ComposeKind, MaxResults and the flags stay at their
-            // defaults.
-            WhereList newWhereList = new WhereList();
+            // The items are cloned and Bind, ComposeKind, MaxResults and the query flags are copied;
+            // TotalCount stays at its default.
+            WhereList newWhereList = new WhereList(ComposeKind, MaxResults);
+            newWhereList.Bind = Bind;
+            newWhereList.IsDistinctResults = IsDistinctResults;
+            newWhereList.GetTotalCount = GetTotalCount;
             for (int i = 0; i < Count; i++)
             {
                 // Items can be null only if they came in through the base List API, since Add and
@@ -335,14 +338,16 @@ namespace TorsaRen.Framework.Criterion
             schemaSet.XmlResolver = new System.Xml.XmlUrlResolver();
             schemaSet.Add(xs);
 
-            return new XmlQualifiedName("value", typeof(WhereList).Namespace);
+            return new XmlQualifiedName(typeof(WhereList).Name, typeof(WhereList).Namespace);
 
         }
         public void ReadXml(XmlReader reader)
         {
-            while (reader.Read())
+            int depth = reader.Depth;
+            bool isEmpty = reader.IsEmptyElement;
+            while (!isEmpty && reader.Read() && reader.MoveToContent() != XmlNodeType.None && reader.Depth > depth)
             {
-                if (reader.LocalName == "Whers")
+                if (reader.LocalName == "Whers" && !reader.IsEmptyElement)
                 {
                     reader.Read();
                     // Reads each Whe item until the Whers end tag, so an empty Whers adds nothing.
@@ -364,6 +369,7 @@ namespace TorsaRen.Framework.Criterion
                     this.SetValue(reader.LocalName, reader.ReadString());
                 }
             }
+            reader.Read();
         }
 
         private void SetValue(string localName, string value)
