@@ -219,9 +219,9 @@ namespace TorsaRen.Framework.Criterion
                         paras.Add(new KeyValue<String, Object>(identity.ParaName + "_low", this.CompareValueLow));
                         paras.Add(new KeyValue<String, Object>(identity.ParaName + "_high", this.CompareValueTop));
                         sql = "("
-                            + identity.FieldName + ((this.IncludeLow ? " >= " : " > ") + identity.ParaIdentity)
+                            + identity.FieldName + ((this.IncludeLow ? " >= " : " > ") + identity.ParaIdentity + "_low")
                             + " and "
-                            + identity.FieldName + ((this.IncludeTop ? " <= " : " < ") + identity.ParaIdentity)
+                            + identity.FieldName + ((this.IncludeTop ? " <= " : " < ") + identity.ParaIdentity + "_high")
                             + ")";
                         break;
                     }
