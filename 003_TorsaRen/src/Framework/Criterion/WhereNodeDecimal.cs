@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using TorsaRen.Extend;
 using TorsaRen.DB;
@@ -175,39 +176,39 @@ namespace TorsaRen.Framework.Criterion
                             )
                         {
                             sql = "("
-                                +   identity.FieldName + " = " + this.CompareValue
+                                +   identity.FieldName + " = " + this.CompareValue.ToString(CultureInfo.InvariantCulture)
                                 + " or "
                                 +   identity.FieldName + " is null"
                                 + ")";
                         }
                         else
                         {
-                            sql = identity.FieldName + " = " + this.CompareValue;
+                            sql = identity.FieldName + " = " + this.CompareValue.ToString(CultureInfo.InvariantCulture);
                         }
                         break;
                     }
                 case ValueCompare.UnEqual:
                     {
-                        sql = identity.FieldName + " <> " + this.CompareValue;
+                        sql = identity.FieldName + " <> " + this.CompareValue.ToString(CultureInfo.InvariantCulture);
                         break;
                     }
                 case ValueCompare.StartsWith:
                     {
-                        sql = identity.FieldName + (this.IncludeLow ? " >= " : " > ") + this.CompareValueLow;
+                        sql = identity.FieldName + (this.IncludeLow ? " >= " : " > ") + this.CompareValueLow.ToString(CultureInfo.InvariantCulture);
                         break;
                     }
                 case ValueCompare.Contains:
                     {
                         // Both bounds are joined with "and" inside parentheses, so the range stays
                         // one term when combined with other nodes.
-                        sql = "(" + identity.FieldName + (this.IncludeLow ? " >= " : " > ") + this.CompareValueLow
-                            + " and " + identity.FieldName + (this.IncludeTop ? " <= " : " < ") + this.CompareValueTop 
+                        sql = "(" + identity.FieldName + (this.IncludeLow ? " >= " : " > ") + this.CompareValueLow.ToString(CultureInfo.InvariantCulture)
+                            + " and " + identity.FieldName + (this.IncludeTop ? " <= " : " < ") + this.CompareValueTop.ToString(CultureInfo.InvariantCulture) 
                             + ")";
                         break;
                     }
                 case ValueCompare.EndsWith:
                     {
-                        sql = identity.FieldName + (this.IncludeTop ? " <= " : " < ") + this.CompareValueTop;
+                        sql = identity.FieldName + (this.IncludeTop ? " <= " : " < ") + this.CompareValueTop.ToString(CultureInfo.InvariantCulture);
                         break;
                     }
                 default:
