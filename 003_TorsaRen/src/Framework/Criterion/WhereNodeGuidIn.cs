@@ -145,9 +145,9 @@ namespace TorsaRen.Framework.Criterion
                     paraI++;
                 }
                 // An empty list stays null here: "in ()" would be invalid SQL, so At becomes the
-                // literal False and UnAt adds no condition, since nothing is excluded.
+                // always-false condition 1=0 and UnAt adds no condition, since nothing is excluded.
                 if (valsIdentity == null) {
-                    return this.Compare == AtCompare.At ? "False" : null;
+                    return this.Compare == AtCompare.At ? "1=0" : null;
                 }
                 else {
                     return DbIdentityInfo.FieldName + (Compare == AtCompare.At ? " in (" : " not in (") + valsIdentity + ")";
