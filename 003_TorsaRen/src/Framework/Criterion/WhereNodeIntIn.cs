@@ -111,7 +111,7 @@ namespace TorsaRen.Framework.Criterion
             {
                 // A value that cannot be converted becomes 0, so it passes At only when 0 is in
                 // the list.
-                long comp = value.GetType().IsEnum ? (int)value : ExConvert.TryToInt64(value, 0L);
+                long comp = value == null ? 0L : (value.GetType().IsEnum ? Convert.ToInt64(value) : ExConvert.TryToInt64(value, 0L));
 
                 switch (Compare)
                 {
