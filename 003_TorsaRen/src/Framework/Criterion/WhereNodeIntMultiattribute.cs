@@ -131,7 +131,7 @@ namespace TorsaRen.Framework.Criterion
                     resultWhere = string.IsNullOrEmpty(resultWhere) ? null : resultWhere + " or ";
                     // Each field is built by a WhereNodeInt with the same settings. All fields
                     // share the one paras list.
-                    WhereNodeInt node = new WhereNodeInt() { Bind = bind, Compare = this.Compare, CompareValue = this.CompareValue, CompareValueLow = this.CompareValueLow, CompareValueTop = this.CompareValueTop, IncludeLow = this.IncludeLow, IncludeTop = this.IncludeTop };
+                    WhereNodeInt node = new WhereNodeInt() { Bind = bind_No, Compare = this.Compare, CompareValue = this.CompareValue, CompareValueLow = this.CompareValueLow, CompareValueTop = this.CompareValueTop, IncludeLow = this.IncludeLow, IncludeTop = this.IncludeTop };
                     resultWhere += node.GetSqlWhere(dbInfo, bindToFieldInfo, paras);
                 }
             }
