@@ -159,16 +159,15 @@ namespace TorsaRen.Framework.Criterion
                 case StringCompare.Equal:
                     return vValue == CompareValue;
                 case StringCompare.Contains:
-                    // The roles are reversed compared with SQL LIKE: this checks whether
-                    // CompareValue contains the row value, not the other way round. The same
-                    // applies to StartsWith and EndsWith below.
-                    return vValue == CompareValue || (CompareValue != null && CompareValue.Contains(vValue));
+                    // As with SQL LIKE, this checks whether the row value contains CompareValue.
+                    // The same applies to StartsWith and EndsWith below.
+                    return vValue == CompareValue || (CompareValue != null && vValue != null && vValue.Contains(CompareValue));
                 case StringCompare.UnEqual:
                     return vValue != CompareValue;
                 case StringCompare.StartsWith:
-                    return vValue == CompareValue || (CompareValue != null && CompareValue.StartsWith(vValue));
+                    return vValue == CompareValue || (CompareValue != null && vValue != null && vValue.StartsWith(CompareValue));
                 case StringCompare.EndsWith:
-                    return vValue == CompareValue || (CompareValue != null && CompareValue.EndsWith(vValue));
+                    return vValue == CompareValue || (CompareValue != null && vValue != null && vValue.EndsWith(CompareValue));
                 case StringCompare.IsNull:
                     return vValue == null;
                 case StringCompare.IsNotNull:
