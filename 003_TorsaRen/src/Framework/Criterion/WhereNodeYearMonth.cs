@@ -111,7 +111,7 @@ namespace TorsaRen.Framework.Criterion
                 int indexSchema = bindYear.LastIndexOf("-");
                 // The schema prefix kept in bindYear is copied onto the month field, so both
                 // fields resolve against the same source.
-                if (indexSchema >= 0) bindMonth = bindYear.Substring(0, indexSchema) + bindMonth;//带架构信息，复制到月字段
+                if (indexSchema >= 0) bindMonth = bindYear.Substring(0, indexSchema + 1) + bindMonth;//带架构信息，复制到月字段
                 IdentityInfo iiYear = new IdentityInfo(dbInfo, bindYear, bindToFieldName, paras);
                 IdentityInfo iiMonth = new IdentityInfo(dbInfo, bindMonth, bindToFieldName, paras);
                 // Combines the two columns into one sortable number; for example year 2023 and
