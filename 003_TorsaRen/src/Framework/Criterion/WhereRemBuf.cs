@@ -104,7 +104,7 @@ namespace TorsaRen.Framework.Criterion
             if(retVal.Key)
             {
                 IList<WhereRemItem> witems;
-                if (Buf.TryGetValue(value.Key, out witems))
+                if (Buf.TryGetValue(value.Key, out witems) && witems != null)
                 {
                     // Names are compared case-insensitively. Saving under an existing name
                     // replaces only its WhereString.
@@ -114,9 +114,9 @@ namespace TorsaRen.Framework.Criterion
                     else
                         item.WhereString = value.WhereString;
                 }
-                else
+                else if (IsLoadedAll || Buf.ContainsKey(value.Key))
                 {
-                    Buf.Add(value.Key, new List<WhereRemItem>(1) { value.Clone() });
+                    Buf[value.Key] = new List<WhereRemItem>(1) { value.Clone() };
                 }
             }
             return retVal;
@@ -132,7 +132,7 @@ namespace TorsaRen.Framework.Criterion
             // there is one.
             Implement.Delete(key, name);
             IList<WhereRemItem> witems;
-            if (Buf.TryGetValue(key, out witems))
+            if (Buf.TryGetValue(key, out witems) && witems != null)
             {
                 WhereRemItem item = witems.FirstOrDefault(x => x.Name.SafeToLower() == name.SafeToLower());
                 if (item != null)
@@ -151,7 +151,7 @@ namespace TorsaRen.Framework.Criterion
             if (retVal.Key)
             {
                 IList<WhereRemItem> witems;
-                if (Buf.TryGetValue(key, out witems))
+                if (Buf.TryGetValue(key, out witems) && witems != null)
                 {
                     // Exactly one item per key ends up default: the one whose name matches,
                     // ignoring case. All others are cleared.
