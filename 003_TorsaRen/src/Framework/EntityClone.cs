@@ -64,9 +64,12 @@ namespace TorsaRen.Framework
             // instance, so a derived object passed as its base type is copied only through the
             // members of that base type.
             IDictionary<string, FieldInfo> ret;
-            if (FieldBuf.TryGetValue(typeof(T), out ret))
+            lock (FieldBuf)
             {
-                return ret;
+                if (FieldBuf.TryGetValue(typeof(T), out ret))
+                {
+                    return ret;
+                }
             }
 
             // Non-public instance fields are included so private state is copied too; private
@@ -111,9 +114,12 @@ namespace TorsaRen.Framework
         private static IDictionary<string, PropertyInfo> GetPropertyList<T>()
         {
             IDictionary<string, PropertyInfo> ret;
-            if (PropertyBuf.TryGetValue(typeof(T), out ret))
+            lock (PropertyBuf)
             {
-                return ret;
+                if (PropertyBuf.TryGetValue(typeof(T), out ret))
+                {
+                    return ret;
+                }
             }
 
             // Only public instance properties are gathered, so non-public properties are never
@@ -125,7 +131,7 @@ namespace TorsaRen.Framework
             {
                 // The rule is the same as for fields: value types, including nullable ones, and
                 // string only.
-                if (pi.PropertyType.IsValueType || pi.PropertyType == typeof(string))
+                if ((pi.PropertyType.IsValueType || pi.PropertyType == typeof(string)) && pi.GetIndexParameters().Length == 0)
                 {
                     ret.Add(pi.Name, pi);
                 }
@@ -347,7 +353,7 @@ namespace TorsaRen.Framework
                 // A property pairs only when the name matches exactly and the property type is
                 // identical; a long and an int property with the same name are skipped.
                 if (tpl.TryGetValue(spi.Name, out tpi) &&
-                    spi.PropertyType == tpi.PropertyType)
+                    spi.PropertyType == tpi.PropertyType && tpi.CanWrite)
                 {
                     pml.Add(new PropertyInfoMap()
                     {
@@ -406,7 +412,10 @@ namespace TorsaRen.Framework
 
                 foreach (PropertyInfo pi in l.Values)
                 {
-                    pi.SetValue(to, pi.GetValue(so, null), null);
+                    if (pi.CanWrite)
+                    {
+                        pi.SetValue(to, pi.GetValue(so, null), null);
+                    }
                 }
 
                 ret.Add(to);
@@ -442,7 +451,7 @@ namespace TorsaRen.Framework
                 PropertyInfo tpi;
                 // Properties of T with no counterpart in S keep the values set by T's constructor.
                 if (tpl.TryGetValue(spi.Name, out tpi) &&
-                    spi.PropertyType == tpi.PropertyType)
+                    spi.PropertyType == tpi.PropertyType && tpi.CanWrite)
                 {
                     tpi.SetValue(to, spi.GetValue(source, null), null);
                 }
@@ -472,7 +481,10 @@ namespace TorsaRen.Framework
 
             foreach (PropertyInfo tpi in t.Values)
             {
-                tpi.SetValue(to, tpi.GetValue(source, null), null);
+                if (tpi.CanWrite)
+                {
+                    tpi.SetValue(to, tpi.GetValue(source, null), null);
+                }
             }
 
             return to;
