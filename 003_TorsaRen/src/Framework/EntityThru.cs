@@ -62,9 +62,12 @@ namespace TorsaRen.Framework
             // Lookups use the compile-time type T, so an instance of a derived class passed as T
             // is copied only through T's members, and the result is a plain T.
             IDictionary<string, FieldInfo> ret;
-            if (FieldBuf.TryGetValue(typeof(T), out ret))
+            lock (FieldBuf)
             {
-                return ret;
+                if (FieldBuf.TryGetValue(typeof(T), out ret))
+                {
+                    return ret;
+                }
             }
 
             // Private and protected instance fields are read too; private fields inherited from
@@ -107,9 +110,12 @@ namespace TorsaRen.Framework
         private static IDictionary<string, PropertyInfo> GetPropertyList<T>()
         {
             IDictionary<string, PropertyInfo> ret;
-            if (PropertyBuf.TryGetValue(typeof(T), out ret))
+            lock (PropertyBuf)
             {
-                return ret;
+                if (PropertyBuf.TryGetValue(typeof(T), out ret))
+                {
+                    return ret;
+                }
             }
 
             // Only public instance properties are collected.
@@ -118,7 +124,7 @@ namespace TorsaRen.Framework
             ret = new Dictionary<string, PropertyInfo>();
             foreach (PropertyInfo pi in pis)
             {
-                if (pi.PropertyType.IsValueType || pi.PropertyType == typeof(string))
+                if ((pi.PropertyType.IsValueType || pi.PropertyType == typeof(string)) && pi.GetIndexParameters().Length == 0)
                 {
                     ret.Add(pi.Name, pi);
                 }
@@ -340,7 +346,7 @@ namespace TorsaRen.Framework
                 // A property pairs only with a same-named property of the identical type in T; a
                 // nullable and a non-nullable property with the same name do not pair.
                 if (tpl.TryGetValue(spi.Name, out tpi) &&
-                    spi.PropertyType == tpi.PropertyType)
+                    spi.PropertyType == tpi.PropertyType && tpi.CanWrite)
                 {
                     pml.Add(new PropertyInfoMap()
                     {
@@ -398,7 +404,8 @@ namespace TorsaRen.Framework
 
                 foreach (PropertyInfo pi in l.Values)
                 {
-                    pi.SetValue(to, pi.GetValue(so, null), null);
+                    if (pi.CanWrite)
+                        pi.SetValue(to, pi.GetValue(so, null), null);
                 }
 
                 ret.Add(to);
@@ -434,7 +441,7 @@ namespace TorsaRen.Framework
                 PropertyInfo tpi;
                 // Properties of T that find no pair keep their constructed values.
                 if (tpl.TryGetValue(spi.Name, out tpi) &&
-                    spi.PropertyType == tpi.PropertyType)
+                    spi.PropertyType == tpi.PropertyType && tpi.CanWrite)
                 {
                     tpi.SetValue(to, spi.GetValue(source, null), null);
                 }
@@ -466,7 +473,8 @@ namespace TorsaRen.Framework
             {
                 // The source and target share type T, so the same PropertyInfo both reads and
                 // writes.
-                tpi.SetValue(to, tpi.GetValue(source, null), null);
+                if (tpi.CanWrite)
+                    tpi.SetValue(to, tpi.GetValue(source, null), null);
             }
 
             return to;
