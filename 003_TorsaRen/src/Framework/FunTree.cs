@@ -84,6 +84,7 @@ namespace TorsaRen.Framework
                         else
                             leaf = new FunTreeNode
                             {
+                                Id = id,
                                 Name = field.Name,
                                 Value = new FunNodeAttribute
                                 {
