@@ -150,13 +150,12 @@ namespace TorsaRen.Framework.GridBind
                     bool needSort = false;
                     foreach (GridBindColumnAndPropertyMap map in item.Value)
                     {
-                        // The name is written only up to the first non-zero sequence because of
-                        // the break, so later maps keep whatever PropertyName the annotation gave.
+                        // The name is written to every map; any non-zero sequence marks the list
+                        // for sorting.
                         map.ColumnAttribute.PropertyName = map.PropertyName;
                         if (map.ColumnAttribute.Sequence != 0)
                         {
                             needSort = true;
-                            break;
                         }
                     }
                     if (needSort)
@@ -188,8 +187,9 @@ namespace TorsaRen.Framework.GridBind
                 };
                 foreach (IAttributeProvider<GridBindColumnAttribute> pd in providers)
                 {
-                    // Each provider stops at its first match; a second provider that also matches
-                    // adds key 0 again and Dictionary.Add throws.
+                    // Each provider stops at its first match; once the shared slot is filled,
+                    // later providers are skipped.
+                    if (keyvalue.Value.ContainsKey(0)) break;
                     foreach (Attribute a in info.GetCustomAttributes(true))
                     {
                         GridBindColumnAttribute ga = pd.Provide(info, a);
