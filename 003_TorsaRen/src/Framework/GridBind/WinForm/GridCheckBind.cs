@@ -127,8 +127,8 @@ namespace TorsaRen.Framework.GridBind.WinForm
                 // A new list is returned, so adding to or removing from the result never changes
                 // the rows shown in the grid.
                 List<T> lst = new List<T>();
-                foreach (T item in grid.DataSource as IList)
-                    lst.Add(item);
+                foreach (object item in grid.DataSource as IList)
+                    lst.Add(GetValue(item));
 
                 return lst;
             }
