@@ -254,7 +254,7 @@ namespace TorsaRen.Framework.GridBind.WinForm
             get
             {
                 // On an empty bound list both sides are -1, so this is true.
-                return Position == DataSource.Count - 1;
+                return DataSource != null && Position == DataSource.Count - 1;
             }
         }
 
@@ -501,6 +501,8 @@ namespace TorsaRen.Framework.GridBind.WinForm
             if (BindingList != null)
             {
                 BindingList.Clear();
+                if(countChanged != null)
+                    countChanged(this, new Extend.EventArgs<int>(BindingList.Count));
                 // Selection change is raised explicitly after the list is emptied.
                 _SelectionChanged(this, new EventArgs());
             }
