@@ -137,7 +137,7 @@ namespace TorsaRen.Framework.ORM
                         {
                             throw new Exception("同一个数据字段不能被映射! fieldname=" + fn);
                         }
-                        UpFieldNameUpToPropertyInfoDict.Add(attr.FieldName, p);
+                        UpFieldNameUpToPropertyInfoDict.Add(fn, p);
                         break;
                     }
                 }
@@ -195,7 +195,7 @@ namespace TorsaRen.Framework.ORM
                         // Convert.ChangeType throws InvalidCastException for types that do not
                         // implement IConvertible.
                         if (valueType.IsEnum) value = Convert.ChangeType(value, typeof(int));
-                        value = Convert.ChangeType(value, p.PropertyType);
+                        value = Convert.ChangeType(value, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType);
                     }
                     p.SetValue(entity, value, null);
                 }
@@ -237,7 +237,7 @@ namespace TorsaRen.Framework.ORM
                     Type valueType = value.GetType();
                     if (p.PropertyType != valueType)
                     {
-                        value = Convert.ChangeType(value, p.PropertyType);
+                        value = Convert.ChangeType(value, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType);
                     }
                     p.SetValue(entity, value, null);
                 }
@@ -366,7 +366,7 @@ namespace TorsaRen.Framework.ORM
             foreach (PropertyInfo item in properties)
             {
                 ps.Add(item);
-                result.Columns.Add(FieldDefaultPrefix + item.Name, item.PropertyType);
+                result.Columns.Add(FieldDefaultPrefix + item.Name, Nullable.GetUnderlyingType(item.PropertyType) ?? item.PropertyType);
             }
 
             // One buffer is reused for every row; LoadDataRow copies the values into the row, so
