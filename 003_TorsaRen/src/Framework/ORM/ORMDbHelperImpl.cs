@@ -17,7 +17,7 @@ namespace TorsaRen.Framework.ORM
         public IDbConnProvider DbConnProvider { get; private set; }
 
         /// <summary>
-        /// Holds one planar per entity type; reads happen without the lock, only inserts take it.
+        /// Holds one planar per entity type; reads and inserts both take the lock.
         /// </summary>
         protected IDictionary<Type, object> ORMDict;
         protected OrmLogger DBLogger { get; private set; }
@@ -43,7 +43,12 @@ namespace TorsaRen.Framework.ORM
 
             // Two threads can both miss here and each build a planar; the second check under the
             // lock keeps only the first one stored, but each caller returns the instance it built.
-            if (!ORMDict.TryGetValue(typeof(T), out orm))
+            bool found;
+            lock (ORMDict)
+            {
+                found = ORMDict.TryGetValue(typeof(T), out orm);
+            }
+            if (!found)
             {
                 orm = NewOrmPlanar<T>();
 
