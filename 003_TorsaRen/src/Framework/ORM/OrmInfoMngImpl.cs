@@ -25,6 +25,12 @@ namespace TorsaRen.Framework.ORM
         /// 字段名(大写)到映射信息
         /// </summary>
         public IDictionary<string, OrmInfoAndPropertyMap> FieldName2OrmInfo;
+
+        /// <summary>
+        /// Entity types whose managers are being built on this thread, outermost first
+        /// </summary>
+        [ThreadStatic]
+        private static List<Type> buildingTypes;
         #endregion
 
         #region 属性定义
@@ -505,7 +511,19 @@ namespace TorsaRen.Framework.ORM
                     {
                         // The nested constructor runs the whole pipeline for the joined entity,
                         // including its own joins.
-                        joinKey.JoinAttributeMng = new OrmInfoMngImpl(joinKey.JoinFKAttribute.JoinToEntity, null, tableAlias);
+                        if (buildingTypes == null)
+                            buildingTypes = new List<Type>();
+                        if (joinKey.JoinFKAttribute.JoinToEntity == EntityType || buildingTypes.Contains(joinKey.JoinFKAttribute.JoinToEntity))
+                            throw new Exception(GetPropertyFullName(joinKey) + "");
+                        buildingTypes.Add(EntityType);
+                        try
+                        {
+                            joinKey.JoinAttributeMng = new OrmInfoMngImpl(joinKey.JoinFKAttribute.JoinToEntity, null, tableAlias);
+                        }
+                        finally
+                        {
+                            buildingTypes.RemoveAt(buildingTypes.Count - 1);
+                        }
                         tableAlias = GetNewTableAlias(tableAlias);
                     }
                     BuileJoinOrmInfo(joinKey);
