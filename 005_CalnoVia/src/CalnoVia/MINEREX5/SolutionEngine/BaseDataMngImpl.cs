@@ -88,7 +88,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                     // lookup is a linear scan for each class.
                     EnVCGrade enVCGrade = ClientDataBuf.GradeList.FirstOrDefault(s => s.AutoId == enVCSquad.GradeId);
                     if (enVCGrade == null)
-                        return;
+                        continue;
 
                     enVCSquad.GradeName = enVCGrade.Name;
                     enVCSquad.GradeSequence=enVCGrade.Sequence;
