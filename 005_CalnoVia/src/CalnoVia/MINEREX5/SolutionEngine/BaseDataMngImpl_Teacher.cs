@@ -36,12 +36,12 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             }
 
             // 创建教研组规则并加入该老师到此教研组
-            if (!string.IsNullOrEmpty(value.GroupNames))
+            if (result.Key != null && !string.IsNullOrEmpty(value.GroupNames))
             {
                 // GroupNames is a comma-separated list. Empty pieces are dropped and each name is
                 // trimmed, so "A, ,B" yields groups "A" and "B".
                 List<string> gns = value.GroupNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-                gns = gns.Distinct();
+                gns = gns.Distinct().ToList();
                 foreach (var gn in gns)
                 {
                     var gn2 = gn.Trim();
@@ -173,7 +173,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 if (!string.IsNullOrEmpty(value.GroupNames))
                 {
                     List<string> gns = value.GroupNames.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-                    gns = gns.Distinct();
+                    gns = gns.Distinct().ToList();
                     // This collects the ids of rules that match the current group names. Any rule
                     // that is not listed here loses the teacher afterwards.
                     List<long> idsOfFormdedRules = new List<long>();
