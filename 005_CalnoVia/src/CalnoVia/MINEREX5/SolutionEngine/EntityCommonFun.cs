@@ -120,9 +120,11 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static KeyText<bool> ValidateAndLoadSequences<T>(IEnumerable<T> entities, IEnumerable<T> changedEntities) where T : IRootEntity
         {
-            // Keys join AutoId and the lower-cased name with "@". Items added inside the loop also
-            // land in the set, so later changed items are checked against earlier ones.
-            RBTreeSet20<string> set = entities.ToRBTreeSet(existing => existing.AutoId + "@" + existing.Name.SafeToLower());
+            // Keys are the lower-cased names, each mapped to its item. Items added inside the loop
+            // also land in the map, so later changed items are checked against earlier ones. A
+            // name match is a duplicate unless both items share the same nonzero AutoId.
+            Dictionary<string, T> set = new Dictionary<string, T>();
+            foreach (T existing in entities) set[existing.Name.SafeToLower()] = existing;
             // The highest Sequence is read once before the loop. For an empty collection Max on
             // strings returns null rather than throwing.
             string text = entities.Max(existing => existing.Sequence);
@@ -133,12 +135,13 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 {
                     return new KeyText<bool>(false, "名称为空。");
                 }
-                string item = current.AutoId + "@" + current.Name.SafeToLower();
-                if (set.Contains(item))
+                string item = current.Name.SafeToLower();
+                T other;
+                if (set.TryGetValue(item, out other) && (other.AutoId != current.AutoId || current.AutoId == 0))
                 {
                     return new KeyText<bool>(false, "名称与其它数据重复：" + current.Name);
                 }
-                set.Add(item);
+                set[item] = current;
                 if (string.IsNullOrEmpty(current.Sequence))
                 {
                     current.Sequence = text.GetNextStringCode(SystemConfig.KeyCodeWidth);
