@@ -58,7 +58,6 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         public KeyText<bool> SetSquadManager(IList<KeyValue<EnVCSquad, EnVCTeacher>> Values)
         {
             // 准备参数
-            InitManagerGroup();
             // Squads with no teacher are sent with a null target, so their manager is cleared. In
             // SetClassroomManager and SetResourceManager, such pairs are dropped instead.
             List<EntityRelation> entityRelationList = new List<EntityRelation>();
@@ -90,6 +89,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                     this.ClientDataBuf.EntityManagerList.Add(entityRelation);
 
                 this.IsModified = true;
+                InitManagerGroup();
             }
             // 返回
             return result;
@@ -99,8 +99,8 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         /// </summary>
         public void InitManagerGroup()
         {
-            // The group is rebuilt from the cache as it is before this save, so it reflects the
-            // assignments held before the current change.
+            // The group is rebuilt from the cache as it is when this runs, so it reflects the
+            // assignments currently held in the cache.
             IList<KeyValue<EnVCSquad, EnVCTeacher>> list = ListSquadManager();
             // A teacher who manages several squads appears only once in the group.
             List<EnVCTeacher> teacherList = list.Select(a => a.Value).Where(item => item != null).Distinct(item => item.AutoId).ToList();
@@ -1731,6 +1731,8 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             VcSolution solution = new VcSolution(this.ThisModule.Solution);
             foreach (EntityTimes entityTimes in this.ClientDataBuf.LsnCtgyTimesList)
             {
+                if (entityTimes.Values == null)
+                    continue;
                 for (int i = entityTimes.Values.Count - 1; i >= 0; i--)
                     if (solution.TimeIsEnabled(entityTimes.Values[i], false) == false)
                         entityTimes.Values.RemoveAt(i);
