@@ -215,6 +215,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             BaseDataMng = new BaseDataMngImpl(this);
             LessonMng = new LessonMngImpl(this);
             RlnAndRuleMng = new RlnAndRuleMngImpl(this);
+            dataProviderBaseData = null;
+            dataProviderLesson = null;
+            dataProviderRlnAndRule = null;
             // The provider getters fill their caches here; callers that replace a data manager
             // must null the matching cache or the old provider is reused.
             ScheduleMng = new ScheduleMngImpl(UI, Solution, BaseDataProvider, LessonProvider, RlnAndRuleProvider, EditMng, transient);
