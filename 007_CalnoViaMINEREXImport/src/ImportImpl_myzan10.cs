@@ -590,7 +590,7 @@ namespace CalnoVia.MINEREX.Import
                     });
                     if (lesson != null)
                     {
-                        if (lesson.LessonActCount <= enRenkebd.jieshu)
+                        if (lesson.LessonActCount <= enRenkebd.jieshu / 10)
                         {
                             lesson.Teacher1Id = enVCTeacher.AutoId;
                         }
