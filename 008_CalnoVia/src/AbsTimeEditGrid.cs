@@ -189,9 +189,9 @@ class AbsTimeEditGrid : UserControl
         {
             foreach (VcTime vcTime in times)
             {
-                // Only times the grid accepts and whose next time the solution reports as enabled
-                // are selected; others in the list are skipped silently.
-                if (this.timetableGrid.SetVcTime(vcTime) && this.solution.TimeIsEnabled(vcTime.GetNext(), false))
+                // Only times the grid accepts and, for double-lesson starts, whose next time the
+                // solution reports as enabled are selected; others in the list are skipped silently.
+                if (this.timetableGrid.SetVcTime(vcTime) && (!this.IsDblLessonStart || this.solution.TimeIsEnabled(vcTime.GetNext(), false)))
                 {
                     this.timetableGrid.GetVcTime(vcTime).Select(true);
                     //把初始默认选中节点备份起来，在比较时备份节点和选中节点进行比较，如果不相同则是被修改
