@@ -432,8 +432,7 @@ internal class LessonEditFm_OddEvenWeek_1 : Form
     }
 
     /// <summary>
-    /// The whole subject slot moves together: subject, teacher and classroom. Resource1Id and
-    /// Resource2Id are not swapped.
+    /// The whole subject slot moves together: subject, teacher, classroom and resource.
     /// </summary>
     private void ChangeSubjectBtn_Click(object sender, EventArgs e)
     {
@@ -448,6 +447,10 @@ internal class LessonEditFm_OddEvenWeek_1 : Form
         var cls11 = MyMdt.Classroom1Id;
         MyMdt.Classroom1Id = MyMdt.Classroom2Id;
         MyMdt.Classroom2Id = cls11; 
+
+        var res11 = MyMdt.Resource1Id;
+        MyMdt.Resource1Id = MyMdt.Resource2Id;
+        MyMdt.Resource2Id = res11;
 
         UpdateUI();
     } 

@@ -456,8 +456,8 @@ namespace CalnoVia.MINEREX4.ClientUI
         }
 
         /// <summary>
-        /// Subject, teacher and classroom move as one unit, so each teacher stays with the subject
-        /// they were chosen for.
+        /// Subject, teacher, classroom and resource move as one unit, so each teacher stays with the
+        /// subject they were chosen for.
         /// </summary>
         private void ChangeSubjectBtn_Click(object sender, EventArgs e)
         {
@@ -470,6 +470,9 @@ namespace CalnoVia.MINEREX4.ClientUI
             var l3 = EnvcLessonNew.Classroom1Id;
             EnvcLessonNew.Classroom1Id = EnvcLessonNew.Classroom2Id;
             EnvcLessonNew.Classroom2Id = l3;
+            var l4 = EnvcLessonNew.Resource1Id;
+            EnvcLessonNew.Resource1Id = EnvcLessonNew.Resource2Id;
+            EnvcLessonNew.Resource2Id = l4;
             RefreshColour();
         }
 
