@@ -647,8 +647,10 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
             // This replaces the stored snapshot without the null checks the constructor applies,
             // so a null list here will fail during the comparison.
             _db = existing;
-            // The re-comparison only touches rows whose result is still 正在对比. Rows classified
-            // earlier keep their previous result and old value.
+            // The rows are rebuilt from the imported data first, so every row is compared again
+            // against the new snapshot.
+            _Init();
+            _LoadData();
             ReFirstLoad();
         }
 
