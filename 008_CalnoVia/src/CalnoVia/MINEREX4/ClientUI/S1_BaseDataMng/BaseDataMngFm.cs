@@ -49,6 +49,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng
             this.LoadSubjectGridBind();
             this.LoadTeacherGridViewBind();
             this.LoadClassroomGridViewBind();
+            this.UpdateUI();
 
             // Created after all grids are bound, so the layout it restores applies to filled
             // grids.
