@@ -23,11 +23,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng
             this.Name = value.Name;
             this.Sequence = value.Sequence;
             this.Remark = value.Remark;
-            // Only positive ids are looked up; the result's Name is read with no null check.
+            // Only positive ids are looked up; a missing classroom leaves the name empty.
             if (value.ClassroomId > 0) 
             {
                 var cr = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetClassroom(value.ClassroomId);
-                this.ClassroomName= cr.Name;
+                this.ClassroomName= cr != null ? cr.Name : null;
             }
         }
     }
