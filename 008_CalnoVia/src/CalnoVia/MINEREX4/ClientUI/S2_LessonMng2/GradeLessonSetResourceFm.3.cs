@@ -84,9 +84,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                     if (le != null)
                     {
                         // An empty cell clears the teacher or classroom. A name the lookup cannot
-                        // resolve is also assigned, and the count still includes that row.
+                        // resolve skips the row, and the count does not include it.
                         EnVCTeacher t = String.IsNullOrEmpty(etp.TeacherName) ? null : VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetTeacher(etp.TeacherName);
                         EnVCClassroom c = String.IsNullOrEmpty(etp.ClassroomName) ? null : VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetClassroom(etp.ClassroomName);
+                        if ((t == null && !String.IsNullOrEmpty(etp.TeacherName)) || (c == null && !String.IsNullOrEmpty(etp.ClassroomName)))
+                            continue;
                         le.AtEditTeacher = t;
                         le.AtEditClassroom = c;
                         num++;
@@ -178,8 +180,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                 {
 					// With isAddTeacher set, the checked teachers are merged into each lesson's
 					// list, de-duplicated by AutoId, or, when removeTeacher is set, only that one
-					// teacher is taken out. Otherwise the list is replaced outright, and every
-					// lesson shares the same list instance.
+					// teacher is taken out. Otherwise the list is replaced outright, and each
+					// lesson gets its own copy of the list.
 					if (isAddTeacher)
 					{
 						if (removeTeacher==null)
@@ -195,7 +197,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 						}
 					}
 					else
-					lesson.AtEditTeachers = teachers;
+					lesson.AtEditTeachers = teachers.ToList();
 				}
             }
             else if (LessonTc.SelectedTab == SubjectSquadTp)
@@ -224,7 +226,7 @@ lesson.AtEditTeachers?.Remove(lesson.AtEditTeachers?.FirstOrDefault(t=>t.AutoId=
 						}
 					}
 					else
-                        lesson.AtEditTeachers = teachers;
+                        lesson.AtEditTeachers = teachers.ToList();
                     }
                 }
                 else if (node.Tag is ViewLessonAtSetResource)
@@ -332,7 +334,7 @@ lesson.AtEditTeachers?.Remove(lesson.AtEditTeachers?.FirstOrDefault(t=>t.AutoId=
             if (LessonTc.SelectedTab == GridTp)
             {
                 foreach (ViewLessonAtSetResource lesson in LessonGridBind.SelectedObjects)
-                    lesson.AtEditTeachers = teachers;
+                    lesson.AtEditTeachers = teachers.ToList();
             }
             else if (LessonTc.SelectedTab == SubjectSquadTp)
             {
@@ -341,7 +343,7 @@ lesson.AtEditTeachers?.Remove(lesson.AtEditTeachers?.FirstOrDefault(t=>t.AutoId=
                 if (node.Tag is EnVCSubject)
                 {
                     foreach (TreeNode tn in node.Nodes)
-                        (tn.Tag as ViewLessonAtSetResource).AtEditTeachers = teachers;
+                        (tn.Tag as ViewLessonAtSetResource).AtEditTeachers = teachers.ToList();
                 }
                 else if (node.Tag is ViewLessonAtSetResource)
                     (node.Tag as ViewLessonAtSetResource).AtEditTeachers = teachers;
