@@ -228,7 +228,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
                 view.Squad = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSquad(enVCLesson_1.Squad1Id);
                 view.Grade = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetGrade(view.Squad.GradeId);
                 view.Subject = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSubject(enVCLesson_1.Subject1Id);
-                view.AtEditTeachers = enVCLesson_1.ExTeacherIdList.Select(item => VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetTeacher(item)).ToList();
+                view.AtEditTeachers = enVCLesson_1.ExTeacherIdList.Select(item => VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetTeacher(item)).Where(t => t != null).ToList();
                 // Classroom1Id of 0 means no classroom is assigned.
                 view.AtEditClassroom = (enVCLesson_1.Classroom1Id == 0 ? null : VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetClassroom(enVCLesson_1.Classroom1Id));
                 list.Add(view);
