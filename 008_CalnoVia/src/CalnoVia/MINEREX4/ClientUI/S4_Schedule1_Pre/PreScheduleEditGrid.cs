@@ -145,6 +145,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
             if (this.allCell == null)
             {
                 this.InitSolution();
+                return new List<VcTimeAbsRule>();
             }
             List<VcTimeAbsRule> source = new List<VcTimeAbsRule>();
             using (IEnumerator<PreScheduleEditCell> enumerator = this.allCell.GetAllTimeControls().GetEnumerator())
@@ -213,10 +214,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread queued by the tick handler; only the panel's visibility
-        /// change is marshalled back to the UI thread via BeginInvoke, so the panel is shown
-        /// asynchronously while the grid arranges its controls against the current client size
-        /// minus padding.
+        /// Runs on the UI thread, called by the tick handler; the panel's visibility change is
+        /// posted via BeginInvoke, so the panel is shown asynchronously after the grid arranges
+        /// its controls against the current client size minus padding.
         /// </summary>
         private void ArrangeCells(object ee)
         {
@@ -428,7 +428,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                 {
                     if (this.allCell != null)
                     {
-                        ThreadPool.QueueUserWorkItem(new WaitCallback(this.ArrangeCells));
+                        this.ArrangeCells(null);
                     }
                 }
                 this.isLoad = true;
