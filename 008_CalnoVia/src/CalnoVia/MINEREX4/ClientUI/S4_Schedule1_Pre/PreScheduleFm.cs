@@ -130,7 +130,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
             var point = new Point(e.X, e.Y);
             var temNode = ScheduleListTreeView.GetNodeAt(point);
             //由于有可能行高较大,点击行内,可能会没有选择其任何行,所以加入人性化处理,如果点击当前行的任意处,均可以选择
-            ScheduleListTreeView.SelectedNode = temNode;
+            if (temNode != null)
+                ScheduleListTreeView.SelectedNode = temNode;
         }
 
         private void ScheduleListTreeView_DrawNode(object sender, DrawTreeNodeEventArgs e)
