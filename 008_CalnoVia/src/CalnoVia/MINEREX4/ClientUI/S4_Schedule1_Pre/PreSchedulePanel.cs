@@ -426,7 +426,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                     continue;
                 }
                 //如果指定时间被enable
-                if (Solution.TimeIsEnabled(act.Time, act.IsDblAct))
+                if (Solution.TimeIsEnabled(act.Time, act.IsDblAct) && this.EditGrid[act.Time].Act != null)
                 {
                     // 判断一个课是否已经被放置了两次,按单双周规则放置
                     if (this.EditGrid[act.Time].Act.GetCurrentAct().Lesson != null && act.Lesson != null)
@@ -768,10 +768,10 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                     this.EditGrid.ReloadAbsRules();
                     break;
                 case UIEventKind.BaseDataChanged:        //失去焦点时重新保存时间的规则到；content里去，这里就直接保存了
-                    // The cache is replaced before Save, so Save writes only the rules picked up
-                    // by its own EditGrid_Leave call for the entity currently shown.
-                    EntityToRulesDict = new Dictionary<EntityIdf, IList<VcTimeAbsRule>>();
+                    // The cache is replaced after Save, so every cached rule edit is written
+                    // before it is dropped.
                     Save();
+                    EntityToRulesDict = new Dictionary<EntityIdf, IList<VcTimeAbsRule>>();
                     InitTreeData();
                     break;
             }
@@ -861,6 +861,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
             if (IsChanged)
             {
                 Manager.Cancel();
+                EntityToRulesDict.Clear();
                 // Re-running the selection handler reloads the acts and rules for the current node
                 // after the manager has discarded its changes.
                 ScheduleListTreeView_AfterSelect(null, new TreeViewEventArgs(ScheduleListTreeView.SelectedNode));
@@ -1051,7 +1052,10 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
         private void txtName_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
+            {
+                e.SuppressKeyPress = true;
                 btnSeach_Click(null, null);
+            }
         }
         #region 展开与折叠
 
