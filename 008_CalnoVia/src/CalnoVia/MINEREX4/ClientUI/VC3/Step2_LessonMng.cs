@@ -666,9 +666,31 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
             ViewLesson viewLesson = GradeSpecialGridViewBind.Current;
             if (viewLesson == null || e.ColumnIndex < 0) return;
             DataGridViewColumn cell = GradeSpecialGrid.Columns[e.ColumnIndex];
-            if (cell.DataPropertyName == "包班主任姓名") { SltTeacherTs.ControlClick(); return; }
-            if (cell.DataPropertyName == "课室名称") { SltClassroomTs.ControlClick(); return; }
+            if (cell.DataPropertyName == "包班主任姓名") { SltSpecialTeacher(viewLesson.Value); return; }
+            if (cell.DataPropertyName == "课室名称") { SltSpecialClassroom(viewLesson.Value); return; }
             EditSquadLessonTs.ControlClick();
+        }
+
+        private void SltSpecialTeacher(EnVCLesson enVCLesson)
+        {
+            EnVCTeacher enVCTeacher = enVCLesson.Teacher1Id > 0 ? new EnVCTeacher() : null;
+            KeyValue<bool, EnVCTeacher> selectValue = EntitySelectors.SelectTeacher(null, EntityTreeTarget.LessonEdit, new EnVCSubject() { AutoId = enVCLesson.Subject1Id }, enVCTeacher, true);
+            if (selectValue == null || !selectValue.Key) return;
+            EnVCLesson enVCLesson2 = enVCLesson.Clone();
+            enVCLesson2.Teacher1Id = selectValue.Value == null ? 0 : selectValue.Value.AutoId;
+            VC4WinFmApp.SolutionEngine.LessonMng.LessonSetResource(new List<EnVCLesson>() { enVCLesson2 });
+            LoadSpecialData();
+        }
+
+        private void SltSpecialClassroom(EnVCLesson enVCLesson)
+        {
+            EnVCClassroom enVCClassroom = enVCLesson.Classroom1Id > 0 ? new EnVCClassroom() : null;
+            KeyValue<bool, EnVCClassroom> selectValue = EntitySelectors.SelectClassroom(null, EntityTreeTarget.LessonEdit, enVCClassroom, true);
+            if (selectValue == null || !selectValue.Key) return;
+            EnVCLesson enVCLesson2 = enVCLesson.Clone();
+            enVCLesson2.Classroom1Id = selectValue.Value == null ? 0 : selectValue.Value.AutoId;
+            VC4WinFmApp.SolutionEngine.LessonMng.LessonSetResource(new List<EnVCLesson>() { enVCLesson2 });
+            LoadSpecialData();
         }
 
 
