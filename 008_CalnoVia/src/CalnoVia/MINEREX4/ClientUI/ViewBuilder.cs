@@ -324,7 +324,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
                  }
                  //对于换课的内存活动，要覆盖原本的课时.
-                 if(lessonActAtSchl.IsTemp )
+                 if(lessonActAtSchl.IsTemp && lessonFromLessonAct != null)
                  {
                      if(lessonActAtSchl .TempType == Data.TempActType.代课)
                      {
