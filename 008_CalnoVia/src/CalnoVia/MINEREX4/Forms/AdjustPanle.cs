@@ -129,15 +129,15 @@ namespace CalnoVia.MINEREX4.Forms
             ScheduleGrid.Visible = false;
             if (ScheduleCellHandler != null)
                 ScheduleCellHandler.Dispose();
-            // Without a solution engine a default solution is used, but the line-config lookup
-            // below still reads SolutionEngine whenever Entity is set.
+            // Without a solution engine a default solution is used, and the line-config lookup
+            // below is skipped.
             Solution = (VC4WinFmApp.SolutionEngine != null) ? (new VcSolution(VC4WinFmApp.SolutionEngine.Solution)) : (VcSolution.GetDefaultSolution("课表面板无法获得方案配置,已赋予默认配置"));
             bool haveTeacherArrange = VC4WinFmApp.SolutionEngine != null && VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg.IsColumnAtSectionsOrder;
             bool haveWeekendArrange = VC4WinFmApp.SolutionEngine != null && VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg.IsSundayToEnd;
 
             //获得行配置
             VcViewConfigItem entityVcViewConfig = null;
-            if (Entity != null)
+            if (Entity != null && VC4WinFmApp.SolutionEngine != null)
             {
                 entityVcViewConfig = VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg[Entity.GetType()];
             }
