@@ -62,7 +62,7 @@ class ClassroomSchedulePrinter : IPdfPrintable
 			// branch.
 			EnVCSquad enVCSquad = this.GetDataProvider().GetSquad(enclass.AutoId);
 			if(enVCSquad!=null){
-			   str_xb = str_xb + "（班" + enVCSquad.Name;
+			   str_xb = str_xb + enVCSquad.Name;
 				 str_xb += "级）";
 			}else{
 				str_xb = "级）";
