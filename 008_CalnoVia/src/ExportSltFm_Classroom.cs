@@ -115,9 +115,9 @@ class ExportSltFm_Classroom : Form
                 nd1.Text = ar.Name;
                 nd1.Tag = ar;
 
-                // The id added here is the member's EntityId, and the grid filter compares it
+                // The id added here is the classroom's AreaId, and the grid filter compares it
                 // against a classroom's AreaId.
-                this._validAreaIdSet.Add(member.EntityId);
+                this._validAreaIdSet.Add(ar.AreaId);
 
                 nd.Nodes.Add(nd1);
             }
