@@ -133,7 +133,7 @@ internal partial class GradeLessonAddSomeForm : Form
                 {
                     // Rows that fail the double-lesson rule are dropped silently, even though the
                     // dialog still closes.
-                    if (item.DblLessonActCount * 2 > item.LessonActCount)
+                    if (item.DblLessonActCount < 0 || item.DblLessonActCount * 2 > item.LessonActCount)
                         continue;
                     item.GroupForBalance = item.GroupForBalance.SafeTrim();
                     vGradeLessonList.Add(item);
