@@ -56,7 +56,7 @@ internal partial class GradeLessonSetResourceFm : Form
         {
             item.IsSelect = false;
         }
-        newVal.IsSelect = true;
+        if (newVal != null) { newVal.IsSelect = true; }
         TeacherGrid.Invalidate();
 
         if (newVal != null)
@@ -178,8 +178,8 @@ internal partial class GradeLessonSetResourceFm : Form
                 {
                     if (teacher.AutoId != 0 || teacher.Name != "8795ca97")
                     {
-                        TreeNode nn = Helper.TreeViewHepler.GetAllNodes(TeacherTv).FirstOrDefault(q1 => (q1.Tag as EnVCTeacher) != null && (q1.Tag as EnVCTeacher).AutoId > 0);
-                        nn.Checked = false;
+                        TreeNode nn = Helper.TreeViewHepler.GetAllNodes(TeacherTv).FirstOrDefault(q1 => (q1.Tag as EnVCTeacher) != null && (q1.Tag as EnVCTeacher).AutoId == 0 && (q1.Tag as EnVCTeacher).Name == "8795ca97");
+                        if (nn != null) { nn.Checked = false; }
                         TeacherTv.Invalidate();
                     }
                 }
@@ -276,10 +276,10 @@ internal partial class GradeLessonSetResourceFm : Form
         return true;}
         }else
         if(LessonTc.SelectedIndex ==1) {
-            if ((SubjectSquadTree.SelectedNode.Tag as ViewLessonAtSetResource)?.Subject?.Name == "班主任记录") { return true; } 
+            if ((SubjectSquadTree.SelectedNode?.Tag as ViewLessonAtSetResource)?.Subject?.Name == "班主任记录") { return true; } 
         }else
         if(LessonTc.SelectedIndex ==2) {
-            if ((SquadSubjectTree.SelectedNode.Tag as ViewLessonAtSetResource)?.Subject?.Name == "班主任记录") { return true; }
+            if ((SquadSubjectTree.SelectedNode?.Tag as ViewLessonAtSetResource)?.Subject?.Name == "班主任记录") { return true; }
         }
         return false;
 
@@ -296,11 +296,11 @@ internal partial class GradeLessonSetResourceFm : Form
         }
         else if (LessonTc.SelectedIndex == 1)
         {
-            return SubjectSquadTree.SelectedNode.Tag as ViewLessonAtSetResource;
+            return SubjectSquadTree.SelectedNode?.Tag as ViewLessonAtSetResource;
         }
         else
         {
-            return SquadSubjectTree.SelectedNode.Tag as ViewLessonAtSetResource;
+            return SquadSubjectTree.SelectedNode?.Tag as ViewLessonAtSetResource;
         }        
     }
 
@@ -319,12 +319,10 @@ internal partial class GradeLessonSetResourceFm : Form
         // Committing the checkbox edit raises CellEndEdit.
         Thread.Sleep(50);
         TeacherGrid.BeginInvoke(new Action<string>((dd) => {
+            // This assignment runs on the UI thread just before EndEdit, so CellEndEdit sees it.
+            currentTeacher = TeacherGridBind.CurrentSelect;
             TeacherGrid.EndEdit();
         }), "测试");
-
-        // This assignment runs on the pool thread right after the post, so it can run before the
-        // posted EndEdit does.
-        currentTeacher = TeacherGridBind.CurrentSelect;
     }
 
 
