@@ -63,9 +63,9 @@ class GridPaint
 
         Graphics g = control.CreateGraphics();
         var f = control.Font;
-        // Shrinks one point at a time until the wrapped text fits; the style of the original font
-        // is lost after the first step.
-        while (g.MeasureString(text, f, (int)layoutRect.Width).Height > layoutRect.Height)
+        // Shrinks one point at a time until the wrapped text fits or the size reaches one point;
+        // the style of the original font is lost after the first step.
+        while (f.Size > 1f && g.MeasureString(text, f, (int)layoutRect.Width).Height > layoutRect.Height)
             f = new Font(control.Font.Name, f.Size - 1);
         g.Dispose();
         return f;
