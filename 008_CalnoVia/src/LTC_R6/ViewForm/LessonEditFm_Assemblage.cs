@@ -145,7 +145,7 @@ namespace LTC_R6.ViewForm
                 }
                 NewLesson.ExSquadIdList = squadIdList;
 
-                InitComboxSelect(NewLesson);
+                SquadLab.Text = ViewBuilder.BuilderViewLesson(NewLesson, null, 0).SquadNames;
             }
         }
 
