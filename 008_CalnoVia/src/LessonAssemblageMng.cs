@@ -774,6 +774,7 @@ public class LessonAssemblageMng : Form
         this.AssemblageLsnGrid2.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
         this.AssemblageLsnGrid2.Size = new Size(933, 318);
         this.AssemblageLsnGrid2.TabIndex = 13;
+        this.AssemblageLsnGrid2.SelectionChanged += new EventHandler(this.AssemblageLsnGrid_SelectionChanged);
         // 
         // dataGridViewTextBoxColumn1
         // 
