@@ -206,6 +206,8 @@ static class LessonImportHelper
                     addedSquadSet.Add(xlsxItem.SquadName);
                     EnVCSquad newSquad = new EnVCSquad()
                     {
+                        AutoId = squad.AutoId,
+                        ShortName = squad.ShortName, Sequence = squad.Sequence, SquadKind = squad.SquadKind, OutAppId = squad.OutAppId, cTime = squad.cTime,
                         Name = xlsxItem.SquadName,
                         SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId,
                         GradeId = (gradeFind == null)? 0: gradeFind.AutoId,
@@ -282,6 +284,7 @@ static class LessonImportHelper
             else
             {
                 specLsn.AutoId = matchedLsn.AutoId;
+                inheritLsnMatchedSet.Add(matchedLsn.AutoId);
                 ret.SpecialLsnList.Add(new KeyValue<DbCrud, EnVCLesson>(DbCrud.Update, specLsn));
             }
         }
