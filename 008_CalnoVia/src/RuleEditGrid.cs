@@ -246,6 +246,7 @@ internal class RuleEditGrid : UserControl
         this.allCell = null;
         this.InitSolution();
         this.SetCellColor(this.GetAbsRule());
+        this.RuleEditGrid_Resize(null, null);
     }
     protected override void Dispose(bool disposing)
     {
