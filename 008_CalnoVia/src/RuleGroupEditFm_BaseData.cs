@@ -327,14 +327,20 @@ internal partial class RuleGroupEditFm_BaseData : Form
             // A new group whose data the rule manager does not report as existing is checked
             // against the group stored under its HelperId. If that group has no members, it is
             // reused: the new input is written over it by a modify call, and its result is
-            // returned directly. That path never sets the saved group and never raises DataSaved.
+            // returned. On success that path sets the saved group; DataSaved is not raised, because
+            // the reused group is already listed by the callers that add rows on DataSaved.
             if (!VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ExistGroupOfRule(added))
             {
                 var exist = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.GetGroupOfRuleEx(added.HelperId);
                 if (exist != null && exist.Members.Count == 0)
                 {
                     added.AutoId = added.HelperId;
-                    return VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ModifyGroupOfRule(added).Key;
+                    var reuseResult = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ModifyGroupOfRule(added);
+                    if (reuseResult.Key)
+                        this.SetSavedGroup(added);
+                    else
+                        ExUI.ShowErrInfo("添加规则组失败\r\n\r\n错误原因：" + reuseResult.Text);
+                    return reuseResult.Key;
                 }
             }
 
