@@ -340,7 +340,7 @@ internal class ScheduleDragHandler
         GetPanel().WriteLog(sender.ToString());
         // A drag begun in another panel carries a different SourceEntity, so every panel refuses
         // drops whose analysis was not produced for its own entity.
-        if (SwapState.GetSwapAnalysis().SourceEntity != GetPanel().Entity)
+        if (SwapState.GetSwapAnalysis() == null || SwapState.GetSwapAnalysis().SourceEntity != GetPanel().Entity)
         {
             e.Effect = DragDropEffects.None;
             return;
@@ -436,7 +436,7 @@ internal class ScheduleDragHandler
     {
         // The same entity check as DragEnter is repeated here, because a drop can arrive without a
         // matching DragEnter check having rejected it.
-        if (SwapState.GetSwapAnalysis().SourceEntity != GetPanel().Entity)
+        if (SwapState.GetSwapAnalysis() == null || SwapState.GetSwapAnalysis().SourceEntity != GetPanel().Entity)
         {
             e.Effect = DragDropEffects.None;
             return;
