@@ -381,7 +381,7 @@ internal class ScheduleMoveController
                         var cell = this.__Owner.GetCellLayout().GetVcTime(time2).GetFocusedControl();
                         var enVCLessonAct_1 = cell == null ? null : cell.GetLessonAct();
 
-                        dictionary[cell as IEditCellHost].SetLessonAct(enVCLessonAct_0);
+                        if (cell != null) dictionary[cell as IEditCellHost].SetLessonAct(enVCLessonAct_0);
                         dictionary[sourceCell].SetLessonAct(enVCLessonAct_0);
                         // Moving up one: the new first period and the old first period show the
                         // source, and the old second period gets the displaced act. A new
@@ -396,7 +396,7 @@ internal class ScheduleMoveController
                         // Moving down one: the old first period gets the act found after the
                         // target, and the target and the old second period show the source.
                         dictionary[sourceCell].SetLessonAct(enVCLessonAct_1 == null ? new EnVCLessonAct() : enVCLessonAct_1);
-                        dictionary[cell as IEditCellHost].SetLessonAct(enVCLessonAct_0);
+                        if (cell != null) dictionary[cell as IEditCellHost].SetLessonAct(enVCLessonAct_0);
                         dictionary[sourceCell2].SetLessonAct(enVCLessonAct_0);
                     }
                     else if (this.__Owner.GetSolution().TimeIsEnabled(time, true) && this.__Owner.GetSolution().TimeIsEnabled(time2, true))
