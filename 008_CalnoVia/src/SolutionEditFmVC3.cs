@@ -97,7 +97,7 @@ class SolutionEditFmVC3 : Form
         this.cbNoon.SelectedIndex = solution.SectionSizeArr[2];
         this.cbAfternoon.SelectedIndex = solution.SectionSizeArr[3];
         this.cbNight.SelectedIndex = solution.SectionSizeArr[4];
-        this.cobHolidays.SelectedIndex = 2;
+        this.cobHolidays.SelectedIndex = (GetOldSolution() == null ? 2 : solution.HolidayCount);
     }
 
 
