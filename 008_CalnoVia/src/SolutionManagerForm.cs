@@ -203,6 +203,11 @@ internal partial class SolutionMngFm : Form
 	
 	private void CloneTs_Click(object sender, EventArgs e)
 	{
+		if (this.bindHelper.Current == null)
+		{
+			return;
+		}
+
 		SolutionNameInputFm nameDlg = new SolutionNameInputFm();
 
 		nameDlg.SetDefaultSolutionName(this.bindHelper.Current.Name);
