@@ -68,6 +68,7 @@ internal partial class SquadMngFm : Form
         string list = ViewEntityHelper.GetAllName(gridBind.SelectedObjects);
         if (VC4WinFmApp.Confirm("确定删除班级信息“" + list + "”" + VC4WinFmApp.ProgrameConfirmStr))
         {
+            bool anyDeleted = false;
             foreach (EnVCSquad enVCSquad in (gridBind.SelectedObjects as IEnumerable<EnVCSquad>))
             {
                 // Each selected class is deleted separately; a failure shows its error and the
@@ -75,15 +76,16 @@ internal partial class SquadMngFm : Form
                 KeyText<bool> tuple = VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.DeleteSquad(enVCSquad);
                 if (tuple.Key)
                 {
-                    // RemoveCurrent drops the current row, not necessarily enemVCSquad, so this
-                    // relies on the current row being the one just deleted.
-                    gridBind.RemoveCurrent();
+                    // The list is queried again after the loop so exactly the deleted rows go.
+                    anyDeleted = true;
                 }
                 else
                 {
                     ExUI.ShowErrInfo("班级删除失败：" + tuple.Text);
                 }
             }
+            if (anyDeleted)
+                QueryUc.RunQuery();
             UpdateButtonStates();
         }
     }
