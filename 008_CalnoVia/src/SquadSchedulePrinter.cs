@@ -65,7 +65,7 @@ class SquadSchedulePrinter : IPdfPrintable
 				str_xb = "）";
 			}
 			
-            className = string.Format(str_xb, text2 +
+            className = string.Format("{1}{0}", str_xb, text2 +
 				ExString.Join("，", this.GetEntityNode().GetRelatedEntities(), (IRootEntity entity) =>
 				           {
 			                	return entity.Name;
