@@ -95,7 +95,7 @@ internal class ClassroomMngFm : Form
             {
                 // The row is taken out of the grid only when the delete reports success, so failed
                 // rows stay listed.
-                _gridViewBind.RemoveCurrent();
+                _gridViewBind.Remove(new List<EnVCClassroom> { item });
             }
             else
             {

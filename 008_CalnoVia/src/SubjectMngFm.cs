@@ -91,14 +91,14 @@ internal class SubjectMngFm : Form
 
         // Each selected subject is deleted on its own call, so one failure shows its error and the
         // loop goes on with the rest; a subject that fails to delete stays in the grid.
-        foreach (var item in oGridView.SelectedObjects)
+        foreach (var item in new List<EnVCSubject>(oGridView.SelectedObjects))
         {
             var result = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.DeleteSubject(item);
             // Only a successful delete (Key true) removes a row from the grid; on failure Text
             // holds the reason shown to the user.
             if (result.Key)
             {
-                oGridView.RemoveCurrent();
+                oGridView.Remove(new List<EnVCSubject> { item });
             }
             else
             {
