@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
@@ -73,17 +74,22 @@ internal partial class TeacherMngFm : Form
         string tips = ViewEntityHelper.GetAllName(m_DataBind.SelectedObjects);
         if (VC4WinFmApp.Confirm("确认要把 " + tips + VC4WinFmApp.ProgrameConfirmStr))
         {
-            // Each successful delete calls RemoveCurrent, which removes the current row and not
-            // necessarily ev, so with several rows selected the grid may drop rows other than the
-            // deleted ones.
+            // The selection is copied first, and after any successful delete the grid is requeried
+            // so it shows exactly the teachers that remain.
+            List<EnVCTeacher> selected = new List<EnVCTeacher>();
             foreach (EnVCTeacher ev in m_DataBind.SelectedObjects)
+                selected.Add(ev);
+            bool anyDeleted = false;
+            foreach (EnVCTeacher ev in selected)
             {
                 KeyText<bool> result = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.DeleteTeacher(ev);
                 if (result.Key)
-                    m_DataBind.RemoveCurrent();
+                    anyDeleted = true;
                 else
                     ExUI.ShowErrInfo("删除失败，原因是：" + result.Text);
             }
+            if (anyDeleted)
+                QueryUc.RunQuery();
             UpdateToolStripState();
         }
     }
