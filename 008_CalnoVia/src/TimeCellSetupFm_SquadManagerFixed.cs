@@ -28,6 +28,7 @@ internal class TimeCellSetupFm_SquadManagerFixed : Form
     /// on save.
     /// </summary>
     private IDictionary<EntityIdf, IList<VcTime>> fixedActsByGrade;
+    private EnVCGrade shownGrade;
 
     public TimeCellSetupFm_SquadManagerFixed()
     {
@@ -54,6 +55,7 @@ internal class TimeCellSetupFm_SquadManagerFixed : Form
         // Starts empty on every load, so nothing counts as changed until a grade's times are
         // captured.
         this.SetFixedActsByGrade(new SortedDictionary<EntityIdf, IList<VcTime>>());
+        this.shownGrade = null;
 
         gradeGridBind.Binding(VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.ListGrade(), VC4WinFmApp.SolutionEngine.Solution.Name + "的年级班级设置中，班主任固定课时设置");
 
@@ -83,14 +85,16 @@ internal class TimeCellSetupFm_SquadManagerFixed : Form
     }
 
     /// <summary>
-    /// Shows the grade's buffered times if it has any, otherwise its stored times. This handler
-    /// only reads the buffer.
+    /// Shows the grade's buffered times if it has any, otherwise its stored times. Before that it
+    /// buffers the times shown for the previous grade.
     /// </summary>
     private void GradeGrid_SelectionChanged(object sender, EventArgs e)
     {
         EnVCGrade enVCGrade = this.gradeGridBind.Current;
         if (enVCGrade != null)
         {
+            if (this.shownGrade != null)
+                this.GetFixedActsByGrade()[new EntityIdf(this.shownGrade)] = FixedActEdit.GetAllSelect();
             var ei = new EntityIdf(enVCGrade);
             IList<VcTime> timeList;
             if (this.GetFixedActsByGrade().ContainsKey(ei))
@@ -102,6 +106,7 @@ internal class TimeCellSetupFm_SquadManagerFixed : Form
                 timeList = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.GetHeadTeacherFixedAct(enVCGrade);
             }
             this.FixedActEdit.SetSelectedTimes(timeList);
+            this.shownGrade = enVCGrade;
         }
     }
 
