@@ -359,9 +359,9 @@ namespace View.ClientUI.Class
             {
                 // First round frees teachers from the common pool (score 1); the second round,
                 // from 21, uses the fine pool. Each round allows at most 20 passes.
+                bool hasSign = true;
                 for (int count = 1; count < 21; count++)
                 {
-                    bool hasSign = false;
 
                     if (!IsInSchedule) return;
                     if (!hasSign)
@@ -434,9 +434,9 @@ namespace View.ClientUI.Class
             actNullCount = GetNumAllTeacherActs();
             if (actNullCount.Count() > 0 && ContentPara.AbleTeacher.Count > 0)
             {
+                bool hasSign = true;
                 for (int count = 21; count < 41; count++)
                 {
-                    bool hasSign = false;
 
                     if (!IsInSchedule) return;
                     if (!hasSign)
@@ -629,9 +629,9 @@ namespace View.ClientUI.Class
                 var lstSp = ContentPara.SpecialRules.Where(item => item.Type == TeacherScreeningSpecialRuleType.相同考场限制 && item.ExTeacherIds.Contains(teacher.AutoId));
                 foreach (var no in lstSp)
                 {
-                    // Counts how many members of the rule group already sit on this act; above
-                    // one, the teacher is refused with -1.
-                    if (act.TeacherIds.Count(id => no.ExTeacherIds.Contains(id)) > 1)
+                    // Counts how many other members of the rule group already sit on this act;
+                    // with any, the teacher is refused with -1.
+                    if (act.TeacherIds.Count(id => id != teacher.AutoId && no.ExTeacherIds.Contains(id)) > 0)
                     {
                         score = -1;
                         break;
