@@ -562,9 +562,12 @@ namespace View.ClientUI.Class.Export
                                 sheet.Cells[indexRow, indexCol].Style.Font.Name = setting.Content1Font.Name;
                                 // Only the subject line uses Content1 font. Everything after its
                                 // length, counting its line break, is restyled with Content2.
+                                if (textxx.Length > text.Length)
+                                {
                                 sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.Size = setting.Content2Font.Size;
                                 sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.IsBold = setting.Content2Font.IsBold;
                                 sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.Name = setting.Content2Font.Name;
+                                }
                                 #endregion
                             }
                             else
@@ -1033,9 +1036,12 @@ namespace View.ClientUI.Class.Export
                                 sheet.Cells[indexRow, indexCol].Style.Font.Size = setting.Content1Font.Size;
                                 sheet.Cells[indexRow, indexCol].Style.Font.IsBold = setting.Content1Font.IsBold;
                                 sheet.Cells[indexRow, indexCol].Style.Font.Name = setting.Content1Font.Name;
+                                if (textxx.Length > text.Length)
+                                {
                                 sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.Size = setting.Content2Font.Size;
                                 sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.IsBold = setting.Content2Font.IsBold;
                                 sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.Name = setting.Content2Font.Name;
+                                }
                                 #endregion
                             }
                             else
