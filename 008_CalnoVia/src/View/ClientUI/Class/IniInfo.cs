@@ -61,7 +61,7 @@ namespace View.ClientUI.Class
             if (Path.StartsWith(@"\TeachingSystemRes")) return BuildFullPath(Path);
             int Index = Path.LastIndexOf(@"TeachingSystemRes");
             if (Index == -1) throw new ArgumentException("Data Error!");
-            return BuildFullPath(string.Format(@"\TeachingSystemRes{0}", Path.Substring(Index)));
+            return BuildFullPath(string.Format(@"\{0}", Path.Substring(Index)));
         }
 
 
