@@ -58,10 +58,12 @@ namespace View.ClientUI.Class.Print
         /// </summary>
         public static int GetFontPx(Font font)
         {
-            Button btn = new Button();
-            Graphics g = btn.CreateGraphics();
-            int size = (int)g.MeasureString("一", font, int.MaxValue).Height;
-            return size;
+            using (Button btn = new Button())
+            using (Graphics g = btn.CreateGraphics())
+            {
+                int size = (int)g.MeasureString("一", font, int.MaxValue).Height;
+                return size;
+            }
         }
 
         /// <summary>
