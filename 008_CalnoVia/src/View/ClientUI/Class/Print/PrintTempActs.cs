@@ -10,8 +10,8 @@ namespace View.ClientUI.Class.Print
 {
     #region 列表打印
     /// <summary>
-    /// Draws the swap list on one page as a ruled table, with a title, a remark, two time notes and
-    /// the manager line.
+    /// Draws the swap list as a ruled table over as many pages as it needs, with a title, a remark,
+    /// two time notes and the manager line.
     /// </summary>
     public class PrintTempActs
     {
@@ -237,7 +237,10 @@ namespace View.ClientUI.Class.Print
             // table is re-centred. PLeft keeps this new value for any later page event.
             PLeft = (Ev.PageBounds.Width - ntmppWidth) / 2; // 根据表格调整后的总宽度，重新确定左边界坐标值
            
-            int PrintHeigh = (int)Ev.Graphics.MeasureString(Names, HeadFont, ntmppWidth).Height; // 取得当前y轴坐标的偏移量
+            int PrintHeigh = 0;
+            if (PrintingPageNumber == 1)
+            {
+            PrintHeigh = (int)Ev.Graphics.MeasureString(Names, HeadFont, ntmppWidth).Height; // 取得当前y轴坐标的偏移量
             
             Ev.Graphics.DrawString(Names, HeadFont, DrawBrush, new RectangleF(PLeft, PTop, ntmppWidth, PrintHeigh), new StringFormat { LineAlignment = StringAlignment.Center, Alignment = StringAlignment.Near });
            
@@ -251,6 +254,7 @@ namespace View.ClientUI.Class.Print
             Ev.Graphics.DrawString(Msgs, HeadFont, DrawBrush, new RectangleF(PLeft, PTop, ntmppWidth, PrintHeigh), new StringFormat { LineAlignment = StringAlignment.Center, Alignment = StringAlignment.Near });
 
             PTop = PTop + PrintHeigh + 30; // 计算打印此列后PTop的新的坐标
+            }
 
            
             int left = PLeft; // 设置表格打印时的左边距
@@ -284,8 +288,13 @@ namespace View.ClientUI.Class.Print
             PTop += 20; 
 
             // 循环打印所有记录
-            for (int row = 0; row < DataTablePrint.Rows.Count; row++)
+            int footerHeight = 20 + (int)Ev.Graphics.MeasureString(Time2, TableFont).Height + (int)Ev.Graphics.MeasureString(Manager, TableFont, ntmppWidth).Height;
+            PageRecordNumber = PrintRecordComplete;
+            for (int row = PageRecordNumber; row < DataTablePrint.Rows.Count; row++)
             {
+                // A page takes at least one row; further rows stop where the footer space begins.
+                if (row > PageRecordNumber && tmpTop + YUnit + footerHeight > Ev.MarginBounds.Bottom)
+                    break;
                 // Each row starts back at the table's left edge.
                 left = PLeft;
                 DataGridRow = DataTablePrint.Rows[row];
@@ -301,6 +310,7 @@ namespace View.ClientUI.Class.Print
                 // A border line is drawn under each row.
                 Ev.Graphics.DrawLine(blackPen, PLeft, tmpTop, left, tmpTop);
                 PTop += YUnit;
+                PrintRecordComplete++;
             }
             PTop += 20;
 
@@ -312,6 +322,14 @@ namespace View.ClientUI.Class.Print
             {
                 left += XUnit[i];
                 Ev.Graphics.DrawLine(blackPen, left, lineY, left, tmpTop);
+            }
+
+            if (PrintRecordComplete < DataTablePrint.Rows.Count)
+            {
+                PrintingPageNumber++;
+                PTop = DataTablePrinter.DefaultPageSettings.Margins.Top;
+                Ev.HasMorePages = true;
+                return;
             }
 
             //打印调课时间
@@ -333,8 +351,10 @@ namespace View.ClientUI.Class.Print
             Ev.Graphics.DrawString(Manager, TableFont, DrawBrush, new RectangleF(PLeft, PTop, ntmppWidth, PrintHeigh), new StringFormat { LineAlignment = StringAlignment.Center, Alignment = StringAlignment.Near });
             PTop += PrintHeigh;
 
-            // Every row is drawn in this single page event, so the output is always one page and
+            // All rows and the footer are drawn, so the page count restarts for a later print and
             // TotalPage is not read here.
+            PrintRecordComplete = 0;
+            PrintingPageNumber = 1;
             Ev.HasMorePages = false;
 
         }
