@@ -94,7 +94,7 @@ namespace View.ClientUI.Class.Print
             // Backslashes and single quotes are escaped because the name sits inside a quoted WMI
             // path; for example, \\srv\P1 becomes \\\\srv\\P1.
             var safeName = name == null ? null : name.Replace("\\", "\\\\").Replace("'", "\\'");
-            var queryPath = @"win32_printer.devicetype='2' and name='" + safeName + @"'";
+            var queryPath = @"win32_printer.DeviceID='" + safeName + @"'";
             ManagementObject printer = new ManagementObject(queryPath);
             // Get() fails when no printer matches, so nothing below runs for an unknown name.
             printer.Get();
