@@ -78,11 +78,8 @@ namespace View.ClientUI.Class
                     
                     var serververarry = serverversionreslut.data.release.version;
                     var serverversion = serververarry.Split('.').Select((item) => int.Parse(item)).ToArray();
-                    int serverint = serverversion[0] * 1000 + serverversion[1] * 100 + serverversion[2] * 10 + serverversion[3];
-
                     var VERSIONARRAY = VERSION.Split('.').Select((item) => int.Parse(item)).ToArray();
-                    int localint = VERSIONARRAY[0] * 1000 + VERSIONARRAY[1] * 100 + VERSIONARRAY[2] * 10 + VERSIONARRAY[3];
-                    if (serverint <= localint)
+                    if (CompareVersion(serverversion, VERSIONARRAY) <= 0)
                     {
                         return;
                     }
@@ -104,6 +101,18 @@ namespace View.ClientUI.Class
 
             }
 
+        }
+
+        private static int CompareVersion(int[] left, int[] right)
+        {
+            for (int i = 0; i < Math.Max(left.Length, right.Length); i++)
+            {
+                int l = i < left.Length ? left[i] : 0;
+                int r = i < right.Length ? right[i] : 0;
+                if (l != r)
+                    return l.CompareTo(r);
+            }
+            return 0;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -135,18 +144,7 @@ namespace View.ClientUI.Class
                 MessageBox.Show("缺少客户端自动更新程序，请联系程序员","警告");
                 return;
             }
-            var tempPath = SkitPath.TogetherRootPath(@"更新管理\客户端自动更新\");
-            if (System.IO.Directory.Exists(tempPath))
-            {
-                try
-                {
-                    System.IO.Directory.Delete(tempPath, true);
-                }
-                catch
-                {
 
-                }
-            }
 
 
             var preocess = SwiftKits.API.Win32API.ShellExecute(new IntPtr(0), new StringBuilder("open"), new StringBuilder(exeFullName), new StringBuilder(cmd), new StringBuilder(), 1);
