@@ -88,13 +88,15 @@ namespace View.ClientUI.New.Exam
             // left.
             while (dgvTeacherBan.Controls.FirstOrDefault(item => item.GetType().Name.Contains("Button")) != null)
             {
-                dgvTeacherBan.Controls.Clear();
+                ((Control)dgvTeacherBan.Controls.FirstOrDefault(item => item.GetType().Name.Contains("Button"))).Dispose();
             }
+            dgvTeacherBan.Controls.Clear();
 
             // One "设置" and one "删除" button is created per row, each carrying the row's bound
             // ExamBanTeacher in Tag so the click handlers know which session to act on.
             for (int i = 0; i < dgvTeacherBan.Rows.Count; i++)
             {
+                if (dgvTeacherBan.GetCellDisplayRectangle(3, i, true).IsEmpty) continue;
                 var button1 = new Button();
                 button1.Text = "设置";
                 button1.BackColor = Color.Transparent;
