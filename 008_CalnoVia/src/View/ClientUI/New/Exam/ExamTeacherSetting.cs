@@ -292,6 +292,7 @@ namespace View.ClientUI.New.Exam
                 foreach (TreeNode n in nodes){ n.Checked = false; CheckParent(n); }
             }
             tvChooseList1.RemoveItems(btn);
+            currentBtn = null;
         }
         
         private void CheckChildren(TreeNode rootNode)
