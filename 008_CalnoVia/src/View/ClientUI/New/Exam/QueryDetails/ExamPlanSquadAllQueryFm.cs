@@ -141,7 +141,12 @@ namespace View.ClientUI.New.Exam.QueryDetails
             DataTable dataTable = new DataTable();
 
             dataTable.Columns.AddRange(new List<DataColumn>() { new DataColumn("班级") }.ToArray());
-            dataTable.Columns.AddRange(Headers.Select(item => new DataColumn(item)).ToArray());
+            foreach (string item in Headers)
+            {
+                string name = item;
+                while (dataTable.Columns.Contains(name)) name += " ";
+                dataTable.Columns.Add(name);
+            }
 
             foreach (var item in Rows)
             {
