@@ -267,7 +267,7 @@ namespace View.ClientUI.New
                 // Editing keeps the existing sequence, and a new joint lesson starts with an empty
                 // one.
                 lesson.Sequence = OldLesson == null ? "" : OldLesson.Sequence;
-                if(OldLesson != null)
+                if(OldLesson != null && !merged)
                 {
                     lesson.AutoId = OldLesson.AutoId;
                     // Members may already point at the joint lesson being edited, but not at any
