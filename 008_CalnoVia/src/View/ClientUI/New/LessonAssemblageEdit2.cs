@@ -278,6 +278,16 @@ namespace View.ClientUI.New
                     // returned text.
                     if (ret.Key)
                     {
+                        foreach (var item in lessons.Where(_ => _.AssemblageId == newLesson.AutoId && _.AutoId != newLesson.AutoId && !lessonssel.Any(s => s.AutoId == _.AutoId)).ToList())
+                        {
+                            item.AssemblageId = 0;
+                            VC4WinFmApp.SolutionEngine.LessonMng.ModifyLesson(item, true);
+                        }
+                        foreach (var item in lessonssel.Where(_ => _.AssemblageId != newLesson.AutoId))
+                        {
+                            item.AssemblageId = newLesson.AutoId;
+                            VC4WinFmApp.SolutionEngine.LessonMng.ModifyLesson(item, true);
+                        }
                         DialogResult = System.Windows.Forms.DialogResult.OK;
                         return;
                     }
