@@ -80,7 +80,7 @@ namespace View.ClientUI.New.Print
             // Used by the wheel and drag handlers to move the preview, which has no public scroll
             // position.
             System.Type t = typeof(PrintPreviewControl);
-            m_Position = t.GetField("previewPoint",
+            m_Position = t.GetField("position",
                BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.ExactBinding);
             m_SetPositionMethod = t.GetMethod("SetPositionNoInvalidate",
                 BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.ExactBinding);
@@ -460,13 +460,13 @@ namespace View.ClientUI.New.Print
             if (IsPrint)
             {
                 // Stops once the last row and the last day are both covered.
-                if (CurrentEntityIndex + PageEntity >= ScheduleEntityDict.Count && CurrentDayIndex + PageDay >= Solution.ActiveDayCount)
+                if (CurrentEntityIndex + PageEntity >= ScheduleEntityDict.Count - 1 && CurrentDayIndex + PageDay >= Solution.ActiveDayCount - 1)
                 {
                     e.HasMorePages = false;
                 }
                 else
                 {
-                    if (CurrentEntityIndex + PageEntity >= ScheduleEntityDict.Count)
+                    if (CurrentEntityIndex + PageEntity >= ScheduleEntityDict.Count - 1)
                     {
                         CurrentDayIndex = CurrentDayIndex + PageDay;
                         CurrentEntityIndex = -1;
@@ -482,7 +482,7 @@ namespace View.ClientUI.New.Print
                 // through Invoke. A preview always shows exactly one page.
                 Invoke(new EventHandler(delegate
                 {
-                    if (CurrentEntityIndex + PageEntity >= ScheduleEntityDict.Count && CurrentDayIndex + PageDay >= Solution.ActiveDayCount)
+                    if (CurrentEntityIndex + PageEntity >= ScheduleEntityDict.Count - 1 && CurrentDayIndex + PageDay >= Solution.ActiveDayCount - 1)
                         btnNextPage.Enabled = false;
                     else
                         btnNextPage.Enabled = true;
@@ -970,7 +970,6 @@ namespace View.ClientUI.New.Print
 
         private void radA3_CheckedChanged(object sender, EventArgs e)
         {
-            this.SaveDisplaySetting();
             if (radA3.Checked)
             {
                 // Picks the printer's paper entry whose kind is A3 (A4 in the else branch). If the
@@ -995,6 +994,7 @@ namespace View.ClientUI.New.Print
                     }
                 }
             }
+            this.SaveDisplaySetting();
         }
 
         /// <summary>
@@ -1003,7 +1003,7 @@ namespace View.ClientUI.New.Print
         /// </summary>
         private void btnPrePage_Click(object sender, EventArgs e)
         {
-            if (CurrentEntityIndex - PageEntity <= -1)
+            if (CurrentEntityIndex - PageEntity < -1)
             {
                 CurrentDayIndex = CurrentDayIndex - this.PageDay;
                 CurrentEntityIndex = -1;
@@ -1023,7 +1023,7 @@ namespace View.ClientUI.New.Print
         /// </summary>
         private void btnNextPage_Click(object sender, EventArgs e)
         {
-            if (CurrentEntityIndex + PageEntity >= ScheduleEntityDict.Count)
+            if (CurrentEntityIndex + PageEntity >= ScheduleEntityDict.Count - 1)
             {
                 CurrentDayIndex = CurrentDayIndex + PageDay;
                 CurrentEntityIndex = -1;
