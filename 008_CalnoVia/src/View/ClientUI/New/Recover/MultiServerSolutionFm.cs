@@ -165,7 +165,7 @@ namespace View.ClientUI.New.Recover
             this.dgvServerSolution.Location = new Point(0, 0);
             this.dgvServerSolution.Margin = new Padding(6, 6, 6, 6);
             this.dgvServerSolution.Name = "dgvServerSolution";
-            this.dgvServerSolution.ReadOnly = true;
+            this.dgvServerSolution.ReadOnly = false;
             rowHeaderStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             rowHeaderStyle.BackColor = SystemColors.Control;
             rowHeaderStyle.Font = new Font(StringTable.StringTable.x18ZyIKtY(2302), 10.5F);
@@ -192,7 +192,7 @@ namespace View.ClientUI.New.Recover
             this.选择.Frozen = true;
             this.选择.HeaderText = "选择";
             this.选择.Name = "选择";
-            this.选择.ReadOnly = true;
+            this.选择.ReadOnly = false;
             this.选择.Resizable = DataGridViewTriState.True;
             this.选择.SortMode = DataGridViewColumnSortMode.Automatic;
             this.选择.Width = 60;
