@@ -31,7 +31,8 @@ namespace View.ClientUI.New.Rule
 
         private void TeacherSpecialRuleDetailsFm_Load(object sender, EventArgs e)
         {
-            tabMain.TabPages.RemoveAt(2);
+            if (OldRule == null || OldRule.Type != SubjectSpecialRuleType.科目时段限制)
+                tabMain.TabPages.RemoveAt(2);
             LoadSubjects();
             VcSolution solution = new VcSolution(VC4WinFmApp.SolutionEngine.Solution);
             if (OldRule != null)
