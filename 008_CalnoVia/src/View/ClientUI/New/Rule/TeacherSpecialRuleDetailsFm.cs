@@ -750,7 +750,7 @@ namespace View.ClientUI.New.Rule
             if (sender is LinkLabel)
             {
                 var link = sender as LinkLabel;
-                if (link.Name.Contains("tvTeacher1"))
+                if (link.Name.Contains("linkClear1"))
                 {
                     tvChooseList1.Clear();
 
@@ -758,14 +758,14 @@ namespace View.ClientUI.New.Rule
                     foreach (var node in nodes)
                         node.Checked = false;
                 }
-                else if (link.Name.Contains("tvTeacher2"))
+                else if (link.Name.Contains("linkClear2"))
                 {
                     tvChooseList2.Clear();
                     var nodes = TreeViewHepler.GetAllNodes(tvTeacher2.Nodes);
                     foreach (var node in nodes)
                         node.Checked = false;
                 }
-                else if (link.Name.Contains("tvTeacher3"))
+                else if (link.Name.Contains("linkClear3"))
                 {
                     tvChooseList3.Clear();
                     var nodes = TreeViewHepler.GetAllNodes(tvTeacher3.Nodes);
