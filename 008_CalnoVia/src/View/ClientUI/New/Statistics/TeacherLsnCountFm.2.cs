@@ -562,14 +562,14 @@ namespace View.ClientUI.New.Statistics
         }
 
         /// <summary>
-        /// Used only for substitutions that overlap the chosen range. The comparisons are strict,
-        /// so a substitution that ends on the first day or starts on the last day is left out.
+        /// Used only for substitutions that overlap the chosen range. The comparisons are inclusive,
+        /// so a substitution that ends on the first day or starts on the last day is counted.
         /// </summary>
         bool IsSubstituteInRange(Data.EnVCTempChangeAct item)
         {
             // Compares dates only, so the time of day in the pickers has no effect.
-            if (item.EndTime.Date <= dtpBegin.Value.Date) return false;
-            if (item.BeginTime.Date >= dtpEnd.Value.Date) return false;
+            if (item.EndTime.Date < dtpBegin.Value.Date) return false;
+            if (item.BeginTime.Date > dtpEnd.Value.Date) return false;
             // Temporary moves are already applied in GetOneWeekActsWithTemp, so only substitutions
             // are handled here.
             if (item.Type != Data.TempActType.代课) return false;
