@@ -75,7 +75,6 @@ namespace View.ClientUI.New
             {
                 try
                 {
-                    isOpen = true;
                     List<EnVCLesson> dbLessonList = VC4WinFmApp.SolutionEngine.LessonMng.ListLesson().ToList();
                     List<EnVCTeacher> dbTechList = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).ToList();
                     if (isOpen)
@@ -96,16 +95,18 @@ namespace View.ClientUI.New
                             {
                                 // Both maps get a key for every subject seen. A subject with no
                                 // teachers left still has its group rewritten, possibly to an
-                                // empty member list.
+                                // empty member list. The key starts with the teachers of every
+                                // live lesson of the subject, since the group is replaced below
+                                // and a pass may see only the pending lessons.
                                 if (!subjectGroupid2TeacherIdListDic.ContainsKey(id))
-                                    subjectGroupid2TeacherIdListDic[id] = new List<long>();
+                                    subjectGroupid2TeacherIdListDic[id] = dbLessonList.Where(p => p.ExSubjectIdList.Contains(id)).SelectAny(p => p.ExTeacherIdList).ToList();
                                 if (!subjectGroupid2ExTeacherIdListDic.ContainsKey(id))
                                     subjectGroupid2ExTeacherIdListDic[id] = new List<long>();
                                 if (item.IsDel)//删除的课程记录
                                 {
                                     foreach (long tid in item.ExTeacherIdList)
                                     {
-                                        if (subjectGroupid2TeacherIdListDic[id].Contains(tid) || dbLessonList.Any(p => p.ExSubjectIdList.Contains(id) && p.ExSubjectIdList.Contains(tid)))
+                                        if (subjectGroupid2TeacherIdListDic[id].Contains(tid) || dbLessonList.Any(p => p.ExSubjectIdList.Contains(id) && p.ExTeacherIdList.Contains(tid)))
                                             continue;
                                         subjectGroupid2ExTeacherIdListDic[id].Add(tid);
                                     }
