@@ -1676,15 +1676,14 @@ namespace View.ClientUI.New.ViewSchedule
         }
 
         /// <summary>
-        /// Each panel handles the event on its own thread. This depends on
-        /// CheckForIllegalCrossThreadCalls being turned off in the constructor.
+        /// Each panel handles the event in turn on the calling UI thread.
         /// </summary>
         public void FocusedCellEventHandler(object sender, FocusedCellEventArgs e)
         {
             if (rdbSquadsSmall.Checked)
                 foreach (var item in panles)
                 {
-                    new System.Threading.Thread(() => item.Value.Form.FocusedCellEventHandler(sender, e)).Start();
+                    item.Value.Form.FocusedCellEventHandler(sender, e);
                 }
         }
 
