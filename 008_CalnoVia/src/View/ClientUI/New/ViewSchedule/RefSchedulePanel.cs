@@ -324,13 +324,13 @@ namespace View.ClientUI.New.ViewSchedule
                 EnVCLesson vcLesson = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(eventargs.CurrentAct.LessonId);
                 //当前节点
                 IRootEntity currentRelatedEntity = null;
-                if (eventargs.CurrentEntity is EnVCSquad)
+                if ((vcLesson != null) && (eventargs.CurrentEntity is EnVCSquad))
                 {
                     IList<long> exTeacherIdList = vcLesson.ExTeacherIdList;
                     if ((exTeacherIdList != null) && (exTeacherIdList.Count > 0))
                         currentRelatedEntity = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetTeacher(exTeacherIdList[0]);
                 }
-                else
+                else if (vcLesson != null)
                 {
                     IList<long> exSquadIdList = vcLesson.ExSquadIdList;
                     if ((exSquadIdList != null) && (exSquadIdList.Count > 0))
