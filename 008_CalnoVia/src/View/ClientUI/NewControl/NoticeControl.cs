@@ -22,6 +22,7 @@ namespace View.ClientUI.NewControl
 
         public void AddItems(System.Windows.Forms.Control item)
         {
+            if (this.Items == null) _tempMasterPanel = new List<Control>();
             this.Items.Add(item);
             bindSource();
         }
@@ -68,7 +69,7 @@ namespace View.ClientUI.NewControl
         private void NoticeControl_Load(object sender, EventArgs e)
         {
             this.VScroll = true;
-            if (!this.DesignMode && !TorsaRen.Extend.ExComponentModel.DesignMode)
+            if (!this.DesignMode && !TorsaRen.Extend.ExComponentModel.DesignMode && Items == null)
             {
                 Items = new List<Control>();
             }
