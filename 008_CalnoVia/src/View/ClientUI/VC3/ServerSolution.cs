@@ -91,6 +91,8 @@ namespace View.ClientUI.VC3
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             this.btnRecovery.Enabled = true;
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Progress(object sender, ProgressChangedEventArgs e)
