@@ -138,8 +138,12 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         // for non-empty parts, and to its single-act count for empty parts.
                         if (l1.Count() > lesson.DblLessonActCount)
                             l3.AddRange(l1.Take(lesson.DblLessonActCount).ToArray());
+                        else
+                            l3.AddRange(l1.ToArray());
                         if (l2.Count() > lesson.LessonActCount - lesson.DblLessonActCount * 2)
                             l3.AddRange(l2.Take(lesson.LessonActCount - lesson.DblLessonActCount * 2).ToArray());
+                        else
+                            l3.AddRange(l2.ToArray());
 
                         preStr = String.Join(";", l3.ToArray());
                         preSList.Add(preStr);
