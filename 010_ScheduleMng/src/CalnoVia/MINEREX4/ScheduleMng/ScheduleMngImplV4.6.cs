@@ -876,7 +876,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                         {
                             if (!dicSquadOper.Contains(targetActBNext.AutoId))
                             {
-                                if (!CalnoVia.MINEREX.BizLogic.SolutionDataReaderImpl.CanTempChange(targetActB?.TempAct))
+                                if (!CalnoVia.MINEREX.BizLogic.SolutionDataReaderImpl.CanTempChange(targetActBNext?.TempAct))
                                 {
                                     return null;
                                 }
