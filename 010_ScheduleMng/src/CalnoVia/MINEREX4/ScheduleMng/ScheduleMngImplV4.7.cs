@@ -57,7 +57,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 // covers only slots the user touched plus the original slot.
                 foreach (var item in Solution.EachTimeValue())
                 {
-                    if (operations[item] == null && item != oldTime.Value)
+                    if (operations != null && operations[item] == null && item != oldTime.Value)
                         continue; //如果用户未对指定的时间槽操作过且该时间槽不是原时间槽则跳过本轮循环
                     var tempActFromSquadSchedule = squadSchedule.Matrix[item]; //获取临时时间槽上的课时活动
                     // The check on Time == item keeps only the slot where an act starts. The
