@@ -154,6 +154,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
       {
         this.AtEditSchedule.GetAllLessonActDict().Clear();
         this.AtEditSchedule.SquadSchedule().Clear();
+        this.AtEditSchedule.TimeActDict().Clear();
       }
       // A class grid is created only for classes that have at least one lesson in the entity
       // index, so BuildEntityLessonsDict must run first. Acts of a class that has no grid would
