@@ -47,14 +47,14 @@ internal class LessonConflictChecker
         {
             return sourceArray;
         }
-        // The second period of a double act is checked against fresh zero counts and
-        // CountExclusiveUse is not called again, so unless counting for the next slot happens
-        // elsewhere, that slot reports no clash.
+        // The second period of a double act is checked against fresh counts taken for the next
+        // slot.
         dictionary.Clear();
         foreach (EntityIdf_Exclusive exclusive in bundle.Getentityexclusives())
         {
             dictionary.Add(exclusive, 0);
         }
+        this.CountExclusiveUse(dictionary, thisAct.Time.GetNext());
         sourceArray[1] = this.FindFirstConflict(dictionary, thisAct.Time.GetNext());
         return sourceArray;
     }
@@ -164,6 +164,7 @@ internal class LessonConflictChecker
             {
                 dictionary.Add(exclusive, 0);
             }
+            this.CountExclusiveUse(dictionary, thisAct.Time.GetNext());
             CollectConflicts(dictionary, thisAct.Time.GetNext(), ref list3, ref list4);
         }
         // Second-period results are joined into the first-period lists. A list is created when the
