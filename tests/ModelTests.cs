@@ -65,6 +65,20 @@ public class ModelTests
     }
 
     [Fact]
+    public void SquadTimeMatrix_AnEveryWeekLessonKeepsItsSlotFromAnOddWeekOne()
+    {
+        var matrix = new VcTimeMatrix<EnVCLessonAct>(FiveDaysFourAndThree());
+        var time = new VcTime { Day = 1, Section = TimeDaysSection.Forenoon, SectionsOrder = 1 };
+        var lesson = new EnVCLesson { CombinedKind = LessonCombinedKind.Standard };
+        matrix.Make(new EnVCLessonAct { Lesson = lesson, OddEvenWeek = TimeOddEven.EveryWeek }, time, false);
+        Assert.False(matrix.IsFree(time, false, TimeOddEven.OddWeek));
+
+        matrix.Make(new EnVCLessonAct { Lesson = lesson, OddEvenWeek = TimeOddEven.EvenWeek }, time, false);
+        Assert.False(matrix.IsFree(time, false, TimeOddEven.EveryWeek));
+        Assert.True(matrix.IsFree(time, false, TimeOddEven.OddWeek));
+    }
+
+    [Fact]
     public void TimeRuleLists_CompareOnlyTheRulesThatTakeEffect()
     {
         var solution = new EnVCSolution { ActiveDays = 5, SectionSizeArrRv = "0,4,0,3,0" };
