@@ -111,6 +111,24 @@ public class BizLogicTests : IClassFixture<BizLogicFixture>
     }
 
     [Fact]
+    public void CloneSolution_PointsASeriesRuleAtTheCopiesOfBothItsGradeLessons()
+    {
+        EnVCSolution old = fx.AddSolution("同步规则");
+        var db = fx.BizLogic.DbHelper;
+        var first = new EnVCGradeLesson { SolutionId = old.AutoId };
+        var second = new EnVCGradeLesson { SolutionId = old.AutoId };
+        db.Add(first);
+        db.Add(second);
+        db.Add(new EnVCGroupOfLsnSeries { SolutionId = old.AutoId, Name = "同步", GradeLesson1Id = first.AutoId, GradeLesson2Id = second.AutoId });
+
+        EnVCSolution copy = fx.BizLogic.SolutionMng.CloneSolution(old, "同步规则副本", null).Key;
+        List<long> copies = db.Query<EnVCGradeLesson>(InSolution(copy.AutoId)).Select(g => g.AutoId).OrderBy(id => id).ToList();
+        EnVCGroupOfLsnSeries rule = Assert.Single(db.Query<EnVCGroupOfLsnSeries>(InSolution(copy.AutoId)));
+        Assert.Equal(2, copies.Count);
+        Assert.Equal(new[] { copies[0], copies[1] }, new[] { rule.GradeLesson1Id, rule.GradeLesson2Id });
+    }
+
+    [Fact]
     public void Business_StampsCreateTimeOnInsertAndChangeTimeOnUpdate()
     {
         long before = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
