@@ -62,6 +62,20 @@ public class SolutionEngineTests : IDisposable
     }
 
     [Fact]
+    public void TeacherList_WithANameTakenByAStoredTeacher_IsRefusedWhole()
+    {
+        SolutionEngine engine = ClientKit.OpenNewSolution("t_engine_duplist");
+        BaseDataMngImpl_Teacher teachers = engine.BaseDataMng.TeacherMng;
+        long sid = engine.Solution.AutoId;
+        Assert.NotNull(teachers.AddTeacher(new EnVCTeacher { SolutionId = sid, Name = "Wang" }).Key);
+
+        var batch = teachers.AddTeacherList(new List<EnVCTeacher> { new EnVCTeacher { SolutionId = sid, Name = "Zhao" }, new EnVCTeacher { SolutionId = sid, Name = " wANG " } });
+        Assert.False(batch.Key);
+        Assert.Equal("名称与其它数据重复：wANG", batch.Text);
+        Assert.Equal(new[] { "Wang" }, ClientKit.Reopen(engine).BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).Select(t => t.Name));
+    }
+
+    [Fact]
     public void TeacherGroupNames_PutTheTeacherInTheirGroupNodes_AndARenamedListTakesHimOutOfTheDroppedGroup()
     {
         SolutionEngine engine = ClientKit.OpenNewSolution("t_engine_groups");
