@@ -309,6 +309,34 @@ public class BaseDataAndLessonScreensTests : IDisposable
     }
 
     [Fact]
+    public void GradeLessonSetResourceFm_ImportedRowWithAnUnknownTeacher_KeepsTheLessonsTeacher()
+    {
+        kit = ScreenKit.Open("t_scr_setresimp");
+        Seed();
+        AddLesson("1班", "语文", 4);
+        EnVCLesson lesson = kit.Engine.LessonMng.ListLesson().Single().Clone();
+        lesson.Teacher1Id = kit.Engine.GetDataProviderBaseData().TryGetTeacher("王").AutoId;
+        kit.Engine.LessonMng.LessonSetResource(new List<EnVCLesson> { lesson });
+        kit.Engine.TrySynchronizationClientModule();
+        LessonCommonMng page = kit.Show<LessonCommonMng>();
+        string file = Path.Combine(dir, "调课单.xls");
+        kit.When("GradeLessonSetResourceFm", fm =>
+        {
+            kit.WhenFile(file);
+            ScreenKit.Click(fm, "ExportTs");
+            ScreenKit.AddRows(file, new[] { "班级", "科目名称", "教师" }, new[] { "1班", "语文", "张" });
+            kit.WhenFile(file);
+            ScreenKit.Click(fm, "ImportTs");
+            ScreenKit.Click(fm, "SaveBtn");
+            fm.Close();
+        });
+        ScreenKit.Click(page, "GradeStandardSetResourceBtn");
+
+        Assert.Equal(new[] { "1班/语文/王/4/0/" }, ClientKit.Reopen(kit.Engine).LessonMng.ListLesson().Select(l => Describe(l) + "/" + Room(l)));
+        Assert.Equal(new[] { "导出成功！文件：" + file, "共更新 3" }, kit.Messages);
+    }
+
+    [Fact]
     public void LessonPlan_Exported_AndImportedFromItsTemplate_ThroughLessonCommonMng()
     {
         kit = ScreenKit.Open("t_scr_lessonxls");
