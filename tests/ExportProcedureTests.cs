@@ -54,6 +54,21 @@ public class ExportProcedureTests
     }
 
     [Fact]
+    public void CreateOrReplace_KeepsALineThatIsOnlyAs()
+    {
+        using (var conn = new MySqlConnection(connStr))
+        {
+            conn.Open();
+            new MySqlCommand("CREATE PROCEDURE p_c()\nBEGIN\n  SELECT 1\n  AS\n  x;\nEND", conn).ExecuteNonQuery();
+        }
+        string script = Path.Combine(dir, "p.sql");
+        Assert.Equal("导出完成", Export(connStr, Owner, true, script, ""));
+        Assert.Contains(
+            "create or replace procedure " + Owner + ".p_c()\r\nBEGIN\r\n  SELECT 1\r\n  AS\r\n  x;\r\nEND\r\n/\r\n",
+            File.ReadAllText(script));
+    }
+
+    [Fact]
     public void EmptyConnectionString_IsRefused()
     {
         string script = Path.Combine(dir, "p.sql");
