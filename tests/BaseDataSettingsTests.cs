@@ -101,6 +101,21 @@ public class BaseDataSettingsTests : IDisposable
         Assert.Equal(new[] { "保存失败：名称与其它数据重复。", "保存失败：名称与其它数据重复。" }, kit.Messages.Concat(dialogs.Shown));
     }
 
+    /// <summary>方案基础信息's 修改, closed with 确定, keeps the solution's stored rest-day count (假期数).</summary>
+    [Fact]
+    public void SolutionEdit_KeepsTheStoredRestDayCount()
+    {
+        kit = ScreenKit.Open("t_i20_holidays");
+        EnVCSolution stored = VCClientAppCommon.BizLogic.SolutionMng.GetSolution(kit.Engine.Solution.AutoId);
+        stored.Holidays = 1;
+        Assert.True(VCClientAppCommon.BizLogic.SolutionMng.ModifySolution(stored).Key);
+        kit.Engine.ReloadSolution();
+        SolutionBaseMng page = kit.Show<SolutionBaseMng>();
+        kit.When("SolutionEditFmVC3", fm => ScreenKit.Click(fm, "OkBtn"));
+        ScreenKit.Click(page, "btnEdit");
+        Assert.Equal(1, VCClientAppCommon.BizLogic.SolutionMng.GetSolution(kit.Engine.Solution.AutoId).Holidays);
+    }
+
     [Fact]
     public void ARestart_ReopensTheSolutionOpenAtClose()
     {
