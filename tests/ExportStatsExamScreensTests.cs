@@ -200,6 +200,46 @@ public class ExportStatsExamScreensTests : IDisposable
         Assert.Equal(new[] { first.Name, other.Name }.OrderBy(x => x), ((string)grid.Rows[0].Cells["监考老师"].FormattedValue).Split(',').OrderBy(x => x));
     }
 
+    /// <summary>
+    /// In ExamTeacherSetting a teacher ticked, picked in the chosen list and taken out (移除) stays out when
+    /// 设为主监考 is clicked next: the session keeps its one invigilator.
+    /// </summary>
+    [Fact]
+    public void ExamRoomQuery_ATeacherRemovedFromTheChosenList_IsNotPutBackBySetMain()
+    {
+        Screens.Timetable t = Screens.Setup("t_scr_examremove");
+        SolutionEngine engine = Screens.ArrangeExam();
+        Form query = Screens.Get<TabControl>(Screens.Open(typeof(ExamPlanQueryMainFm)), "tabControl1").TabPages[0].Controls.OfType<Form>().Single();
+        DataGridView grid = Screens.Get<DataGridView>(query, "dgvRooms");
+        EnVCExamSubjectAct act = ((ExamRoomExport)grid.Rows[0].DataBoundItem).Act;
+        EnVCTeacher first = act.TeacherIds.Single() == t.Wang.AutoId ? t.Wang : t.Li, other = first == t.Wang ? t.Li : t.Wang;
+        Screens.OnDialog = d =>
+        {
+            if (!(d is ExamTeacherSetting)) return false;
+            d.BeginInvoke(new MethodInvoker(() =>
+            {
+                Screens.Get<CheckBox>(d, "cbCurrentNoSchedule").Checked = false;
+                TreeView tree = Screens.Get<TreeView>(d, "tvTeacher1");
+                TreeNode node = Screens.Nodes(tree.Nodes).First(n => n.Text == other.Name);
+                node.Checked = true;
+                RuleAndScheduleScreensTests.Raise(tree, "AfterCheck", new TreeViewEventArgs(node, TreeViewAction.ByMouse));
+                var chosen = Screens.Get<View.ClientUI.NewControl.NoticeControl>(d, "tvChooseList1");
+                for (DateTime end = DateTime.Now.AddSeconds(5); (chosen.Items == null || chosen.Items.Count < 2) && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                    Application.DoEvents();
+                RuleAndScheduleScreensTests.Raise(chosen.Items.Single(b => ((EnVCTeacher)b.Tag).AutoId == other.AutoId), "Click", EventArgs.Empty);
+                Screens.Call(d, "btnRemove_Click");
+                Screens.Call(d, "button1_Click");
+                Screens.Call(d, "btnOk_Click");
+            }));
+            return true;
+        };
+        grid.CurrentCell = grid.Rows[0].Cells[0];
+        RuleAndScheduleScreensTests.Raise(grid, "CellDoubleClick", new DataGridViewCellEventArgs(0, 0));
+
+        Assert.Equal(new[] { "msg: 修改成功！" }, Screens.Shown);
+        Assert.Equal(new[] { first.AutoId }, ClientKit.Reopen(engine).BaseDataMng.ExaminationMng.SubjectActs().Single(a => a.AutoId == act.AutoId).TeacherIds);
+    }
+
     [Fact]
     public void TeacherInvigilationStatistics_CountsEachTeachersDuties_AndExports()
     {
