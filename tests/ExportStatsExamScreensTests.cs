@@ -240,6 +240,33 @@ public class ExportStatsExamScreensTests : IDisposable
         Assert.Equal(new[] { first.AutoId }, ClientKit.Reopen(engine).BaseDataMng.ExaminationMng.SubjectActs().Single(a => a.AutoId == act.AutoId).TeacherIds);
     }
 
+    /// <summary>
+    /// 班级考程 prints with a second session of the same name and hours on the next day (its column title is the
+    /// first one's).
+    /// </summary>
+    [Fact]
+    public void SquadExamTable_PrintsWithTwoSessionsOfOneNameAndTime()
+    {
+        Screens.Setup("t_scr_examsame");
+        Screens.ArrangeExam();
+        Form fm = Screens.Open(typeof(ScreeningListFm));
+        Screens.Get<TextBox>(fm, "txtName").Text = "第一场";
+        Screens.Get<DateTimePicker>(fm, "dtpDate").Value = DateTime.Today.AddDays(1);
+        Screens.Get<DateTimePicker>(fm, "dtpBegin").Value = DateTime.Today.AddHours(8);
+        Screens.Get<DateTimePicker>(fm, "dtpEnd").Value = DateTime.Today.AddHours(10);
+        Screens.Call(fm, "btnAdd_Click");
+        TabControl tabs = Screens.Get<TabControl>(Screens.Open(typeof(ExamPlanQueryMainFm)), "tabControl1");
+        tabs.SelectedIndex = 2;
+        Application.DoEvents();
+        Form query = tabs.TabPages[2].Controls.OfType<Form>().Single();
+        Assert.IsType<ExamPlanSquadAllQueryFm>(query);
+
+        Screens.Call(query, "btnPrint_Click");
+
+        Assert.Empty(Screens.Shown);
+        Assert.Single(Screens.PrintedPages);
+    }
+
     [Fact]
     public void TeacherInvigilationStatistics_CountsEachTeachersDuties_AndExports()
     {
