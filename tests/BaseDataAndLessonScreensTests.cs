@@ -19,7 +19,7 @@ using Xunit;
 /// <summary>
 /// The base-data, lesson and import screens of the tree (基礎數據: 1110002-1110005, 課務安排: 2220010, 2220030) opened on
 /// a new solution through their tree nodes, each job done through the screen's own buttons and dialogs.
-/// A squad can't be put in a grade here (its grade lessons are queried by hidden-string property names, issue 13),
+/// A squad can't be put in a grade here (its grade lessons are queried by hidden-string property names),
 /// so the squads of these tests have none.
 /// </summary>
 public class BaseDataAndLessonScreensTests : IDisposable
@@ -139,7 +139,7 @@ public class BaseDataAndLessonScreensTests : IDisposable
         Assert.Equal(new[] { "张三丰/张/语文", "欧阳五/欧/" }, ClientKit.Reopen(kit.Engine).BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).Select(t => t.Name + "/" + t.ShortName + "/" + t.MainSubject));
     }
 
-    /// <summary>Deleting a classroom clears its lessons by hidden-string property names (issue 13), so it is left out.</summary>
+    /// <summary>Deleting a classroom clears its lessons by hidden-string property names, so it is left out.</summary>
     [Fact]
     public void Classrooms_AddedSharedOrNot_AndEdited_ThroughClassroomBaseMng()
     {

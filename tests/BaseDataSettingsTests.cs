@@ -11,8 +11,8 @@ using View.ClientUI.New;
 using Xunit;
 
 /// <summary>
-/// Base data as a user meets it (issue 20): the client's settings survive its saves, the lists show names, each
-/// solution lists its own subjects and teachers and may reuse another's names (issue 24), and a restart reopens the
+/// Base data as a user meets it: the client's settings survive its saves, the lists show names, each
+/// solution lists its own subjects and teachers and may reuse another's names, and a restart reopens the
 /// last solution.
 /// </summary>
 public class BaseDataSettingsTests : IDisposable

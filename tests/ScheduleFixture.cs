@@ -28,7 +28,7 @@ public class ScheduleFixture
         {
             EnVCGrade grade = Biz.BaseData.AddGrade(new EnVCGrade { SolutionId = SolutionId, Name = g + "年级" }).Key;
             // Inserted as BaseDataMngImpl.AddSquad inserts them: its copy of the grade's lessons (none here) queries
-            // hidden ORM names that fail under the string stand-in (issue 13).
+            // hidden ORM names that fail under the string stand-in.
             for (int s = 1; s <= 2; s++)
             {
                 var squad = new EnVCSquad { SolutionId = SolutionId, GradeId = grade.AutoId, Name = g + "年级" + s + "班" };

@@ -17,7 +17,7 @@ using Xunit;
 using static RuleAndScheduleScreensTests;
 
 /// <summary>
-/// Issue 21: subject rules honoured by the automatic run, the feasibility prompt of 自动排课, the lock marks of a
+/// Subject rules honoured by the automatic run, the feasibility prompt of 自动排课, the lock marks of a
 /// timetable cell, teacher hours with a temporary change, and 打印 from the print preview.
 /// </summary>
 public class ScheduleStatsPrintTests : IDisposable

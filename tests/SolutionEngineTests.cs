@@ -207,7 +207,7 @@ internal static class ClientKit
         long sid = engine.Solution.AutoId;
         var baseData = engine.BaseDataMng;
         var t = new Timetable();
-        // Squads without a grade: adding one to a grade reads grade lessons through hidden ORM names (issue 13).
+        // Squads without a grade: adding one to a grade reads grade lessons through hidden ORM names.
         t.Squad1 = baseData.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "1班", ShortName = "1" }).Key;
         t.Squad2 = baseData.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "2班", ShortName = "2" }).Key;
         t.Chinese = baseData.SubjectMng.AddSubject(new EnVCSubject { SolutionId = sid, Name = "语文", ShortName = "语" }).Key;
