@@ -25,7 +25,7 @@ internal partial class GradeLessonSetResourceFm : System.Windows.Forms.Form
 		this.ResetCloseReason();
 		// Save runs when the form was closed with a non-Cancel DialogResult, or for any close
 		// reason other than None, so an application exit or owner close also saves.
-		if (this.DialogResult != DialogResult.Cancel || e.CloseReason > (CloseReason)0)
+		if (this.DialogResult != DialogResult.Cancel || e.CloseReason > CloseReason.None)
 		{
 			if (LessonCheckFilter == null)
 			{

@@ -213,8 +213,8 @@ internal class ScheduleDragHandler
                                                             var targetAtom =
                                                                 scheduleEditCell4.GetCellData()?.AtomList?.First() as SchAtomDt_LsnAct;
                                                             if (sourceAtom != null && targetAtom != null &&
-                                                                (targetAtom.RuleValue < 0 ||
-                                                                 sourceAtom.RuleValue < 0 ||
+                                                                (targetAtom.RuleValue < AbsRule.Common ||
+                                                                 sourceAtom.RuleValue < AbsRule.Common ||
                                                                  targetAtom.IsClash || sourceAtom.IsClash) &&
                                                                 absRule == AbsRule.Common)
                                                                 actCell.IsAllowChange = false;
@@ -255,8 +255,8 @@ internal class ScheduleDragHandler
                                                             var targetAtom =
                                                                 scheduleEditCell5.GetCellData()?.AtomList?.First() as SchAtomDt_LsnAct;
                                                             if (sourceAtom != null && targetAtom != null &&
-                                                                (targetAtom.RuleValue < 0 ||
-                                                                 sourceAtom.RuleValue < 0 ||
+                                                                (targetAtom.RuleValue < AbsRule.Common ||
+                                                                 sourceAtom.RuleValue < AbsRule.Common ||
                                                                  targetAtom.IsClash || sourceAtom.IsClash) &&
                                                                 absRule2 == AbsRule.Common)
                                                                 cellLabel.IsAllowChange = false;

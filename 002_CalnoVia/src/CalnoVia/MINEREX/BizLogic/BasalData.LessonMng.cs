@@ -119,7 +119,7 @@ namespace CalnoVia.MINEREX.BizLogic
             if (!kt.Key) return new KeyText<EnVCLesson>(null, kt.Text);
             EnVCSolution solution = ThisModule.DbHelper.Get<EnVCSolution>(value.SolutionId);
             // When RecycleMode is nonzero, OddEvenWeek lessons cannot be added.
-            if (solution.RecycleMode != 0 && value.CombinedKind == LessonCombinedKind.OddEvenWeek)
+            if (solution.RecycleMode != TimeRecycleMode.SingleWeek && value.CombinedKind == LessonCombinedKind.OddEvenWeek)
                 return new KeyText<EnVCLesson>(null, "关闭【上课时间载入】功能时，不能增加【探究课】");
             // Validation for each kind runs only after the shared checks pass. An unknown kind
             // throws instead of returning a message.
