@@ -219,11 +219,11 @@ internal static class HandleBaseHelper
                 break;
             // These codes are known but open nothing here, so they fall through silently instead
             // of reporting an unknown function.
-            case 6001:
-            case 7001:
-            case 7002:
-            case 7003:
-            case 7009:
+            case MenuItemId.HkbBq:
+            case MenuItemId.WzXzb:
+            case MenuItemId.XzbZz:
+            case MenuItemId.WzHkb:
+            case MenuItemId.HkbZz:
             case 9001:
             case 9002:
             case 9003:

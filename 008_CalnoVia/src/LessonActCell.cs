@@ -120,7 +120,7 @@ internal class LessonActCell : System.Windows.Forms.Label, ILessonCellHost, IEdi
     protected override void WndProc(ref Message m)
     {
         base.WndProc(ref m);
-        if (m.Msg == 15)
+        if (m.Msg == ExWinFm.WM_PAINT)
         {
             if (CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine != null)
             {

@@ -22,8 +22,7 @@ class MultiLineButton : Button, ITextItem
         base.WndProc(ref m);
         if (NewText == null) return;
 
-        // 15 is WM_PAINT.
-        if (m.Msg == 15)
+        if (m.Msg == ExWinFm.WM_PAINT)
         {
             var text = NewText.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 

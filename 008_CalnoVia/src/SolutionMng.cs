@@ -274,7 +274,7 @@ internal class SolutionMng
         SolutionEngine solutionEngine = new SolutionEngine(null, VCClientAppCommon.BizLogic, keyText.Key.AutoId, null);
         solutionEngine.SolutionCfg.AllLikeUICfg = true;
         VcViewConfig uicfg = solutionEngine.SolutionCfg.UICfg.Clone();
-        uicfg.FontSizeCfg = 10;
+        uicfg.FontSizeCfg = VcViewConfig.FontSizeDef;
         uicfg.SplitOfProperty = ViewTextSplit.NewLine;
         solutionEngine.SolutionCfg.UICfg = uicfg;
         return keyText;
