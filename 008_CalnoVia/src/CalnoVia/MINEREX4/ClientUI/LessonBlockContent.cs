@@ -51,43 +51,43 @@ namespace CalnoVia.MINEREX4.ClientUI
         /// </summary>
         public string Render(IRootEntity rootEntity, VcViewConfig viewConfig)
         {
-            string text2;
+            string result;
             bool flag = this.GetLessons() != null;
             if (flag)
             {
-                string text = "";
+                string lessonsText = "";
                 foreach (ViewLesson viewLesson in this.GetLessons())
                 {
                     // Each lesson goes on its own line, so the result always ends with a newline
                     // that the next step strips.
-                    text = text + ViewBuilder.GetRootEntityText(viewLesson, rootEntity, viewConfig) + Environment.NewLine;
+                    lessonsText = lessonsText + ViewBuilder.GetRootEntityText(viewLesson, rootEntity, viewConfig) + Environment.NewLine;
                 }
                 // Only CR and LF are stripped at both ends, so spaces and inner line breaks stay.
                 // For "A\r\nB\r\n" the result is "A\r\nB".
-                text = text.Trim(new[] { '\r' }).Trim(new[] { '\n' }).Trim(new[] { '\r' });
-                text2 = text;
+                lessonsText = lessonsText.Trim(new[] { '\r' }).Trim(new[] { '\n' }).Trim(new[] { '\r' });
+                result = lessonsText;
             }
             else
             {
                 bool flag2 = this.GetTemplate() != null;
                 if (flag2)
                 {
-                    text2 = ViewBuilder.BuildEntityLabel(this.GetTemplate(), rootEntity, viewConfig);
+                    result = ViewBuilder.BuildEntityLabel(this.GetTemplate(), rootEntity, viewConfig);
                 }
                 else
                 {
                     bool flag3 = !string.IsNullOrEmpty(this.GetFallbackText());
                     if (flag3)
                     {
-                        text2 = this.GetFallbackText();
+                        result = this.GetFallbackText();
                     }
                     else
                     {
-                        text2 = null;
+                        result = null;
                     }
                 }
             }
-            return text2;
+            return result;
         }
     }
 }
