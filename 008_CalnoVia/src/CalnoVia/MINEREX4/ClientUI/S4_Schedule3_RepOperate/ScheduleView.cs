@@ -303,11 +303,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 		{
 			// Search begins at the selected node, itself included, and walks forward in pre-order;
 			// an empty box does nothing.
-			string text = this.txtName.Text.Trim();
-			bool flag = !string.IsNullOrEmpty(text);
+			string searchText = this.txtName.Text.Trim();
+			bool flag = !string.IsNullOrEmpty(searchText);
 			if (flag)
 			{
-				text = text.ToLower();
+				searchText = searchText.ToLower();
 				TreeNode selectedNode = this.treeSquad.SelectedNode;
 				if (selectedNode == null)
 				{
@@ -320,10 +320,10 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 					TreeNode treeNode;
 					while (selectedNode != null)
 					{
-						string text2 = selectedNode.Text;
+						string nodeText = selectedNode.Text;
 						// Matches a case-insensitive substring or, when a converter is present,
 						// the pinyin test on the node text.
-						bool flag3 = text2.ToLower().Contains(text) || (VCClientAppCommon.HzPyConvert != null && VCClientAppCommon.HzPyConvert.IsKnowTheHz(text2, text, 1));
+						bool flag3 = nodeText.ToLower().Contains(searchText) || (VCClientAppCommon.HzPyConvert != null && VCClientAppCommon.HzPyConvert.IsKnowTheHz(nodeText, searchText, 1));
 						if (flag3)
 						{
 							this.treeSquad.SelectedNode = selectedNode;
@@ -344,18 +344,18 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TreeNode NextNode(TreeNode treeNode)
 		{
-			TreeNode treeNode2;
+			TreeNode next;
 			bool flag = treeNode.Nodes != null && treeNode.Nodes.Count > 0;
 			if (flag)
 			{
-				treeNode2 = treeNode.Nodes[0];
+				next = treeNode.Nodes[0];
 			}
 			else
 			{
 				bool flag2 = treeNode.NextNode != null;
 				if (flag2)
 				{
-					treeNode2 = treeNode.NextNode;
+					next = treeNode.NextNode;
 				}
 				else
 				{
@@ -369,10 +369,10 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 						}
 						treeNode = treeNode.Parent;
 					}
-					treeNode2 = null;
+					next = null;
 				}
 			}
-			return treeNode2;
+			return next;
 		}
 
 		// Token: 0x06000BA6 RID: 2982 RVA: 0x0000CFF4 File Offset: 0x0000B1F4

@@ -12,10 +12,10 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 	{
 		// Token: 0x060003C5 RID: 965 RVA: 0x0000E2C4 File Offset: 0x0000C4C4
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static string GetAllName<T>(this IList<T> ilist_0) where T : IViewEntity
+		public static string GetAllName<T>(this IList<T> list) where T : IViewEntity
 		{
 			// Returns null, not an empty string, for a null or empty list.
-			bool flag = ilist_0 == null || ilist_0.Count == 0;
+			bool flag = list == null || list.Count == 0;
 			string result;
 			if (flag)
 			{
@@ -23,26 +23,24 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			}
 			else
 			{
-				T t = ilist_0[0];
-				string text = t.Name;
-				int num = 1;
-				int num2 = ilist_0.Count - 1;
+				T t = list[0];
+				string names = t.Name;
+				int lastIndex = list.Count - 1;
 				// Joins at most the first three names with commas, then appends the total count;
 				// for five items A..E this gives "A,B,C...[5]". With three or fewer items no
 				// suffix is added.
-				for (int i = num; i <= num2; i++)
+				for (int i = 1; i <= lastIndex; i++)
 				{
 					bool flag2 = i >= 3;
 					if (flag2)
 					{
-						text += "...[" + ilist_0.Count + "]";
+						names += "...[" + list.Count + "]";
 						break;
 					}
-					string text2 = text;
-					t = ilist_0[i];
-					text = text2 + "," + t.Name;
+					t = list[i];
+					names = names + "," + t.Name;
 				}
-				result = text;
+				result = names;
 			}
 			return result;
 		}
