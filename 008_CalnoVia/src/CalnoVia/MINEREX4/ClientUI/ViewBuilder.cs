@@ -782,14 +782,14 @@ namespace CalnoVia.MINEREX4.ClientUI
                 {
                     if (sb.Length > 0)
                         sb.Append(splitStr);
-                    string text=c0.GetSquadName();
-                    string text2=c1.GetSquadName();
+                    string ownName=c0.GetSquadName();
+                    string combinedName=c1.GetSquadName();
                     if(c0.GetSquadId()>0){
                         sb.Append(
 
 
 
-                                  "本班级：" +text); 
+                                  "本班级：" +ownName); 
                     }
                     if(c0.GetSquadId()>0 && c1.GetSquadId()>0){
                         sb.Append(
@@ -803,7 +803,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
 
 
-                                  "合班班级：" +text2); 
+                                  "合班班级：" +combinedName); 
                     }
                 }
                  if (configItem[ViewDataKind.Squad] == ViewPropertyKind.ShortName)
@@ -814,14 +814,14 @@ namespace CalnoVia.MINEREX4.ClientUI
             
                
                      // Each side falls back to its full class name when its short name is empty.
-                     string text = String.IsNullOrEmpty(c0.GetSquadShortName())? c0.GetSquadName():c0.GetSquadShortName();
-                     string text2 =String.IsNullOrEmpty(c1.GetSquadShortName())? c1.GetSquadName():c1.GetSquadShortName();
+                     string ownName = String.IsNullOrEmpty(c0.GetSquadShortName())? c0.GetSquadName():c0.GetSquadShortName();
+                     string combinedName =String.IsNullOrEmpty(c1.GetSquadShortName())? c1.GetSquadName():c1.GetSquadShortName();
                      if(c0.GetSquadId()>0){
                         sb.Append(
 
 
 
-                                  "本班级：" +text); 
+                                  "本班级：" +ownName); 
                     }
                     if(c0.GetSquadId()>0 && c1.GetSquadId()>0){
                         sb.Append(
@@ -835,7 +835,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
 
 
-                                  "合班班级：" +text2); 
+                                  "合班班级：" +combinedName); 
                     }
                    
 
@@ -856,14 +856,14 @@ namespace CalnoVia.MINEREX4.ClientUI
                          }
                          else
                          { 
-                             string text =c0.GetSubjectName();
-                             string text2 = c1.GetSubjectName();
+                             string ownName =c0.GetSubjectName();
+                             string combinedName = c1.GetSubjectName();
                              if(c0.GetSubjectId()>0){
                                  sb.Append(
 
 
 
-                                           "本班级：" +text); 
+                                           "本班级：" +ownName); 
                              }
                              if(c0.GetSubjectId()>0 && c1.GetSubjectId()>0){
                                  sb.Append(
@@ -877,7 +877,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
 
 
-                                           "合班班级：" +text2); 
+                                           "合班班级：" +combinedName); 
                              }
                          }
                         
@@ -888,18 +888,18 @@ namespace CalnoVia.MINEREX4.ClientUI
                              sb.Append(splitStr);
 
                          
-                         string text =string.IsNullOrEmpty (c0.GetSubjectShortName())? c0.GetSubjectName():c0.GetSubjectShortName();
-                         string text2 =string.IsNullOrEmpty (c1.GetSubjectShortName())? c1.GetSubjectName():c1.GetSubjectShortName();
+                         string ownName =string.IsNullOrEmpty (c0.GetSubjectShortName())? c0.GetSubjectName():c0.GetSubjectShortName();
+                         string combinedName =string.IsNullOrEmpty (c1.GetSubjectShortName())? c1.GetSubjectName():c1.GetSubjectShortName();
                          if (c0.GetSubjectId() == c1.GetSubjectId()) //相同科目就只显示一次.
                          {
-                             sb.Append(text);
+                             sb.Append(ownName);
                          }
                          else
                          {
                              if (c0.GetSubjectId() > 0)
                              {
                                  sb.Append(
-                                    "本班级：" + text);
+                                    "本班级：" + ownName);
                              }
                              if (c0.GetSubjectId() > 0 && c1.GetSubjectId() > 0)
                              {
@@ -909,7 +909,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                              if (c1.GetSubjectId() > 0)
                              {
                                  sb.Append(
-                                    "合班班级：" + text2);
+                                    "合班班级：" + combinedName);
                              }
                          }
                         
@@ -929,14 +929,14 @@ namespace CalnoVia.MINEREX4.ClientUI
                      {
                          sb.Append(c0.GetTeacherName());
                      }else{
-                         string text =c0.GetTeacherName();
-                         string text2 = c1.GetTeacherName();
+                         string ownName =c0.GetTeacherName();
+                         string combinedName = c1.GetTeacherName();
                          if(c0.GetTeacherId()>0){
                             sb.Append(
 
 
 
-                                      "本班级：" +text); 
+                                      "本班级：" +ownName); 
                         }
                         if(c0.GetTeacherId()>0 && c1.GetTeacherId()>0){
                             sb.Append(
@@ -950,7 +950,7 @@ namespace CalnoVia.MINEREX4.ClientUI
 
 
 
-                                      "合班班级：" +text2); 
+                                      "合班班级：" +combinedName); 
                         }
                      }
 
@@ -969,12 +969,12 @@ namespace CalnoVia.MINEREX4.ClientUI
                      {
                          sb.Append(c0.GetClassroomName());
                      }else{
-                         string text =c0.GetClassroomName();
-                         string text2 = c1.GetClassroomName();
+                         string ownName =c0.GetClassroomName();
+                         string combinedName = c1.GetClassroomName();
                          if(c0.GetClassroomId()>0){
                             sb.Append(
 
-                                      "本班级：" +text); 
+                                      "本班级：" +ownName); 
                         }
                         if(c0.GetClassroomId()>0 && c1.GetClassroomId()>0){
                             sb.Append(
@@ -982,7 +982,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                         }
                         if(c1.GetClassroomId()>0){
                             sb.Append(
-                                      "合班班级：" +text2); 
+                                      "合班班级：" +combinedName); 
                         }
 
                      }
@@ -999,12 +999,12 @@ namespace CalnoVia.MINEREX4.ClientUI
                      {
                          sb.Append(c0.GetResourceName());
                      }else{
-                         string text =c0.GetResourceName();
-                         string text2 = c1.GetResourceName();
+                         string ownName =c0.GetResourceName();
+                         string combinedName = c1.GetResourceName();
 
                          if(c0.GetResourceId()>0){
                             sb.Append(
-                                      "本班级：" +text); 
+                                      "本班级：" +ownName); 
                         }
                         if(c0.GetResourceId()>0 && c1.GetResourceId()>0){
                             sb.Append(
@@ -1012,7 +1012,7 @@ namespace CalnoVia.MINEREX4.ClientUI
                         }
                         if(c1.GetResourceId()>0){
                             sb.Append(
-                                      "合班班级：" +text2); 
+                                      "合班班级：" +combinedName); 
                         }
                      }
                  }
