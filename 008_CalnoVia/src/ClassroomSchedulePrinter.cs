@@ -51,8 +51,6 @@ class ClassroomSchedulePrinter : IPdfPrintable
         if (this.GetEntityNode().GetRelatedEntities() != null
             && this.GetEntityNode().GetRelatedEntities().Count > 0)
         {
-            string text2 = className;
-
 			string str_xb = "（班";
 			// This cast requires the node's entity to be an EnVCClassroom. Any other entity type
 			// throws InvalidCastException here.
@@ -70,7 +68,7 @@ class ClassroomSchedulePrinter : IPdfPrintable
 			
             // Related entity names are joined with a full-width comma after the entity name and
             // suffix.
-            className = text2 + str_xb + ExString.Join("，", this.GetEntityNode().GetRelatedEntities(), (IRootEntity entity) => 
+            className = className + str_xb + ExString.Join("，", this.GetEntityNode().GetRelatedEntities(), (IRootEntity entity) => 
 				           {
 				return entity.Name;
 			               });
@@ -124,8 +122,8 @@ class ClassroomSchedulePrinter : IPdfPrintable
         // The grid height is capped at the page width, so the grid is never taller than it is
         // wide. For example, with bounds of 800 by 1200 the remaining height is 980, which is
         // capped to 800.
-        int num6 = bounds.Height - num > bounds.Width ? bounds.Width : bounds.Height - num;
-        DisplayRowSet.ArrangeControls(new Rectangle(bounds.Left, bounds.Top + num, bounds.Width, num6));
+        int gridHeight = bounds.Height - num > bounds.Width ? bounds.Width : bounds.Height - num;
+        DisplayRowSet.ArrangeControls(new Rectangle(bounds.Left, bounds.Top + num, bounds.Width, gridHeight));
 
         // Plain text cells are drawn first. Time cells are painted afterwards, so they land on top
         // wherever the two overlap.

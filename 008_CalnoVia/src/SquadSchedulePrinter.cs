@@ -48,8 +48,6 @@ class SquadSchedulePrinter : IPdfPrintable
         if (this.GetEntityNode().GetRelatedEntities() != null
             && this.GetEntityNode().GetRelatedEntities().Count > 0)
         {
-            string text2 = className;
-
             string str_xb = string.Empty;
 			// This cast requires the node's entity to be an EnVCSquad. Any other type throws
 			// InvalidCastException.
@@ -65,7 +63,7 @@ class SquadSchedulePrinter : IPdfPrintable
 				str_xb = "）";
 			}
 			
-            className = string.Format("{1}{0}", str_xb, text2 +
+            className = string.Format("{1}{0}", str_xb, className +
 				ExString.Join("，", this.GetEntityNode().GetRelatedEntities(), (IRootEntity entity) =>
 				           {
 			                	return entity.Name;
@@ -97,8 +95,8 @@ class SquadSchedulePrinter : IPdfPrintable
         num += 30;
         // The grid height is capped at the width. For example, with bounds of 800 by 1100 the
         // remaining height is 930, which is capped to 800.
-        int num6 = rectangle.Height - num > rectangle.Width ? rectangle.Width : rectangle.Height - num;
-        grid.ArrangeControls(new Rectangle(rectangle.Left, rectangle.Top + num, rectangle.Width, num6));
+        int gridHeight = rectangle.Height - num > rectangle.Width ? rectangle.Width : rectangle.Height - num;
+        grid.ArrangeControls(new Rectangle(rectangle.Left, rectangle.Top + num, rectangle.Width, gridHeight));
 
         // Text cells are drawn before time cells, so time cells paint over any overlap.
         foreach (TextCell current3 in grid.EnumerateCellControls())

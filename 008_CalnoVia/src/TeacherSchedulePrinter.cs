@@ -51,8 +51,6 @@ class TeacherSchedulePrinter : IPdfPrintable
         if (this.GetEntityNode().GetRelatedEntities() != null
             && this.GetEntityNode().GetRelatedEntities().Count > 0)
         {
-            string text2 = className;
-
 			// This cast requires the node's entity to be an EnVCTeacher. Any other type throws
 			// InvalidCastException.
 			EnVCTeacher teacher = (EnVCTeacher)this.GetEntityNode().GetEntity();
@@ -72,7 +70,7 @@ class TeacherSchedulePrinter : IPdfPrintable
 			}
 			
             // Related entity names follow the teacher suffix, joined with a full-width comma.
-            className = text2 + dis + ExString.Join("，", this.GetEntityNode().GetRelatedEntities(), (IRootEntity entity) => 
+            className = className + dis + ExString.Join("，", this.GetEntityNode().GetRelatedEntities(), (IRootEntity entity) => 
 				           {
 				return entity.Name;
 			               });
@@ -121,8 +119,8 @@ class TeacherSchedulePrinter : IPdfPrintable
         num += 30;
         // The grid height is the smaller of the remaining height and the width. For example, with
         // bounds of 800 by 1100 the remaining height is 900, which is capped to 800.
-        int num6 = bounds.Height - num > bounds.Width ? bounds.Width : bounds.Height - num;
-        grid.ArrangeControls(new Rectangle(bounds.Left, bounds.Top + num, bounds.Width, num6));
+        int gridHeight = bounds.Height - num > bounds.Width ? bounds.Width : bounds.Height - num;
+        grid.ArrangeControls(new Rectangle(bounds.Left, bounds.Top + num, bounds.Width, gridHeight));
 
         // Text cells are drawn first, so time cells painted afterwards sit on top.
         foreach (TextCell current3 in grid.EnumerateCellControls())
