@@ -97,10 +97,10 @@ internal class LessonCellLabel : Label, ILessonCellHost, IEditCellHost
 				else if (GetLessonGroup().GetIsExpanded())
 				{
 					Pen pen2 = new Pen(VC4WinFmApp.ColorCfg.DropTargetActs, 5f);
-					int num = Width / 4 + 1;
-					int num2 = Width / 4 * 3 - 1;
-					num2 = ((num2 <= num) ? num : num2);
-					pevent.Graphics.DrawLine(pen2, num, Height - 4, num2, Height - 4);
+					int barStart = Width / 4 + 1;
+					int barEnd = Width / 4 * 3 - 1;
+					barEnd = ((barEnd <= barStart) ? barStart : barEnd);
+					pevent.Graphics.DrawLine(pen2, barStart, Height - 4, barEnd, Height - 4);
 				}
 			}
 			base.OnPaint( pevent);

@@ -34,12 +34,12 @@ internal static class ScheduleCellRenderer
 			{
 				Pen pen2 = new Pen(VC4WinFmApp.ColorCfg.DropTargetActs, 5f);
 				// The bar covers the middle half of the cell. At width 100 it runs from 26 to 74.
-				int num = control.Width / 4 + 1;
-				int num2 = control.Width / 4 * 3 - 1;
+				int barStart = control.Width / 4 + 1;
+				int barEnd = control.Width / 4 * 3 - 1;
 				// Very narrow cells would give an end before the start, so the bar collapses to a
 				// single point instead.
-				num2 = ((num2 <= num) ? num : num2);
-				e.Graphics.DrawLine(pen2, num, control.Height - 4, num2, control.Height - 4);
+				barEnd = ((barEnd <= barStart) ? barStart : barEnd);
+				e.Graphics.DrawLine(pen2, barStart, control.Height - 4, barEnd, control.Height - 4);
 			}
 		}
 		bool isPreSchedule = host.GetLessonAtom().LsnAct.IsPreSchedule;
@@ -125,18 +125,18 @@ internal static class ScheduleCellRenderer
 	internal static void SetText(ILessonCellHost host, EnVCLessonAct lessonAct)
 	{
 		Control control = host as Control;
-		string text2;
+		string cellText;
 		// In display modes Two to Five on a squad panel, the text comes from the group's act
 		// viewed as a squad, not from the act passed in.
 		if (host.GetLessonGroup() != null && host.GetLessonGroup().GetLessonAct() != null && host.GetEditCell().GetSchedulePanel().Entity is EnVCSquad && (host.GetLessonGroup().GetDisplayMode() == CountStage.Two || host.GetLessonGroup().GetDisplayMode() == CountStage.Three || host.GetLessonGroup().GetDisplayMode() == CountStage.Four || host.GetLessonGroup().GetDisplayMode() == CountStage.Five))
 		{
-			text2 = ViewBuilder.GetLessonActEntityText(host.GetLessonGroup().GetLessonAct().AutoId, new EntityIdf(new EnVCSquad()), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
+			cellText = ViewBuilder.GetLessonActEntityText(host.GetLessonGroup().GetLessonAct().AutoId, new EntityIdf(new EnVCSquad()), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
 		}
 		else
 		{
-			text2 = ViewBuilder.GetLessonActEntityText(lessonAct.AutoId, new EntityIdf(host.GetEditCell().GetSchedulePanel().Entity), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
+			cellText = ViewBuilder.GetLessonActEntityText(lessonAct.AutoId, new EntityIdf(host.GetEditCell().GetSchedulePanel().Entity), VC4WinFmApp.SolutionEngine.SolutionCfg.UICfg);
 		}
-		control.Text = text2;
+		control.Text = cellText;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
