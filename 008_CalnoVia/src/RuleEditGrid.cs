@@ -24,9 +24,9 @@ internal class RuleEditGrid : UserControl
     public bool IsLock() => 
         this.isLock;
 
-    public void Lock(bool bool_1)
+    public void Lock(bool locked)
     {
-        this.isLock = bool_1;
+        this.isLock = locked;
     }
     public AbsRule GetAbsRule() =>
         this._absRule;
