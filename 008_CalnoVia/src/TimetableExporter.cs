@@ -225,9 +225,9 @@ internal class TimetableExporter
 						nCol++;
 					}
 					// At most 24 lessons are written per row, matching the 24 triples of columns;
-					// further lessons matching this entity are dropped. num starts at 1, so the
+					// further lessons matching this entity are dropped. squadLessonNo starts at 1, so the
 					// break fires after the 24th lesson is written.
-					Int32 num = 1;
+					Int32 squadLessonNo = 1;
 					foreach ( EnVCLesson enVCLesson in lessons )
 					{
 						if ( enVCLesson.EachSquadId().Any(id => id == squad.AutoId) )
@@ -260,8 +260,8 @@ internal class TimetableExporter
 							// by that title.
 							array[nCol + 2] = enVCLesson.LessonActCount;
 							nCol += 3;
-							num++;
-							if ( num > 24 )
+							squadLessonNo++;
+							if ( squadLessonNo > 24 )
 							{
 								break;
 							}
@@ -312,7 +312,7 @@ internal class TimetableExporter
 						}
 						nCol2++;
 					}
-					Int32 num2 = 1;
+					Int32 teacherLessonNo = 1;
 					foreach ( EnVCLesson enVCLesson2 in lessons )
 					{
 						if ( enVCLesson2.EachTeacherId().Any(id => id == teacher.AutoId) )
@@ -327,8 +327,8 @@ internal class TimetableExporter
 							array2[nCol2 + 1] = enVCSubject2 == null ? null : enVCSubject2.Name;
 							array2[nCol2 + 2] = enVCLesson2.LessonActCount;
 							nCol2 += 3;
-							num2++;
-							if ( num2 > 24 )
+							teacherLessonNo++;
+							if ( teacherLessonNo > 24 )
 							{
 								break;
 							}
@@ -377,7 +377,7 @@ internal class TimetableExporter
 						}
 						nCol3++;
 					}
-					Int32 num3 = 1;
+					Int32 classroomLessonNo = 1;
 					foreach ( EnVCLesson enVCLesson3 in lessons )
 					{
 						if ( enVCLesson3.EachClassroomId().Any(id => id == classroom.AutoId) )
@@ -397,8 +397,8 @@ internal class TimetableExporter
 							array3[nCol3 + 1] = "、".Join(teachers2, (EnVCTeacher t) => t.Name);
 							array3[nCol3 + 2] = enVCSubject3 == null ? null : enVCSubject3.Name;
 							nCol3 += 3;
-							num3++;
-							if ( num3 > 24 )
+							classroomLessonNo++;
+							if ( classroomLessonNo > 24 )
 							{
 								break;
 							}
