@@ -451,7 +451,7 @@ namespace View.ClientUI.Class.Export
                             // A cell with no atoms shows its EstopRemarks instead of lesson text.
                             if (schCellDt.AtomList != null && schCellDt.AtomList.Count > 0)
                             {
-                                string text = "", text2 = "", text3 = "", text5 = "";
+                                string subjectText = "", classText = "", roomText = "", teacherText = "";
                                 //有原子，肯定排课的
                                 foreach (ISchAtomDt atr in schCellDt.AtomList)
                                 {
@@ -485,7 +485,7 @@ namespace View.ClientUI.Class.Export
 
                                         string tmpClass = config.Squad == ViewPropertyKind.Invalid ? "" : config.Squad == ViewPropertyKind.Name ? ViewLesson.SquadNames : ViewLesson.SquadShortNames;
 
-                                        text2 += string.IsNullOrEmpty(tmpClass) ? "" : (tmpClass + "|");
+                                        classText += string.IsNullOrEmpty(tmpClass) ? "" : (tmpClass + "|");
                                         #region 临时活动
                                         // The act is re-read from the current lesson provider so
                                         // that temp status comes from there. When the lookup
@@ -501,15 +501,15 @@ namespace View.ClientUI.Class.Export
                                                 // Temp lessons put the separator in front of the new
                                                 // entry rather than after it. Either way the text
                                                 // ends without a trailing bar for this part.
-                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
+                                                subjectText = (string.IsNullOrEmpty(subjectText) ? "" : (subjectText + "|")) + (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
 
-                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? teacher.Name : teacher.ShortName) + "";
+                                                teacherText = (string.IsNullOrEmpty(teacherText) ? "" : (teacherText + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? teacher.Name : teacher.ShortName) + "";
                                             }
                                             else
                                             {
-                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
+                                                subjectText = (string.IsNullOrEmpty(subjectText) ? "" : (subjectText + "|")) + (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
 
-                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames) + "";
+                                                teacherText = (string.IsNullOrEmpty(teacherText) ? "" : (teacherText + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames) + "";
                                             }
                                         }
                                         #endregion
@@ -520,22 +520,22 @@ namespace View.ClientUI.Class.Export
                                             var mineteacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
 
                                             var subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(cumstom.Subject1Id);
-                                            text += (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
+                                            subjectText += (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
 
-                                            text3 += mineclassroom?.Name + "|";
+                                            roomText += mineclassroom?.Name + "|";
 
-                                            text5 += string.Join("、", mineteacher.Select(ii => ii.Name).Distinct().ToArray()) + "|";
+                                            teacherText += string.Join("、", mineteacher.Select(ii => ii.Name).Distinct().ToArray()) + "|";
                                             #endregion
                                         }
                                         else
                                         {
                                             // When rooms are hidden, nothing is appended, not even
                                             // a separator.
-                                            text3 += config.Classroom == ViewPropertyKind.Invalid ? "" : (string.IsNullOrEmpty(ViewLesson.ClassroomNames) ? "" : ViewLesson.ClassroomNames) + "|";
+                                            roomText += config.Classroom == ViewPropertyKind.Invalid ? "" : (string.IsNullOrEmpty(ViewLesson.ClassroomNames) ? "" : ViewLesson.ClassroomNames) + "|";
 
-                                            text5 += (string.IsNullOrEmpty(tmpTeacher) ? "" : tmpTeacher) + "|";
+                                            teacherText += (string.IsNullOrEmpty(tmpTeacher) ? "" : tmpTeacher) + "|";
 
-                                            text += (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
+                                            subjectText += (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
                                         }
                                     }
                                 }
@@ -543,17 +543,17 @@ namespace View.ClientUI.Class.Export
                                 // Each part collects entries with "|" between them. Only the
                                 // subject line is always kept, and other lines made up of nothing
                                 // but separators are dropped.
-                                text = text.TrimEnd('|') + Environment.NewLine;
-                                text2 = text2.Replace("|", "").Length == 0 ? "" : text2.TrimEnd('|') + Environment.NewLine;
-                                text5 = text5.Replace("|", "").Length == 0 ? "" : text5.TrimEnd('|') + Environment.NewLine;
-                                text3 = text3.Replace("|", "").Length == 0 ? "" : text3.TrimEnd('|') + Environment.NewLine;
+                                subjectText = subjectText.TrimEnd('|') + Environment.NewLine;
+                                classText = classText.Replace("|", "").Length == 0 ? "" : classText.TrimEnd('|') + Environment.NewLine;
+                                teacherText = teacherText.Replace("|", "").Length == 0 ? "" : teacherText.TrimEnd('|') + Environment.NewLine;
+                                roomText = roomText.Replace("|", "").Length == 0 ? "" : roomText.TrimEnd('|') + Environment.NewLine;
                                 #endregion
                                 // The cell lists subject, then classes, then teachers, then rooms,
                                 // one per line.
-                                string textxx = text + text2 + text5 + text3;
+                                string cellText = subjectText + classText + teacherText + roomText;
 
-                                textxx = textxx.Trim('\n').Trim('\r');
-                                sheet.Cells[indexRow, indexCol].PutValue(textxx);
+                                cellText = cellText.Trim('\n').Trim('\r');
+                                sheet.Cells[indexRow, indexCol].PutValue(cellText);
 
                                 #region 对特殊字符修改字体大小及粗体
 
@@ -562,11 +562,11 @@ namespace View.ClientUI.Class.Export
                                 sheet.Cells[indexRow, indexCol].Style.Font.Name = setting.Content1Font.Name;
                                 // Only the subject line uses Content1 font. Everything after its
                                 // length, counting its line break, is restyled with Content2.
-                                if (textxx.Length > text.Length)
+                                if (cellText.Length > subjectText.Length)
                                 {
-                                sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.Size = setting.Content2Font.Size;
-                                sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.IsBold = setting.Content2Font.IsBold;
-                                sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.Name = setting.Content2Font.Name;
+                                sheet.Cells[indexRow, indexCol].Characters(subjectText.Length, cellText.Length - subjectText.Length).Font.Size = setting.Content2Font.Size;
+                                sheet.Cells[indexRow, indexCol].Characters(subjectText.Length, cellText.Length - subjectText.Length).Font.IsBold = setting.Content2Font.IsBold;
+                                sheet.Cells[indexRow, indexCol].Characters(subjectText.Length, cellText.Length - subjectText.Length).Font.Name = setting.Content2Font.Name;
                                 }
                                 #endregion
                             }
@@ -630,28 +630,28 @@ namespace View.ClientUI.Class.Export
                 h += worksheet.Cells.GetColumnWidthPixel(y + j);
 
             worksheet.TextBoxes.Add(x, y, w, h);
-            var text = worksheet.TextBoxes[worksheet.TextBoxes.Count - 1];
-            text.Text = msg[0] + Environment.NewLine;
-            text.LineFormat.IsVisible = false;
-            text.FillFormat.IsVisible = false;
-            text.TextHorizontalAlignment = TextAlignmentType.Right;
-            text.TextVerticalAlignment = TextAlignmentType.Top;
+            var topRightBox = worksheet.TextBoxes[worksheet.TextBoxes.Count - 1];
+            topRightBox.Text = msg[0] + Environment.NewLine;
+            topRightBox.LineFormat.IsVisible = false;
+            topRightBox.FillFormat.IsVisible = false;
+            topRightBox.TextHorizontalAlignment = TextAlignmentType.Right;
+            topRightBox.TextVerticalAlignment = TextAlignmentType.Top;
 
             worksheet.TextBoxes.Add(x, y, w, h);
-            var text1 = worksheet.TextBoxes[worksheet.TextBoxes.Count - 1];
-            text1.Text = msg[1];
-            text1.FillFormat.IsVisible = false;
-            text1.LineFormat.IsVisible = false;
-            text1.TextHorizontalAlignment = TextAlignmentType.Center;
-            text1.TextVerticalAlignment = TextAlignmentType.Center;
+            var centreBox = worksheet.TextBoxes[worksheet.TextBoxes.Count - 1];
+            centreBox.Text = msg[1];
+            centreBox.FillFormat.IsVisible = false;
+            centreBox.LineFormat.IsVisible = false;
+            centreBox.TextHorizontalAlignment = TextAlignmentType.Center;
+            centreBox.TextVerticalAlignment = TextAlignmentType.Center;
 
             worksheet.TextBoxes.Add(x, y, w, h);
-            var text2 = worksheet.TextBoxes[worksheet.TextBoxes.Count - 1];
-            text2.Text = Environment.NewLine + msg[2];
-            text2.FillFormat.IsVisible = false;
-            text2.LineFormat.IsVisible = false;
-            text2.TextHorizontalAlignment = TextAlignmentType.Left;
-            text2.TextVerticalAlignment = TextAlignmentType.Bottom;
+            var bottomLeftBox = worksheet.TextBoxes[worksheet.TextBoxes.Count - 1];
+            bottomLeftBox.Text = Environment.NewLine + msg[2];
+            bottomLeftBox.FillFormat.IsVisible = false;
+            bottomLeftBox.LineFormat.IsVisible = false;
+            bottomLeftBox.TextHorizontalAlignment = TextAlignmentType.Left;
+            bottomLeftBox.TextVerticalAlignment = TextAlignmentType.Bottom;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -946,7 +946,7 @@ namespace View.ClientUI.Class.Export
 
                             if (schCellDt.AtomList != null && schCellDt.AtomList.Count > 0)
                             {
-                                string text = "", text2 = "", text3 = "", text5 = "";
+                                string subjectText = "", classText = "", roomText = "", teacherText = "";
                                 //有原子，肯定排课的
                                 foreach (ISchAtomDt atr in schCellDt.AtomList)
                                 {
@@ -975,7 +975,7 @@ namespace View.ClientUI.Class.Export
 
                                         string tmpClass = config.Squad == ViewPropertyKind.Invalid ? "" : config.Squad == ViewPropertyKind.Name ? ViewLesson.SquadNames : ViewLesson.SquadShortNames;
 
-                                        text2 += string.IsNullOrEmpty(tmpClass) ? "" : (tmpClass + "|");
+                                        classText += string.IsNullOrEmpty(tmpClass) ? "" : (tmpClass + "|");
                                         #region 临时活动
                                         LsnAct = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLessonAct(LsnAct.AutoId);
                                         if (LsnAct != null && LsnAct.IsTemp)
@@ -985,15 +985,15 @@ namespace View.ClientUI.Class.Export
                                                 var subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(LsnAct.TempSubjectId);
                                                 var teacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.GetTeacher(LsnAct.TempTeacherId);
 
-                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
+                                                subjectText = (string.IsNullOrEmpty(subjectText) ? "" : (subjectText + "|")) + (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
 
-                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? teacher.Name : teacher.ShortName) + "";
+                                                teacherText = (string.IsNullOrEmpty(teacherText) ? "" : (teacherText + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? teacher.Name : teacher.ShortName) + "";
                                             }
                                             else
                                             {
-                                                text = (string.IsNullOrEmpty(text) ? "" : (text + "|")) + (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
+                                                subjectText = (string.IsNullOrEmpty(subjectText) ? "" : (subjectText + "|")) + (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ViewLesson.GetOddEvenWeek(config.Subject) : "");
 
-                                                text5 = (string.IsNullOrEmpty(text5) ? "" : (text5 + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames) + "";
+                                                teacherText = (string.IsNullOrEmpty(teacherText) ? "" : (teacherText + "|")) + (config.Teacher == ViewPropertyKind.Invalid ? "" : config.Teacher == ViewPropertyKind.Name ? ViewLesson.TeacherNames : ViewLesson.TeacherShortNames) + "";
                                             }
                                         }
                                         #endregion
@@ -1004,43 +1004,43 @@ namespace View.ClientUI.Class.Export
                                             var mineteacher = VC4WinFmApp.SolutionEngine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All).Where(ii => cumstom.ExTeacherIdList.Contains(ii.AutoId));
 
                                             var subject = VC4WinFmApp.SolutionEngine.BaseDataMng.SubjectMng.GetSubject(cumstom.Subject1Id);
-                                            text += (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
-                                            text3 += mineclassroom?.Name + "|";
+                                            subjectText += (config.Subject == ViewPropertyKind.Name ? subject.Name : subject.ShortName) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
+                                            roomText += mineclassroom?.Name + "|";
 
-                                            text5 += string.Join("、", mineteacher.Select(ii => ii.Name).Distinct().ToArray()) + "|";
+                                            teacherText += string.Join("、", mineteacher.Select(ii => ii.Name).Distinct().ToArray()) + "|";
                                             #endregion
                                         }
                                         else
                                         {
-                                            text3 += config.Classroom == ViewPropertyKind.Invalid ? "" : (string.IsNullOrEmpty(ViewLesson.ClassroomNames) ? "" : ViewLesson.ClassroomNames) + "|";
+                                            roomText += config.Classroom == ViewPropertyKind.Invalid ? "" : (string.IsNullOrEmpty(ViewLesson.ClassroomNames) ? "" : ViewLesson.ClassroomNames) + "|";
 
-                                            text5 += (string.IsNullOrEmpty(tmpTeacher) ? "" : tmpTeacher) + "|";
+                                            teacherText += (string.IsNullOrEmpty(tmpTeacher) ? "" : tmpTeacher) + "|";
 
-                                            text += (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
+                                            subjectText += (config.Subject == ViewPropertyKind.Name ? ViewLesson.SubjectNames : ViewLesson.SubjectShortNames) + (lesson.OddEvenWeek != TimeOddEven.EveryWeek ? ("(" + ViewLesson.OddEvenWeekStrNoEvery + "周)") : "") + "|";
                                         }
                                     }
                                 }
                                 #region 处理 格式情况
-                                text = text.TrimEnd('|') + Environment.NewLine;
-                                text2 = text2.Replace("|", "").Length == 0 ? "" : text2.TrimEnd('|') + Environment.NewLine;
-                                text5 = text5.Replace("|", "").Length == 0 ? "" : text5.TrimEnd('|') + Environment.NewLine;
-                                text3 = text3.Replace("|", "").Length == 0 ? "" : text3.TrimEnd('|') + Environment.NewLine;
+                                subjectText = subjectText.TrimEnd('|') + Environment.NewLine;
+                                classText = classText.Replace("|", "").Length == 0 ? "" : classText.TrimEnd('|') + Environment.NewLine;
+                                teacherText = teacherText.Replace("|", "").Length == 0 ? "" : teacherText.TrimEnd('|') + Environment.NewLine;
+                                roomText = roomText.Replace("|", "").Length == 0 ? "" : roomText.TrimEnd('|') + Environment.NewLine;
                                 #endregion
-                                string textxx = text + text2 + text5 + text3;
+                                string cellText = subjectText + classText + teacherText + roomText;
 
-                                textxx = textxx.Trim('\n').Trim('\r');
-                                sheet.Cells[indexRow, indexCol].PutValue(textxx);
+                                cellText = cellText.Trim('\n').Trim('\r');
+                                sheet.Cells[indexRow, indexCol].PutValue(cellText);
 
                                 #region 对特殊字符修改字体大小及粗体
 
                                 sheet.Cells[indexRow, indexCol].Style.Font.Size = setting.Content1Font.Size;
                                 sheet.Cells[indexRow, indexCol].Style.Font.IsBold = setting.Content1Font.IsBold;
                                 sheet.Cells[indexRow, indexCol].Style.Font.Name = setting.Content1Font.Name;
-                                if (textxx.Length > text.Length)
+                                if (cellText.Length > subjectText.Length)
                                 {
-                                sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.Size = setting.Content2Font.Size;
-                                sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.IsBold = setting.Content2Font.IsBold;
-                                sheet.Cells[indexRow, indexCol].Characters(text.Length, textxx.Length - text.Length).Font.Name = setting.Content2Font.Name;
+                                sheet.Cells[indexRow, indexCol].Characters(subjectText.Length, cellText.Length - subjectText.Length).Font.Size = setting.Content2Font.Size;
+                                sheet.Cells[indexRow, indexCol].Characters(subjectText.Length, cellText.Length - subjectText.Length).Font.IsBold = setting.Content2Font.IsBold;
+                                sheet.Cells[indexRow, indexCol].Characters(subjectText.Length, cellText.Length - subjectText.Length).Font.Name = setting.Content2Font.Name;
                                 }
                                 #endregion
                             }
