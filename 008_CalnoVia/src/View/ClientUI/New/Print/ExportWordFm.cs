@@ -75,7 +75,7 @@ namespace View.ClientUI.New.Print
                 ExUI.ShowErrInfo("成功导出课表到文件：");
         }
 
-        private KeyText<bool> ExportWord(string string_2,string string_3)
+        private KeyText<bool> ExportWord(string templatePath,string outputPath)
         {
             // All chosen entities go into one group with an empty label, so the exporter always
             // receives exactly one group.
@@ -96,15 +96,15 @@ namespace View.ClientUI.New.Print
 			{
 				// TimetableExporter takes the output path first and the template path second, the
 				// reverse of this method's parameters.
-				key = new TimetableExporter(CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine).ExportTeacherDocument(string_3, string_2, list,this.config);
+				key = new TimetableExporter(CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine).ExportTeacherDocument(outputPath, templatePath, list,this.config);
 			}
 			else if (this.EntityType == TreeTypeEnum.班级)
 			{
-				key = new TimetableExporter(CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine).ExportSquadDocument(string_3, string_2, list,this.config);
+				key = new TimetableExporter(CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine).ExportSquadDocument(outputPath, templatePath, list,this.config);
 			}
             else if (this.EntityType == TreeTypeEnum.教学场所)
             {
-                key = new TimetableExporter(CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine).ExportClassroomDocument(string_3, string_2, list, this.config);
+                key = new TimetableExporter(CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine).ExportClassroomDocument(outputPath, templatePath, list, this.config);
             }
             return key;
         }
