@@ -258,16 +258,16 @@ namespace View.ClientUI.New.ViewSchedule
                                 // keeps the Content1 font, and everything after it (class and room
                                 // lines) is restyled with the Content2 font. A cell with a single
                                 // line keeps Content1 only.
-                                var text = cell.Trim('\n').Trim('\r');
-                                var text1 = text.Split('\r')[0];
-                                if (text1.Length < text.Length)
+                                var trimmedCell = cell.Trim('\n').Trim('\r');
+                                var firstLine = trimmedCell.Split('\r')[0];
+                                if (firstLine.Length < trimmedCell.Length)
                                 {
                                     // The start and length are measured on the untrimmed cell.
-                                    // This matches text1 only because the row builders already
+                                    // This matches firstLine only because the row builders already
                                     // trim leading and trailing line breaks.
-                                    worksheet.Cells[row, col].Characters(text1.Length, cell.Length - text1.Length).Font.Size = Setting.Content2Font.Size;
-                                    worksheet.Cells[row, col].Characters(text1.Length, cell.Length - text1.Length).Font.IsBold = Setting.Content2Font.IsBold;
-                                    worksheet.Cells[row, col].Characters(text1.Length, cell.Length - text1.Length).Font.Name = Setting.Content2Font.Name;
+                                    worksheet.Cells[row, col].Characters(firstLine.Length, cell.Length - firstLine.Length).Font.Size = Setting.Content2Font.Size;
+                                    worksheet.Cells[row, col].Characters(firstLine.Length, cell.Length - firstLine.Length).Font.IsBold = Setting.Content2Font.IsBold;
+                                    worksheet.Cells[row, col].Characters(firstLine.Length, cell.Length - firstLine.Length).Font.Name = Setting.Content2Font.Name;
                                 }
                             }
                             worksheet.Cells[row, col].Style.IsTextWrapped = true;
