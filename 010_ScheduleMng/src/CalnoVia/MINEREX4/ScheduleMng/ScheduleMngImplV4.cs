@@ -521,15 +521,14 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
             if (set.Count != 0)
             {
-                foreach (long num in set)
+                foreach (long gradeId in set)
                 {
-                    long num2 = num;
-                    EntityIdf entityIdf2 = new EntityIdf
+                    EntityIdf gradeIdf = new EntityIdf
                     {
                         EntityTypeName = typeof(EnVCGrade).Name,
-                        EntityId = num2
+                        EntityId = gradeId
                     };
-                    this.ApplyEntityRules(entityIdf2, RuleSourceKind.RuleBySquadManager, timeMatrix);
+                    this.ApplyEntityRules(gradeIdf, RuleSourceKind.RuleBySquadManager, timeMatrix);
                 }
             }
         }
