@@ -947,9 +947,9 @@ internal class ScheduleMngHelper
                         {
                             if (current.To != default(VcTime))
                             {
-                                long num = cSquadId * 10000 + current.To.Value;
-                                long num2 = (!current.Act.IsDblAct) ? 0L : (cSquadId * 10000 + current.To.GetNext().Value);
-                                if (timeCombine.Contains(num) || (current.Act.IsDblAct && timeCombine.Contains(num2)))
+                                long slotKey = cSquadId * 10000 + current.To.Value;
+                                long nextSlotKey = (!current.Act.IsDblAct) ? 0L : (cSquadId * 10000 + current.To.GetNext().Value);
+                                if (timeCombine.Contains(slotKey) || (current.Act.IsDblAct && timeCombine.Contains(nextSlotKey)))
                                 {
                                     // Two items landing on the same slot are allowed only when
                                     // they are a mutual odd/even pair. Anything else sharing a
@@ -961,7 +961,7 @@ internal class ScheduleMngHelper
                                         DtOperationItem second = dtOperationItems[1];
                                         if (first.Act.RefActId == second.Act.AutoId && second.Act.RefActId == first.Act.AutoId)
                                         {
-                                            timeCombine.Add(num); if (current.Act.IsDblAct) timeCombine.Add(num2); continue;
+                                            timeCombine.Add(slotKey); if (current.Act.IsDblAct) timeCombine.Add(nextSlotKey); continue;
                                         }
                                         else
                                         {
@@ -972,7 +972,7 @@ internal class ScheduleMngHelper
                                 }
                                 else
                                 {
-                                    timeCombine.Add(num); if (current.Act.IsDblAct) timeCombine.Add(num2);
+                                    timeCombine.Add(slotKey); if (current.Act.IsDblAct) timeCombine.Add(nextSlotKey);
                                 }
                             }
                         }
@@ -996,9 +996,9 @@ internal class ScheduleMngHelper
                         {
                             if (current.To != default(VcTime))
                             {
-                                long num = cSquadId * 10000 + current.To.Value;
-                                long num2 = (!current.Act.IsDblAct) ? 0L : (cSquadId * 10000 + current.To.GetNext().Value);
-                                if (timeCombine.Contains(num) || (current.Act.IsDblAct && timeCombine.Contains(num2)))
+                                long slotKey = cSquadId * 10000 + current.To.Value;
+                                long nextSlotKey = (!current.Act.IsDblAct) ? 0L : (cSquadId * 10000 + current.To.GetNext().Value);
+                                if (timeCombine.Contains(slotKey) || (current.Act.IsDblAct && timeCombine.Contains(nextSlotKey)))
                                 {
                                     if (operationLog.operation.Details.Count(item => item.To == current.To) == 2)
                                     {
@@ -1007,8 +1007,8 @@ internal class ScheduleMngHelper
                                         DtOperationItem second = dtOperationItems[1];
                                         if (first.Act.RefActId == second.Act.AutoId && second.Act.RefActId == first.Act.AutoId)
                                         {
-                                            timeCombine.Add(num);
-                                            if (current.Act.IsDblAct) timeCombine.Add(num2);
+                                            timeCombine.Add(slotKey);
+                                            if (current.Act.IsDblAct) timeCombine.Add(nextSlotKey);
                                             continue;
                                         }
                                         else
@@ -1020,7 +1020,7 @@ internal class ScheduleMngHelper
                                 }
                                 else
                                 {
-                                    timeCombine.Add(num); if (current.Act.IsDblAct) timeCombine.Add(num2);
+                                    timeCombine.Add(slotKey); if (current.Act.IsDblAct) timeCombine.Add(nextSlotKey);
                                 }
                             }
                         }
@@ -1269,39 +1269,39 @@ internal class ScheduleMngHelper
                         VcTimeMatrix<int> vcTimeMatrix2 = item.Key.BuildMatrix(lessonActEgn, allAllowOperation);
                         if (vcTimeMatrix2 != null)
                         {
-                            foreach (int num2 in effSet)
+                            foreach (int opIndex in effSet)
                             {
-                                if (allAllowOperation[num2] != null && vcTimeMatrix2[num2] != 0)
+                                if (allAllowOperation[opIndex] != null && vcTimeMatrix2[opIndex] != 0)
                                 {
-                                    float currentCost = vcTimeMatrix[num2];
-                                    vcTimeMatrix[num2] = currentCost + item.Value * (float)vcTimeMatrix2[num2];
+                                    float currentCost = vcTimeMatrix[opIndex];
+                                    vcTimeMatrix[opIndex] = currentCost + item.Value * (float)vcTimeMatrix2[opIndex];
                                 }
                             }
                         }
                     }
                 }
                 var list4 = new List<OperationSlot>();
-                int num3 = 0;
-                foreach (int num4 in effSet)
+                int totalWeight = 0;
+                foreach (int opIndex in effSet)
                 {
-                    if (selectedResultsOfEachOper[num4] != null)
+                    if (selectedResultsOfEachOper[opIndex] != null)
                     {
-                        int num5 = this.GetOperationScore(selectedResultsOfEachOper[num4], vcTimeMatrix[num4]);
+                        int score = this.GetOperationScore(selectedResultsOfEachOper[opIndex], vcTimeMatrix[opIndex]);
                         // In 优化 only moves scoring 0 or more qualify. Earlier phases also accept
                         // mildly worse moves down to -3, to escape local minima.
-                        if (num5 >= 0 || (scheduleLog.ScheduleType != ScheduleType.优化 && num5 >= -3))
+                        if (score >= 0 || (scheduleLog.ScheduleType != ScheduleType.优化 && score >= -3))
                         {
                             var slot = new OperationSlot
                             {
-                                operationKind = ((num5 > 0) ? DtOperationKind.IsPerfect : ((num5 == 0) ? DtOperationKind.IsFuscator : DtOperationKind.IsStir)),
-                                Day = num4,
-                                Period = num3
+                                operationKind = ((score > 0) ? DtOperationKind.IsPerfect : ((score == 0) ? DtOperationKind.IsFuscator : DtOperationKind.IsStir)),
+                                Day = opIndex,
+                                Period = totalWeight
                             };
                             // Roulette wheel: each slot gets a weight equal to its score, or 1
                             // when the score is below 1, and Period holds the running start. For
                             // example, scores 16, 0 and -2 give starts 0, 16 and 17 with a total
                             // of 18.
-                            num3 += ((num5 >= 1) ? num5 : 1);
+                            totalWeight += ((score >= 1) ? score : 1);
                             list4.Add(slot);
                         }
                     }
@@ -1316,7 +1316,7 @@ internal class ScheduleMngHelper
                     // pass is skipped and drawn again.
                     for (int i = 0; i < list4.Count; i++)
                     {
-                        int iii = this.random1.Next(num3);
+                        int iii = this.random1.Next(totalWeight);
                         int j = 0;
                         while (j < list4.Count - 1 && list4[j].Period < iii)
                         {
@@ -1952,14 +1952,14 @@ internal class ScheduleMngHelper
         {
             return AbsRule.Estop;
         }
-        // num counts the clashes and squad-type scores, and num2 the time and share clashes plus
-        // other-type scores, all at Estop level. More of the first than the second rates the
-        // move Best, fewer rates it Estop, and equal counts give Common.
-        int num = this.scheduleMngImpl.SumClashCount(score) + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Estop);
-        int num2 = this.GetClashNum(score) + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Estop);
-		if (num > num2)
+        // squadTypeCount counts the clashes and squad-type scores, and otherTypeCount the time
+        // and share clashes plus other-type scores, all at Estop level. More of the first than
+        // the second rates the move Best, fewer rates it Estop, and equal counts give Common.
+        int squadTypeCount = this.scheduleMngImpl.SumClashCount(score) + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Estop);
+        int otherTypeCount = this.GetClashNum(score) + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Estop);
+		if (squadTypeCount > otherTypeCount)
 			return AbsRule.Best;
-		if (num < num2)
+		if (squadTypeCount < otherTypeCount)
 			return AbsRule.Estop;
 		return AbsRule.Common;
     }
@@ -1979,9 +1979,9 @@ internal class ScheduleMngHelper
                     // Ill hits weigh 16 times more than improvements. The score is the
                     // other-type balance minus the squad-type balance, plus the truncated cost
                     // weight.
-                    int num = -this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Ill) * 16 + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Best) + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Fine);
-                    int num2 = -this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Ill) * 16 + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Best) + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Fine);
-                    int result = num2 - num;
+                    int squadTypeBalance = -this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Ill) * 16 + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Best) + this.scheduleMngImpl.SumSquadTypeScore(score, AbsRule.Fine);
+                    int otherTypeBalance = -this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Ill) * 16 + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Best) + this.scheduleMngImpl.SumOtherTypeScore(score, AbsRule.Fine);
+                    int result = otherTypeBalance - squadTypeBalance;
                     result += (int)costWeight;
                     // Common scores are clamped to the range -10 to 10, so they always rank
                     // between Best at 16 and Estop at -32.
