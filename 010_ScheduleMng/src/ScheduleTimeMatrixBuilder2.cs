@@ -204,47 +204,47 @@ class ScheduleTimeMatrixBuilder2 : IMatrixBuilder
         return result;
     }
 
-    private int CalcPenalty(Values<IScheduleSource, LessonsNum[]> values_0)
+    private int CalcPenalty(Values<IScheduleSource, LessonsNum[]> ruleAndCounts)
     {
-        IScheduleSource theClassRule = values_0.V0;
-        LessonsNum[] theSumValue = values_0.V1;
-        int num = 0;
+        IScheduleSource theClassRule = ruleAndCounts.V0;
+        LessonsNum[] theSumValue = ruleAndCounts.V1;
+        int penalty = 0;
         // Spacing rule: each extra act on one day costs 1. When a day has at most one act, a gap
         // of fewer than GetMaxDailyLessons empty days since the last used day costs the shortfall.
         // With a limit of 2, days 0 and 1 (gap 0) cost 2.
         if (theClassRule.IsTeacherFixed())
         {
-            int num2 = -1;
+            int lastDay = -1;
             for (int i = 0; i < 30; i++)
                 if (theSumValue[i].AllActTimes > 0)
                 {
-                    int num3 = i - num2 - 1;
-                    int num4 = theSumValue[i].DblActNum + theSumValue[i].SglActNum;
-                    if (num4 > 1) num += num4 - 1;
-                    else if (num2 >= 0 && num3 < theClassRule.GetMaxDailyLessons())
-                        num += theClassRule.GetMaxDailyLessons() - num3;
-                    num2 = i;
+                    int gap = i - lastDay - 1;
+                    int actsOnDay = theSumValue[i].DblActNum + theSumValue[i].SglActNum;
+                    if (actsOnDay > 1) penalty += actsOnDay - 1;
+                    else if (lastDay >= 0 && gap < theClassRule.GetMaxDailyLessons())
+                        penalty += theClassRule.GetMaxDailyLessons() - gap;
+                    lastDay = i;
                 }
         }
         else if (theClassRule.IsSplitAllowed())
-             foreach (int num5 in GetScheduleManager().Solution.EachDay())
-                if (theClassRule.GetAllowedDays()[num5] > 0)
+             foreach (int day in GetScheduleManager().Solution.EachDay())
+                if (theClassRule.GetAllowedDays()[day] > 0)
                 {
-                    LessonsNum num6 = theSumValue[num5];
-                    LessonsNum num7 = theClassRule.GetRequiredLessons()[num5];
-                    LessonsNum num8 = theClassRule.GetOptionalLessons()[num5];
-                    if (num6.AllActTimes < num7.AllActTimes
-                        || num6.AllActTimes > num8.AllActTimes
-                        || num6.DblActNum < num7.DblActNum
-                        || num6.DblActNum > num8.DblActNum
-                        || num6.SglActNum < num7.SglActNum
-                        || num6.SglActNum > num8.SglActNum) num++;
+                    LessonsNum placed = theSumValue[day];
+                    LessonsNum required = theClassRule.GetRequiredLessons()[day];
+                    LessonsNum optional = theClassRule.GetOptionalLessons()[day];
+                    if (placed.AllActTimes < required.AllActTimes
+                        || placed.AllActTimes > optional.AllActTimes
+                        || placed.DblActNum < required.DblActNum
+                        || placed.DblActNum > optional.DblActNum
+                        || placed.SglActNum < required.SglActNum
+                        || placed.SglActNum > optional.SglActNum) penalty++;
                 }
         // The raw count is scaled by the weekly quota, so rules with more periods weigh more.
-        return num *= theClassRule.GetWeeklyQuota();
+        return penalty *= theClassRule.GetWeeklyQuota();
     }
-    private int CalcToPenalty(Values<IScheduleSource, LessonsNum[]> values_0) { return CalcPenalty(values_0); }
-    private int CalcGroupFromPenalty(Values<IScheduleSource, LessonsNum[]> values_0) { return CalcPenalty(values_0); }
-    private int CalcGroupToPenalty(Values<IScheduleSource, LessonsNum[]> values_0) { return CalcPenalty(values_0); }
-    private int CalcExtraPenalty(Values<IScheduleSource, LessonsNum[]> values_0) { return CalcPenalty(values_0); }
+    private int CalcToPenalty(Values<IScheduleSource, LessonsNum[]> ruleAndCounts) { return CalcPenalty(ruleAndCounts); }
+    private int CalcGroupFromPenalty(Values<IScheduleSource, LessonsNum[]> ruleAndCounts) { return CalcPenalty(ruleAndCounts); }
+    private int CalcGroupToPenalty(Values<IScheduleSource, LessonsNum[]> ruleAndCounts) { return CalcPenalty(ruleAndCounts); }
+    private int CalcExtraPenalty(Values<IScheduleSource, LessonsNum[]> ruleAndCounts) { return CalcPenalty(ruleAndCounts); }
 }
