@@ -1883,13 +1883,13 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             {
                 // Stops at the first failure. Entities before it stay changed and the UI is still
                 // notified.
-                KeyText<bool> text1 = PrimitiveChangeEntityLock(idf, true);
-                if (!text1.Key)
+                KeyText<bool> lockResult = PrimitiveChangeEntityLock(idf, true);
+                if (!lockResult.Key)
                 {
                     if (this.UiRoot != null)
                         this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
 
-                    return text1;
+                    return lockResult;
                 }
             }
 
@@ -1906,13 +1906,13 @@ namespace CalnoVia.MINEREX5.ScheduleMng
 
             foreach (EntityIdf idf in entityList)
             {
-                KeyText<bool> text1 = PrimitiveChangeEntityLock(idf, false);
-                if (!text1.Key)
+                KeyText<bool> lockResult = PrimitiveChangeEntityLock(idf, false);
+                if (!lockResult.Key)
                 {
                     if (this.UiRoot != null)
                         this.UiRoot.OnUIEvent(this, new UIEventArgs { Kind = UIEventKind.ScheduleChanged });
 
-                    return text1;
+                    return lockResult;
                 }
             }
 
