@@ -80,16 +80,16 @@ namespace Action
 
             // Only entries with IsLocked set become lock rows in the new list.
             var entityLockList_New = value.EntityLockList == null ? new List<EnVCEntityLock>() :
-                value.EntityLockList.Select(entityLock_0 => entityLock_0.IsLocked, entityLock_0 => new EnVCEntityLock
+                value.EntityLockList.Select(entityLock => entityLock.IsLocked, entityLock => new EnVCEntityLock
                 {
                     SolutionId = enVCSolution.AutoId,
-                    EntityTypeName = entityLock_0.Entity.EntityTypeName,
-                    EntityId = entityLock_0.Entity.EntityId
+                    EntityTypeName = entityLock.Entity.EntityTypeName,
+                    EntityId = entityLock.Entity.EntityId
                 }).ToList();
 
 
             var newEntityLockList = value.EntityLockList == null ? null :
-                value.EntityLockList.ToRBTreeSet(entityLock_0 => entityLock_0.Entity);
+                value.EntityLockList.ToRBTreeSet(entityLock => entityLock.Entity);
 
             //身份不同，但标识相同的项，当作是删除项、添加项一起来看待
             foreach (var item_Old in entityLockList_Old)
@@ -102,7 +102,7 @@ namespace Action
 
             var newActList = new List<EnVCLessonAct>();
             // Keyed by AutoId; acts that are not already stored are ignored, not added.
-            var acts = value.ActList == null ? null : value.ActList.ToSortedDictionary(enVCLessonAct_0 => enVCLessonAct_0.AutoId);
+            var acts = value.ActList == null ? null : value.ActList.ToSortedDictionary(act => act.AutoId);
             var oldActs = ThisModule.DbHelper.Query<EnVCLessonAct>(where);
             foreach (var item_old in oldActs)
             {
