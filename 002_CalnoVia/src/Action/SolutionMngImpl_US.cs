@@ -19,11 +19,11 @@ namespace Action
         /// 检索单一的数据
         /// </summary>
         /// <typeparam name="T"></typeparam>
-        /// <param name="long_0"></param>
+        /// <param name="autoId"></param>
         /// <returns></returns>
-        public T Get<T>(long long_0) where T : class, ISlnEntity, new()
+        public T Get<T>(long autoId) where T : class, ISlnEntity, new()
         {
-            return ThisModule.DbHelper.Get<T>(long_0);
+            return ThisModule.DbHelper.Get<T>(autoId);
         }
 
 
