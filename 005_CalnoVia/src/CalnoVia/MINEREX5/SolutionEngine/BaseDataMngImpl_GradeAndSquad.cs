@@ -33,18 +33,18 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             // The cache is checked before the backend, so a rejected grade never reaches the
             // backend and the result carries only the message.
-            var keyText_1 = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.GradeList, value);
-            if (!keyText_1.Key)
-                return new KeyText<EnVCGrade>(null, keyText_1.Text);
+            var validation = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.GradeList, value);
+            if (!validation.Key)
+                return new KeyText<EnVCGrade>(null, validation.Text);
 
-            KeyText<EnVCGrade> keyText_2 = Parent.ThisModule.BizLogic.BaseData.AddGrade(value);
-            if (keyText_2.Key != null)
+            KeyText<EnVCGrade> added = Parent.ThisModule.BizLogic.BaseData.AddGrade(value);
+            if (added.Key != null)
             {
                 Parent.IsModified = true;
-                Parent.ClientDataBuf.GradeList.Add(keyText_2.Key);
+                Parent.ClientDataBuf.GradeList.Add(added.Key);
             }
             // Returns a clone so the caller cannot change the cached instance.
-            return new KeyText<EnVCGrade>(keyText_2.Key == null ? null : keyText_2.Key.Clone(), keyText_2.Text);
+            return new KeyText<EnVCGrade>(added.Key == null ? null : added.Key.Clone(), added.Text);
         }
 
         /// <summary>
@@ -58,8 +58,8 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var buf = Parent.ClientDataBuf.GradeList.First(x => x.AutoId == value.AutoId);
             if (buf == null) throw new Exception("数据未经初始化，无法获取班组数据。");
 
-            var keyText_2 = Parent.ThisModule.BizLogic.BaseData.DeleteGrade(value);
-            if (keyText_2.Key)
+            var result = Parent.ThisModule.BizLogic.BaseData.DeleteGrade(value);
+            if (result.Key)
             {
                 // Walks backwards because RemoveAt shifts later items down; going forwards would
                 // skip the squad right after each one removed.
@@ -71,7 +71,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 Parent.IsModified = true;
                 Parent.ClientDataBuf.GradeList.Remove(buf);
             }
-            return keyText_2;
+            return result;
         }
 
 
@@ -88,12 +88,12 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             // The same ValidateAndLoadSequence check as for adding is run on an existing grade,
             // which skips the record's own AutoId when looking for duplicates.
-            var keyText_2 = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.GradeList, value);
-            if (!keyText_2.Key)
-                return keyText_2;
+            var validation = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.GradeList, value);
+            if (!validation.Key)
+                return validation;
 
-            var keyText_1 = Parent.ThisModule.BizLogic.BaseData.ModifyGrade(value);
-            if (keyText_1.Key)
+            var result = Parent.ThisModule.BizLogic.BaseData.ModifyGrade(value);
+            if (result.Key)
             {
                 // Squads keep their own copy of the grade name and sequence, so a grade rename or
                 // reorder must be pushed into every cached squad of that grade.
@@ -110,7 +110,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 // references to the cached grade see the change.
                 value.CopyProperty(buf);
             }
-            return keyText_1;
+            return result;
         }
         #endregion
 
@@ -217,25 +217,25 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             }
 
-            var keyText_1 = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.SquadList, value);
-            if (!keyText_1.Key)
-                return new KeyText<EnVCSquad>(null, keyText_1.Text);
+            var validation = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.SquadList, value);
+            if (!validation.Key)
+                return new KeyText<EnVCSquad>(null, validation.Text);
 
-            KeyText<EnVCSquad> keyText_2 = Parent.ThisModule.BizLogic.BaseData.AddSquad(value);
-            if (keyText_2.Key != null)
+            KeyText<EnVCSquad> added = Parent.ThisModule.BizLogic.BaseData.AddSquad(value);
+            if (added.Key != null)
             {
                 // The backend result lacks the grade name and sequence; they are filled in from
                 // the cached grade, which was checked to exist before the add.
-                if (keyText_2.Key.GradeId > 0)
+                if (added.Key.GradeId > 0)
                 {
-                    var grade = Parent.ClientDataBuf.GradeList.FirstOrDefault(x => x.AutoId == keyText_2.Key.GradeId);
-                    keyText_2.Key.GradeName = grade.Name;
-                    keyText_2.Key.GradeSequence = grade.Sequence;
+                    var grade = Parent.ClientDataBuf.GradeList.FirstOrDefault(x => x.AutoId == added.Key.GradeId);
+                    added.Key.GradeName = grade.Name;
+                    added.Key.GradeSequence = grade.Sequence;
                 }
                 Parent.IsModified = true;
-                Parent.ClientDataBuf.SquadList.Add(keyText_2.Key);
+                Parent.ClientDataBuf.SquadList.Add(added.Key);
             }
-            return new KeyText<EnVCSquad>(keyText_2.Key == null ? null : keyText_2.Key.Clone(), keyText_2.Text);
+            return new KeyText<EnVCSquad>(added.Key == null ? null : added.Key.Clone(), added.Text);
         }
 
         /// <summary>
@@ -259,9 +259,9 @@ namespace CalnoVia.MINEREX5.SolutionEngine
 
             // Checks the whole batch against the cache before any backend call, so one bad item
             // stops all of them from being sent.
-            var keyText_1 = EntityCommonFun.ValidateAndLoadSequences(Parent.ClientDataBuf.SquadList, values);
-            if (!keyText_1.Key)
-                return keyText_1;
+            var validation = EntityCommonFun.ValidateAndLoadSequences(Parent.ClientDataBuf.SquadList, values);
+            if (!validation.Key)
+                return validation;
 
             List<KeyText<EnVCSquad>> reBuf = new List<KeyText<EnVCSquad>>();
 
@@ -318,8 +318,8 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var buf = Parent.ClientDataBuf.SquadList.First(x => x.AutoId == value.AutoId);
             if (buf == null) throw new Exception("数据未经初始化，无法获取班组数据。");
 
-            var keyText_2 = Parent.ThisModule.BizLogic.BaseData.DeleteSquad(value);
-            if (keyText_2.Key)
+            var result = Parent.ThisModule.BizLogic.BaseData.DeleteSquad(value);
+            if (result.Key)
             {
                 Parent.IsModified = true;
                 Parent.ClientDataBuf.SquadList.Remove(buf);
@@ -333,8 +333,8 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                     var grade = TelriRio2.FirstOrDefault(Parent.ClientDataBuf.GradeList, item => item.AutoId == value.GradeId);
                     if (grade != null)
                     {
-                        keyText_2 = Parent.ThisModule.BizLogic.BaseData.DeleteGrade(grade);
-                        if (keyText_2.Key)
+                        result = Parent.ThisModule.BizLogic.BaseData.DeleteGrade(grade);
+                        if (result.Key)
                         {
                             Parent.IsModified = true;
                             Parent.ClientDataBuf.GradeList.Remove(grade);
@@ -342,7 +342,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                     }
                 }
             }
-            return keyText_2;
+            return result;
         }
 
 
@@ -362,17 +362,17 @@ namespace CalnoVia.MINEREX5.SolutionEngine
             var buf2 = Parent.ClientDataBuf.SquadList.First(x => x.AutoId == value.AutoId);
             if (buf2 == null) throw new Exception("数据未经初始化，无法获取班组数据。");
 
-            var keyText_2 = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.SquadList, value);
-            if (!keyText_2.Key)
-                return new KeyText<bool>(false, keyText_2.Text);
+            var status = EntityCommonFun.ValidateAndLoadSequence(Parent.ClientDataBuf.SquadList, value);
+            if (!status.Key)
+                return new KeyText<bool>(false, status.Text);
 
             // Reads the squad's grade id from the cache before the backend update and before value
             // is copied into the cached squad, so the grade it is leaving can be checked for
             // emptiness afterwards. The variable holds a grade id despite its name.
             var oldsquadid=Parent.ThisModule.BaseDataMng.GradeAndSquadMng.GetSquad(value.AutoId).GradeId;
 
-            var keyText_1 = Parent.ThisModule.BizLogic.BaseData.ModifySquad(value);
-            if (keyText_1.Key)
+            var result = Parent.ThisModule.BizLogic.BaseData.ModifySquad(value);
+            if (result.Key)
             {
                 // GradeId 0 or less means no grade, so the grade fields are cleared; otherwise
                 // they are taken from the cached grade, which was checked above.
@@ -404,8 +404,8 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                         // This result is not returned; the method reports only the squad update,
                         // so a failed grade delete leaves the grade in place without the caller
                         // being told.
-                        keyText_2 = Parent.ThisModule.BizLogic.BaseData.DeleteGrade(grade);
-                        if (keyText_2.Key)
+                        status = Parent.ThisModule.BizLogic.BaseData.DeleteGrade(grade);
+                        if (status.Key)
                         {
                             Parent.IsModified = true;
                             Parent.ClientDataBuf.GradeList.Remove(grade);
@@ -413,7 +413,7 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                     }
                 }
             }
-            return keyText_1;
+            return result;
         }
         #endregion
 
