@@ -245,7 +245,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                 // The stored record is matched by name alone with exact string equality, so names
                 // differing only in case or spacing count as new. The Count check skips the lookup
                 // when nothing is stored.
-                item.OldValue = _db.Squads.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Squads, etpSquad_0 => etpSquad_0.Name == item.NewValue.Name);
+                item.OldValue = _db.Squads.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Squads, squad => squad.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
                     item.MergeResult = DataMergeResult.ToAdd;
@@ -291,7 +291,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
 
                 treeSet.Add(item.NewValue.Name);
 
-                item.OldValue = _db.Subjects.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Subjects, etpSubject_0 => etpSubject_0.Name == item.NewValue.Name);
+                item.OldValue = _db.Subjects.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Subjects, subject => subject.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
                     item.MergeResult = DataMergeResult.ToAdd;
@@ -331,7 +331,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
 
                 treeSet.Add(item.NewValue.Name);
 
-                item.OldValue = _db.Teachers.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Teachers, etpTeacher_0 => etpTeacher_0.Name == item.NewValue.Name);
+                item.OldValue = _db.Teachers.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Teachers, teacher => teacher.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
                     item.MergeResult = DataMergeResult.ToAdd;
@@ -370,7 +370,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
 
                 treeSet.Add(item.NewValue.Name);
 
-                item.OldValue = _db.Classrooms.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Classrooms, etpClassroom_0 => etpClassroom_0.Name == item.NewValue.Name);
+                item.OldValue = _db.Classrooms.Count == 0 ? null : TelriRio2.FirstOrDefault(_db.Classrooms, classroom => classroom.Name == item.NewValue.Name);
                 if (item.OldValue == null)
                 {
                     item.MergeResult = DataMergeResult.ToAdd;
@@ -393,7 +393,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
         internal ImportDataContainerBaseData BuildContainer()
         {
             //导入数据容器初始化
-            var importDataContainerBaseData_0 = new ImportDataContainerBaseData
+            var container = new ImportDataContainerBaseData
             {
                 GradeList = new List<KeyValue<DbCrud, EnVCGrade>>(),
                 SquadList = new List<KeyValue<DbCrud, EnVCSquad>>(),
@@ -403,15 +403,15 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
             };
 
             //拿加载数据集
-            var dataProviderBaseData_0 = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData();
+            var baseData = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData();
             // Classes are built first because they may add grades to GradeList. The other kinds do
             // not touch grades.
-            BuildSquads(importDataContainerBaseData_0, dataProviderBaseData_0);
-            BuildSubjects(importDataContainerBaseData_0, dataProviderBaseData_0);
-            BuildTeachers(importDataContainerBaseData_0, dataProviderBaseData_0);
-            BuildClassrooms(importDataContainerBaseData_0, dataProviderBaseData_0);
+            BuildSquads(container, baseData);
+            BuildSubjects(container, baseData);
+            BuildTeachers(container, baseData);
+            BuildClassrooms(container, baseData);
 
-            return importDataContainerBaseData_0;
+            return container;
         }
 
         /// <summary>
@@ -436,9 +436,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
         /// <summary>
         /// 构建班级
         /// </summary>
-        /// <param name="importDataContainerBaseData_0"></param>
-        /// <param name="dataProviderBaseData_0"></param>
-        private void BuildSquads(ImportDataContainerBaseData importDataContainerBaseData_0, DataProviderBaseData dataProviderBaseData_0)
+        /// <param name="container"></param>
+        /// <param name="baseData"></param>
+        private void BuildSquads(ImportDataContainerBaseData container, DataProviderBaseData baseData)
         {
             // Tracks grade names already queued for creation in this build, so several classes
             // sharing one unknown grade produce a single Create entry. For example, three classes
@@ -486,7 +486,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                 if (!string.IsNullOrEmpty(item.NewValue.GradeName))
                 {
                     //年级赋值
-                    var _grade = dataProviderBaseData_0.TryGetGrade(item.NewValue.GradeName);
+                    var _grade = baseData.TryGetGrade(item.NewValue.GradeName);
                     // When the grade is not known to the data provider, the class carries the
                     // grade name instead of an id. This lets the saver link it to the grade
                     // created in the same batch.
@@ -496,7 +496,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                         if (!treeSet.Contains(item.NewValue.GradeName))
                         {
                             //新增的年级
-                            importDataContainerBaseData_0.GradeList.Add(new KeyValue<DbCrud, EnVCGrade>()
+                            container.GradeList.Add(new KeyValue<DbCrud, EnVCGrade>()
                             {
                                 Key = DbCrud.Create,
                                 Value = new EnVCGrade() { Name = item.NewValue.GradeName }
@@ -507,16 +507,16 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     else
                         kv_entity.Value.GradeId = _grade.AutoId;
                 }
-                importDataContainerBaseData_0.SquadList.Add(kv_entity);
+                container.SquadList.Add(kv_entity);
             }
         }
 
         /// <summary>
         /// 构建科目
         /// </summary>
-        /// <param name="importDataContainerBaseData_0"></param>
-        /// <param name="dataProviderBaseData_0"></param>
-        private void BuildSubjects(ImportDataContainerBaseData importDataContainerBaseData_0, DataProviderBaseData dataProviderBaseData_0)
+        /// <param name="container"></param>
+        /// <param name="baseData"></param>
+        private void BuildSubjects(ImportDataContainerBaseData container, DataProviderBaseData baseData)
         {
             // Subjects, teachers and classrooms have no linked records, so the data provider is
             // not used for them.
@@ -551,16 +551,16 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     kv_entity.Key = DbCrud.Update;
                     kv_entity.Value.AutoId = item.OldValue.Value.AutoId;
                 }
-                importDataContainerBaseData_0.SubjectList.Add(kv_entity);
+                container.SubjectList.Add(kv_entity);
             }
         }
 
         /// <summary>
         /// 构建教师
         /// </summary>
-        /// <param name="importDataContainerBaseData_0"></param>
-        /// <param name="dataProviderBaseData_0"></param>
-        private void BuildTeachers(ImportDataContainerBaseData importDataContainerBaseData_0, DataProviderBaseData dataProviderBaseData_0)
+        /// <param name="container"></param>
+        /// <param name="baseData"></param>
+        private void BuildTeachers(ImportDataContainerBaseData container, DataProviderBaseData baseData)
         {
             foreach (var item in TeacherMerges)
             {
@@ -593,16 +593,16 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     kv_entity.Key = DbCrud.Update;
                     kv_entity.Value.AutoId = item.OldValue.Value.AutoId;
                 }
-                importDataContainerBaseData_0.TeacherList.Add(kv_entity);
+                container.TeacherList.Add(kv_entity);
             }
         }
 
         /// <summary>
         /// 构建教室
         /// </summary>
-        /// <param name="importDataContainerBaseData_0"></param>
-        /// <param name="dataProviderBaseData_0"></param>
-        private void BuildClassrooms(ImportDataContainerBaseData importDataContainerBaseData_0, DataProviderBaseData dataProviderBaseData_0)
+        /// <param name="container"></param>
+        /// <param name="baseData"></param>
+        private void BuildClassrooms(ImportDataContainerBaseData container, DataProviderBaseData baseData)
         {
             foreach (var item in ClassroomMerges)
             {
@@ -635,7 +635,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S1_BaseDataImport
                     kv_entity.Key = DbCrud.Update;
                     kv_entity.Value.AutoId = item.OldValue.Value.AutoId;
                 }
-                importDataContainerBaseData_0.ClassroomList.Add(kv_entity);
+                container.ClassroomList.Add(kv_entity);
             }
         }
 
