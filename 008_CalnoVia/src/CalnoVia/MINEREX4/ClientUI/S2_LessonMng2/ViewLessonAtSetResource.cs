@@ -218,32 +218,32 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
         /// Always returns exactly one row. Grade comes from the squad's GradeId, not from the
         /// lesson, so Squad1Id must resolve to a squad.
         /// </summary>
-        internal static List<ViewLessonAtSetResource> FromLesson(EnVCLesson enVCLesson_1)
+        internal static List<ViewLessonAtSetResource> FromLesson(EnVCLesson lesson)
         {
             var list = new List<ViewLessonAtSetResource>();
-            if (enVCLesson_1.ExTeacherIdList.Count > 0)
+            if (lesson.ExTeacherIdList.Count > 0)
             {
-                var view = new ViewLessonAtSetResource() { Value = enVCLesson_1 };
-                var grdlsn = VC4WinFmApp.SolutionEngine.LessonMng.GetGradeLesson(enVCLesson_1.GradeLessonId);
-                view.Squad = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSquad(enVCLesson_1.Squad1Id);
+                var view = new ViewLessonAtSetResource() { Value = lesson };
+                var grdlsn = VC4WinFmApp.SolutionEngine.LessonMng.GetGradeLesson(lesson.GradeLessonId);
+                view.Squad = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSquad(lesson.Squad1Id);
                 view.Grade = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetGrade(view.Squad.GradeId);
-                view.Subject = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSubject(enVCLesson_1.Subject1Id);
-                view.AtEditTeachers = enVCLesson_1.ExTeacherIdList.Select(item => VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetTeacher(item)).Where(t => t != null).ToList();
+                view.Subject = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSubject(lesson.Subject1Id);
+                view.AtEditTeachers = lesson.ExTeacherIdList.Select(item => VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetTeacher(item)).Where(t => t != null).ToList();
                 // Classroom1Id of 0 means no classroom is assigned.
-                view.AtEditClassroom = (enVCLesson_1.Classroom1Id == 0 ? null : VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetClassroom(enVCLesson_1.Classroom1Id));
+                view.AtEditClassroom = (lesson.Classroom1Id == 0 ? null : VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetClassroom(lesson.Classroom1Id));
                 list.Add(view);
             }
             else
             {
-                var view = new ViewLessonAtSetResource() { Value = enVCLesson_1 };
-                var grdlsn = VC4WinFmApp.SolutionEngine.LessonMng.GetGradeLesson(enVCLesson_1.GradeLessonId);
-                view.Squad = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSquad(enVCLesson_1.Squad1Id);
+                var view = new ViewLessonAtSetResource() { Value = lesson };
+                var grdlsn = VC4WinFmApp.SolutionEngine.LessonMng.GetGradeLesson(lesson.GradeLessonId);
+                view.Squad = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSquad(lesson.Squad1Id);
                 view.Grade = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetGrade(view.Squad.GradeId);
-                view.Subject = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSubject(enVCLesson_1.Subject1Id);
+                view.Subject = VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetSubject(lesson.Subject1Id);
                 // No stored teachers gives an empty list rather than null, so TeacherName returns
                 // null and IsModify compares two empty sets.
                 view.AtEditTeachers = new List<EnVCTeacher>();
-                view.AtEditClassroom = (enVCLesson_1.Classroom1Id == 0 ? null : VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetClassroom(enVCLesson_1.Classroom1Id));
+                view.AtEditClassroom = (lesson.Classroom1Id == 0 ? null : VC4WinFmApp.SolutionEngine.GetDataProviderBaseData().TryGetClassroom(lesson.Classroom1Id));
                 list.Add(view);
             }
             return list;
