@@ -246,7 +246,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
             /** 设置各种提示信息 **/
             if (entity.EntityType == typeof(EnVCGrade))
             {
-                var ret_04 = new List<PreScheduleAct4UI>();
+                var gradeActs = new List<PreScheduleAct4UI>();
                 foreach (var gl in VC4WinFmApp.SolutionEngine.LessonMng.ListGradeLesson_Sort(
                     new EnVCGrade()
                     {
@@ -258,11 +258,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
                     
                     foreach (var v in act.GetCurrentActs())
                     {
-                        ret_04.Add(v);
+                        gradeActs.Add(v);
                     }
                     
                 }
-                return ret_04;
+                return gradeActs;
             }
             /** 找出所有对应课节**/
             //找到所有课节信息：包含课节的年级实体，或课节的班级实体
@@ -441,7 +441,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
             /** 设置各种提示信息 **/
             if (entity.EntityType == typeof(EnVCGrade))
             {
-                var ret_04 = new List<PreScheduleAct4UI>();
+                var gradeActs = new List<PreScheduleAct4UI>();
                 foreach (var gl in VC4WinFmApp.SolutionEngine.LessonMng.ListGradeLesson_Sort(
                     new EnVCGrade()
                     {
@@ -452,10 +452,10 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
 
                     foreach (var v in act.GetCurrentActs())
                     {
-                        ret_04.Add(v);
+                        gradeActs.Add(v);
                     }
                 }
-                return ret_04;
+                return gradeActs;
             }
             /** 找出所有对应课节**/
             //找到所有课节信息：包含课节的年级实体，或课节的班级实体
