@@ -234,9 +234,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule1_Pre
             return new MultiLineButton { Parent = this.panel1 };
         }
 
-        private ITimedItem CreateCell(VcTime vcTime_0)
+        private ITimedItem CreateCell(VcTime time)
         {
-            return new PreScheduleEditCell(this.GetColorConfig(), this.ViewCfg, vcTime_0) { Parent = this.panel1 };
+            return new PreScheduleEditCell(this.GetColorConfig(), this.ViewCfg, time) { Parent = this.panel1 };
         }
 
         /// <summary>
