@@ -75,7 +75,7 @@ namespace CalnoVia.MINEREX4.Forms
             }
         }
 
-        internal void FocuseScheduleCell(FocusedCellEventArgs focusedCellEventArgs_0)
+        internal void FocuseScheduleCell(FocusedCellEventArgs focus)
         {
             foreach (var ecell in scheduleCellHandler.GetAllTimeControls())
             {
@@ -91,19 +91,19 @@ namespace CalnoVia.MINEREX4.Forms
                         // Tag order: a null argument clears every tag, a time-only focus marks
                         // same-time atoms, and a lesson focus marks the same act (equal AutoId)
                         // before checking for the same LessonId.
-                        if (focusedCellEventArgs_0 == null)
+                        if (focus == null)
                             tag.SetDisplayMode(CountStage.Zero);
-                        else if (focusedCellEventArgs_0.FocuseToAct == null)
-                            tag.SetDisplayMode(item.GetEditCell().Time == focusedCellEventArgs_0.FocuseToTime ? CountStage.One : CountStage.Zero);
+                        else if (focus.FocuseToAct == null)
+                            tag.SetDisplayMode(item.GetEditCell().Time == focus.FocuseToTime ? CountStage.One : CountStage.Zero);
                         else if ((item as ILessonCellHost).GetLessonAct() == null)
                             tag.SetDisplayMode(CountStage.Zero);
                         else
                         {
                             EnVCLessonAct selEntity = (item as ILessonCellHost).GetLessonAct();
-                            if (selEntity.AutoId == focusedCellEventArgs_0.FocuseToAct.AutoId)
+                            if (selEntity.AutoId == focus.FocuseToAct.AutoId)
                                 tag.SetDisplayMode(CountStage.One);
                             else
-                                tag.SetIsPinned(selEntity.LessonId == focusedCellEventArgs_0.FocuseToAct.LessonId);
+                                tag.SetIsPinned(selEntity.LessonId == focus.FocuseToAct.LessonId);
                         }
                         (item as ILessonCellHost).SetLessonGroup(tag);
                     }
@@ -155,12 +155,12 @@ namespace CalnoVia.MINEREX4.Forms
 
  
 
-        private ITimedItem MatrixCell_CreateHandler(VcTime vcTime_0)
+        private ITimedItem MatrixCell_CreateHandler(VcTime time)
         {
             // dragHandler is assigned in AdjustPanle_Load, so cells built before Load receive the
             // unassigned value.
             ScheduleEditCell ecell = new ScheduleEditCell();
-            ecell.SetTime(vcTime_0);
+            ecell.SetTime(time);
             ecell.SetSchedulePanel(this);
             ecell.Parent = ScheduleGrid;
             ecell.SetDragStruct(dragHandler);
