@@ -10,7 +10,7 @@ internal class RuleEditGrid : UserControl
 {
     private CalnoVia.MINEREX.Model.AbsRule _absRule;
     private TimetableGrid<RuleCell> allCell;
-    private IContainer icontainer_0;
+    private IContainer components;
     private bool isLock;
     private CalnoVia.MINEREX.Model.VcViewColorConfig vcViewColorConfig;
     private CalnoVia.MINEREX.Model.VcViewConfig ViewCfg;
@@ -45,23 +45,23 @@ internal class RuleEditGrid : UserControl
     public VcViewColorConfig GetColorConfig() => 
         this.vcViewColorConfig;
 
-    public void SetColorConfig(VcViewColorConfig vcViewColorConfig_1)
+    public void SetColorConfig(VcViewColorConfig colorConfig)
     {
-        this.vcViewColorConfig = vcViewColorConfig_1;
+        this.vcViewColorConfig = colorConfig;
     }
     public CalnoVia.MINEREX.Model.VcViewConfig GetViewConfig() =>
         this.ViewCfg;
 
-    public void SetViewConfig(CalnoVia.MINEREX.Model.VcViewConfig vcViewConfig_1)
+    public void SetViewConfig(CalnoVia.MINEREX.Model.VcViewConfig viewConfig)
     {
-        this.ViewCfg = vcViewConfig_1;
+        this.ViewCfg = viewConfig;
     }
     public VcSolution GetSolution() =>
         this.vcSolution;
 
-    public void SetSolution(VcSolution vcSolution_1)
+    public void SetSolution(VcSolution solution)
     {
-        this.vcSolution = vcSolution_1;
+        this.vcSolution = solution;
     }
 
     private void RuleEditGrid_Load(object sender, EventArgs e)
@@ -99,8 +99,8 @@ internal class RuleEditGrid : UserControl
     private ITextItem CreateHeaderItem() => 
         new MultiLineButton { Parent = this.panel1 };
 
-    private ITimedItem CreateRuleCell(CalnoVia.MINEREX.Model.VcTime vcTime_0) => 
-        new RuleCell(this.GetColorConfig(), vcTime_0) { Parent = this.panel1 };
+    private ITimedItem CreateRuleCell(CalnoVia.MINEREX.Model.VcTime time) => 
+        new RuleCell(this.GetColorConfig(), time) { Parent = this.panel1 };
 
     public IList<VcTimeAbsRule> GetAllTimeAbsRule()
     {
@@ -250,9 +250,9 @@ internal class RuleEditGrid : UserControl
     }
     protected override void Dispose(bool disposing)
     {
-        if (disposing && (this.icontainer_0 != null))
+        if (disposing && (this.components != null))
         {
-            this.icontainer_0.Dispose();
+            this.components.Dispose();
         }
         base.Dispose(disposing);
     }
