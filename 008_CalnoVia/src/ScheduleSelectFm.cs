@@ -243,16 +243,16 @@ internal class ScheduleSelectFm : Form
 
   protected override void Dispose(bool disposing)
   {
-    if (disposing && (icontainer_0 != null))
+    if (disposing && (components != null))
     {
-      icontainer_0.Dispose();
+      components.Dispose();
     }
     base.Dispose(disposing);
   }
 
   #region 代码
 
-  private System.ComponentModel.IContainer icontainer_0;
+  private System.ComponentModel.IContainer components;
 
   private TreeView ScheduleListTreeView;
 

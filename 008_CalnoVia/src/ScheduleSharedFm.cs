@@ -114,9 +114,9 @@ internal class ScheduleSharedFm : Form, ISchedulePanelForSln, ISchedulePanel, To
 
   protected override void Dispose(bool disposing)
   {
-    if (disposing && (icontainer_0 != null))
+    if (disposing && (components != null))
     {
-      icontainer_0.Dispose();
+      components.Dispose();
     }
     base.Dispose(disposing);
   }
@@ -153,5 +153,5 @@ internal class ScheduleSharedFm : Form, ISchedulePanelForSln, ISchedulePanel, To
 
   }
   #endregion
-  private System.ComponentModel.IContainer icontainer_0;
+  private System.ComponentModel.IContainer components;
 }
