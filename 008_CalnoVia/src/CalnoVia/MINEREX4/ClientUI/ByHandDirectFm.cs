@@ -14,7 +14,7 @@ namespace CalnoVia.MINEREX4.ClientUI
     /// </summary>
     class ByHandDirectFm : Form
     {
-        IContainer icontainer_0;
+        IContainer components;
         Label label2;
 
         public ByHandDirectFm()
@@ -26,9 +26,9 @@ namespace CalnoVia.MINEREX4.ClientUI
         {
             // The container is never assigned in InitializeComponent, so it stays null and only
             // the base disposal runs.
-            if (disposing && (this.icontainer_0 != null))
+            if (disposing && (this.components != null))
             {
-                this.icontainer_0.Dispose();
+                this.components.Dispose();
             }
             base.Dispose(disposing);
         }
