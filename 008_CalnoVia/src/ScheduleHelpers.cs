@@ -60,12 +60,12 @@ internal static class ScheduleHelpers
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static VcTimeMatrix<LessonBlockContent> BuildCellContentMatrix(IRootEntity irootEntity_0)
+    internal static VcTimeMatrix<LessonBlockContent> BuildCellContentMatrix(IRootEntity rootEntity)
     {
         VcTimeMatrix<LessonBlockContent> matrix = new VcTimeMatrix<LessonBlockContent>(null);
         // A null schedule for the entity makes the whole result null, not an empty matrix, so
         // callers must check for null.
-        ScheduleByEntity byEntity = VC4WinFmApp.SolutionEngine.scheduleMngImpl.GetScheduleByEntity(irootEntity_0, true);
+        ScheduleByEntity byEntity = VC4WinFmApp.SolutionEngine.scheduleMngImpl.GetScheduleByEntity(rootEntity, true);
         if (byEntity == null)
         {
             return null;

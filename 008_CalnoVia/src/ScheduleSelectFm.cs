@@ -17,11 +17,11 @@ internal class ScheduleSelectFm : Form
   public IRootEntity GetRootEntity()
   {
     // Null until the dialog closes with OK on a member node; stays null after Cancel.
-    return irootEntity_0;
+    return selectedEntity;
   }
-  private void SetRootEntity(IRootEntity irootEntity_1)
+  private void SetRootEntity(IRootEntity entity)
   {
-    irootEntity_0 = irootEntity_1;
+    selectedEntity = entity;
   }
   private void ScheduleSelectFm_Load(object sender, EventArgs e)
   {
@@ -54,22 +54,22 @@ internal class ScheduleSelectFm : Form
   /// Group nodes carry no Tag, and only member nodes carry an EntityIdf, which is what makes a node
   /// selectable.
   /// </summary>
-  private TreeNode BuildTreeNode(CalnoVia.MINEREX5.SolutionEngine.EntityTreeNode entityTreeNode_0)
+  private TreeNode BuildTreeNode(CalnoVia.MINEREX5.SolutionEngine.EntityTreeNode entityNode)
   {
     TreeNode treeNode = new TreeNode();
-    treeNode.Text = entityTreeNode_0.Name;
+    treeNode.Text = entityNode.Name;
     // Child groups are added before members, so members always follow sub-groups under the same
     // parent.
-    if (entityTreeNode_0.Nodes != null && entityTreeNode_0.Nodes.Count > 0)
+    if (entityNode.Nodes != null && entityNode.Nodes.Count > 0)
     {
-      foreach (CalnoVia.MINEREX5.SolutionEngine.EntityTreeNode cNode in entityTreeNode_0.Nodes)
+      foreach (CalnoVia.MINEREX5.SolutionEngine.EntityTreeNode cNode in entityNode.Nodes)
       {
         treeNode.Nodes.Add(BuildTreeNode(cNode));
       }
     }
-    if (entityTreeNode_0.MemberList != null && entityTreeNode_0.MemberList.Count > 0)
+    if (entityNode.MemberList != null && entityNode.MemberList.Count > 0)
     {
-      foreach (CalnoVia.MINEREX.Model.EntityIdf eIdf in entityTreeNode_0.MemberList)
+      foreach (CalnoVia.MINEREX.Model.EntityIdf eIdf in entityNode.MemberList)
       {
         TreeNode sNode = new TreeNode();
         sNode.Text = eIdf.Name;
@@ -162,24 +162,24 @@ internal class ScheduleSelectFm : Form
   /// ancestor's next sibling. Returns null after the last node, and collapsed nodes are visited
   /// too.
   /// </summary>
-  private TreeNode GetNextNode(TreeNode treeNode_0)
+  private TreeNode GetNextNode(TreeNode current)
   {
     TreeNode node;
-    if ((treeNode_0.Nodes != null) && (treeNode_0.Nodes.Count > 0))
+    if ((current.Nodes != null) && (current.Nodes.Count > 0))
     {
-      node = treeNode_0.Nodes[0];
+      node = current.Nodes[0];
     }
-    else if (treeNode_0.NextNode != null)
+    else if (current.NextNode != null)
     {
-      node = treeNode_0.NextNode;
+      node = current.NextNode;
     }
     else
     {
-      for (treeNode_0 = treeNode_0.Parent; treeNode_0 != null; treeNode_0 = treeNode_0.Parent)
+      for (current = current.Parent; current != null; current = current.Parent)
       {
-        if (treeNode_0.NextNode != null)
+        if (current.NextNode != null)
         {
-          return treeNode_0.NextNode;
+          return current.NextNode;
         }
       }
       node = null;
@@ -276,7 +276,7 @@ internal class ScheduleSelectFm : Form
 
   private System.Windows.Forms.ToolStripButton FindItemNextTs;
 
-  private IRootEntity irootEntity_0;
+  private IRootEntity selectedEntity;
   private void InitializeComponent()
   {
     System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ScheduleSelectFm));

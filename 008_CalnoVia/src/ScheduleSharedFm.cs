@@ -49,7 +49,7 @@ internal class ScheduleSharedFm : Form, ISchedulePanelForSln, ISchedulePanel, To
     scheduleViewPanel_Shared1.RestoreLayout(ref formValue);
   }
 
-  public void SetEntity(CalnoVia.MINEREX.Model.IRootEntity irootEntity_0) { scheduleViewPanel_Shared1.SetEntity(irootEntity_0); }
+  public void SetEntity(CalnoVia.MINEREX.Model.IRootEntity entity) { scheduleViewPanel_Shared1.SetEntity(entity); }
 
   #region 开放-视图加载
   private void ScheduleSharedFm_Load(object sender, EventArgs e)
