@@ -353,8 +353,8 @@ namespace CalnoVia.MINEREX4.ScheduleMng
         /// <summary>
         /// 清除排课指定期间的课
         /// </summary>
-        /// <param name="dtOperation_0">需要被清除的课时操作，包括时间定义，班级定义，课时定义，ClearDrop,null代表全部</param>
-        public void ClearAct(DtOperation dtOperation_0, bool noHistory = false)
+        /// <param name="operation">需要被清除的课时操作，包括时间定义，班级定义，课时定义，ClearDrop,null代表全部</param>
+        public void ClearAct(DtOperation operation, bool noHistory = false)
         {
             if (VCClientAppCommon.IsApplicationTesting)
             {
@@ -371,14 +371,14 @@ namespace CalnoVia.MINEREX4.ScheduleMng
             }
             // The operation is recorded before it is applied. Undo later swaps each detail's From
             // and To in place, so the stored object must be the one being applied.
-            if (WriteHistory && dtOperation_0.Details.Count > 0 && noHistory == false)
+            if (WriteHistory && operation.Details.Count > 0 && noHistory == false)
             {
                 lock (_historylock)
-                    HistoryOptions.Add(dtOperation_0);
+                    HistoryOptions.Add(operation);
             }
 
             //时间维度中删除操作
-            foreach (var d in dtOperation_0.Details)
+            foreach (var d in operation.Details)
             {
                 if (d.From != default(VcTime))//被操作的课从操作进行删除
                 {
@@ -395,7 +395,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 }
             }
             //状态维度中删除操作Time，IsEnabled，IsLocked，IsPreSchedule属性变迁
-            foreach (var d in dtOperation_0.Details)
+            foreach (var d in operation.Details)
             {
                 var toAct = this.AtEditSchedule.GetAllLessonActDict()[d.Act.AutoId];
                 // A default VcTime as the target means the act is taken off the timetable, so
@@ -444,7 +444,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
 
             }
             //修改班级对应课时对应天中的课时cscheck
-            foreach (var d in dtOperation_0.Details)
+            foreach (var d in operation.Details)
                 if (d.Act != null && d.Act.Lesson != null)
                 {
                     foreach (var squadid in d.Act.Lesson.ExSquadIdList)
