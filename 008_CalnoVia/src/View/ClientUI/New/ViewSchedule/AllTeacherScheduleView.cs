@@ -666,9 +666,9 @@ namespace View.ClientUI.New.ViewSchedule
                             if (publicInfos.Count() > 0)
                                 foreach (var publicInfo in publicInfos)
                                 {
-                                    var rowDt_0 = new List<string>() { VcTime.DayToText(i, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount), publicInfo.Name };
-                                    this.dgvAllTeacher.Rows.Add(rowDt_0.ToArray());
-                                    Rows.Add(rowDt_0);
+                                    var publicRow = new List<string>() { VcTime.DayToText(i, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount), publicInfo.Name };
+                                    this.dgvAllTeacher.Rows.Add(publicRow.ToArray());
+                                    Rows.Add(publicRow);
                                     // The key is Rows.Count taken after the add, which is the
                                     // zero-based row index plus one. The export writes the title
                                     // at worksheet row Key + 1, because two header rows sit above
@@ -773,9 +773,9 @@ namespace View.ClientUI.New.ViewSchedule
                             if (publicInfos.Count() > 0)
                                 foreach (var publicInfo in publicInfos)
                                 {
-                                    var rowDt_0 = new List<string>() { VcTime.DayToText(i, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount), publicInfo.Name };
-                                    this.dgvAllTeacher.Rows.Add(rowDt_0.ToArray());
-                                    Rows.Add(rowDt_0);
+                                    var publicRow = new List<string>() { VcTime.DayToText(i, TimeRecycleMode.SingleWeek, vcSolution.ActiveDayCount), publicInfo.Name };
+                                    this.dgvAllTeacher.Rows.Add(publicRow.ToArray());
+                                    Rows.Add(publicRow);
                                     // This uses the same keying as the shared row before the first
                                     // period: key = Rows.Count after the add, so Key - 1 is the
                                     // row's grid index.
