@@ -326,8 +326,8 @@ namespace CalnoVia.MINEREX4.ClientUI
                         // only when a count has changed.
                         if (vcGradeLsnObj == null)
                         {
-                            EnVCGradeLesson vcGradeLsnObj_2 = new EnVCGradeLesson() { SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId, GradeId = vcGrade.AutoId, SubjectId = vcSubject.AutoId, LessonActCount = item.LessonActCount, DblLessonActCount = item.DblLessonActCount };
-                            gradeLessonList.Add(vcGradeLsnObj_2);
+                            EnVCGradeLesson newGradeLesson = new EnVCGradeLesson() { SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId, GradeId = vcGrade.AutoId, SubjectId = vcSubject.AutoId, LessonActCount = item.LessonActCount, DblLessonActCount = item.DblLessonActCount };
+                            gradeLessonList.Add(newGradeLesson);
                             // The count covers added rows and changed rows only. Unchanged rows
                             // and skipped rows are not counted, so the reported number can be
                             // lower than the number of rows in the file.
