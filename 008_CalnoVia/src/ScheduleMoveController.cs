@@ -263,23 +263,23 @@ internal class ScheduleMoveController
         var source = SwapState.GetSwapAnalysis().SourceAct;
         var target = cell != null && cell.GetFocusedControl() != null ? cell.GetFocusedControl().GetLessonAct() : null;
 
-        var time = SwapState.GetSwapAnalysis().SourceTime;
-        var time2 = cell != null ? cell.Time : new VcTime();
+        var sourceTime = SwapState.GetSwapAnalysis().SourceTime;
+        var targetTime = cell != null ? cell.Time : new VcTime();
 
         // A default VcTime means "no time". Only a double lesson with a real source time needs its
         // target act re-read, because dropping it one period up or down overlaps its own cells.
-        if (time != new VcTime() && source.IsDblAct)
+        if (sourceTime != new VcTime() && source.IsDblAct)
         {
-            var preTime = time.GetPrevious();
-            var nextTime = time.GetNext();
+            var preTime = sourceTime.GetPrevious();
+            var nextTime = sourceTime.GetNext();
             // Dropping a double one period earlier: the act that gets displaced is the one now at
             // the period before the source.
-            if (preTime.Enabled && this.__Owner.GetSolution().TimeIsEnabled(preTime, true) && time2 == preTime)
+            if (preTime.Enabled && this.__Owner.GetSolution().TimeIsEnabled(preTime, true) && targetTime == preTime)
             {
                 var actt = this.__Owner.GetCellLayout().GetVcTime(preTime).GetCellControls()[0];
                 target = actt is ILessonCellHost ? (actt as ILessonCellHost).GetLessonAct() : null;
             }
-            else if (nextTime.Enabled && this.__Owner.GetSolution().TimeIsEnabled(nextTime, true) && time2 == nextTime)
+            else if (nextTime.Enabled && this.__Owner.GetSolution().TimeIsEnabled(nextTime, true) && targetTime == nextTime)
             {
                 // Dropping a double one period later: the target's second period is the one after
                 // nextTime, so the displaced act is read from there. For example, with a source at
@@ -296,11 +296,11 @@ internal class ScheduleMoveController
         SwapState.SetSwapControl(cell);
 
 
-        var dictionary = this.BuildMovePlan(source, target, time, time2);
+        var dictionary = this.BuildMovePlan(source, target, sourceTime, targetTime);
         // On a squad's own timetable the preview shows where acts land. For other entities the
         // preview shows the acts from the lesson's squad schedule instead.
         if (this.__Owner.Entity is EnVCSquad)
-            this.AssignMovedActs(source, time, time2, dictionary);
+            this.AssignMovedActs(source, sourceTime, targetTime, dictionary);
         else
             this.UpdateSquadSchedule(source, dictionary);
 
@@ -318,11 +318,11 @@ internal class ScheduleMoveController
     /// <summary>
     /// 按课节所属班级课表， 更新标志位内的课次
     /// </summary>
-    /// <param name="enVCLessonAct_0"></param>
+    /// <param name="movedAct"></param>
     /// <param name="dictionary"></param>
-    internal void UpdateSquadSchedule(EnVCLessonAct enVCLessonAct_0, Dictionary<IEditCellHost, LessonActState> dictionary)
+    internal void UpdateSquadSchedule(EnVCLessonAct movedAct, Dictionary<IEditCellHost, LessonActState> dictionary)
     {
-        var lesson = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(enVCLessonAct_0.LessonId);
+        var lesson = VC4WinFmApp.SolutionEngine.CurrentDataProviderLesson().TryGetLesson(movedAct.LessonId);
         // Squad1Id of 0 means the lesson has no squad schedule to read from, so no act is
         // replaced.
         var schedule = lesson.Squad1Id == 0 ? null : VC4WinFmApp.SolutionEngine.scheduleMngImpl.GetScheduleByEntity(new EnVCSquad { AutoId = lesson.Squad1Id }, true);
@@ -346,108 +346,108 @@ internal class ScheduleMoveController
     /// <summary>
     /// 班级， 更新移动后标志位内的课次
     /// </summary>
-    /// <param name="enVCLessonAct_0"></param>
-    /// <param name="time"></param>
-    /// <param name="time2"></param>
+    /// <param name="movedAct"></param>
+    /// <param name="sourceTime"></param>
+    /// <param name="targetTime"></param>
     /// <param name="dictionary"></param>
-    internal void AssignMovedActs(EnVCLessonAct enVCLessonAct_0, VcTime time, VcTime time2, Dictionary<IEditCellHost, LessonActState> dictionary)
+    internal void AssignMovedActs(EnVCLessonAct movedAct, VcTime sourceTime, VcTime targetTime, Dictionary<IEditCellHost, LessonActState> dictionary)
     {
         // Without a target time nothing is reassigned. The plan keeps the acts the cells already
         // show.
-        if (time2 != new VcTime())
+        if (targetTime != new VcTime())
         {
             //非空时间
-            if (enVCLessonAct_0.IsDblAct)
+            if (movedAct.IsDblAct)
             {
-                // With no source time, both periods from time2 onward preview the double act.
-                if (time == new VcTime())
+                // With no source time, both periods from targetTime onward preview the double act.
+                if (sourceTime == new VcTime())
                 {
                     //双 课 ,点击新时间
-                    var cell = this.__Owner.GetCellLayout().GetVcTime(time2).GetCellControls()[0];
-                    var cell2 = this.__Owner.GetCellLayout().GetVcTime(time2.GetNext()).GetCellControls()[0];
-                    dictionary[cell].SetLessonAct(enVCLessonAct_0);
-                    dictionary[cell2].SetLessonAct(enVCLessonAct_0);
+                    var cell = this.__Owner.GetCellLayout().GetVcTime(targetTime).GetCellControls()[0];
+                    var cell2 = this.__Owner.GetCellLayout().GetVcTime(targetTime.GetNext()).GetCellControls()[0];
+                    dictionary[cell].SetLessonAct(movedAct);
+                    dictionary[cell2].SetLessonAct(movedAct);
                 }
                 else
                 {
                     //双 课 ,点击旧时间，新时间
-                    var sourceCell = this.__Owner.GetCellLayout().GetVcTime(time).GetCellControls()[0];
-                    var sourceCell2 = this.__Owner.GetCellLayout().GetVcTime(time.GetNext()).GetCellControls()[0];
+                    var sourceCell = this.__Owner.GetCellLayout().GetVcTime(sourceTime).GetCellControls()[0];
+                    var sourceCell2 = this.__Owner.GetCellLayout().GetVcTime(sourceTime.GetNext()).GetCellControls()[0];
 
-                    VcTime preTime = time.GetPrevious();
-                    VcTime nextTime = time.GetNext();
-                    if (preTime.Enabled && this.__Owner.GetSolution().TimeIsEnabled(preTime, true) && time2 == preTime)
+                    VcTime preTime = sourceTime.GetPrevious();
+                    VcTime nextTime = sourceTime.GetNext();
+                    if (preTime.Enabled && this.__Owner.GetSolution().TimeIsEnabled(preTime, true) && targetTime == preTime)
                     {
-                        var cell = this.__Owner.GetCellLayout().GetVcTime(time2).GetFocusedControl();
-                        var enVCLessonAct_1 = cell == null ? null : cell.GetLessonAct();
+                        var cell = this.__Owner.GetCellLayout().GetVcTime(targetTime).GetFocusedControl();
+                        var displacedAct = cell == null ? null : cell.GetLessonAct();
 
-                        if (cell != null) dictionary[cell as IEditCellHost].SetLessonAct(enVCLessonAct_0);
-                        dictionary[sourceCell].SetLessonAct(enVCLessonAct_0);
+                        if (cell != null) dictionary[cell as IEditCellHost].SetLessonAct(movedAct);
+                        dictionary[sourceCell].SetLessonAct(movedAct);
                         // Moving up one: the new first period and the old first period show the
                         // source, and the old second period gets the displaced act. A new
                         // EnVCLessonAct stands for an empty cell.
-                        dictionary[sourceCell2].SetLessonAct(enVCLessonAct_1 == null ? new EnVCLessonAct() : enVCLessonAct_1);
+                        dictionary[sourceCell2].SetLessonAct(displacedAct == null ? new EnVCLessonAct() : displacedAct);
                     }
-                    else if (nextTime.Enabled && this.__Owner.GetSolution().TimeIsEnabled(nextTime, true) && time2 == nextTime)
+                    else if (nextTime.Enabled && this.__Owner.GetSolution().TimeIsEnabled(nextTime, true) && targetTime == nextTime)
                     {
-                        var cell = this.__Owner.GetCellLayout().GetVcTime(time2.GetNext()).GetFocusedControl();
-                        var enVCLessonAct_1 = cell == null ? null : cell.GetLessonAct();
+                        var cell = this.__Owner.GetCellLayout().GetVcTime(targetTime.GetNext()).GetFocusedControl();
+                        var displacedAct = cell == null ? null : cell.GetLessonAct();
 
                         // Moving down one: the old first period gets the act found after the
                         // target, and the target and the old second period show the source.
-                        dictionary[sourceCell].SetLessonAct(enVCLessonAct_1 == null ? new EnVCLessonAct() : enVCLessonAct_1);
-                        if (cell != null) dictionary[cell as IEditCellHost].SetLessonAct(enVCLessonAct_0);
-                        dictionary[sourceCell2].SetLessonAct(enVCLessonAct_0);
+                        dictionary[sourceCell].SetLessonAct(displacedAct == null ? new EnVCLessonAct() : displacedAct);
+                        if (cell != null) dictionary[cell as IEditCellHost].SetLessonAct(movedAct);
+                        dictionary[sourceCell2].SetLessonAct(movedAct);
                     }
-                    else if (this.__Owner.GetSolution().TimeIsEnabled(time, true) && this.__Owner.GetSolution().TimeIsEnabled(time2, true))
+                    else if (this.__Owner.GetSolution().TimeIsEnabled(sourceTime, true) && this.__Owner.GetSolution().TimeIsEnabled(targetTime, true))
                     {
                         //双课，目标是单课+双课
-                        var cell = this.__Owner.GetCellLayout().GetVcTime(time2).GetFocusedControl();
-                        var cell2 = this.__Owner.GetCellLayout().GetVcTime(time2.GetNext()).GetFocusedControl();
+                        var cell = this.__Owner.GetCellLayout().GetVcTime(targetTime).GetFocusedControl();
+                        var cell2 = this.__Owner.GetCellLayout().GetVcTime(targetTime.GetNext()).GetFocusedControl();
 
                         //当前
-                        var enVCLessonAct_1 = cell == null ? null : cell.GetLessonAct();
+                        var displacedAct = cell == null ? null : cell.GetLessonAct();
 
                         //near
-                        var enVCLessonAct_2 = cell2 == null ? null : cell2.GetLessonAct();
+                        var displacedAct2 = cell2 == null ? null : cell2.GetLessonAct();
 
-                        // A general double swap exchanges the pairs: the acts at time2 and the
+                        // A general double swap exchanges the pairs: the acts at targetTime and the
                         // period after it go to the source's two periods. The ContainsKey checks
                         // skip cells without a plan entry.
                         if (dictionary.ContainsKey(sourceCell))
-                            dictionary[sourceCell].SetLessonAct(enVCLessonAct_1 == null ? new EnVCLessonAct() : enVCLessonAct_1);
+                            dictionary[sourceCell].SetLessonAct(displacedAct == null ? new EnVCLessonAct() : displacedAct);
                         if (dictionary.ContainsKey(sourceCell2))
-                            dictionary[sourceCell2].SetLessonAct(enVCLessonAct_2 == null ? new EnVCLessonAct() : enVCLessonAct_2);
+                            dictionary[sourceCell2].SetLessonAct(displacedAct2 == null ? new EnVCLessonAct() : displacedAct2);
 
 
 
-                        if (cell != null) dictionary[cell as IEditCellHost].SetLessonAct(enVCLessonAct_0);
-                        if (cell2 != null) dictionary[cell2 as IEditCellHost].SetLessonAct(enVCLessonAct_0);
+                        if (cell != null) dictionary[cell as IEditCellHost].SetLessonAct(movedAct);
+                        if (cell2 != null) dictionary[cell2 as IEditCellHost].SetLessonAct(movedAct);
                     }
                 }
             }
             else
             {
-                if (time == new VcTime())
+                if (sourceTime == new VcTime())
                 {
                     //单 课 ,点击新时间
-                    var cell = this.__Owner.GetCellLayout().GetVcTime(time2);
-                    dictionary[cell.GetCellControls()[0]].SetLessonAct(enVCLessonAct_0);
+                    var cell = this.__Owner.GetCellLayout().GetVcTime(targetTime);
+                    dictionary[cell.GetCellControls()[0]].SetLessonAct(movedAct);
                 }
                 else
                 {
                     //单 课 ,点击旧时间，新时间
-                    var sourceCell = this.__Owner.GetCellLayout().GetVcTime(time);
-                    var cell = this.__Owner.GetCellLayout().GetVcTime(time2);
+                    var sourceCell = this.__Owner.GetCellLayout().GetVcTime(sourceTime);
+                    var cell = this.__Owner.GetCellLayout().GetVcTime(targetTime);
 
                     var aa = cell.GetCellControls()[0];
 
                     // A single swap hands the target act back to the source cell, or an empty act
                     // when the target has none.
-                    var enVCLessonAct_1 = (aa is ILessonCellHost) && (aa as ILessonCellHost).GetLessonAct() != null ? (aa as ILessonCellHost).GetLessonAct() : new EnVCLessonAct();
+                    var displacedAct = (aa is ILessonCellHost) && (aa as ILessonCellHost).GetLessonAct() != null ? (aa as ILessonCellHost).GetLessonAct() : new EnVCLessonAct();
 
-                    dictionary[sourceCell.GetCellControls()[0]].SetLessonAct(enVCLessonAct_1);
-                    dictionary[cell.GetCellControls()[0]].SetLessonAct(enVCLessonAct_0);
+                    dictionary[sourceCell.GetCellControls()[0]].SetLessonAct(displacedAct);
+                    dictionary[cell.GetCellControls()[0]].SetLessonAct(movedAct);
                 }
             }
         }
@@ -455,11 +455,11 @@ internal class ScheduleMoveController
     /// <summary>
     /// 构造 聚焦课次类容器类
     /// </summary>
-    /// <param name="enVCLessonAct_0"></param>
+    /// <param name="movedAct"></param>
     /// <param name="target"></param>
-    /// <param name="vcTime_0"></param>
+    /// <param name="sourceTime"></param>
     /// <param name="targetVcTime"></param>
-    internal Dictionary<IEditCellHost, LessonActState> BuildMovePlan(EnVCLessonAct enVCLessonAct_0, EnVCLessonAct target, VcTime vcTime_0, VcTime targetVcTime)
+    internal Dictionary<IEditCellHost, LessonActState> BuildMovePlan(EnVCLessonAct movedAct, EnVCLessonAct target, VcTime sourceTime, VcTime targetVcTime)
     {
         Dictionary<IEditCellHost, LessonActState> dictionary = new Dictionary<IEditCellHost, LessonActState>();
         var matrix = SwapState.GetSwapAnalysis().TargetMatrix;
@@ -486,11 +486,11 @@ internal class ScheduleMoveController
 
 
         //以时间确定前后
-        var preTime = vcTime_0.GetPrevious();
+        var preTime = sourceTime.GetPrevious();
         if (!this.__Owner.GetSolution().TimeIsEnabled(preTime, false))
             preTime = new VcTime();
 
-        var nextTime = vcTime_0.GetNext();
+        var nextTime = sourceTime.GetNext();
         if (!this.__Owner.GetSolution().TimeIsEnabled(nextTime, false))
             nextTime = new VcTime();
 
@@ -503,7 +503,7 @@ internal class ScheduleMoveController
         // same time, double moved up by one, double moved down by one, double moved further, and
         // single. The two adjacent-double cases must come before the general double case, because
         // their cells overlap.
-        if (vcTime_0 == new VcTime())
+        if (sourceTime == new VcTime())
         #region 不存在点击时间
         {
             foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
@@ -518,9 +518,9 @@ internal class ScheduleMoveController
                         // Cells that take part in the move itself are left out of the
                         // related-lesson locking below. For a double, that includes the period
                         // after the target.
-                        Boolean isTarQ = cell.Time == targetVcTime || enVCLessonAct_0.IsDblAct && cell.Time == nextNextTime;
+                        Boolean isTarQ = cell.Time == targetVcTime || movedAct.IsDblAct && cell.Time == nextNextTime;
 
-                        if (enVCLessonAct_0.IsDblAct)
+                        if (movedAct.IsDblAct)
                         {
                             if (cell.Time == targetVcTime)
                             {
@@ -544,7 +544,7 @@ internal class ScheduleMoveController
 
                         if (!isTarQ && xact.GetLessonAct() != null)
                         {
-                            if (xact.GetLessonAct().LessonId == enVCLessonAct_0.LessonId || IsEqualLesson(xact.GetLessonAct(), enVCLessonAct_0))
+                            if (xact.GetLessonAct().LessonId == movedAct.LessonId || IsEqualLesson(xact.GetLessonAct(), movedAct))
                                 emptyBacth.SetIsLocked(true);
 
                             // A lesson related to the act at the target is expanded only when the
@@ -572,24 +572,24 @@ internal class ScheduleMoveController
                         var emptyBacth = dictionary[act];
                         // With no target, only the source cell is marked Four and locked, plus its
                         // second period for a double.
-                        Boolean isTarQ = cell.Time == vcTime_0 || enVCLessonAct_0.IsDblAct && cell.Time == nextTime;
+                        Boolean isTarQ = cell.Time == sourceTime || movedAct.IsDblAct && cell.Time == nextTime;
 
-                        if (enVCLessonAct_0.IsDblAct)
+                        if (movedAct.IsDblAct)
                         {
-                            if (cell.Time == vcTime_0 || cell.Time == nextTime)
+                            if (cell.Time == sourceTime || cell.Time == nextTime)
                             {
                                 emptyBacth.SetDisplayMode(CountStage.Four);
                                 emptyBacth.SetIsLocked(true);
                             }
                         }
-                        else if (cell.Time == vcTime_0)
+                        else if (cell.Time == sourceTime)
                         {
                             emptyBacth.SetDisplayMode(CountStage.Four);
                             emptyBacth.SetIsLocked(true);
                         }
 
                         if (!isTarQ && xact.GetLessonAct() != null)
-                            if (xact.GetLessonAct().LessonId == enVCLessonAct_0.LessonId || IsEqualLesson(xact.GetLessonAct(), enVCLessonAct_0))
+                            if (xact.GetLessonAct().LessonId == movedAct.LessonId || IsEqualLesson(xact.GetLessonAct(), movedAct))
                                 emptyBacth.SetIsLocked(true);
                     }
                 }
@@ -598,7 +598,7 @@ internal class ScheduleMoveController
         }
         #endregion
 
-        if (vcTime_0 == targetVcTime)
+        if (sourceTime == targetVcTime)
         #region 点击时间等于目标时间
         {
             //位置不变
@@ -611,23 +611,23 @@ internal class ScheduleMoveController
                         var xact = (act as ILessonCellHost);
                         var emptyBacth = dictionary[act];
 
-                        Boolean isTarQ = cell.Time == vcTime_0 || enVCLessonAct_0.IsDblAct && cell.Time == nextTime;
+                        Boolean isTarQ = cell.Time == sourceTime || movedAct.IsDblAct && cell.Time == nextTime;
 
-                        if (enVCLessonAct_0.IsDblAct)
+                        if (movedAct.IsDblAct)
                         {
-                            if (cell.Time == vcTime_0 || cell.Time == nextTime)
+                            if (cell.Time == sourceTime || cell.Time == nextTime)
                             {
                                 emptyBacth.SetDisplayMode(CountStage.Four);
                                 emptyBacth.SetIsLocked(true);
                             }
                         }
-                        else if (cell.Time == vcTime_0)
+                        else if (cell.Time == sourceTime)
                         {
                             emptyBacth.SetDisplayMode(CountStage.Four);
                             emptyBacth.SetIsLocked(true);
                         }
 
-                        if (!isTarQ && xact.GetLessonAct() != null && (xact.GetLessonAct().LessonId == enVCLessonAct_0.LessonId || IsEqualLesson(xact.GetLessonAct(), enVCLessonAct_0)))
+                        if (!isTarQ && xact.GetLessonAct() != null && (xact.GetLessonAct().LessonId == movedAct.LessonId || IsEqualLesson(xact.GetLessonAct(), movedAct)))
                             emptyBacth.SetIsLocked(true);
                     }
                 }
@@ -637,7 +637,7 @@ internal class ScheduleMoveController
         #endregion
         // Double moved one period earlier. Example: a source at 3–4 dropped on 2 makes cells 2, 3
         // and 4 the moving set.
-        if (enVCLessonAct_0.IsDblAct && targetVcTime == preTime)
+        if (movedAct.IsDblAct && targetVcTime == preTime)
         #region  双 课   前   当前
         {
             foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
@@ -651,7 +651,7 @@ internal class ScheduleMoveController
 
                         // The source, the new first period and the old second period all take part
                         // in the swap, so none of them is treated as a related lesson.
-                        Boolean isTarQ = cell.Time == vcTime_0 || cell.Time == targetVcTime
+                        Boolean isTarQ = cell.Time == sourceTime || cell.Time == targetVcTime
                             || cell.Time == nextTime;
 
                         if (cell.Time == preTime)
@@ -661,10 +661,10 @@ internal class ScheduleMoveController
                                 emptyBacth.SetDisplayMode(CountStage.Five);
                                 emptyBacth.SetIsLocked(true);
                             }
-                            else if (target != null && target.LessonId == enVCLessonAct_0.LessonId)
+                            else if (target != null && target.LessonId == movedAct.LessonId)
                                 emptyBacth.SetIsLocked(true);
                         }
-                        else if (cell.Time == vcTime_0)
+                        else if (cell.Time == sourceTime)
                         {
 
                             emptyBacth.SetDisplayMode(CountStage.Four);
@@ -680,7 +680,7 @@ internal class ScheduleMoveController
                             {
                                 if (target != null)
                                 {
-                                    if (target.LessonId == enVCLessonAct_0.LessonId)
+                                    if (target.LessonId == movedAct.LessonId)
                                         emptyBacth.SetIsLocked(true);
                                     else
                                         emptyBacth.SetIsExpanded(true);
@@ -693,7 +693,7 @@ internal class ScheduleMoveController
 
                         if (!isTarQ && xact.GetLessonAct() != null)
                         {
-                            if (xact.GetLessonAct().LessonId == enVCLessonAct_0.LessonId || IsEqualLesson(xact.GetLessonAct(), enVCLessonAct_0))
+                            if (xact.GetLessonAct().LessonId == movedAct.LessonId || IsEqualLesson(xact.GetLessonAct(), movedAct))
                                 emptyBacth.SetIsLocked(true);
                             else if (isTargetEmpty && target != null)
                             {
@@ -709,7 +709,7 @@ internal class ScheduleMoveController
         #endregion
         // Double moved one period later. Example: a source at 3–4 dropped on 4 makes cells 3, 4
         // and 5 the moving set, and cell 3 receives the displaced act.
-        if (enVCLessonAct_0.IsDblAct && targetVcTime == nextTime)
+        if (movedAct.IsDblAct && targetVcTime == nextTime)
         #region  双 课   当前   后
         {
             foreach (ScheduleEditCell cell in this.__Owner.GetCellLayout().GetAllTimeControls())
@@ -720,18 +720,18 @@ internal class ScheduleMoveController
                     {
                         var xact = (act as ILessonCellHost);
                         var emptyBacth = dictionary[act];
-                        Boolean isTarQ = cell.Time == vcTime_0 || cell.Time == targetVcTime || cell.Time == nextNextTime;
+                        Boolean isTarQ = cell.Time == sourceTime || cell.Time == targetVcTime || cell.Time == nextNextTime;
 
                         // The freed first period shows the displaced act. It is expanded when that
                         // act comes from a different lesson.
-                        if (cell.Time == vcTime_0)
+                        if (cell.Time == sourceTime)
                         {
                             emptyBacth.SetDisplayMode(CountStage.Four);
                             if (isTargetEmpty)
                             {
                                 if (target != null)
                                 {
-                                    if (target.LessonId == enVCLessonAct_0.LessonId)
+                                    if (target.LessonId == movedAct.LessonId)
                                         emptyBacth.SetIsLocked(true);
                                     else
                                         emptyBacth.SetIsExpanded(true);
@@ -752,14 +752,14 @@ internal class ScheduleMoveController
                                 emptyBacth.SetDisplayMode(CountStage.Five);
                                 emptyBacth.SetIsLocked(true);
                             }
-                            else if (xact.GetLessonAct() != null && xact.GetLessonAct().LessonId == enVCLessonAct_0.LessonId)
+                            else if (xact.GetLessonAct() != null && xact.GetLessonAct().LessonId == movedAct.LessonId)
                                 emptyBacth.SetIsLocked(true);
                         }
 
 
                         if (!isTarQ && xact.GetLessonAct() != null)
                         {
-                            if (xact.GetLessonAct().LessonId == enVCLessonAct_0.LessonId || IsEqualLesson(xact.GetLessonAct(), enVCLessonAct_0))
+                            if (xact.GetLessonAct().LessonId == movedAct.LessonId || IsEqualLesson(xact.GetLessonAct(), movedAct))
                                 emptyBacth.SetIsLocked(true);
                             else if (isTargetEmpty && target != null && (xact.GetLessonAct().LessonId == target.LessonId || IsEqualLesson(xact.GetLessonAct(), target)))
                                 emptyBacth.SetIsExpanded(true);
@@ -774,7 +774,7 @@ internal class ScheduleMoveController
         #endregion
         // A double moved to a non-adjacent time swaps two pairs: source and nextTime against
         // targetVcTime and nextNextTime.
-        if (enVCLessonAct_0.IsDblAct)
+        if (movedAct.IsDblAct)
         #region  双 课   前   后
         {
             // This reads the act currently in the target's second period. The nextTime cell is
@@ -791,19 +791,19 @@ internal class ScheduleMoveController
                     {
                         var xact = (act as ILessonCellHost);
                         var emptyBacth = dictionary[act];
-                        Boolean isTarQ = cell.Time == vcTime_0
+                        Boolean isTarQ = cell.Time == sourceTime
                             || cell.Time == targetVcTime
-                            || enVCLessonAct_0.IsDblAct && cell.Time == nextTime
-                            || enVCLessonAct_0.IsDblAct && cell.Time == nextNextTime;
+                            || movedAct.IsDblAct && cell.Time == nextTime
+                            || movedAct.IsDblAct && cell.Time == nextNextTime;
 
-                        if (cell.Time == vcTime_0)
+                        if (cell.Time == sourceTime)
                         {
                             emptyBacth.SetDisplayMode(CountStage.Four);
                             if (isTargetEmpty)
                             {
                                 if (target != null)
                                 {
-                                    if (target.LessonId == enVCLessonAct_0.LessonId)
+                                    if (target.LessonId == movedAct.LessonId)
                                         emptyBacth.SetIsLocked(true);
                                     else
                                         emptyBacth.SetIsExpanded(true);
@@ -822,7 +822,7 @@ internal class ScheduleMoveController
                                     // The same lesson locks the cell. With no target act any other
                                     // lesson is expanded. Otherwise the cell is expanded only when
                                     // the second act belongs to the target's lesson.
-                                    if (preltlon.LessonId == enVCLessonAct_0.LessonId)
+                                    if (preltlon.LessonId == movedAct.LessonId)
                                         emptyBacth.SetIsLocked(true);
                                     else if (target == null) emptyBacth.SetIsExpanded(true);
                                     else if (preltlon.LessonId == target.LessonId)
@@ -839,13 +839,13 @@ internal class ScheduleMoveController
                                 emptyBacth.SetIsLocked(true);
                             }
                             else
-                            if (xact.GetLessonAct() != null && xact.GetLessonAct().LessonId == enVCLessonAct_0.LessonId)
+                            if (xact.GetLessonAct() != null && xact.GetLessonAct().LessonId == movedAct.LessonId)
                                 emptyBacth.SetIsLocked(true);
                         }
 
                         if (!isTarQ && xact.GetLessonAct() != null)
                         {
-                            if (xact.GetLessonAct().LessonId == enVCLessonAct_0.LessonId || IsEqualLesson(xact.GetLessonAct(), enVCLessonAct_0))
+                            if (xact.GetLessonAct().LessonId == movedAct.LessonId || IsEqualLesson(xact.GetLessonAct(), movedAct))
                                 emptyBacth.SetIsLocked(true);
                             else if (isTargetEmpty)
                             {
@@ -879,9 +879,9 @@ internal class ScheduleMoveController
                         var xact = (act as ILessonCellHost);
                         var emptyBacth = dictionary[act];
                         // A single lesson involves only the source and target cells.
-                        Boolean isTarQ = cell.Time == vcTime_0 || cell.Time == targetVcTime;
+                        Boolean isTarQ = cell.Time == sourceTime || cell.Time == targetVcTime;
 
-                        if (cell.Time == vcTime_0)
+                        if (cell.Time == sourceTime)
                         {
                             emptyBacth.SetDisplayMode(CountStage.Four);
                             if (isTargetEmpty)
@@ -901,13 +901,13 @@ internal class ScheduleMoveController
                                 emptyBacth.SetIsLocked(true);
                             }
                             else
-                            if (xact.GetLessonAct() != null && xact.GetLessonAct().LessonId == enVCLessonAct_0.LessonId)
+                            if (xact.GetLessonAct() != null && xact.GetLessonAct().LessonId == movedAct.LessonId)
                                 emptyBacth.SetIsLocked(true);
                         }
 
                         if (!isTarQ && xact.GetLessonAct() != null)
                         {
-                            if (xact.GetLessonAct().LessonId == enVCLessonAct_0.LessonId || IsEqualLesson(xact.GetLessonAct(), enVCLessonAct_0))
+                            if (xact.GetLessonAct().LessonId == movedAct.LessonId || IsEqualLesson(xact.GetLessonAct(), movedAct))
                                 emptyBacth.SetIsLocked(true);
                             else if (isTargetEmpty && target != null && (xact.GetLessonAct().LessonId == target.LessonId || IsEqualLesson(xact.GetLessonAct(), target)))
                                 emptyBacth.SetIsExpanded(true);
