@@ -180,14 +180,7 @@ public class ExportStatsExamScreensTests : IDisposable
             if (!(d is ExamTeacherSetting)) return false;
             d.BeginInvoke(new MethodInvoker(() =>
             {
-                Screens.Get<CheckBox>(d, "cbCurrentNoSchedule").Checked = false;
-                TreeView tree = Screens.Get<TreeView>(d, "tvTeacher1");
-                TreeNode node = Screens.Nodes(tree.Nodes).First(n => n.Text == other.Name);
-                node.Checked = true;
-                RuleAndScheduleScreensTests.Raise(tree, "AfterCheck", new TreeViewEventArgs(node, TreeViewAction.ByMouse));
-                var chosen = Screens.Get<View.ClientUI.NewControl.NoticeControl>(d, "tvChooseList1");
-                for (DateTime end = DateTime.Now.AddSeconds(5); (chosen.Items == null || chosen.Items.Count < 2) && DateTime.Now < end; System.Threading.Thread.Sleep(20))
-                    Application.DoEvents();
+                TickSecondInvigilator(d, other);
                 Screens.Call(d, "btnOk_Click");
             }));
             return true;
@@ -198,6 +191,20 @@ public class ExportStatsExamScreensTests : IDisposable
         Assert.Equal(new[] { "msg: 修改成功！" }, Screens.Shown);
         Assert.Equal(new[] { first.AutoId, other.AutoId }, ClientKit.Reopen(engine).BaseDataMng.ExaminationMng.SubjectActs().Single(a => a.AutoId == act.AutoId).TeacherIds);
         Assert.Equal(new[] { first.Name, other.Name }.OrderBy(x => x), ((string)grid.Rows[0].Cells["监考老师"].FormattedValue).Split(',').OrderBy(x => x));
+    }
+
+    /// <summary>In ExamTeacherSetting, ticks the teacher in the first tree and waits until the chosen list holds two.</summary>
+    static View.ClientUI.NewControl.NoticeControl TickSecondInvigilator(Form d, EnVCTeacher teacher)
+    {
+        Screens.Get<CheckBox>(d, "cbCurrentNoSchedule").Checked = false;
+        TreeView tree = Screens.Get<TreeView>(d, "tvTeacher1");
+        TreeNode node = Screens.Nodes(tree.Nodes).First(n => n.Text == teacher.Name);
+        node.Checked = true;
+        RuleAndScheduleScreensTests.Raise(tree, "AfterCheck", new TreeViewEventArgs(node, TreeViewAction.ByMouse));
+        var chosen = Screens.Get<View.ClientUI.NewControl.NoticeControl>(d, "tvChooseList1");
+        for (DateTime end = DateTime.Now.AddSeconds(5); (chosen.Items == null || chosen.Items.Count < 2) && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            Application.DoEvents();
+        return chosen;
     }
 
     /// <summary>
@@ -218,14 +225,7 @@ public class ExportStatsExamScreensTests : IDisposable
             if (!(d is ExamTeacherSetting)) return false;
             d.BeginInvoke(new MethodInvoker(() =>
             {
-                Screens.Get<CheckBox>(d, "cbCurrentNoSchedule").Checked = false;
-                TreeView tree = Screens.Get<TreeView>(d, "tvTeacher1");
-                TreeNode node = Screens.Nodes(tree.Nodes).First(n => n.Text == other.Name);
-                node.Checked = true;
-                RuleAndScheduleScreensTests.Raise(tree, "AfterCheck", new TreeViewEventArgs(node, TreeViewAction.ByMouse));
-                var chosen = Screens.Get<View.ClientUI.NewControl.NoticeControl>(d, "tvChooseList1");
-                for (DateTime end = DateTime.Now.AddSeconds(5); (chosen.Items == null || chosen.Items.Count < 2) && DateTime.Now < end; System.Threading.Thread.Sleep(20))
-                    Application.DoEvents();
+                var chosen = TickSecondInvigilator(d, other);
                 RuleAndScheduleScreensTests.Raise(chosen.Items.Single(b => ((EnVCTeacher)b.Tag).AutoId == other.AutoId), "Click", EventArgs.Empty);
                 Screens.Call(d, "btnRemove_Click");
                 Screens.Call(d, "button1_Click");
