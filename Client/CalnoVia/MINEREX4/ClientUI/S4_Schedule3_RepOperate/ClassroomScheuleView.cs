@@ -4,10 +4,8 @@ using CalnoVia.MINEREX.Model;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 {
-	// Token: 0x02000094 RID: 148
 	public class ClassroomScheuleView : ScheduleView
 	{
-		// Token: 0x060003C7 RID: 967 RVA: 0x0000E323 File Offset: 0x0000C523
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ClassroomScheuleView()
 		{

@@ -17,10 +17,8 @@ using Timer = System.Windows.Forms.Timer;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 {
-	// Token: 0x02000090 RID: 144
 	public class ScheduleView : System.Windows.Forms.Form, ISchedulePanel
 	{
-		// Token: 0x17000049 RID: 73
 		// (get) Token: 0x0600038E RID: 910 RVA: 0x0000C768 File Offset: 0x0000A968
 		public IRootEntity Entity
 		{
@@ -32,7 +30,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			}
 		}
 
-		// Token: 0x1700004A RID: 74
 		// (get) Token: 0x0600038F RID: 911 RVA: 0x000033AB File Offset: 0x000015AB
 		public string EntityText
 		{
@@ -43,7 +40,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			}
 		}
 
-		// Token: 0x06000390 RID: 912 RVA: 0x0000C784 File Offset: 0x0000A984
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ScheduleView()
 		{
@@ -54,7 +50,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			this.myTip = this.toolTip1;
 		}
 
-		// Token: 0x06000391 RID: 913 RVA: 0x0000C7C0 File Offset: 0x0000A9C0
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SquadScheduleView_Load(object sender, EventArgs e)
 		{
@@ -68,7 +63,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			}
 		}
 
-		// Token: 0x06000392 RID: 914 RVA: 0x0000C7F8 File Offset: 0x0000A9F8
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitTreeSquad()
 		{
@@ -159,7 +153,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			}
 		}
 
-		// Token: 0x06000393 RID: 915 RVA: 0x0000CB40 File Offset: 0x0000AD40
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TreeNode CreateNodesAndChildNodes(EntityTreeNode entityTreeNode)
 		{
@@ -187,7 +180,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			return treeNode;
 		}
 
-		// Token: 0x06000394 RID: 916 RVA: 0x0000CC88 File Offset: 0x0000AE88
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void TreeSquad_AfterSelect(object sender, TreeViewEventArgs e)
 		{
@@ -204,7 +196,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			});
 		}
 
-		// Token: 0x06000395 RID: 917 RVA: 0x0000CCE0 File Offset: 0x0000AEE0
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void LoadPanleData(object sender, RefScheduleArgs e)
 		{
@@ -224,14 +215,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			}
 		}
 
-		// Token: 0x06000396 RID: 918 RVA: 0x0000CDE8 File Offset: 0x0000AFE8
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FocusedCellEventHandler(object sender, FocusedCellEventArgs e)
 		{
 			this.schedulePanelMain.FocusedCellEventHandler(sender, e);
 		}
 
-		// Token: 0x06000397 RID: 919 RVA: 0x0000CDF8 File Offset: 0x0000AFF8
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void UIEventHandler(object sender, UIEventArgs e)
 		{
@@ -240,25 +229,21 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			this.schedulePanelMain.UIEventHandler(sender, e);
 		}
 
-		// Token: 0x06000398 RID: 920 RVA: 0x0000033D File Offset: 0x0000153D
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ReferenceActEventHandler(object sender, ReferenceActEventArgs e)
 		{
 		}
 
-		// Token: 0x06000399 RID: 921 RVA: 0x0000033D File Offset: 0x0000153D
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RebuildScheduleAndLoadData()
 		{
 		}
 
-		// Token: 0x0600039A RID: 922 RVA: 0x0000033D File Offset: 0x0000153D
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ReLoadScheduleData()
 		{
 		}
 
-		// Token: 0x0600039B RID: 923 RVA: 0x0000CE13 File Offset: 0x0000B013
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ScheduleView_FormClosing(object sender, FormClosingEventArgs e)
 		{
@@ -268,7 +253,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			VC4WinFmApp.TrySynchronizationClientModule();
 		}
 
-		// Token: 0x0600039C RID: 924 RVA: 0x0000CE3C File Offset: 0x0000B03C
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void treeSquad_DrawNode(object sender, DrawTreeNodeEventArgs e)
 		{
@@ -290,14 +274,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			}
 		}
 
-		// Token: 0x0600039D RID: 925 RVA: 0x0000CED6 File Offset: 0x0000B0D6
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ScheduleView_Load(object sender, EventArgs e)
 		{
 			VC4WinFmApp.SolutionEngine.scheduleMngImpl.WriteHistory = true;
 		}
 
-		// Token: 0x0600039E RID: 926 RVA: 0x0000CEF0 File Offset: 0x0000B0F0
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void txtName_TextChanged(object sender, EventArgs e)
 		{
@@ -340,7 +322,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			}
 		}
 
-		// Token: 0x0600039F RID: 927 RVA: 0x0000CF98 File Offset: 0x0000B198
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private TreeNode NextNode(TreeNode treeNode)
 		{
@@ -375,7 +356,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			return next;
 		}
 
-		// Token: 0x06000BA6 RID: 2982 RVA: 0x0000CFF4 File Offset: 0x0000B1F4
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btnSeach_Click(object sender, EventArgs e)
 		{
@@ -403,7 +383,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			}
 		}
 
-		// Token: 0x06000BA7 RID: 2983 RVA: 0x0000D059 File Offset: 0x0000B259
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void txtName_KeyDown(object sender, KeyEventArgs e)
 		{
@@ -414,21 +393,18 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 			}
 		}
 
-		// Token: 0x06000BA8 RID: 2984 RVA: 0x0000D076 File Offset: 0x0000B276
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ts展开_Click(object sender, EventArgs e)
 		{
 			this.treeSquad.ExpandAll();
 		}
 
-		// Token: 0x06000BA9 RID: 2985 RVA: 0x0000D084 File Offset: 0x0000B284
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ts折叠_Click(object sender, EventArgs e)
 		{
 			this.treeSquad.CollapseAll();
 		}
 
-		// Token: 0x090EA6D2 RID: 592378578 RVA: 0x0000804C File Offset: 0x0000624C
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{

@@ -4,10 +4,8 @@ using CalnoVia.MINEREX.Model;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 {
-	// Token: 0x02000098 RID: 152
 	internal class SquadScheduleView : ScheduleView
 	{
-		// Token: 0x060003C8 RID: 968 RVA: 0x0000E323 File Offset: 0x0000C523
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SquadScheduleView()
 		{

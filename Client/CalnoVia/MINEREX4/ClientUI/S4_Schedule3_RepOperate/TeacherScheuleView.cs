@@ -4,10 +4,8 @@ using CalnoVia.MINEREX.Model;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 {
-	// Token: 0x02000099 RID: 153
 	public class TeacherScheuleView : ScheduleView
 	{
-		// Token: 0x060003C9 RID: 969 RVA: 0x0000E323 File Offset: 0x0000C523
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TeacherScheuleView()
 		{

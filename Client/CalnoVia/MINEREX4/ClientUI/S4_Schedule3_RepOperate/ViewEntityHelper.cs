@@ -7,10 +7,8 @@ using TorsaRen.Pub;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate
 {
-	// Token: 0x02000093 RID: 147
 	internal static class ViewEntityHelper
 	{
-		// Token: 0x060003C5 RID: 965 RVA: 0x0000E2C4 File Offset: 0x0000C4C4
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetAllName<T>(this IList<T> list) where T : IViewEntity
 		{

@@ -5,7 +5,6 @@ using CalnoVia.MINEREX5.SolutionEngine;
 
 namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate.Panel
 {
-	// Token: 0x020001CE RID: 462
 	internal class AbsTimeEditGridItemMouseMouseHelper
 	{
 		/// <summary>
@@ -16,7 +15,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate.Panel
 
 		private AbsTimeEditGridItem editItem;
 
-		// Token: 0x17000B8E RID: 2958
 		// (get) Token: 0x06000C5B RID: 3163 RVA: 0x00030A5A File Offset: 0x0002EC5A
 		// (set) Token: 0x06000C5C RID: 3164 RVA: 0x00030A62 File Offset: 0x0002EC62
 		public VcSolution Solution
@@ -33,7 +31,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate.Panel
 			}
 		}
 
-		// Token: 0x17000B8F RID: 2959
 		// (get) Token: 0x06000C5D RID: 3165 RVA: 0x00030A6B File Offset: 0x0002EC6B
 		// (set) Token: 0x06000C5E RID: 3166 RVA: 0x00030A73 File Offset: 0x0002EC73
 		public AbsTimeEditGridItem EditItem
@@ -50,7 +47,6 @@ namespace CalnoVia.MINEREX4.ClientUI.S4_Schedule3_RepOperate.Panel
 			}
 		}
 
-		// Token: 0x06000C5F RID: 3167 RVA: 0x000033AB File Offset: 0x000015AB
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public AbsTimeEditGridItemMouseMouseHelper()
 		{
