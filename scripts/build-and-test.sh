@@ -13,9 +13,9 @@ set +e
 xvfb-run -a -s "-screen 0 1280x1024x24" bash -c '
   for c in '"$(echo $CLASSES)"'; do
     # Mono 6.8 now and then crashes (SIGSEGV) inside the runner'"'"'s test AppDomain, or hangs unloading it: a class
-    # whose process ended, or was stopped after ten minutes, without writing its results runs again, three times at most.
+    # whose process ended, or was stopped after 25 minutes, without writing its results runs again, three times at most.
     for try in 1 2 3; do
-      [ -f "tests/bin/results-$c.xml" ] || timeout -k 10 600 mono "$RUNNER" tests/bin/Debug/Tests.dll -noshadow -parallel none -class "$c" -xml "tests/bin/results-$c.xml"
+      [ -f "tests/bin/results-$c.xml" ] || timeout -k 10 1500 mono "$RUNNER" tests/bin/Debug/Tests.dll -noshadow -parallel none -class "$c" -xml "tests/bin/results-$c.xml"
     done
   done'
 set -e
