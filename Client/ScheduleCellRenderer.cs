@@ -50,7 +50,7 @@ internal static class ScheduleCellRenderer
 		}
 		// Kind 0 means not combined, so it gets no tag. A kind with no short text in the table
 		// draws nothing.
-		if ((int)view.Lesson.Value.CombinedKind > (int)LessonCombinedKind.Standard)
+		if (view.Lesson.Value.CombinedKind > LessonCombinedKind.Standard)
 		{
 			string text = LessonCombinedKindStr.ShortValues[(int)view.Lesson.Value.CombinedKind];
 			if (text != null)
@@ -220,7 +220,7 @@ internal static class ScheduleCellRenderer
 					toolTip.SetToolTip(control, "时间冲突");
 					return;
 				}
-				if ((int)host.GetLessonAtom().RuleValue == (int)AbsRule.Estop)
+				if (host.GetLessonAtom().RuleValue == AbsRule.Estop)
 				{
 					toolTip.SetToolTip(control, "无老师权限");
 					return;

@@ -191,7 +191,7 @@ internal class TimeRuleService
         {
             // Rules whose TimeValue is 0 or whose RuleValue casts to 0 are dropped, so sending
             // them removes the stored row.
-            timeList = timeList.Where(delegate(VcTimeAbsRule vcTimeAbsRule) { return vcTimeAbsRule.TimeValue != 0 && (int)vcTimeAbsRule.RuleValue != (int)AbsRule.Common; }).ToList();
+            timeList = timeList.Where(delegate(VcTimeAbsRule vcTimeAbsRule) { return vcTimeAbsRule.TimeValue != 0 && vcTimeAbsRule.RuleValue != AbsRule.Common; }).ToList();
         }
         for (int i = 0; i < lineRuleList.Count; i++)
         {

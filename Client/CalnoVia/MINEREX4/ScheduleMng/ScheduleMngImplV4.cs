@@ -555,7 +555,7 @@ namespace CalnoVia.MINEREX4.ScheduleMng
                 {
                     // Only rules at enabled periods with a value from -2 to 2 other than Common are
                     // applied; anything outside that range is ignored.
-                    if (this.Solution.TimeIsEnabled(absRule.TimeValue, false) && (int)absRule.RuleValue != (int)AbsRule.Common && ((int)absRule.RuleValue >= (int)AbsRule.Estop && (int)absRule.RuleValue <= (int)AbsRule.Best))
+                    if (this.Solution.TimeIsEnabled(absRule.TimeValue, false) && absRule.RuleValue != AbsRule.Common && (absRule.RuleValue >= AbsRule.Estop && absRule.RuleValue <= AbsRule.Best))
                     {
                         RuleTimeCell timeRule = timeMatrix[absRule.Time];
                         // This writes into the last assignment of the cell, which is the

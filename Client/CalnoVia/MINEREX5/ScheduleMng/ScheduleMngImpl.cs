@@ -1116,7 +1116,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                     continue;
 
                 // Rule values outside the range from Estop to 2 are skipped.
-                if (item.RuleValue < AbsRule.Estop || (int)item.RuleValue > (int)AbsRule.Best)
+                if (item.RuleValue < AbsRule.Estop || item.RuleValue > AbsRule.Best)
                     continue;//此时间轴规则有错误！
 
                 RuleEntry laar = matrix[item.Time];
@@ -1299,7 +1299,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
                 if (item.RuleValue == AbsRule.Common)
                     continue;
 
-                if (item.RuleValue < AbsRule.Estop || (int)item.RuleValue > (int)AbsRule.Best)
+                if (item.RuleValue < AbsRule.Estop || item.RuleValue > AbsRule.Best)
                     continue;//此时间轴规则有错误！
 
                 ActRecord record = matrix[item.Time];
