@@ -288,8 +288,8 @@ namespace CalnoVia.MINEREX.BizLogic
             dbHelper.Delete_Where<EnVCLessonAct>(whereList3);
             WhereList whereList4 = new WhereList();
             whereList4.Add(new WhereNodeInt(StringTable.Strings.x18ZyIKtY(0), squad.SolutionId));
-            whereList4.Add(new WhereNodeIntIn(StringTable.Strings.x18ZyIKtY(604), TorsaRen.Extend.TelriRio.Select<EnVCLesson, long>(list, LessonActIdSelector)));
-            ThisModule.DbHelper.Delete_Where<EnVCPreSchedule>(whereList4);
+            whereList4.Add(new WhereNodeIntIn(StringTable.Strings.x18ZyIKtY(604), TorsaRen.Extend.TelriRio2.Select<EnVCLesson, long>(list, LessonActIdSelector)));
+            dbHelper.Delete_Where<EnVCPreSchedule>(whereList4);
             foreach (EnVCLesson lessonModel in list)
             {
                 ThisModule.RlnAndRuleMng.DeleteLessons(lessonModel);
