@@ -30,4 +30,13 @@ public class OrmTests
         Assert.True(db.Delete(found[0]));
         Assert.Equal(0, db.GetCount<EnWhereRemItem>(new WhereList()));
     }
+
+    [Fact]
+    public void AddForTransaction_OnMariaDB()
+    {
+        var db = new ORMDbHelperImpl(new DbConnProviderImpl_MySQL(TestDb.Create("t_orm_tx")));
+        db.TryCreateTable<Data.Common.EnVcProvince>();
+        Assert.True(db.AddForTransaction(new Data.Common.EnVcProvince { Id = 11, Province = "北京", ProvinceId = 110000 }).Key);
+        Assert.Equal("北京", db.Get<Data.Common.EnVcProvince>(11).Province);
+    }
 }

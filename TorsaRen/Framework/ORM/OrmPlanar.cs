@@ -282,7 +282,8 @@ namespace TorsaRen.Framework.ORM
                 // and rethrown as a new Exception that carries only the original message.
                 using (IDbTransaction objTrans = conn.BeginTransaction())
                 {
-                    IDbCommand cmd = new OleDbCommand(sql);
+                    IDbCommand cmd = conn.CreateCommand();
+                    cmd.CommandText = sql;
                     cmd.Connection = conn;
                     cmd.Transaction = objTrans;
                     try
