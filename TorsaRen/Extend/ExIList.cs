@@ -97,8 +97,6 @@ namespace TorsaRen.Extend
             {
                 IEnumerator<T> it1 = v1.GetEnumerator();
                 IEnumerator<T> it2 = v2.GetEnumerator();
-                it1.Reset();
-                it2.Reset();
                 bool it1Next, it2Next;
                 while ((it1Next = it1.MoveNext()) & (it2Next = it2.MoveNext()))
                 {
