@@ -114,14 +114,16 @@ namespace TorsaRen.Extend
             }
         }
         /// <summary>
-        /// NextDouble here is centred on 0, so results spread both below minValue and above
-        /// maxValue.
+        /// NextDouble here is centred on 0, so it is moved to the spread of NormalGenerator_2
+        /// (centre 0.5, deviation 1/12) and a draw outside [0,1) is taken again.
         /// </summary>
         public int Next(int minValue, int maxValue)
         {
             if (minValue >= maxValue)
                 throw new Exception("minValue 不能超过 maxValue");
-            return (int)Math.Truncate(minValue + ((maxValue - minValue) * NextDouble()));
+            double d;
+            do d = 0.5 + NextDouble() / 12; while (d < 0 || d >= 1);
+            return (int)Math.Truncate(minValue + ((maxValue - minValue) * d));
         }
     }
 }
