@@ -408,6 +408,31 @@ public class BaseDataAndLessonScreensTests : IDisposable
         Assert.Equal(2, stored.Count(l => l.AssemblageId > 0));
     }
 
+    [Fact]
+    public void LessonImportFm_ASquadRowNamingANewHeadTeacher_AddsTheTeacherAndMakesHimHeadTeacher()
+    {
+        kit = ScreenKit.Open("t_scr_headimp");
+        Seed();
+        DataProviderBaseData data = kit.Engine.GetDataProviderBaseData();
+        EnVCSquad squad = data.TryGetSquad("1班");
+        kit.Engine.LessonMng.SetSquadManager(new List<TorsaRen.Extend.KeyValue<EnVCSquad, EnVCTeacher>> { new TorsaRen.Extend.KeyValue<EnVCSquad, EnVCTeacher>(squad, data.TryGetTeacher("王")) });
+        kit.Engine.TrySynchronizationClientModule();
+        string file = Path.Combine(dir, "课表数据导入模板.xls");
+        kit.When("LessonImportFm", fm =>
+        {
+            kit.WhenFile(file);
+            ScreenKit.Click(fm, "ExportTempletTs");
+            ScreenKit.AddRows(file, new[] { "班级全称", "班级简称", "排序号", "班主任" }, new[] { "1班", squad.ShortName ?? "", squad.Sequence, "赵" });
+            kit.WhenFile(file);
+            ScreenKit.Click(fm, "LoadDataTs");
+            ScreenKit.Click(fm, "ImportBtn");
+        });
+        typeof(VC4WinFmApp).Assembly.GetType("HandleBaseHelper").GetMethod("ExecuteOpenForm").Invoke(null, new object[] { 4101 });
+
+        Assert.Equal(new[] { "导出数据模版成功：" + file, "数据导入成功！" }, kit.Messages);
+        Assert.Equal(new[] { "1班=赵" }, ClientKit.Reopen(kit.Engine).LessonMng.ListSquadManager().Where(m => m.Value != null).Select(m => m.Key.Name + "=" + m.Value.Name));
+    }
+
     /// <summary>Base data the lesson screens pick from, entered as the base-data screens enter it.</summary>
     void Seed()
     {

@@ -849,6 +849,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							Sequence = etpGradeSquadMerge.NewValue.Sequence
 						}
 					};
+					bool flag4 = false;
 					bool flag2 = etpGradeSquadMerge.MergeResult == DataMergeResult.ToAdd;
 					if (flag2)
 					{
@@ -862,14 +863,14 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 						{
 							// A squad can be EqualButNeedImprot because only its head teacher
 							// changed. In that case no squad update is emitted, since head
-							// teachers are applied separately through GetSquadTeacherPairs.
-							bool flag4 = (etpGradeSquadMerge.NewValue.GradeName ?? "") == (etpGradeSquadMerge.OldValue.GradeName ?? "") && (etpGradeSquadMerge.NewValue.SquadName ?? "") == (etpGradeSquadMerge.OldValue.SquadName ?? "") && (etpGradeSquadMerge.NewValue.SquadShortName ?? "") == (etpGradeSquadMerge.OldValue.SquadShortName ?? "") && (etpGradeSquadMerge.NewValue.Sequence ?? "") == (etpGradeSquadMerge.OldValue.Sequence ?? "");
-							if (flag4)
+							// teachers are applied separately through GetSquadTeacherPairs; a new
+							// head teacher is still queued for creation below.
+							flag4 = (etpGradeSquadMerge.NewValue.GradeName ?? "") == (etpGradeSquadMerge.OldValue.GradeName ?? "") && (etpGradeSquadMerge.NewValue.SquadName ?? "") == (etpGradeSquadMerge.OldValue.SquadName ?? "") && (etpGradeSquadMerge.NewValue.SquadShortName ?? "") == (etpGradeSquadMerge.OldValue.SquadShortName ?? "") && (etpGradeSquadMerge.NewValue.Sequence ?? "") == (etpGradeSquadMerge.OldValue.Sequence ?? "");
+							if (!flag4)
 							{
-								continue;
+								keyValue.Key = DbCrud.Update;
+								keyValue.Value.AutoId = etpGradeSquadMerge.OldValue.Value.AutoId;
 							}
-							keyValue.Key = DbCrud.Update;
-							keyValue.Value.AutoId = etpGradeSquadMerge.OldValue.Value.AutoId;
 						}
 					}
 					bool flag5 = etpGradeSquadMerge.MergeResult == DataMergeResult.ToAdd || etpGradeSquadMerge.MergeResult == DataMergeResult.ToUpdate;
@@ -928,7 +929,10 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 							}
 						}
 					}
-					importDataContainerBaseData.SquadList.Add(keyValue);
+					if (!flag4)
+					{
+						importDataContainerBaseData.SquadList.Add(keyValue);
+					}
 				}
 			}
 			RBTreeSet20<string> setMergeSubjects = new RBTreeSet20<string>();
