@@ -433,6 +433,40 @@ public class BaseDataAndLessonScreensTests : IDisposable
         Assert.Equal(new[] { "1班=赵" }, ClientKit.Reopen(kit.Engine).LessonMng.ListSquadManager().Where(m => m.Value != null).Select(m => m.Key.Name + "=" + m.Value.Name));
     }
 
+    /// <summary>
+    /// The import step of the wizard (Step12_Import), shown as its panel is. Its squad is put in a grade and the
+    /// grade lesson stored directly, as AddGradeLesson queries by hidden-string property names.
+    /// </summary>
+    [Fact]
+    public void Step12Import_ARepeatedClassSubjectRow_LeavesTheLessonsTeacher()
+    {
+        kit = ScreenKit.Open("t_scr_step12res");
+        Seed();
+        long sid = kit.Engine.Solution.AutoId;
+        EnVCGrade grade = kit.Engine.BaseDataMng.GradeAndSquadMng.AddGrade(new EnVCGrade { SolutionId = sid, Name = "高一" }).Key;
+        Assert.True(kit.Engine.BizLogic.Business.Insert(new EnVCSquad { SolutionId = sid, GradeId = grade.AutoId, Name = "3班", ShortName = "3", Sequence = "03" }).Key);
+        var gradeLesson = new EnVCGradeLesson { SolutionId = sid, GradeId = grade.AutoId, SubjectId = kit.Engine.GetDataProviderBaseData().TryGetSubject("语文").AutoId, LessonActCount = 4 };
+        Assert.True(kit.Engine.BizLogic.Business.Insert(gradeLesson).Key);
+        SolutionEngine engine = ClientKit.Reopen(kit.Engine);
+        DataProviderBaseData data = engine.GetDataProviderBaseData();
+        Assert.NotNull(engine.LessonMng.AddLesson(new EnVCLesson { SolutionId = sid, CombinedKind = LessonCombinedKind.Standard, GradeLessonId = gradeLesson.AutoId, Squad1Id = data.TryGetSquad("3班").AutoId, Subject1Id = gradeLesson.SubjectId, Teacher1Id = data.TryGetTeacher("王").AutoId, LessonActCount = 4 }).Key);
+        engine.TrySynchronizationClientModule();
+        string file = Path.Combine(dir, "数据.xls");
+        using (Step12_Import page = new Step12_Import())
+        {
+            page.Show();
+            kit.WhenFile(file);
+            ScreenKit.Click(page, "ExportDataTs");
+            ScreenKit.AddRows(file, "班级科目教师", new[] { "年级专业", "班级全称", "科目", "课节数", "连堂次数", "教师" }, new[] { "高一", "3班", "语文", "4", "0", "李" });
+            kit.WhenFile(file);
+            ScreenKit.Click(page, "LoadDataTs");
+            ScreenKit.Click(page, "ImportBtn");
+        }
+
+        SolutionEngine again = ClientKit.Reopen(engine);
+        Assert.Equal(new[] { "王" }, again.LessonMng.ListLesson().Where(l => l.GradeLessonId > 0).Select(l => again.GetDataProviderBaseData().TryGetTeacher(l.Teacher1Id).Name));
+    }
+
     /// <summary>Base data the lesson screens pick from, entered as the base-data screens enter it.</summary>
     void Seed()
     {
@@ -750,10 +784,16 @@ internal sealed class ScreenKit : IDisposable
     /// <summary>Rows typed into the first sheet of a template under its title row; the first array names the columns.</summary>
     public static void AddRows(string file, string[] titles, params string[][] rows)
     {
+        AddRows(file, (string)null, titles, rows);
+    }
+
+    /// <summary>The same on the sheet of that name.</summary>
+    public static void AddRows(string file, string sheetName, string[] titles, params string[][] rows)
+    {
         IWorkbook book;
         using (var stream = File.OpenRead(file))
             book = WorkbookFactory.Create(stream);
-        ISheet sheet = book.GetSheetAt(0);
+        ISheet sheet = sheetName == null ? book.GetSheetAt(0) : book.GetSheet(sheetName);
         IRow head = sheet.GetRow(0);
         int[] columns = titles.Select(t => Enumerable.Range(0, head.LastCellNum).First(i => head.GetCell(i) != null && head.GetCell(i).StringCellValue == t)).ToArray();
         for (int r = 0; r < rows.Length; r++)

@@ -505,6 +505,12 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
             //导入：班级科资源(处理合并、班级科目资源)            
             foreach (var item in merger.GetSquadsubjectresourcemerges())
             {
+                // Only the 新增 and 拓展 states carry a resource to apply; unchanged, empty,
+                // duplicate and failed rows leave the lesson as it is.
+                if (item.MergeResult != DataMergeResult.ToAdd && item.MergeResult != DataMergeResult.ToUpdate)
+                {
+                    continue;
+                }
                 if (progressHandler != null)
                 {
                     progress++;
