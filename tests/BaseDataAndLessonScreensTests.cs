@@ -467,6 +467,27 @@ public class BaseDataAndLessonScreensTests : IDisposable
         Assert.Equal(new[] { "王" }, again.LessonMng.ListLesson().Where(l => l.GradeLessonId > 0).Select(l => again.GetDataProviderBaseData().TryGetTeacher(l.Teacher1Id).Name));
     }
 
+    [Fact]
+    public void Step12Import_ASubjectThatCannotBeAdded_IsNamedInTheQuestionWhetherToGoOn()
+    {
+        kit = ScreenKit.Open("t_scr_step12msg");
+        kit.Engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = kit.Engine.Solution.AutoId, Name = "English" });
+        kit.Engine.TrySynchronizationClientModule();
+        string file = Path.Combine(dir, "模板.xls");
+        using (Step12_Import page = new Step12_Import())
+        {
+            page.Show();
+            kit.WhenFile(file);
+            ScreenKit.Click(page, "ExportTempletTs");
+            ScreenKit.AddRows(file, "科目", new[] { "科目全称" }, new[] { "english" });
+            kit.WhenFile(file);
+            ScreenKit.Click(page, "LoadDataTs");
+            ScreenKit.Click(page, "ImportBtn");
+        }
+
+        Assert.Contains(kit.Messages, m => m.Contains("添加学科english时失败，失败原因：名称与其它数据重复。"));
+    }
+
     /// <summary>Base data the lesson screens pick from, entered as the base-data screens enter it.</summary>
     void Seed()
     {

@@ -343,14 +343,14 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
 			try
 			{
 				// The returned list holds messages from the base-data step. If it is non-empty,
-				// the user is asked whether to continue. Declining syncs the client and reloads
+				// the user is shown them and asked whether to continue. Declining syncs the client and reloads
 				// the project view, then returns without the final success message. The finally
 				// block still closes the progress form on that path.
 				KeyText<IList<string>> keyText = ImportData.DataImport.ImportBaseData(this.Data, new EventHandler<CalnoVia.MINEREX.Model.ProgressEventArgs>(progressFm.Progress));
 				if (keyText.Key.Count > 0)
 				{
 					string text = ExString.Join<string>(StringTable.x18ZyIKtY(8938), keyText.Key);
-					if (!ExUI.Confirm(StringTable.x18ZyIKtY(36078), StringTable.x18ZyIKtY(10584)))
+					if (!ExUI.Confirm(StringTable.x18ZyIKtY(36078) + text, StringTable.x18ZyIKtY(10584)))
 					{
 						VC4WinFmApp.TrySynchronizationClientModule();
 						this.Data = null;
