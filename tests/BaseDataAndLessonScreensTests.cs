@@ -438,7 +438,7 @@ public class BaseDataAndLessonScreensTests : IDisposable
     /// grade lesson stored directly, as AddGradeLesson queries by hidden-string property names.
     /// </summary>
     [Fact]
-    public void Step12Import_ARepeatedClassSubjectRow_LeavesTheLessonsTeacher()
+    public void Step12Import_TheExportWithARepeatedClassSubjectRow_KeepsTheLessonsTeacherAndTheSquadsShortName()
     {
         kit = ScreenKit.Open("t_scr_step12res");
         Seed();
@@ -465,6 +465,7 @@ public class BaseDataAndLessonScreensTests : IDisposable
 
         SolutionEngine again = ClientKit.Reopen(engine);
         Assert.Equal(new[] { "王" }, again.LessonMng.ListLesson().Where(l => l.GradeLessonId > 0).Select(l => again.GetDataProviderBaseData().TryGetTeacher(l.Teacher1Id).Name));
+        Assert.Equal("3", again.GetDataProviderBaseData().TryGetSquad("3班").ShortName);
     }
 
     [Fact]

@@ -120,6 +120,7 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3.ImportData
                         GradeId = ((enVCGrade == null) ? 0 : enVCGrade.AutoId),
                         SolutionId = VC4WinFmApp.SolutionEngine.Solution.AutoId,
                         Name = item2.NewValue.SquadName,
+                        ShortName = item2.NewValue.SquadShortName,
                         Sequence = item2.Sequence
                     };
                     if (item2.MergeResult == DataMergeResult.ToAdd)
