@@ -185,6 +185,60 @@ public class RuleAndScheduleScreensTests : IDisposable
         Assert.Equal(new[] { ScreenHost.Data.Squad1.AutoId, ScreenHost.Data.Squad2.AutoId }, stored.Members.Select(m => m.EntityId).OrderBy(i => i));
     }
 
+    /// <summary>规则定义: 1班 dragged from one class group onto another is stored in the second and leaves the first.</summary>
+    [Fact]
+    public void RuleMng_SquadDraggedOntoAnotherSquadGroup_MovesToIt()
+    {
+        SolutionEngine engine = ScreenHost.OpenSolution("t_rs_sqmove");
+        AddSquadGroup(engine, "甲组", ScreenHost.Data.Squad1, ScreenHost.Data.Squad2);
+        AddSquadGroup(engine, "乙组", ScreenHost.Data.Squad2);
+        ClientKit.Reopen(engine);
+        using (var host = new ScreenHost())
+            DragInRuleTree(host, "甲组(2)", "1班", "乙组(1)");
+        Assert.Equal(new[] { ScreenHost.Data.Squad2.AutoId }, GroupMembers(Stored(engine), "甲组"));
+        Assert.Equal(new[] { ScreenHost.Data.Squad1.AutoId, ScreenHost.Data.Squad2.AutoId }, GroupMembers(Stored(engine), "乙组"));
+    }
+
+    /// <summary>规则定义: 1班 dragged from 高一 onto a class group joins it; the group that shares 高一's AutoId (a teacher group) keeps its members.</summary>
+    [Fact]
+    public void RuleMng_SquadDraggedFromItsGradeOntoASquadGroup_JoinsIt()
+    {
+        SolutionEngine engine = ScreenHost.OpenSolution("t_rs_sqjoin");
+        AddSquadGroup(engine, "乙组", ScreenHost.Data.Squad2);
+        EnVCGroupOfRuleEx sameId = engine.RlnAndRuleMng.GetGroupOfRuleEx(ScreenHost.Data.Squad1.GradeId);
+        sameId.Members.Add(new EntityIdf(ScreenHost.Data.Wang));
+        Assert.True(engine.RlnAndRuleMng.ModifyGroupOfRule(sameId).Key);
+        ClientKit.Reopen(engine);
+        using (var host = new ScreenHost())
+            DragInRuleTree(host, "高一(2)", "1班", "乙组(1)");
+        Assert.Equal(new[] { ScreenHost.Data.Squad1.AutoId, ScreenHost.Data.Squad2.AutoId }, GroupMembers(Stored(engine), "乙组"));
+        Assert.Equal(new[] { ScreenHost.Data.Wang.AutoId }, Stored(engine).RlnAndRuleMng.GetGroupOfRuleEx(sameId.AutoId).Members.Select(m => m.EntityId));
+    }
+
+    static void AddSquadGroup(SolutionEngine engine, string name, params EnVCSquad[] squads)
+    {
+        Assert.NotNull(engine.RlnAndRuleMng.AddGroupOfRule(new EnVCGroupOfRuleEx { SolutionId = engine.Solution.AutoId, Name = name, MemberTypeName = "EnVCSquad", Members = squads.Select(q => new EntityIdf(q)).ToList() }).Key);
+    }
+
+    static IEnumerable<long> GroupMembers(SolutionEngine engine, string name)
+    {
+        return engine.RlnAndRuleMng.GetGroupOfRuleEx(engine.RlnAndRuleMng.GetGroupOfRule(name, typeof(EnVCSquad)).AutoId).Members.Select(m => m.EntityId).OrderBy(i => i);
+    }
+
+    /// <summary>On 规则定义's tree: the node clicked, then dragged over the target (the pointer there) and dropped on it.</summary>
+    static void DragInRuleTree(ScreenHost host, string parent, string node, string target)
+    {
+        var tree = (TreeView)F(F(host.Open(VC3Step.Step3_RuleMng), "ruleEditPanelBaseData"), "EntityTree");
+        TreeNode source = AllNodes(tree.Nodes).Single(n => n.Text == node && n.Parent.Text == parent);
+        TreeNode onto = AllNodes(tree.Nodes).Single(n => n.Text == target);
+        tree.SelectedNode = source;
+        onto.EnsureVisible();
+        Cursor.Position = tree.PointToScreen(new System.Drawing.Point(onto.Bounds.X + 5, onto.Bounds.Y + onto.Bounds.Height / 2));
+        Raise(tree, "DragOver", new DragEventArgs(new DataObject(source), 0, Cursor.Position.X, Cursor.Position.Y, DragDropEffects.Move, DragDropEffects.None));
+        Raise(tree, "DragDrop", new DragEventArgs(new DataObject(source), 0, Cursor.Position.X, Cursor.Position.Y, DragDropEffects.Move, DragDropEffects.Move));
+        Assert.Same(onto, source.Parent);
+    }
+
     /// <summary>
     /// 4440010: with 所有班级 ticked, 开始 (续排) places every act without a squad or teacher clash and turns to the
     /// 排课结果 tab with its score, 保存 stores the timetable, and 清除课表 takes the ticked squads' acts off it again; after
@@ -802,6 +856,14 @@ internal sealed class ScreenHost : IDisposable
     public void ClosePage()
     {
         main.SetUIStatus(VC3Step.HomeState);
+    }
+
+    /// <summary>The page of a step the main window turns to (VC3MainFm.SetUIStatus).</summary>
+    public Form Open(VC3Step step)
+    {
+        main.SetUIStatus(step);
+        Pump(600);
+        return Hosted();
     }
 
     /// <summary>The page the tree node of its code opens.</summary>

@@ -906,6 +906,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
                         EnVCGroupOfRule rule = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.GetGroupOfRuleEx(targetIdf.EntityId);
                         if (this.MoveEntityIdf.EntityTypeName.Equals("EnVCSubject"))
                             ModifySubjectGroupOfRule(rule, copyIdf, 0);
+                        else if (this.MoveEntityIdf.EntityTypeName.Equals("EnVCSquad"))
+                            ModifySquadGroupOfRule(rule, copyIdf, 0);
                         else
                             ModifyGroupOfRule(rule, copyIdf, 0);
                         sourceNode.BackColor = Color.White;
@@ -934,14 +936,20 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
                         EnVCGroupOfRule rule2 = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.GetGroupOfRuleEx(targetIdf.EntityId);
                         if (this.MoveEntityIdf.EntityTypeName.Equals("EnVCSubject"))
                             ModifySubjectGroupOfRule(rule2, cIdf, 0);
+                        else if (this.MoveEntityIdf.EntityTypeName.Equals("EnVCSquad"))
+                            ModifySquadGroupOfRule(rule2, cIdf, 0);
                         else
                             ModifyGroupOfRule(rule2, MoveEntityIdf, 0);
                         //从原组中移除
-                        if (!isSorted)
+                        // A class dragged out of its grade node leaves no group: the grade's id
+                        // is not a group's.
+                        if (!isSorted && cureentGroupNode.EntityType == typeof(EnVCGroupOfRule))
                         {
                             EnVCGroupOfRule rule = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.GetGroupOfRuleEx(cureentGroupNode.EntityId);
                             if (this.MoveEntityIdf.EntityTypeName.Equals("EnVCSubject"))
                                 ModifySubjectGroupOfRule(rule, cIdf, 1);
+                            else if (this.MoveEntityIdf.EntityTypeName.Equals("EnVCSquad"))
+                                ModifySquadGroupOfRule(rule, cIdf, 1);
                             else
                                 ModifyGroupOfRule(rule, cIdf, 1);
                         }
@@ -1128,6 +1136,32 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
             // members keep the query's order and ids missing from the query drop out.
             if (selection != null)
                 selection = TelriRio2.ToList(TelriRio2.Where(SubjectList, s => selection.Exists(o => o.AutoId == s.AutoId)));
+            data.Members = TelriRio2.ToList(TelriRio2.Select(selection, o => new EntityIdf(o)));
+            VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ModifyGroupOfRule(data);
+        }
+        /// <summary>
+        /// 班级组
+        /// </summary>
+        /// <param name="groupOfRule">规则辅助实体(含组id)</param>
+        /// <param name="copyTatget">班级</param>
+        /// <param name="type">0添加，1移除</param>
+        internal void ModifySquadGroupOfRule(EnVCGroupOfRule groupOfRule, EntityIdf copyTatget, int type)
+        {
+            if (groupOfRule == null)
+                return;
+            EnVCGroupOfRuleEx data = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.GetGroupOfRuleEx(groupOfRule.AutoId);
+            List<EnVCSquad> memberList = new List<EnVCSquad>();
+            foreach (var item in data.Members)
+                memberList.Add(new EnVCSquad { AutoId = item.EntityId });
+            var squadList = VC4WinFmApp.SolutionEngine.BaseDataMng.GradeAndSquadMng.QuerySquad(null);
+            // Found by name and sequence as in the subject and teacher versions, as the copy path
+            // has overwritten the EntityId.
+            EnVCSquad tempsquad = TelriRio2.FirstOrDefault(squadList, item => item.Name == copyTatget.Name && item.Sequence == copyTatget.Sequence);
+            if (tempsquad != null)
+                memberList.Add(tempsquad);
+            if (type == 1)
+                memberList.RemoveAll(m => m.AutoId == tempsquad.AutoId);
+            var selection = TelriRio2.Where(squadList, s => memberList.Exists(o => o.AutoId == s.AutoId));
             data.Members = TelriRio2.ToList(TelriRio2.Select(selection, o => new EntityIdf(o)));
             VC4WinFmApp.SolutionEngine.RlnAndRuleMng.ModifyGroupOfRule(data);
         }
