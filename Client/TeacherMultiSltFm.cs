@@ -371,9 +371,9 @@ internal class TeacherMultiSltFm : System.Windows.Forms.Form
 			{
 				nodeTeacherSelector = new PKFunc<TreeNode, EnVCTeacher>(NodeToTeacher);
 			}
-			// Group nodes have no Tag and are skipped; a teacher under two groups appears once per
-			// checked node.
-			SetChosenTeachers(TelriRio2.ToList<EnVCTeacher>(TelriRio2.Select<TreeNode, EnVCTeacher>(source, filter, nodeTeacherSelector)));
+			// Group nodes have no Tag and are skipped; a teacher under two groups (both copies
+			// checked) is taken once, by AutoId.
+			SetChosenTeachers(TelriRio2.Distinct<EnVCTeacher, long>(TelriRio2.Select<TreeNode, EnVCTeacher>(source, filter, nodeTeacherSelector), item => item.AutoId));
 		}
 		else
 		{
