@@ -61,12 +61,12 @@ namespace Data
         }
 
         /// <summary>
-        /// The instance is cast to a different type, so unless that type is related, this returns
-        /// null.
+        /// Shallow copy. Every member here is a value type or a string, so the copy shares no
+        /// mutable state with the original.
         /// </summary>
-        public EnVCPublicTime Clone()
+        public EnVCClassTime Clone()
         {
-            return this.MemberwiseClone() as EnVCPublicTime;
+            return this.MemberwiseClone() as EnVCClassTime;
         }
 
         public override string ToString()

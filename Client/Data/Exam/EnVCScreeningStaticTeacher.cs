@@ -98,10 +98,10 @@ namespace Data.Exam
         /// 克隆
         /// </summary>
         /// <returns></returns>
-        public EnVCScreeningBanTeacher Clone()
+        public EnVCScreeningStaticTeacher Clone()
         {
-            // The target type of this cast is EnVCScreeningBanTeacher.
-            return MemberwiseClone() as EnVCScreeningBanTeacher;
+            // Shallow copy. Screening and Teacher stay shared with the source.
+            return MemberwiseClone() as EnVCScreeningStaticTeacher;
         }
 
         /// <summary>

@@ -94,11 +94,10 @@ namespace Data.Exam
         /// 克隆实体
         /// </summary>
         /// <returns></returns>
-        public EnVCExamination Clone()
+        public EnVCEntityWeight Clone()
         {
-            // The cast targets a different class, so `as` returns null here instead of returning a
-            // copy of this weight.
-            return this.MemberwiseClone() as EnVCExamination;
+            // Shallow copy; Entity stays shared with the source.
+            return this.MemberwiseClone() as EnVCEntityWeight;
         }
         public override string ToString()
         {

@@ -71,9 +71,9 @@ namespace Data.Rule
         /// Shallow copy: the clone and the original share the same ExTeacherIds list, so adding to
         /// one changes the other.
         /// </summary>
-        public EnVCArea Clone()
+        public EnVCTeacherScreeningSpecialRule Clone()
         {
-            return this.MemberwiseClone() as EnVCArea;
+            return this.MemberwiseClone() as EnVCTeacherScreeningSpecialRule;
         }
     }
 
