@@ -28,7 +28,7 @@ namespace Action
             
             str.AppendLine("<TUserAll>");
 
-            Type typec = null;
+            Type typec = typeof(T);
 
             foreach (var v in enitities)
             {
