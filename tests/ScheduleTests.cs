@@ -36,4 +36,25 @@ public class ScheduleTests
         Assert.True(acts0.Count(a => failedIds.Contains(a.AutoId)) >= 10, failed.Count + " failed");
         Assert.All(acts0, a => Assert.True(failedIds.Contains(a.AutoId) || (a.IsInSchedule && !fx.Forbidden.Contains(a.TimeValue)), a.AutoId + "@" + a.TimeValue));
     }
+
+    [Fact]
+    public void PreSchedule_TakesNoMoreTimesThanTheLessonHasPeriods()
+    {
+        // A lesson pre-scheduled at three singles becomes two periods as one double: the double goes to the first
+        // listed time, not to the third, which the lesson no longer has periods for.
+        var fx = new ScheduleFixture("t_schedule_pre", times => times.Where(t => t.Day == 0));
+        var engine = new SolutionEngine(null, fx.Biz, fx.SolutionId, null);
+        EnVCLesson lesson = engine.LessonMng.GetLesson(fx.Lessons.Keys.First());
+        Assert.True(engine.LessonMng.SetPreSchedule(new List<EnVCPreSchedule> { new EnVCPreSchedule { SolutionId = fx.SolutionId, LessonId = lesson.AutoId, ActTimeList = "111;112;211" } }).Key);
+        engine.LessonMng.ReLoadActList();
+        Assert.Equal(new[] { 111, 112, 211 }, engine.LessonMng.GetLessonAct(lesson.AutoId).Select(a => a.TimeValue).OrderBy(v => v));
+
+        lesson.LessonActCount = 2;
+        lesson.DblLessonActCount = 1;
+        Assert.True(engine.LessonMng.ModifyLesson(lesson).Key);
+        engine.LessonMng.ReLoadActList();
+        EnVCLessonAct act = Assert.Single(engine.LessonMng.GetLessonAct(lesson.AutoId));
+        Assert.True(act.IsDblAct && act.IsPreSchedule);
+        Assert.Equal(111, act.TimeValue);
+    }
 }

@@ -51,12 +51,11 @@ namespace CalnoVia.MINEREX.BizLogic
                                 if (!solution.TimeIsEnabled(item1.Time, item1.IsDblAct) || preTimes[item1.Time]) continue;
                                 // A double period also needs the following period to be free.
                                 if (item1.IsDblAct && preTimes[item1.Time.GetNext()]) continue;
-                                // The && binds tighter than ||. A single is taken only while
-                                // periods remain, and a double only while doubles remain. For
-                                // example, with 5 periods and 1 double, one double brings the
-                                // counts to 3 and 0, and after that only three singles are
-                                // accepted.
-                                if ((todoActCount > 0 && !item1.IsDblAct || todoDblActCount > 0))
+                                // A single is taken only while periods remain, and a double
+                                // only while a double and two periods remain. For example, with
+                                // 5 periods and 1 double, one double brings the counts to 3 and
+                                // 0, and after that only three singles are accepted.
+                                if (item1.IsDblAct ? todoDblActCount > 0 && todoActCount >= 2 : todoActCount > 0)
                                 {
                                     recommandActTimes.Add(item1);
                                     preTimes[item1.Time] = true;
@@ -86,7 +85,7 @@ namespace CalnoVia.MINEREX.BizLogic
                             {
                                 if (!solution.TimeIsEnabled(item1.Time, item1.IsDblAct) || preTimes[item1.Time]) continue;
                                 if (item1.IsDblAct && preTimes[item1.Time.GetNext()]) continue;
-                                if ((todoActCount > 0 && !item1.IsDblAct || todoDblActCount > 0))
+                                if (item1.IsDblAct ? todoDblActCount > 0 && todoActCount >= 2 : todoActCount > 0)
                                 {
                                     recommandActTimes.Add(item1);
                                     preTimes[item1.Time] = true;
