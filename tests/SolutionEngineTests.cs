@@ -119,6 +119,47 @@ public class SolutionEngineTests : IDisposable
         AssertCounts(teachers.Single(x => x.Teacher.AutoId == t.Li.AutoId), lessons: 4, common: 1, morning: 0, noon: 1, night: 0);
     }
 
+    /// <summary>
+    /// 1班 语文 (王) 6 a week, two of them double, one double placed on 星期一上午1, locked and saved; 编辑 in
+    /// LessonCommonMng takes it to one double: the free double becomes a single, the locked one stays where it is.
+    /// </summary>
+    [Fact]
+    public void LessonEdit_FewerDoubles_ConvertsAFreeDouble_AndKeepsTheLockedOne()
+    {
+        using (ScreenKit kit = ScreenKit.Open("t_engine_dblsync"))
+        {
+            SolutionEngine engine = kit.Engine;
+            long sid = engine.Solution.AutoId;
+            EnVCLesson lesson = engine.LessonMng.AddLesson(new EnVCLesson
+            {
+                SolutionId = sid,
+                CombinedKind = LessonCombinedKind.Standard,
+                Squad1Id = engine.BaseDataMng.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "1班", ShortName = "1" }).Key.AutoId,
+                Subject1Id = engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = sid, Name = "语文", ShortName = "语" }).Key.AutoId,
+                Teacher1Id = engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = sid, Name = "王", ShortName = "王" }).Key.AutoId,
+                LessonActCount = 6,
+                DblLessonActCount = 2
+            }).Key;
+            engine.TrySynchronizationClientModule();
+            VcTime time = new VcTime { Day = 0, Section = TimeDaysSection.Forenoon, SectionsOrder = 1 };
+            EnVCLessonAct locked = engine.LessonMng.GetLessonAct(lesson.AutoId).First(a => a.IsDblAct);
+            Assert.NotNull(engine.ScheduleMngImpl.DragDropAct(null, locked, time).Key);
+            Assert.True(engine.ScheduleMngImpl.LockActs(new[] { locked }).Key);
+            Assert.True(engine.SaveSolutionChange().Key);
+
+            LessonCommonMng page = kit.Show<LessonCommonMng>();
+            ScreenKit.PickRow(page, "GradeStandardGrid", "语文");
+            kit.When("LessonEditFm_Standard", fm => { ((NumericUpDown)ScreenKit.Field(fm, "DblLsnActCountNud")).Value = 1; ScreenKit.Click(fm, "OkBtn"); });
+            ScreenKit.Click(page, "EditGradeStandardBtn");
+
+            IList<EnVCLessonAct> acts = ClientKit.Reopen(engine).LessonMng.GetLessonAct(lesson.AutoId);
+            Assert.Equal(new[] { false, false, false, false, true }, acts.Select(a => a.IsDblAct).OrderBy(d => d));
+            EnVCLessonAct kept = acts.Single(a => a.AutoId == locked.AutoId);
+            Assert.Equal(new object[] { true, true, time.Value }, new object[] { kept.IsDblAct, kept.IsLocked, kept.TimeValue });
+            Assert.Empty(kit.Messages);
+        }
+    }
+
     static void AssertCounts(VcSqdLsnCountItem item, float lessons, float common, float morning, float noon, float night)
     {
         Assert.Equal(new[] { lessons, common, morning, noon, night, common + morning + noon + night },

@@ -248,10 +248,10 @@ namespace CalnoVia.MINEREX.BizLogic
             {
                 for (var i = 0; i < dblC - dblCount; i++)
                 {
-                    // Surplus doubles are taken first from locked or pre-scheduled periods, then
-                    // unlocked, then not pre-scheduled, then any. The same order applies to
-                    // singles.
-                    var index = IndexOf(actList, a => a.IsDblAct && (a.IsLocked || a.IsPreSchedule));
+                    // Surplus doubles are taken first from periods neither locked nor
+                    // pre-scheduled, then unlocked, then not pre-scheduled, then any. The same
+                    // order applies to singles.
+                    var index = IndexOf(actList, a => a.IsDblAct && !a.IsLocked && !a.IsPreSchedule);
                     if (index < 0)
                         index = IndexOf(actList, a => a.IsDblAct && !a.IsLocked);
                     if (index < 0)
@@ -266,7 +266,7 @@ namespace CalnoVia.MINEREX.BizLogic
             {
                 for (var i = 0; i < normalC - normalCount; i++)
                 {
-                    var index = IndexOf(actList, a => !a.IsDblAct && (a.IsLocked || a.IsPreSchedule));
+                    var index = IndexOf(actList, a => !a.IsDblAct && !a.IsLocked && !a.IsPreSchedule);
                     if (index < 0)
                         index = IndexOf(actList, a => !a.IsDblAct && !a.IsLocked);
                     if (index < 0)
