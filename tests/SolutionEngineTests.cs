@@ -160,6 +160,34 @@ public class SolutionEngineTests : IDisposable
         }
     }
 
+    /// <summary>批量导出 with 教师 chosen lists the teachers who have lessons (王: 1班 语文), under their subject and [所有]; 李 has none.</summary>
+    [Fact]
+    public void BatchExport_TeacherTree_ListsOnlyTeachersWithLessons()
+    {
+        using (ScreenKit kit = ScreenKit.Open("t_engine_exporttree"))
+        {
+            SolutionEngine engine = kit.Engine;
+            long sid = engine.Solution.AutoId;
+            engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = sid, Name = "李", ShortName = "李" });
+            Assert.NotNull(engine.LessonMng.AddLesson(new EnVCLesson
+            {
+                SolutionId = sid,
+                CombinedKind = LessonCombinedKind.Standard,
+                Squad1Id = engine.BaseDataMng.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "1班", ShortName = "1" }).Key.AutoId,
+                Subject1Id = engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = sid, Name = "语文", ShortName = "语" }).Key.AutoId,
+                Teacher1Id = engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = sid, Name = "王", ShortName = "王" }).Key.AutoId,
+                LessonActCount = 4
+            }).Key);
+            engine.TrySynchronizationClientModule();
+
+            Form fm = kit.Show<View.ClientUI.New.ViewSchedule.ScheduleBatchExportFm>();
+            ((RadioButton)ScreenKit.Field(fm, "radTeacher")).Checked = true;
+            TreeView tree = (TreeView)ScreenKit.Field(fm, "tvEntity");
+            Assert.Equal(new[] { "语文(1)/王", "[所有](1)/王" }, tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>().Select(m => n.Text + "/" + m.Text)));
+            Assert.Empty(kit.Messages);
+        }
+    }
+
     static void AssertCounts(VcSqdLsnCountItem item, float lessons, float common, float morning, float noon, float night)
     {
         Assert.Equal(new[] { lessons, common, morning, noon, night, common + morning + noon + night },

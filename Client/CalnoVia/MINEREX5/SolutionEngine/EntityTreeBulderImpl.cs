@@ -511,7 +511,6 @@ namespace CalnoVia.MINEREX5.SolutionEngine
         /// <returns></returns>
         public EntityTreeNode BuileTeacherTree(EntityTreeTarget target, TeacherType teacherType = TeacherType.HasLesson)
         {
-            target = EntityTreeTarget.AbsRuleMngSltMember;
             // 多情况，根据全名载入老师列表
             return target == EntityTreeTarget.AbsRuleMngList ? TeacherTreeInFullName(teacherType) : TeacherTreeInGeneral(target, teacherType);
         }
