@@ -3,6 +3,7 @@ using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using Data;
+using Data.RecoveryData;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Framework.Criterion;
 using TorsaRen.Framework.GridBind;
@@ -109,16 +110,39 @@ namespace View.ClientUI.VC3
         private void RecoveryData(object sender, DoWorkEventArgs e)
         {
             int rows = this.SquadGrid.CurrentRow.Index;
-            // The AutoId cell must hold an integer, since it goes through Convert.ToInt32 below.
-            string autoId = SquadGrid.Rows[rows].Cells["AutoId"].Value.ToString();
+            // The FAutoId cell (the backup's 编号, the column RecoverySolution binds) must hold an
+            // integer, since it goes through Convert.ToInt32 below.
+            string autoId = SquadGrid.Rows[rows].Cells["FAutoId"].Value.ToString();
+            // The rows cleared below are read first, so a restore that ends without writing the
+            // solution can put them back: the R types write their AutoId as a plain column, and
+            // the update adds the solution columns REnVCSolution lacks.
+            var dbHelper = CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.ThisModule.BizLogic.DbHelper;
+            var solutionWhere = new WhereList { new WhereNodeInt("AutoId", CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.AutoId) };
+            EnVCSolution solution = dbHelper.Get<EnVCSolution>(CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.AutoId);
+            IList<REnVCSolution> solutionRows = dbHelper.Query<REnVCSolution>(solutionWhere);
+            IList<REnVCSolutionCfg> cfgRows = dbHelper.Query<REnVCSolutionCfg>(new WhereList { new WhereNodeInt("SolutionId", CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.AutoId) });
             //清空本地的数据
             CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.ThisModule.BizLogic.DbHelper.Delete_Where<EnVCSolution>(new WhereList { new WhereNodeInt("AutoId", CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.AutoId) });
             CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.ThisModule.BizLogic.DbHelper.Delete_Where<EnVCSolutionCfg>(new WhereList { new WhereNodeInt("SolutionId", CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.AutoId) });
-            if (VCClientAppCommon.RecoveryData(
-                CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.GetDataProviderBaseData(),
-                CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.ThisModule.BizLogic.DataPacketBuilder,
-                Convert.ToInt32(autoId),
-                CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.AutoId))
+            bool restored = false;
+            try
+            {
+                restored = VCClientAppCommon.RecoveryData(
+                    CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.GetDataProviderBaseData(),
+                    CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.BaseDataMng.ThisModule.BizLogic.DataPacketBuilder,
+                    Convert.ToInt32(autoId),
+                    CalnoVia.MINEREX4.ClientUI.VC4WinFmApp.SolutionEngine.Solution.AutoId);
+            }
+            finally
+            {
+                if (!restored && dbHelper.GetCount<EnVCSolution>(solutionWhere) == 0)
+                {
+                    dbHelper.Add_List(solutionRows);
+                    dbHelper.Update(solution);
+                    dbHelper.Add_List(cfgRows);
+                }
+            }
+            if (restored)
             {
                 // Exits only when the restore returns true; otherwise the worker completes and the
                 // button is enabled again.
