@@ -88,6 +88,14 @@ public abstract class MainWindowTestBase : IDisposable
     protected static EnVCLesson PlaceALesson(VcTime time)
     {
         SolutionEngine engine = Engine();
+        EnVCLesson lesson = AddALesson(engine, 1);
+        Assert.NotNull(engine.ScheduleMngImpl.DragDropAct(null, engine.LessonMng.GetLessonAct(lesson.AutoId)[0], time).Key);
+        return lesson;
+    }
+
+    /// <summary>A lesson of 1班 语文 (王), with its squad, subject and teacher, added to the solution and synchronised.</summary>
+    internal static EnVCLesson AddALesson(SolutionEngine engine, int actCount, int dblActCount = 0)
+    {
         long sid = engine.Solution.AutoId;
         EnVCLesson lesson = engine.LessonMng.AddLesson(new EnVCLesson
         {
@@ -96,10 +104,10 @@ public abstract class MainWindowTestBase : IDisposable
             Squad1Id = engine.BaseDataMng.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "1班", ShortName = "1" }).Key.AutoId,
             Subject1Id = engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = sid, Name = "语文", ShortName = "语" }).Key.AutoId,
             Teacher1Id = engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = sid, Name = "王", ShortName = "王" }).Key.AutoId,
-            LessonActCount = 1
+            LessonActCount = actCount,
+            DblLessonActCount = dblActCount
         }).Key;
         engine.TrySynchronizationClientModule();
-        Assert.NotNull(engine.ScheduleMngImpl.DragDropAct(null, engine.LessonMng.GetLessonAct(lesson.AutoId)[0], time).Key);
         return lesson;
     }
 

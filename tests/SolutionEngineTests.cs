@@ -129,18 +129,7 @@ public class SolutionEngineTests : IDisposable
         using (ScreenKit kit = ScreenKit.Open("t_engine_dblsync"))
         {
             SolutionEngine engine = kit.Engine;
-            long sid = engine.Solution.AutoId;
-            EnVCLesson lesson = engine.LessonMng.AddLesson(new EnVCLesson
-            {
-                SolutionId = sid,
-                CombinedKind = LessonCombinedKind.Standard,
-                Squad1Id = engine.BaseDataMng.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "1班", ShortName = "1" }).Key.AutoId,
-                Subject1Id = engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = sid, Name = "语文", ShortName = "语" }).Key.AutoId,
-                Teacher1Id = engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = sid, Name = "王", ShortName = "王" }).Key.AutoId,
-                LessonActCount = 6,
-                DblLessonActCount = 2
-            }).Key;
-            engine.TrySynchronizationClientModule();
+            EnVCLesson lesson = MainWindowTestBase.AddALesson(engine, 6, 2);
             VcTime time = new VcTime { Day = 0, Section = TimeDaysSection.Forenoon, SectionsOrder = 1 };
             EnVCLessonAct locked = engine.LessonMng.GetLessonAct(lesson.AutoId).First(a => a.IsDblAct);
             Assert.NotNull(engine.ScheduleMngImpl.DragDropAct(null, locked, time).Key);
@@ -167,18 +156,8 @@ public class SolutionEngineTests : IDisposable
         using (ScreenKit kit = ScreenKit.Open("t_engine_exporttree"))
         {
             SolutionEngine engine = kit.Engine;
-            long sid = engine.Solution.AutoId;
-            engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = sid, Name = "李", ShortName = "李" });
-            Assert.NotNull(engine.LessonMng.AddLesson(new EnVCLesson
-            {
-                SolutionId = sid,
-                CombinedKind = LessonCombinedKind.Standard,
-                Squad1Id = engine.BaseDataMng.GradeAndSquadMng.AddSquad(new EnVCSquad { SolutionId = sid, Name = "1班", ShortName = "1" }).Key.AutoId,
-                Subject1Id = engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = sid, Name = "语文", ShortName = "语" }).Key.AutoId,
-                Teacher1Id = engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = sid, Name = "王", ShortName = "王" }).Key.AutoId,
-                LessonActCount = 4
-            }).Key);
-            engine.TrySynchronizationClientModule();
+            engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = engine.Solution.AutoId, Name = "李", ShortName = "李" });
+            Assert.NotNull(MainWindowTestBase.AddALesson(engine, 4));
 
             Form fm = kit.Show<View.ClientUI.New.ViewSchedule.ScheduleBatchExportFm>();
             ((RadioButton)ScreenKit.Field(fm, "radTeacher")).Checked = true;
