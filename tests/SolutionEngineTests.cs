@@ -167,6 +167,15 @@ public class SolutionEngineTests : IDisposable
         }
     }
 
+    /// <summary>A teacher named 王{1}: the backup's XML of the teacher list (XmlHelper.ObjListToXml) carries the name as it is.</summary>
+    [Fact]
+    public void BackupXml_OfATeacherWithABraceInTheName_CarriesTheName()
+    {
+        SolutionEngine engine = ClientKit.OpenNewSolution("t_engine_xmlbrace");
+        engine.BaseDataMng.TeacherMng.AddTeacher(new EnVCTeacher { SolutionId = engine.Solution.AutoId, Name = "王{1}" });
+        Assert.Contains("<Name>王{1}</Name>", Action.XmlHelper.ObjListToXml(engine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All), "Item"));
+    }
+
     static void AssertCounts(VcSqdLsnCountItem item, float lessons, float common, float morning, float noon, float night)
     {
         Assert.Equal(new[] { lessons, common, morning, noon, night, common + morning + noon + night },

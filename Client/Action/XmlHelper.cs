@@ -59,7 +59,7 @@ namespace Action
                         if (pi.PropertyType.IsEnum)
                             str.Append(Convert.ToInt64(pi.GetValue(v, null)));
                         else
-                            str.Append(pi.GetValue(v, null));
+                            str.Append(Convert.ToString(pi.GetValue(v, null)).Replace("{", "{{").Replace("}", "}}"));
 
                         str.Append("</");
                         str.Append("" + pi.Name);
@@ -81,7 +81,7 @@ namespace Action
 
 
             // The built text is used as a format string, and the element type name fills its
-            // placeholder.
+            // placeholder. Braces in the values are doubled above, so they come out as they are.
             return string.Format (str.ToString (),typec.Name);
         }
 
