@@ -2331,6 +2331,7 @@ namespace CalnoVia.MINEREX5.ScheduleMng
             foreach (EnVCLessonAct item in OriginalSchedule.GetLessonActs().Values)
                 if (item.TimeValue != 0)
                     if (item.IsFree && LessonData.GetBundles()[item.LessonId].GetLesson().CombinedKind != LessonCombinedKind.Standard
+                        && (item.IsDblAct || LessonData.GetBundles()[item.LessonId].GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
                         && !Set_ScheduAct(item, OriginalSchedule.GetMatrices()))
                         ignoredPsActs.Add(item);
 
