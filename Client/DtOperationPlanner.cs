@@ -93,9 +93,7 @@ class DtOperationPlanner
     {
         EnVCLessonAct enVCLessonAct = Get_Master().GetAct(lAutoId);
 
-        // The disabled-item checks here run only while the application is testing; otherwise
-        // disabled sessions still get plans.
-        if (VCClientAppCommon.IsApplicationTesting)
+        // A pre-scheduled session, or one whose category or entity is disabled, gets no plan.
         {
             if (enVCLessonAct.IsPreSchedule == true)
             {
