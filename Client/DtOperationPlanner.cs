@@ -590,7 +590,8 @@ class DtOperationPlanner
                 }
             }
 
-            if (enDestAct_Next != null && enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.Standard)
+            if (enDestAct_Next != null && enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.Standard &&
+                enK12LessonDst_Next2.GetLesson().CombinedKind != LessonCombinedKind.MultiResource)
             {
                 if (TelriRio2.Any(enK12LessonDst_Next2.GetLesson().EachSquadId(), p => !TelriRio2.Any(enK12LessonDsts.GetLesson().EachSquadId(), q => q == p)))
                 {
