@@ -40,8 +40,10 @@ namespace TorsaRen.BizStruts.BizDict
         private BizDictBufItem GetBizDictBufItem(string kind)
         {
             BizDictBufItem biz;
-            
-            if (!BizDictBuf.TryGetValue(kind, out biz))
+            bool found;
+            lock (BizDictBuf)
+                found = BizDictBuf.TryGetValue(kind, out biz);
+            if (!found)
             {
                 IBizDictDac dac = Dac;
                 WhereList wl = new WhereList();
@@ -120,8 +122,9 @@ namespace TorsaRen.BizStruts.BizDict
             BizDictBufItem biz = GetBizDictBufItem(kind);
             // Drops the cached kind so the next read reloads it from the data layer after these
             // writes.
-            BizDictBuf.Remove(kind);
-            IEnumerable<EnBizDict> deleteItems = TelriRio2.Where(biz.ItemList_All, x => TelriRio2.Any(values, y => x.AutoId == y.AutoId));
+            lock (BizDictBuf)
+                BizDictBuf.Remove(kind);
+            IEnumerable<EnBizDict> deleteItems = TelriRio2.Where(biz.ItemList_All, x => !TelriRio2.Any(values, y => x.AutoId == y.AutoId));
             foreach (EnBizDict item in deleteItems)
                 Dac.DeleteBizDict(item);
             foreach (EnBizDict item in values)
