@@ -127,4 +127,10 @@ public class ModelTests
         Assert.Equal(5, rebuilt.AutoId);
         Assert.True(VcAbsRuleLogic.IsContainAbsRule(rebuilt));
     }
+
+    [Fact]
+    public void HashSet20_ElementEquals_TakesARepeatedElementOnce()
+    {
+        Assert.True(TorsaRen.Extend.TelriRio2.ToHashSet(new[] { "甲", "乙" }).ElementEquals(new[] { "甲", "乙", "甲" }));
+    }
 }

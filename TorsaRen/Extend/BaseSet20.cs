@@ -79,15 +79,14 @@ namespace TorsaRen.Extend {
 
             if (other == null) throw new ArgumentNullException("other");
 
-            // Tracks elements of other so that duplicates in other raise an exception from
-            // Dictionary.Add instead of being counted twice.
+            // Tracks the distinct elements of other, so a repeated element is counted once.
             var values = new Dictionary<T, bool>();
 
             foreach (T t in other) {
 
                 if (!Values.ContainsKey(t)) return false;
 
-                values.Add(t, false);
+                values[t] = false;
 
             }
 
