@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
+using MySqlConnector;
 using TorsaRen.DB;
 using TorsaRen.Framework.Criterion;
 using TorsaRen.Framework.ORM;
@@ -38,5 +41,21 @@ public class OrmTests
         db.TryCreateTable<Data.Common.EnVcProvince>();
         Assert.True(db.AddForTransaction(new Data.Common.EnVcProvince { Id = 11, Province = "北京", ProvinceId = 110000 }).Key);
         Assert.Equal("北京", db.Get<Data.Common.EnVcProvince>(11).Province);
+    }
+
+    [Fact]
+    public void AddForTransaction_OnAGoneDatabase_LeavesTheNextCallFree()
+    {
+        var db = new ORMDbHelperImpl(new DbConnProviderImpl_MySQL(TestDb.Create("t_orm_gone")));
+        using (var conn = new MySqlConnection(TestDb.Server))
+        {
+            conn.Open();
+            new MySqlCommand("DROP DATABASE t_orm_gone", conn).ExecuteNonQuery();
+        }
+        var province = new Data.Common.EnVcProvince { Id = 11, Province = "北京", ProvinceId = 110000 };
+        Assert.ThrowsAny<Exception>(() => db.AddForTransaction(province));
+
+        Task second = Task.Run(() => Assert.ThrowsAny<Exception>(() => db.AddForTransaction(province)));
+        Assert.True(second.Wait(TimeSpan.FromSeconds(20)));
     }
 }

@@ -274,46 +274,50 @@ namespace TorsaRen.Framework.ORM
         {
             Monitor.Enter(_lock);
             int ret = 0;
-            using (IDbConnection conn = DbConnProvider.OpenConn())
+            try
             {
-                if (conn.State == ConnectionState.Closed)
-                    conn.Open();
-                // The statement is committed only after it succeeds. On failure it is rolled back
-                // and rethrown as a new Exception that carries only the original message.
-                using (IDbTransaction objTrans = conn.BeginTransaction())
+                using (IDbConnection conn = DbConnProvider.OpenConn())
                 {
-                    IDbCommand cmd = conn.CreateCommand();
-                    cmd.CommandText = sql;
-                    cmd.Connection = conn;
-                    cmd.Transaction = objTrans;
-                    try
+                    if (conn.State == ConnectionState.Closed)
+                        conn.Open();
+                    // The statement is committed only after it succeeds. On failure it is rolled back
+                    // and rethrown as a new Exception that carries only the original message.
+                    using (IDbTransaction objTrans = conn.BeginTransaction())
                     {
-                        Monitor.Enter(_lock);
-                        if (Params != null && Params.Count > 0)
+                        IDbCommand cmd = conn.CreateCommand();
+                        cmd.CommandText = sql;
+                        cmd.Connection = conn;
+                        cmd.Transaction = objTrans;
+                        try
                         {
-                            foreach (KeyValue<string, object> kv in Params)
-                                cmd.Parameters.Add(NewParameter(cmd, kv.Key, kv.Value));
-                        }
+                            Monitor.Enter(_lock);
+                            if (Params != null && Params.Count > 0)
+                            {
+                                foreach (KeyValue<string, object> kv in Params)
+                                    cmd.Parameters.Add(NewParameter(cmd, kv.Key, kv.Value));
+                            }
 
-                        ret = cmd.ExecuteNonQuery();
-                        objTrans.Commit();
-                    }
-                    catch (Exception ex)
-                    {
-                        Monitor.Exit(_lock);
-                        objTrans.Rollback();
-                        throw new Exception(ex.Message);
-                    }
-                    finally
-                    {
-                        Monitor.Exit(_lock);
-                        objTrans.Dispose();
-                        DbConnProvider.CloseConn(conn);
+                            ret = cmd.ExecuteNonQuery();
+                            objTrans.Commit();
+                        }
+                        catch (Exception ex)
+                        {
+                            objTrans.Rollback();
+                            throw new Exception(ex.Message);
+                        }
+                        finally
+                        {
+                            Monitor.Exit(_lock);
+                            objTrans.Dispose();
+                            DbConnProvider.CloseConn(conn);
+                        }
                     }
                 }
             }
-
-            Monitor.Exit(_lock);
+            finally
+            {
+                Monitor.Exit(_lock);
+            }
             return ret;
         }
         #endregion
