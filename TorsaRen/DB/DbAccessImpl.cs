@@ -77,8 +77,8 @@ namespace TorsaRen.DB
         }
 
         /// <summary>
-        /// The identity is read on the same command and connection as the insert, which is what
-        /// ties it to this insert; issuing it on another connection would not return this row's id.
+        /// The identity is read in the same batch as the insert: SCOPE_IDENTITY is tied to that
+        /// batch, so an identity a trigger makes in another table is not returned.
         /// </summary>
         public object InsertAndReturnId_MS(string InsertSql, params KeyValue<string, object>[] Paras)
         {
@@ -86,8 +86,7 @@ namespace TorsaRen.DB
             try
             {
                 IDbCommand Command = CreateCmdAndSetPara(conn, InsertSql, Paras);
-                Command.ExecuteNonQuery();
-                Command.CommandText = "SELECT @@IDENTITY";
+                Command.CommandText += ";SELECT SCOPE_IDENTITY()";
                 return Command.ExecuteScalar();
             }
             finally

@@ -460,9 +460,15 @@ namespace TorsaRen.Framework.ORM
                 {
                     // "@@identity" is per connection, so it must run on the same command and
                     // connection as the insert, before CloseConn in the finally block releases
-                    // them.
-                    cmd.ExecuteNonQuery();
-                    cmd.CommandText = "select @@identity";
+                    // them. On SQL Server it would also take an identity a trigger makes in another
+                    // table, so there scope_identity() is read in the insert's own batch.
+                    if (DbDialect.Kind == DbKind.MicrosoftSqlServer)
+                        cmd.CommandText += ";select scope_identity()";
+                    else
+                    {
+                        cmd.ExecuteNonQuery();
+                        cmd.CommandText = "select @@identity";
+                    }
                     object r = cmd.ExecuteScalar();
 
                     DBLogger.LogWriteEnd(start, null);
