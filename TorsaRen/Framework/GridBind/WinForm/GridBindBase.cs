@@ -417,8 +417,9 @@ namespace TorsaRen.Framework.GridBind.WinForm {
         }
 
         private void GridDataError(object sender, DataGridViewDataErrorEventArgs e) {
-            // Only an IndexOutOfRangeException thrown from CurrencyManager.PositionChanged
-            // produces a message. Every other data error passes through untouched.
+            // An IndexOutOfRangeException thrown from CurrencyManager.PositionChanged produces the
+            // binding message. Any other error committing a cell's value shows its own message, as
+            // the grid's default dialog would; errors formatting a value for display stay silent.
             if(!e.Cancel && e.Exception is IndexOutOfRangeException) {
                 StackTrace trace = new StackTrace(e.Exception);
                 for(int i = 0; i < trace.FrameCount; i++) {
@@ -433,6 +434,8 @@ namespace TorsaRen.Framework.GridBind.WinForm {
                     }
                 }
             }
+            if((e.Context & DataGridViewDataErrorContexts.Commit) != 0)
+                ExUI.ShowErrInfo(e.Exception.Message);
         }
 
         /// <summary>
