@@ -247,7 +247,32 @@ public class ExportStatsExamScreensTests : IDisposable
     [Fact]
     public void SquadExamTable_PrintsWithTwoSessionsOfOneNameAndTime()
     {
-        Screens.Setup("t_scr_examsame");
+        Form query = TabWithTwoSessionsOfOneNameAndTime("t_scr_examsame", 2);
+        Assert.IsType<ExamPlanSquadAllQueryFm>(query);
+
+        Screens.Call(query, "btnPrint_Click");
+
+        Assert.Empty(Screens.Shown);
+        Assert.Single(Screens.PrintedPages);
+    }
+
+    /// <summary>全校考场安排 prints with a second session of the same name and hours on the next day.</summary>
+    [Fact]
+    public void RoomExamTable_PrintsWithTwoSessionsOfOneNameAndTime()
+    {
+        Form query = TabWithTwoSessionsOfOneNameAndTime("t_scr_roomsame", 4);
+        Assert.IsType<ExamPlanRoomAllQueryFm>(query);
+
+        Screens.Call(query, "btnPrint_Click");
+
+        Assert.Empty(Screens.Shown);
+        Assert.Single(Screens.PrintedPages);
+    }
+
+    /// <summary>ArrangeExam's exam with a second 第一场 (08:00-10:00) the next day; the exam plan query's tab at index.</summary>
+    static Form TabWithTwoSessionsOfOneNameAndTime(string db, int index)
+    {
+        Screens.Setup(db);
         Screens.ArrangeExam();
         Form fm = Screens.Open(typeof(ScreeningListFm));
         Screens.Get<TextBox>(fm, "txtName").Text = "第一场";
@@ -256,15 +281,9 @@ public class ExportStatsExamScreensTests : IDisposable
         Screens.Get<DateTimePicker>(fm, "dtpEnd").Value = DateTime.Today.AddHours(10);
         Screens.Call(fm, "btnAdd_Click");
         TabControl tabs = Screens.Get<TabControl>(Screens.Open(typeof(ExamPlanQueryMainFm)), "tabControl1");
-        tabs.SelectedIndex = 2;
+        tabs.SelectedIndex = index;
         Application.DoEvents();
-        Form query = tabs.TabPages[2].Controls.OfType<Form>().Single();
-        Assert.IsType<ExamPlanSquadAllQueryFm>(query);
-
-        Screens.Call(query, "btnPrint_Click");
-
-        Assert.Empty(Screens.Shown);
-        Assert.Single(Screens.PrintedPages);
+        return tabs.TabPages[index].Controls.OfType<Form>().Single();
     }
 
     [Fact]

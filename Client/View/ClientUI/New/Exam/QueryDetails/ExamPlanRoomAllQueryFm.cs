@@ -245,7 +245,14 @@ namespace View.ClientUI.New.Exam.QueryDetails
             DataTable dt = new DataTable();
             // Each row in Rows has 1 + Headers.Count entries, which matches this column count.
             dt.Columns.AddRange(new List<DataColumn>() { new DataColumn("教室/时段") }.ToArray());
-            dt.Columns.AddRange(Headers.Select(item => new DataColumn(item)).ToArray());
+            // Screenings of one name and time on different days share a header: a trailing space keeps
+            // the column names apart, and the print trims it.
+            foreach (string item in Headers)
+            {
+                string name = item;
+                while (dt.Columns.Contains(name)) name += " ";
+                dt.Columns.Add(name);
+            }
 
             foreach (var row in Rows)
             {
