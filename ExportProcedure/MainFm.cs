@@ -103,8 +103,9 @@ namespace ExportProcedure
         }
 
         /// <summary>
-        /// Builds the script for every distinct procedure name found in values and writes it to
-        /// exportFileName. The name list is written only when procdureListToFileName is given.
+        /// Builds the script for every distinct object (name, type and owner) found in values and
+        /// writes it to exportFileName. The name list is written only when procdureListToFileName
+        /// is given.
         /// </summary>
         private KeyText<bool> Export(IList<dba_source> values, string owner, bool toCreateOrReplace, string exportFileName, string procdureListToFileName)
         {
@@ -113,13 +114,20 @@ namespace ExportProcedure
             // The set removes duplicate names, since each source line arrives as its own row, and
             // the names are then emitted in ascending order.
             HashSet20<string> procedureNameSet = new HashSet20<string>(TelriRio2.Select(values, x => x.NAME));
-            foreach (string procedureName in TelriRio2.OrderBy(procedureNameSet, x => x))
+            // Each object is a block of its own: a package's spec and body, or procedures of one name
+            // in several schemas, share a name. Objects sort by name, then type (spec before body).
+            foreach (Tuple<string, string, string> procedure in TelriRio2.OrderBy(new HashSet20<Tuple<string, string, string>>(TelriRio2.Select(values, x => Tuple.Create(x.NAME, x.TYPE, x.OWNER))), x => x))
             {
-                procedureNameSb.Append(procedureName);
-                procedureNameSb.Append("\r\n");
+                string procedureName = procedure.Item1;
+                // A name shared by several objects is listed once.
+                if (procedureNameSet.Remove(procedureName))
+                {
+                    procedureNameSb.Append(procedureName);
+                    procedureNameSb.Append("\r\n");
+                }
                 // Rows are sorted by LINE so that each procedure's text comes out in source order,
                 // whatever order the query returned them in.
-                IEnumerable<dba_source> list = TelriRio2.OrderBy(TelriRio2.Where(values, x => x.NAME == procedureName), x => x.LINE);
+                IEnumerable<dba_source> list = TelriRio2.OrderBy(TelriRio2.Where(values, x => x.NAME == procedureName && x.TYPE == procedure.Item2 && x.OWNER == procedure.Item3), x => x.LINE);
                 foreach (dba_source source in list)
                 {
                     string line = source.TEXT;

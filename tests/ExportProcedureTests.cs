@@ -69,6 +69,20 @@ public class ExportProcedureTests
     }
 
     [Fact]
+    public void EmptyOwner_WritesEachSchemasProcedureOfOneNameAsABlockOfItsOwn()
+    {
+        using (var conn = new MySqlConnection(TestDb.Create(Owner + "2")))
+        {
+            conn.Open();
+            new MySqlCommand("CREATE PROCEDURE p_a()\nBEGIN\n  SELECT 2;\nEND", conn).ExecuteNonQuery();
+        }
+        string script = Path.Combine(dir, "p.sql");
+        Assert.Equal("导出完成", Export(connStr, "", true, script, ""));
+        Assert.Contains("create or replace procedure p_a()\r\nBEGIN\r\n  SELECT 1;\r\nEND\r\n/\r\n", File.ReadAllText(script));
+        Assert.Contains("create or replace procedure p_a()\r\nBEGIN\r\n  SELECT 2;\r\nEND\r\n/\r\n", File.ReadAllText(script));
+    }
+
+    [Fact]
     public void EmptyConnectionString_IsRefused()
     {
         string script = Path.Combine(dir, "p.sql");
