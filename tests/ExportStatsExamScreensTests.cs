@@ -66,6 +66,24 @@ public class ExportStatsExamScreensTests : IDisposable
         Assert.Equal(new[] { 1 }, Screens.PrintedPages);
     }
 
+    /// <summary>
+    /// A week of 5 school days and 2 holidays, Tuesday to the next Tuesday with the Wednesday (no lessons) excluded:
+    /// Tuesday counts twice, Monday once.
+    /// </summary>
+    [Fact]
+    public void TeacherWeeklyStatistics_OverARangeFromATuesday_ExcludesTheDateChosen()
+    {
+        Screens.Setup("t_scr_tchrange");
+        Screens.Engine.Solution.Holidays = 2;
+        Form fm = Screens.Open(typeof(TeacherLsnCountFm));
+        Screens.Get<DateTimePicker>(fm, "dtpBegin").Value = new DateTime(2026, 3, 3);
+        Screens.Get<DateTimePicker>(fm, "dtpEnd").Value = new DateTime(2026, 3, 10);
+        Screens.Get<DateTimePicker>(fm, "dtpExclude").Value = new DateTime(2026, 3, 4);
+        Screens.Call(fm, "btnAdd_Click");
+        var rows = Screens.Get<IGridViewBind<VcTeacherLsnCountItem>>(fm, "dataTeacherLessonCount").DataSource;
+        Assert.Equal(new[] { "李 数学 1", "王 语文 4" }, rows.Select(r => r.TeacherName + " " + r.SubjectName + " " + r.CommonCount).OrderBy(x => x));
+    }
+
     [Fact]
     public void SubjectStatistics_ExportsAndPrints()
     {

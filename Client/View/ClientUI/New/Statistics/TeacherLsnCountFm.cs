@@ -306,9 +306,10 @@ namespace View.ClientUI.New.Statistics
 
             int days = (dtpEnd.Value.Date - dtpBegin.Value.Date).Days + 1;
 
-            // The number of whole cycles after the partial first week. For example, a start on
-            // Wednesday (3) with 7-day cycles and a 12-day range gives (12 - 3 + 1) / 7 = 1.
-            int actWeeks = (days - dayOfWeek + 1) / weekDays;
+            // The number of whole cycles after the partial first week, which runs from the start
+            // weekday to the end of the cycle. For example, a start on Wednesday (3) with 7-day
+            // cycles and a 12-day range gives (12 - 5) / 7 = 1.
+            int actWeeks = (days - (dayOfWeek == 1 ? 0 : Math.Max(0, weekDays - dayOfWeek + 1))) / weekDays;
 
             int surplusDay = days - actWeeks * weekDays;
             List<int> minDays = new List<int>();
