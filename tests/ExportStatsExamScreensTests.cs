@@ -287,6 +287,19 @@ public class ExportStatsExamScreensTests : IDisposable
         Assert.Single(Screens.PrintedPages);
     }
 
+    /// <summary>全校教师监考 prints with a second session of the same name and hours on the next day.</summary>
+    [Fact]
+    public void TeacherExamTable_PrintsWithTwoSessionsOfOneNameAndTime()
+    {
+        Form query = TabWithTwoSessionsOfOneNameAndTime("t_scr_tchsame", 3);
+        Assert.IsType<ExamPlanTeacherAllQueryFm>(query);
+
+        Screens.Call(query, "btnPrint_Click");
+
+        Assert.Empty(Screens.Shown);
+        Assert.Single(Screens.PrintedPages);
+    }
+
     /// <summary>ArrangeExam's exam with a second 第一场 (08:00-10:00) the next day; the exam plan query's tab at index.</summary>
     static Form TabWithTwoSessionsOfOneNameAndTime(string db, int index)
     {

@@ -226,7 +226,14 @@ namespace View.ClientUI.New.Exam.QueryDetails
             PrintDataTable print = new PrintDataTable();
             DataTable dt = new DataTable();
             dt.Columns.AddRange(new List<DataColumn>() { new DataColumn("老师") }.ToArray());
-            dt.Columns.AddRange(this.Headers.Select(item => new DataColumn(item)).ToArray());
+            // Screenings of one name and time on different days share a header: a trailing space keeps
+            // the column names apart, and the print trims it.
+            foreach (string item in this.Headers)
+            {
+                string name = item;
+                while (dt.Columns.Contains(name)) name += " ";
+                dt.Columns.Add(name);
+            }
             foreach (List<string> item in this.Rows)
             {
                 dt.Rows.Add(item.ToArray());
