@@ -489,6 +489,23 @@ public class BaseDataAndLessonScreensTests : IDisposable
         Assert.Contains(kit.Messages, m => m.Contains("添加学科english时失败，失败原因：名称与其它数据重复。"));
     }
 
+    /// <summary>The merge of the lesson import (LessonImportFm with 导入完成后删除解决方案其他课程 ticked) reconciled again, as after a failed import.</summary>
+    [Fact]
+    public void LessonImportMerge_ReconciledAgain_QueuesNoMatchedSquadLessonForDeletion()
+    {
+        kit = ScreenKit.Open("t_scr_rebind");
+        Seed();
+        AddLesson("1班", "语文", 4);
+        Assembly client = typeof(VC4WinFmApp).Assembly;
+        Func<object> build = () => client.GetType("LessonImportData").GetMethod("Build").Invoke(null, new object[] { false });
+        Type plannerType = client.GetType("CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange.MergePlanner");
+        object planner = Activator.CreateInstance(plannerType, build(), build(), true, false);
+        plannerType.GetMethod("Rebind", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(planner, new[] { build(), false });
+
+        var merges = (IEnumerable<CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange.EtpSpecialLesson_SquadMerge>)plannerType.GetMethod("GetSpecialLessonMerges").Invoke(planner, null);
+        Assert.Equal(new[] { "IsSame" }, merges.Select(m => m.MergeResult.ToString()));
+    }
+
     /// <summary>Base data the lesson screens pick from, entered as the base-data screens enter it.</summary>
     void Seed()
     {

@@ -646,8 +646,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 		private void ReconcileSpecialLessons()
 		{
 			// This set collects the AutoIds of existing special lessons that were matched. Because
-			// it is filled only when there are import rows, an empty import with removeMissing set
-			// deletes every existing special lesson.
+			// it holds only matched or already queued lessons, an empty import with removeMissing
+			// set deletes every existing special lesson.
 			RBTreeSet20<long> setExistsKeys = new RBTreeSet20<long>();
 			bool flag = this.GetSpecialLessonMerges().Count != 0;
 			if (flag)
@@ -799,7 +799,16 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonImport_Arrange
 			{
 				// Existing special lessons that no pass matched are queued for deletion, but only
 				// when removeMissing is set. They are inserted at index 0, so deletions come
-				// before the imported rows.
+				// before the imported rows. Rows matched or queued by an earlier reconcile count
+				// as matched, as for grade lessons.
+				foreach (EtpSpecialLesson_SquadMerge etpSpecialLesson_SquadMerge2 in this.GetSpecialLessonMerges())
+				{
+					bool flag16 = etpSpecialLesson_SquadMerge2.OldValue != null;
+					if (flag16)
+					{
+						setExistsKeys.Add(etpSpecialLesson_SquadMerge2.OldValue.Value.AutoId);
+					}
+				}
 				foreach (EtpSpecialLesson_Squad etpSpecialLesson_Squad5 in this.existingData.GetSquadSpecialLessons())
 				{
 					bool flag15 = !setExistsKeys.Contains(etpSpecialLesson_Squad5.Value.AutoId);
