@@ -489,6 +489,25 @@ public class BaseDataAndLessonScreensTests : IDisposable
         Assert.Contains(kit.Messages, m => m.Contains("添加学科english时失败，失败原因：名称与其它数据重复。"));
     }
 
+    [Fact]
+    public void Step12Import_AProjectChangeAfterLoading_DropsTheLoadedWorkbookAndDisablesImport()
+    {
+        kit = ScreenKit.Open("t_scr_step12sln");
+        string file = Path.Combine(dir, "模板.xls");
+        using (Step12_Import page = new Step12_Import())
+        {
+            page.Show();
+            kit.WhenFile(file);
+            ScreenKit.Click(page, "ExportTempletTs");
+            ScreenKit.AddRows(file, "科目", new[] { "科目全称" }, new[] { "物理" });
+            kit.WhenFile(file);
+            ScreenKit.Click(page, "LoadDataTs");
+            page.UIEventHandler(null, new UIEventArgs { Kind = UIEventKind.NowSolutionChanged });
+
+            Assert.False(((Button)ScreenKit.Field(page, "ImportBtn")).Enabled);
+        }
+    }
+
     /// <summary>The merge of the lesson import (LessonImportFm with 导入完成后删除解决方案其他课程 ticked) reconciled again, as after a failed import.</summary>
     [Fact]
     public void LessonImportMerge_ReconciledAgain_QueuesNoMatchedSquadLessonForDeletion()

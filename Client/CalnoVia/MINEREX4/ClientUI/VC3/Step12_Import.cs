@@ -392,10 +392,13 @@ namespace CalnoVia.MINEREX4.ClientUI.VC3
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void UIEventHandler(object sender, CalnoVia.MINEREX.Model.UIEventArgs e)
 		{
-			// On a project change, the grids are refilled from the new project's data.
+			// On a project change, the workbook merged against the old project is dropped and the
+			// grids are refilled from the new project's data.
 			if (e.Kind == CalnoVia.MINEREX.Model.UIEventKind.NowSolutionChanged)
 			{
+				this.Data = null;
 				this.LoadCurrentData();
+				this.UpdateImportButton();
 			}
 		}
 
