@@ -131,10 +131,14 @@ internal partial class GradeLessonAddSomeForm : Form
                 // Rows with no standard lessons are treated as untouched and are never saved.
                 if (item.LessonActCount > 0)
                 {
-                    // Rows that fail the double-lesson rule are dropped silently, even though the
-                    // dialog still closes.
+                    // A row that fails the double-lesson rule keeps the dialog open and nothing is
+                    // saved, so the user can correct it.
                     if (item.DblLessonActCount < 0 || item.DblLessonActCount * 2 > item.LessonActCount)
-                        continue;
+                    {
+                        ExUI.ShowErrInfo("连堂次数超过了课节数的一半！");
+                        e.Cancel = true;
+                        return;
+                    }
                     item.GroupForBalance = item.GroupForBalance.SafeTrim();
                     vGradeLessonList.Add(item);
                 }

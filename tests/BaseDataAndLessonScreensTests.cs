@@ -8,6 +8,7 @@ using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ClientUI;
 using CalnoVia.MINEREX4.ClientUI.S1_BaseDataMng;
+using CalnoVia.MINEREX4.ClientUI.S2_LessonMng;
 using CalnoVia.MINEREX4.ClientUI.VC3;
 using Data.Common;
 using NPOI.SS.UserModel;
@@ -506,6 +507,36 @@ public class BaseDataAndLessonScreensTests : IDisposable
 
             Assert.False(((Button)ScreenKit.Field(page, "ImportBtn")).Enabled);
         }
+    }
+
+    /// <summary>The dialog of 批量添加 on the grade lesson screen (code 4901); its grade and subject are stored directly.</summary>
+    [Fact]
+    public void GradeLessonAddSomeForm_ARowWithTooManyDoubles_IsRefusedAndTheDialogStaysOpen()
+    {
+        kit = ScreenKit.Open("t_scr_gladdsome");
+        long sid = kit.Engine.Solution.AutoId;
+        kit.Engine.BaseDataMng.GradeAndSquadMng.AddGrade(new EnVCGrade { SolutionId = sid, Name = "高一" });
+        kit.Engine.BaseDataMng.SubjectMng.AddSubject(new EnVCSubject { SolutionId = sid, Name = "语文" });
+        kit.Engine.TrySynchronizationClientModule();
+        bool stayedOpen = false;
+        kit.When("GradeLessonMngFm", fm =>
+        {
+            kit.When("GradeLessonAddSomeForm", add =>
+            {
+                ViewGradeLessonAtAddSome row = ScreenKit.Rows<ViewGradeLessonAtAddSome>(add, "GradeLessonGrid").Single();
+                row.LessonActCount = 2;
+                row.DblLessonActCount = 3;
+                ScreenKit.Click(add, "OkBtn");
+                stayedOpen = add.DialogResult == DialogResult.None;
+                ScreenKit.Click(add, "CancelBtn");
+            });
+            ScreenKit.Click(fm, "AddSomeTs");
+            fm.Close();
+        });
+        typeof(VC4WinFmApp).Assembly.GetType("HandleBaseHelper").GetMethod("ExecuteOpenForm").Invoke(null, new object[] { 4901 });
+
+        Assert.Equal(new[] { "连堂次数超过了课节数的一半！" }, kit.Messages);
+        Assert.True(stayedOpen);
     }
 
     /// <summary>The merge of the lesson import (LessonImportFm with 导入完成后删除解决方案其他课程 ticked) reconciled again, as after a failed import.</summary>
