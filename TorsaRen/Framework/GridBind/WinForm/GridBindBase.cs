@@ -419,7 +419,8 @@ namespace TorsaRen.Framework.GridBind.WinForm {
         private void GridDataError(object sender, DataGridViewDataErrorEventArgs e) {
             // An IndexOutOfRangeException thrown from CurrencyManager.PositionChanged produces the
             // binding message. Any other error committing a cell's value shows its own message, as
-            // the grid's default dialog would; errors formatting a value for display stay silent.
+            // the grid's default dialog would, unless the form's own handler has cancelled it after
+            // showing its message; errors formatting a value for display stay silent.
             if(!e.Cancel && e.Exception is IndexOutOfRangeException) {
                 StackTrace trace = new StackTrace(e.Exception);
                 for(int i = 0; i < trace.FrameCount; i++) {
@@ -434,7 +435,7 @@ namespace TorsaRen.Framework.GridBind.WinForm {
                     }
                 }
             }
-            if((e.Context & DataGridViewDataErrorContexts.Commit) != 0)
+            if(!e.Cancel && (e.Context & DataGridViewDataErrorContexts.Commit) != 0)
                 ExUI.ShowErrInfo(e.Exception.Message);
         }
 
