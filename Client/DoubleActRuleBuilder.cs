@@ -12,10 +12,10 @@ internal class DoubleActRuleBuilder {
         SetActView(actView);
     }
     /// <summary>
-    /// Leaves scheduleMng unset, so BuildDblActRuleSource would fail on a placed double act with
-    /// this constructor.
+    /// Takes the manager from the view's root, which holds it.
     /// </summary>
     public DoubleActRuleBuilder(ScheduleActView actView) {
+        this.scheduleMng = actView.GetRootScheduleMng();
         SetActView(actView);
     }
     private ScheduleActView GetActView() => actView;

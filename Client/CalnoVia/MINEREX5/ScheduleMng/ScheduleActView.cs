@@ -105,7 +105,7 @@ internal class ScheduleActView
 	/// manager field is left unset.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	private ScheduleMngImpl GetRootScheduleMng()
+	internal ScheduleMngImpl GetRootScheduleMng()
 	{
 		if (this.GetParent() != null)
 		{
