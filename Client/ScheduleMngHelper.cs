@@ -194,7 +194,9 @@ internal class ScheduleMngHelper
                     }
                     for (int i = 0; i < this.BatchSize; i++)
                     {
-                        EnVCLessonActEgn enVCLessonActEgn = contentPara.NeedScheduleActs[this.random1.Next(contentPara.NeedScheduleActs.Count)];
+                        EnVCLessonActEgn enVCLessonActEgn;
+                        lock (this.random1)
+                            enVCLessonActEgn = contentPara.NeedScheduleActs[this.random1.Next(contentPara.NeedScheduleActs.Count)];
                         // The same act may be drawn twice in one batch. Duplicates are skipped, so
                         // their slots in the array stay null and are ignored when results are
                         // applied.
@@ -1237,7 +1239,9 @@ internal class ScheduleMngHelper
         DtOperationLog item5 = null;
         if (realAllOperation.Count > 0)
         {
-            int index = this.random1.Next(realAllOperation.Count);
+            int index;
+            lock (this.random1)
+                index = this.random1.Next(realAllOperation.Count);
             var item3 = allAllowOperation[realAllOperation[index]];
             item5 = new DtOperationLog()
             {
@@ -1316,7 +1320,9 @@ internal class ScheduleMngHelper
                     // pass is skipped and drawn again.
                     for (int i = 0; i < list4.Count; i++)
                     {
-                        int iii = this.random1.Next(totalWeight);
+                        int iii;
+                        lock (this.random1)
+                            iii = this.random1.Next(totalWeight);
                         int j = 0;
                         while (j < list4.Count - 1 && list4[j].Period < iii)
                         {
