@@ -259,51 +259,16 @@ public class ExportStatsExamScreensTests : IDisposable
     }
 
     /// <summary>
-    /// 班级考程 prints with a second session of the same name and hours on the next day (its column title is the
-    /// first one's).
+    /// 班级考程, 全校教师监考 and 全校考场安排 (the exam plan query's tabs 2, 3 and 4) print with a second session of the
+    /// same name and hours on the next day (班级考程's column title is the first one's).
     /// </summary>
-    [Fact]
-    public void SquadExamTable_PrintsWithTwoSessionsOfOneNameAndTime()
+    [Theory]
+    [InlineData(2, typeof(ExamPlanSquadAllQueryFm))]
+    [InlineData(3, typeof(ExamPlanTeacherAllQueryFm))]
+    [InlineData(4, typeof(ExamPlanRoomAllQueryFm))]
+    public void ExamTables_PrintWithTwoSessionsOfOneNameAndTime(int index, Type queryType)
     {
-        Form query = TabWithTwoSessionsOfOneNameAndTime("t_scr_examsame", 2);
-        Assert.IsType<ExamPlanSquadAllQueryFm>(query);
-
-        Screens.Call(query, "btnPrint_Click");
-
-        Assert.Empty(Screens.Shown);
-        Assert.Single(Screens.PrintedPages);
-    }
-
-    /// <summary>全校考场安排 prints with a second session of the same name and hours on the next day.</summary>
-    [Fact]
-    public void RoomExamTable_PrintsWithTwoSessionsOfOneNameAndTime()
-    {
-        Form query = TabWithTwoSessionsOfOneNameAndTime("t_scr_roomsame", 4);
-        Assert.IsType<ExamPlanRoomAllQueryFm>(query);
-
-        Screens.Call(query, "btnPrint_Click");
-
-        Assert.Empty(Screens.Shown);
-        Assert.Single(Screens.PrintedPages);
-    }
-
-    /// <summary>全校教师监考 prints with a second session of the same name and hours on the next day.</summary>
-    [Fact]
-    public void TeacherExamTable_PrintsWithTwoSessionsOfOneNameAndTime()
-    {
-        Form query = TabWithTwoSessionsOfOneNameAndTime("t_scr_tchsame", 3);
-        Assert.IsType<ExamPlanTeacherAllQueryFm>(query);
-
-        Screens.Call(query, "btnPrint_Click");
-
-        Assert.Empty(Screens.Shown);
-        Assert.Single(Screens.PrintedPages);
-    }
-
-    /// <summary>ArrangeExam's exam with a second 第一场 (08:00-10:00) the next day; the exam plan query's tab at index.</summary>
-    static Form TabWithTwoSessionsOfOneNameAndTime(string db, int index)
-    {
-        Screens.Setup(db);
+        Screens.Setup("t_scr_examsame" + index);
         Screens.ArrangeExam();
         Form fm = Screens.Open(typeof(ScreeningListFm));
         Screens.Get<TextBox>(fm, "txtName").Text = "第一场";
@@ -314,7 +279,13 @@ public class ExportStatsExamScreensTests : IDisposable
         TabControl tabs = Screens.Get<TabControl>(Screens.Open(typeof(ExamPlanQueryMainFm)), "tabControl1");
         tabs.SelectedIndex = index;
         Application.DoEvents();
-        return tabs.TabPages[index].Controls.OfType<Form>().Single();
+        Form query = tabs.TabPages[index].Controls.OfType<Form>().Single();
+        Assert.IsType(queryType, query);
+
+        Screens.Call(query, "btnPrint_Click");
+
+        Assert.Empty(Screens.Shown);
+        Assert.Single(Screens.PrintedPages);
     }
 
     [Fact]
