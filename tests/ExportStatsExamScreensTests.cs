@@ -84,6 +84,30 @@ public class ExportStatsExamScreensTests : IDisposable
         Assert.Equal(new[] { "李 数学 1", "王 语文 4" }, rows.Select(r => r.TeacherName + " " + r.SubjectName + " " + r.CommonCount).OrderBy(x => x));
     }
 
+    /// <summary>
+    /// Monday and Tuesday excluded, Tuesday deleted again (the rows are rebuilt), then Monday's 上午1 unticked: only
+    /// Monday's other periods stay excluded, so 王's two Monday 上午1 lessons count again and 李's 上午2 does not.
+    /// </summary>
+    [Fact]
+    public void TeacherWeeklyStatistics_AfterDeletingAnExcludedDate_UntickingAPeriodCountsItAgain()
+    {
+        Screens.Setup("t_scr_tchdelete");
+        Form fm = Screens.Open(typeof(TeacherLsnCountFm));
+        Screens.Get<DateTimePicker>(fm, "dtpBegin").Value = new DateTime(2026, 3, 2);
+        Screens.Get<DateTimePicker>(fm, "dtpEnd").Value = new DateTime(2026, 3, 6);
+        foreach (var day in new[] { 2, 3 })
+        {
+            Screens.Get<DateTimePicker>(fm, "dtpExclude").Value = new DateTime(2026, 3, day);
+            Screens.Call(fm, "btnAdd_Click");
+        }
+        var table = Screens.Get<TableLayoutPanel>(fm, "tableExclude");
+        var delete = table.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<LinkLabel>()).Single(l => l.Text == "删除" && (DateTime)l.Tag == new DateTime(2026, 3, 3));
+        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(delete, new object[] { EventArgs.Empty });
+        table.Controls.OfType<CheckBox>().Single(cb => (int)cb.Tag == 11).Checked = false;
+        var rows = Screens.Get<IGridViewBind<VcTeacherLsnCountItem>>(fm, "dataTeacherLessonCount").DataSource;
+        Assert.Equal(new[] { "李 数学 0", "王 语文 3" }, rows.Select(r => r.TeacherName + " " + r.SubjectName + " " + r.CommonCount).OrderBy(x => x));
+    }
+
     [Fact]
     public void SubjectStatistics_ExportsAndPrints()
     {

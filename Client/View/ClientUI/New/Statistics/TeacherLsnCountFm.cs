@@ -175,6 +175,7 @@ namespace View.ClientUI.New.Statistics
 
             label.AutoSize = true;
             tableExclude.Controls.Add(label, 0, index);
+            noTime.CheckBoxs.Clear();
             var sectionIndex = 1;
             for (int i = 0; i < 5; i++)
             {
@@ -197,7 +198,7 @@ namespace View.ClientUI.New.Statistics
                     cb.Tag = section;
                     tableExclude.Controls.Add(cb, sectionIndex++, index);
                     // These boxes are read back in ReStatistics to rebuild TimeValues, so they
-                    // must stay in this list for the lifetime of the row.
+                    // must stay in this list for the lifetime of the row; a rebuilt row replaces them.
                     noTime.CheckBoxs.Add(cb);
                 }
             }
