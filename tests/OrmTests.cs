@@ -35,6 +35,18 @@ public class OrmTests
     }
 
     [Fact]
+    public void QueryPaging_OnMariaDB_GivesTheAskedPageInOrder()
+    {
+        var db = new ORMDbHelperImpl(new DbConnProviderImpl_MySQL(TestDb.Create("t_orm_page")));
+        db.TryCreateTable<EnWhereRemItem>();
+        foreach (string name in new[] { "c", "a", "e", "b", "d" })
+            db.Add(new EnWhereRemItem { UserId = name == "b" ? "u2" : "u1", Key = "k", Name = name });
+
+        var page = db.Query_Paging<EnWhereRemItem>(new WhereList(new WhereNodeString("UserId", "u1")), new List<OrderNode> { new OrderNode("Name") }, 1, 2);
+        Assert.Equal(new[] { "d", "e" }, page.Select(x => x.Name));
+    }
+
+    [Fact]
     public void AddForTransaction_OnMariaDB()
     {
         var db = new ORMDbHelperImpl(new DbConnProviderImpl_MySQL(TestDb.Create("t_orm_tx")));

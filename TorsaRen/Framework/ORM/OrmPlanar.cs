@@ -2156,10 +2156,11 @@ END;";
             // With no order given, the primary key field is used. The key must therefore be
             // configured, or this line throws a null reference.
             if (order == null || order.Count == 0)
-                orderStr = " " + Config.OrmInfoMng.PKOrmInfo.PkAttribute.FieldName;
+                orderStr = " ORDER BY " + Config.OrmInfoMng.PKOrmInfo.PkAttribute.FieldName;
             else
                 orderStr = OrderBuild.GetSqlOrder(PropertyNameToFieldInfo, order);
-            sql = "Select Top " + orderStr + " From (" + sql;
+            // The rows that pass the filter are numbered as NUM in that order.
+            sql = "Select * From (Select ROW_NUMBER() OVER(" + orderStr + ") As NUM, " + Config.OrmInfoMng.TableAlias + ".* From (" + sql + ") " + Config.OrmInfoMng.TableAlias;
 
             List<KeyValue<string, object>> Paras = new List<KeyValue<string, object>>();
             string whereStr = BuildWhereStr(where, Paras);
@@ -2168,7 +2169,7 @@ END;";
             // pageIndex is zero-based. Rows with NUM in (pageIndex*pageSize,
             // (pageIndex+1)*pageSize] are selected; for example, pageIndex 2 with pageSize 10
             // covers NUM 21 to 30.
-            sql += " Where NUM>" + (pageIndex * pageSize) + " And NUM<=" + ((pageIndex + 1) * pageSize);
+            sql += ") " + Config.OrmInfoMng.TableAlias + " Where NUM>" + (pageIndex * pageSize) + " And NUM<=" + ((pageIndex + 1) * pageSize) + " Order By NUM";
             return SQLQuery(sql, Paras.ToArray());
         }
         #endregion
