@@ -129,6 +129,15 @@ public class ModelTests
     }
 
     [Fact]
+    public void ExConvert_BaseOverloads_ReadHexText()
+    {
+        Assert.Equal(new long[] { 31, 31, 31, 31, 31, 31 }, new long[] {
+            TorsaRen.Extend.ExConvert.TryToInt16("1F", 16, -1), TorsaRen.Extend.ExConvert.TryToInt32("1F", 16, -1),
+            TorsaRen.Extend.ExConvert.TryToInt64("1F", 16, -1), TorsaRen.Extend.ExConvert.TryToSByte("1F", 16, -1),
+            TorsaRen.Extend.ExConvert.TryToUInt16("1F", 16, 0), TorsaRen.Extend.ExConvert.TryToUInt32("1F", 16, 0) });
+    }
+
+    [Fact]
     public void HashSet20_ElementEquals_TakesARepeatedElementOnce()
     {
         Assert.True(TorsaRen.Extend.TelriRio2.ToHashSet(new[] { "甲", "乙" }).ElementEquals(new[] { "甲", "乙", "甲" }));

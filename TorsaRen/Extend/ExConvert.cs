@@ -268,13 +268,17 @@ namespace TorsaRen.Extend
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Int16 TryToInt16(string value, int fromBase, Int16 defValue)
         {
-            Int16 v;
-            // Parsing is always decimal here.
-            if (Int16.TryParse(value, out v))
+            // fromBase is 2, 8, 10 or 16. Null, text not in that base, another base or a value out
+            // of range give the default.
+            if (value == null) return defValue;
+            try
             {
-                return v;
+                return Convert.ToInt16(value, fromBase);
             }
-            return defValue;
+            catch
+            {
+                return defValue;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -320,13 +324,17 @@ namespace TorsaRen.Extend
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Int32 TryToInt32(this string value, int fromBase, Int32 defValue)
         {
-            Int32 v;
-            // Parsing is always decimal here.
-            if (Int32.TryParse(value, out v))
+            // fromBase is 2, 8, 10 or 16. Null, text not in that base, another base or a value out
+            // of range give the default.
+            if (value == null) return defValue;
+            try
             {
-                return v;
+                return Convert.ToInt32(value, fromBase);
             }
-            return defValue;
+            catch
+            {
+                return defValue;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -369,13 +377,17 @@ namespace TorsaRen.Extend
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Int64 TryToInt64(this string value, int fromBase, Int64 defValue)
         {
-            Int64 v;
-            // Parsing is always decimal here.
-            if (Int64.TryParse(value, out v))
+            // fromBase is 2, 8, 10 or 16. Null, text not in that base, another base or a value out
+            // of range give the default.
+            if (value == null) return defValue;
+            try
             {
-                return v;
+                return Convert.ToInt64(value, fromBase);
             }
-            return defValue;
+            catch
+            {
+                return defValue;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -418,13 +430,17 @@ namespace TorsaRen.Extend
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static sbyte TryToSByte(string value, int fromBase, sbyte defValue)
         {
-            sbyte v;
-            // Parsing is always decimal here.
-            if (sbyte.TryParse(value, out v))
+            // fromBase is 2, 8, 10 or 16. Null, text not in that base, another base or a value out
+            // of range give the default.
+            if (value == null) return defValue;
+            try
             {
-                return v;
+                return Convert.ToSByte(value, fromBase);
             }
-            return defValue;
+            catch
+            {
+                return defValue;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -510,13 +526,17 @@ namespace TorsaRen.Extend
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static ushort TryToUInt16(string value, int fromBase, ushort defValue)
         {
-            ushort v;
-            // Parsing is always decimal here.
-            if (ushort.TryParse(value, out v))
+            // fromBase is 2, 8, 10 or 16. Null, text not in that base, another base or a value out
+            // of range give the default.
+            if (value == null) return defValue;
+            try
             {
-                return v;
+                return Convert.ToUInt16(value, fromBase);
             }
-            return defValue;
+            catch
+            {
+                return defValue;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -559,13 +579,17 @@ namespace TorsaRen.Extend
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static uint TryToUInt32(string value, int fromBase, uint defValue)
         {
-            uint v;
-            // Parsing is always decimal here.
-            if (uint.TryParse(value, out v))
+            // fromBase is 2, 8, 10 or 16. Null, text not in that base, another base or a value out
+            // of range give the default.
+            if (value == null) return defValue;
+            try
             {
-                return v;
+                return Convert.ToUInt32(value, fromBase);
             }
-            return defValue;
+            catch
+            {
+                return defValue;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
