@@ -46,6 +46,20 @@ public class OrmTests
         Assert.Equal(new[] { "d", "e" }, page.Select(x => x.Name));
     }
 
+    private class NameCutToThree : StrProperty2DbCheckImpl
+    {
+        protected override IList<StrProperty2DBCheckInfo> BuildStrPropertyCheckInfoMap(Type type) => type != typeof(EnWhereRemItem) ? null
+            : new List<StrProperty2DBCheckInfo> { new StrProperty2DBCheckInfo { PropertyInfo = type.GetProperty("Name"), MaxLength = 3 } };
+    }
+
+    [Fact]
+    public void StringPropertyAutoCut_OfAList_CutsEachItem()
+    {
+        var items = new List<EnWhereRemItem> { new EnWhereRemItem { Name = "abcdef" }, new EnWhereRemItem { Name = "xy" } };
+        new NameCutToThree().StringPropertyAutoCut(items);
+        Assert.Equal(new[] { "abc", "xy" }, items.Select(x => x.Name));
+    }
+
     [Fact]
     public void AddForTransaction_OnMariaDB()
     {

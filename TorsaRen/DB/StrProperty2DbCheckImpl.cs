@@ -112,11 +112,24 @@ namespace TorsaRen.DB
         /// <param name="properties"></param>
         public void StringPropertyAutoCut<T>(T value, string[] properties)
         {
-            // Info is looked up by the declared type T, not the runtime type of value.
-            IList<StrProperty2DBCheckInfo> map = GetStrPropertyCheckInfoMap(typeof(T), properties);
+            // Info is looked up by the declared type T, not the runtime type of value. A concrete
+            // list such as List<E> binds here with T as the list type, so, as in the list overload,
+            // its items are cut by the item type E and a null list does nothing.
+            Type listType = typeof(T).GetInterface(typeof(IList<>).Name);
+            IList<StrProperty2DBCheckInfo> map = GetStrPropertyCheckInfoMap(listType == null ? typeof(T) : listType.GetGenericArguments()[0], properties);
             if (map != null && map.Count > 0)
             {
-                StringPropertyAutoCut(map, value);
+                if (listType == null)
+                {
+                    StringPropertyAutoCut(map, value);
+                }
+                else if (value != null)
+                {
+                    foreach (object item in (System.Collections.IEnumerable)value)
+                    {
+                        StringPropertyAutoCut(map, item);
+                    }
+                }
             }
         }
 
