@@ -17,8 +17,6 @@ namespace TorsaRen.Extend
             // Buffering keeps the headers changeable until End flushes the body.
             WebForm.Response.Buffer = true;
             WebForm.Response.HeaderEncoding = Encoding.GetEncoding("GB2312");
-            // The first header is sent along with the second, named one.
-            WebForm.Response.AddHeader("Content-Disposition", "attachment");
             // The name is UTF-8 URL-encoded, so spaces become "+" and non-ASCII names become
             // percent escapes.
             WebForm.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + HttpUtility.UrlEncode(FileNameWhenUserDownload, System.Text.Encoding.UTF8) + "\"");
@@ -36,7 +34,6 @@ namespace TorsaRen.Extend
             WebForm.Response.Expires = 0;
             WebForm.Response.Buffer = true;
             WebForm.Response.HeaderEncoding = Encoding.GetEncoding("GB2312");
-            WebForm.Response.AddHeader("Content-Disposition", "attachment");
             WebForm.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + HttpUtility.UrlEncode(FileNameWhenUserDownload, System.Text.Encoding.UTF8) + "\"");
             WebForm.Response.ContentType = "application/Unknown";
             WebForm.Response.BinaryWrite(FileBody);
