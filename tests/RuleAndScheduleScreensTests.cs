@@ -48,6 +48,31 @@ public class RuleAndScheduleScreensTests : IDisposable
         }
     }
 
+    /// <summary>规则定义: 1班 Ctrl-dragged from 甲组 onto 乙组 joins it, and 1班 in 甲组, clicked, is still 1班.</summary>
+    [Fact]
+    public void RuleMng_SquadCtrlDraggedOntoAnotherGroup_IsCopied_AndItsNodeStaysTheSquad()
+    {
+        SolutionEngine engine = ScreenHost.OpenSolution("t_rs_sqcopy");
+        AddSquadGroup(engine, "甲组", ScreenHost.Data.Squad1, ScreenHost.Data.Squad2);
+        AddSquadGroup(engine, "乙组", ScreenHost.Data.Squad2);
+        ClientKit.Reopen(engine);
+        using (var host = new ScreenHost())
+        {
+            object panel = F(host.Open(VC3Step.Step3_RuleMng), "ruleEditPanelBaseData");
+            var tree = (TreeView)F(panel, "EntityTree");
+            TreeNode source = AllNodes(tree.Nodes).Single(n => n.Text == "1班" && n.Parent.Text == "甲组(2)");
+            TreeNode onto = AllNodes(tree.Nodes).Single(n => n.Text == "乙组(1)");
+            tree.SelectedNode = source;
+            Raise(tree, "KeyDown", new KeyEventArgs(Keys.ControlKey | Keys.Control));
+            Cursor.Position = tree.PointToScreen(new System.Drawing.Point(onto.Bounds.X + 5, onto.Bounds.Y + onto.Bounds.Height / 2));
+            Raise(tree, "DragOver", new DragEventArgs(new DataObject(source), 8, Cursor.Position.X, Cursor.Position.Y, DragDropEffects.Move, DragDropEffects.None));
+            Raise(tree, "DragDrop", new DragEventArgs(new DataObject(source), 8, Cursor.Position.X, Cursor.Position.Y, DragDropEffects.Move, DragDropEffects.Move));
+            tree.SelectedNode = source;
+            Assert.Equal(new EntityIdf(ScreenHost.Data.Squad1), ((Control)F(panel, "RulesEdit")).Tag);
+        }
+        Assert.Equal(new[] { ScreenHost.Data.Squad1.AutoId, ScreenHost.Data.Squad2.AutoId }, GroupMembers(Stored(engine), "乙组"));
+    }
+
     /// <summary>3330020: a rule painted on a squad's cell with 禁止 is stored as that squad's time rule when the page closes.</summary>
     [Fact]
     public void SquadPreSchedule_PaintedRule_IsStoredAsTheSquadsTimeRule()

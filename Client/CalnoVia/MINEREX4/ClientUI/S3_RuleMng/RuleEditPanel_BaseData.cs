@@ -886,11 +886,12 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
                     {
                         //拷贝
                         TreeNode copyNode = (TreeNode)sourceNode.Clone();
-                        EntityIdf copyIdf = (EntityIdf)copyNode.Tag;
+                        EntityIdf copyIdf = ((EntityIdf)copyNode.Tag).Clone();
 
-                        // The clone's Tag is cast and its EntityId is overwritten with the target
-                        // group id. The copy path then looks the member up by Name and Sequence,
-                        // not by id, so the overwritten id does not pick the member.
+                        // The clone shares the source node's Tag, so the Tag is copied before its
+                        // EntityId is overwritten with the target group id. The copy path then
+                        // looks the member up by Name and Sequence, not by id, so the overwritten
+                        // id does not pick the member.
                         copyIdf.EntityId = targetIdf.EntityId;
                         // The tree ends up with one clone at root level and a second clone under
                         // the target node, and the solution gets one add into the target group.
