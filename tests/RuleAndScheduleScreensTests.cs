@@ -48,6 +48,24 @@ public class RuleAndScheduleScreensTests : IDisposable
         }
     }
 
+    /// <summary>规则定义: Ctrl pressed and released over the tree, then 1班 dragged from 甲组 onto 乙组: it moves.</summary>
+    [Fact]
+    public void RuleMng_CtrlReleasedBeforeADrag_TheSquadMoves()
+    {
+        SolutionEngine engine = ScreenHost.OpenSolution("t_rs_ctrlup");
+        AddSquadGroup(engine, "甲组", ScreenHost.Data.Squad1, ScreenHost.Data.Squad2);
+        AddSquadGroup(engine, "乙组", ScreenHost.Data.Squad2);
+        ClientKit.Reopen(engine);
+        using (var host = new ScreenHost())
+        {
+            var tree = (TreeView)F(F(host.Open(VC3Step.Step3_RuleMng), "ruleEditPanelBaseData"), "EntityTree");
+            Raise(tree, "KeyDown", new KeyEventArgs(Keys.ControlKey | Keys.Control));
+            Raise(tree, "KeyUp", new KeyEventArgs(Keys.ControlKey));
+            DragInRuleTree(host, "甲组(2)", "1班", "乙组(1)");
+        }
+        Assert.Equal(new[] { ScreenHost.Data.Squad2.AutoId }, GroupMembers(Stored(engine), "甲组"));
+    }
+
     /// <summary>规则定义: 1班 Ctrl-dragged from 甲组 onto 乙组 joins it, and 1班 in 甲组, clicked, is still 1班.</summary>
     [Fact]
     public void RuleMng_SquadCtrlDraggedOntoAnotherGroup_IsCopied_AndItsNodeStaysTheSquad()

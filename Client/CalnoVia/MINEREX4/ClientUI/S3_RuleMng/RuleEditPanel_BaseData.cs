@@ -594,6 +594,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
             this.EntityTree.DragOver += new System.Windows.Forms.DragEventHandler(this.EntityTree_DragOver);
             this.EntityTree.GiveFeedback += new System.Windows.Forms.GiveFeedbackEventHandler(this.EntityTree_GiveFeedback);
             this.EntityTree.KeyDown += new System.Windows.Forms.KeyEventHandler(this.EntityTree_KeyDown);
+            this.EntityTree.KeyUp += new System.Windows.Forms.KeyEventHandler(this.EntityTree_KeyUp);
             // 
             // TreeTs
             // 
@@ -900,8 +901,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
 
                         TreeNode cTmp = (TreeNode)sourceNode.Clone();
                         this.dragDropTreeNode.Nodes.Add(cTmp);
-                        // The Ctrl flag is cleared here only after a copy. A plain move leaves it
-                        // as EntityTree_KeyDown last set it.
+                        // The Ctrl flag is cleared here after a copy. A plain move leaves it as
+                        // the tree's key handlers last set it.
                         IsControlKey = false;
 
                         EnVCGroupOfRule rule = VC4WinFmApp.SolutionEngine.RlnAndRuleMng.GetGroupOfRuleEx(targetIdf.EntityId);
@@ -1081,7 +1082,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
         private void EntityTree_KeyDown(object sender, KeyEventArgs e)
         {
             // The flag tracks only the last key pressed while the tree has focus. Any other key,
-            // or no key at all, clears it, and key release is not watched.
+            // or no key at all, clears it, and releasing Ctrl clears it in EntityTree_KeyUp.
             if (e.KeyCode == Keys.Control || e.KeyCode == Keys.ControlKey)
             {
                 IsControlKey = true;
@@ -1090,6 +1091,11 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
             {
                 IsControlKey = false;
             }
+        }
+        private void EntityTree_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Control || e.KeyCode == Keys.ControlKey)
+                IsControlKey = false;
         }
         #region 班级处理
         /// <summary>
