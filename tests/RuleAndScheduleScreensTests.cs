@@ -48,6 +48,23 @@ public class RuleAndScheduleScreensTests : IDisposable
         }
     }
 
+    /// <summary>规则定义: Enter in 查找 after "班" selects the next match, 1班, once.</summary>
+    [Fact]
+    public void RuleMng_EnterInTheSearchBox_SelectsTheNextMatch()
+    {
+        ScreenHost.OpenSolution("t_rs_find");
+        using (var host = new ScreenHost())
+        {
+            object panel = F(host.Open(VC3Step.Step3_RuleMng), "ruleEditPanelBaseData");
+            TextBox box = ((ToolStripTextBox)F(panel, "FindItemTb")).TextBox;
+            box.Text = "班";
+            // The Enter key as the system sends it: WM_KEYDOWN, then WM_CHAR.
+            foreach (int msg in new[] { 0x100, 0x102 })
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { Message.Create(box.Handle, msg, (IntPtr)13, IntPtr.Zero) });
+            Assert.Equal("1班", ((TreeView)F(panel, "EntityTree")).SelectedNode.Text);
+        }
+    }
+
     /// <summary>规则定义: Ctrl pressed and released over the tree, then 1班 dragged from 甲组 onto 乙组: it moves.</summary>
     [Fact]
     public void RuleMng_CtrlReleasedBeforeADrag_TheSquadMoves()

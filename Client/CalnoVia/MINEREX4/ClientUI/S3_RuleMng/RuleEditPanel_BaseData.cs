@@ -291,7 +291,10 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
         private void FindItemTb_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
+            {
                 this.FindItemNextTs_Click(null, null);
+                e.SuppressKeyPress = true;
+            }
         }
 
         #endregion 快捷键处理
@@ -1221,8 +1224,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S3_RuleMng
         #endregion
         private void FindItemTb_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Enter also triggers find-next in KeyDown, so a single Return may advance the search
-            // twice.
+            // KeyDown handles Enter and suppresses its KeyPress, so a single Return advances the
+            // search once.
             if (!DesignMode && !Ex.DesignMode)
                 if (e.KeyChar == '\r')
                     FindItemNextTs_Click(null, null);
