@@ -1708,6 +1708,10 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
         try
         {
             Application.DoEvents();
+            // The run still reports (its time taken) after the progress form is closed and the
+            // timetable reloaded; those messages have nothing left to do.
+            if (reSchedule == null)
+                return;
             if (!SchedulePara.AtSchedule && e != null && !ScheduleEventArgs.NotStart)//不是一次排课则重排结束后打开主界面
             {
                 reSchedule.Close();
@@ -1729,9 +1733,9 @@ internal class ScheduleEditPanel : UserControl, ISchedulePanel
                 reSchedule.Show();
             }
         }
-        catch (Exception)
+        catch (Exception ee)
         {
-
+            ExUI.ShowErrInfo(ee.Message);
         }
     }
 
