@@ -243,4 +243,18 @@ public class BizLogicTests : IClassFixture<BizLogicFixture>
         provider = new DataProviderRlnAndRule(fx.BizLogic.DataPacketBuilder.GetRuleValueData(solution.AutoId), false);
         Assert.Equal(rules.Take(2), provider.TryGetAbsRulesListByEntity(new EntityIdf(squad)).OrderBy(r => r));
     }
+    [Fact]
+    public void SyncLessons_GivesEachNewPeriodOfACourseOneOfItsPlannedTimes()
+    {
+        long s = fx.AddSolution("预排新课时").AutoId;
+        var db = fx.BizLogic.DbHelper;
+        var lesson = new EnVCLesson { SolutionId = s, LessonActCount = 3, IsOutOfSync = true };
+        db.Add(lesson);
+        db.Add(new EnVCPreSchedule { SolutionId = s, LessonId = lesson.AutoId, ActTimeList = "11:1;12:1;13:1" });
+
+        Assert.True(fx.BizLogic.LessonMng.SyncLessons(s).Key);
+        IList<EnVCLessonAct> acts = db.Query<EnVCLessonAct>(InSolution(s));
+        Assert.Equal(3, acts.Count);
+        Assert.Equal(new[] { 11, 12, 13 }, acts.Where(a => a.IsPreSchedule).Select(a => a.TimeValue).OrderBy(t => t));
+    }
 }

@@ -343,13 +343,13 @@ namespace CalnoVia.MINEREX.BizLogic
                 }
                 return;
             }
-            var matchedIds = new HashSet20<long>();
+            var matchedActs = new HashSet20<EnVCLessonAct>();
             // The first pass keeps periods already sitting at a planned time. It walks backwards
             // so that matched times can be removed from the list in place.
             for (var i = times.Count - 1; i >= 0; i--)
             {
                 var actTime = times[i];
-                var data = TelriRio2.FirstOrDefault(actList, sa => sa.TimeValue == actTime.Time && !matchedIds.Contains(sa.AutoId));
+                var data = TelriRio2.FirstOrDefault(actList, sa => sa.TimeValue == actTime.Time && !matchedActs.Contains(sa));
                 if (data == null)
                     continue;
                 if (data.IsPreSchedule == false)
@@ -357,7 +357,7 @@ namespace CalnoVia.MINEREX.BizLogic
                     data.IsPreSchedule = true;
                     changedIds.Add(data.AutoId);
                 }
-                matchedIds.Add(data.AutoId);
+                matchedActs.Add(data);
                 times.RemoveAt(i);
             }
             foreach (var actTime in times)
@@ -366,25 +366,25 @@ namespace CalnoVia.MINEREX.BizLogic
                 // neither pre-scheduled nor locked, then one that is unlocked, then any. The
                 // chosen period is moved to that time and unlocked.
                 var data =
-                    TelriRio2.FirstOrDefault(actList, sa => !matchedIds.Contains(sa.AutoId) && !sa.IsPreSchedule && sa.IsLocked == false);
+                    TelriRio2.FirstOrDefault(actList, sa => !matchedActs.Contains(sa) && !sa.IsPreSchedule && sa.IsLocked == false);
                 if (data == null)
                     data =
-                    TelriRio2.FirstOrDefault(actList, sa => !matchedIds.Contains(sa.AutoId) && !sa.IsLocked);
+                    TelriRio2.FirstOrDefault(actList, sa => !matchedActs.Contains(sa) && !sa.IsLocked);
                 if (data == null)
                     data =
-                    TelriRio2.FirstOrDefault(actList, sa => !matchedIds.Contains(sa.AutoId));
+                    TelriRio2.FirstOrDefault(actList, sa => !matchedActs.Contains(sa));
                 // When there are more times than periods, the extra times are left unassigned.
                 if (data == null) continue;
                 data.IsLocked = false;
                 data.IsPreSchedule = true;
                 data.TimeValue = (int)actTime.Time;
                 changedIds.Add(data.AutoId);
-                matchedIds.Add(data.AutoId);
+                matchedActs.Add(data);
             }
             // A period still flagged as pre-scheduled but matched to no time loses the flag.
             foreach (var item in actList)
             {
-                if (item.IsPreSchedule && !matchedIds.Contains(item.AutoId))
+                if (item.IsPreSchedule && !matchedActs.Contains(item))
                 {
                     item.IsPreSchedule = false;
                     changedIds.Add(item.AutoId);
