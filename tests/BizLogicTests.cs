@@ -257,4 +257,23 @@ public class BizLogicTests : IClassFixture<BizLogicFixture>
         Assert.Equal(3, acts.Count);
         Assert.Equal(new[] { 11, 12, 13 }, acts.Where(a => a.IsPreSchedule).Select(a => a.TimeValue).OrderBy(t => t));
     }
+
+    [Fact]
+    public void SyncLessons_KeepsThePlannedPeriodsOfACourseInAPairedCourse()
+    {
+        long s = fx.AddSolution("预排走班").AutoId;
+        var db = fx.BizLogic.DbHelper;
+        var pair = new EnVCLesson { SolutionId = s, CombinedKind = LessonCombinedKind.SimulOddEvenWeek, LessonActCount = 2 };
+        db.Add(pair);
+        var lesson = new EnVCLesson { SolutionId = s, AssemblageId = pair.AutoId, LessonActCount = 2, IsOutOfSync = true };
+        db.Add(lesson);
+        foreach (int time in new[] { 11, 12 })
+            db.Add(new EnVCLessonAct { SolutionId = s, LessonId = lesson.AutoId, ParentId = 1, TimeValue = time, IsPreSchedule = true });
+        db.Add(new EnVCPreSchedule { SolutionId = s, LessonId = lesson.AutoId, ActTimeList = "11:1;12:1" });
+
+        Assert.True(fx.BizLogic.LessonMng.SyncLessons(s).Key);
+        IList<EnVCLessonAct> acts = db.Query<EnVCLessonAct>(InSolution(s));
+        Assert.Equal(2, acts.Count);
+        Assert.All(acts, a => Assert.True(a.IsPreSchedule));
+    }
 }

@@ -86,7 +86,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 new TorsaRen.Framework.Criterion.WhereList(
                     new TorsaRen.Framework.Criterion.WhereNodeInt(nameof(EnVCLessonAct.SolutionId), solutionId)));
             // Pre-planned times are computed once for all out-of-sync courses.
-            // AssignPreScheduleTimes removes the entries it matches from these lists.
+            // AssignPreScheduleTimes works on a copy, so a course's list stays whole for both its calls.
             var actTimes = ComputeActTimeAssignments(model, lessons);
 
             foreach (var group in lessons)
@@ -343,6 +343,7 @@ namespace CalnoVia.MINEREX.BizLogic
                 }
                 return;
             }
+            times = new List<ActTime>(times);
             var matchedActs = new HashSet20<EnVCLessonAct>();
             // The first pass keeps periods already sitting at a planned time. It walks backwards
             // so that matched times can be removed from the list in place.
