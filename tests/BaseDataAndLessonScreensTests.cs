@@ -310,6 +310,34 @@ public class BaseDataAndLessonScreensTests : IDisposable
     }
 
     [Fact]
+    public void GradeLessonSetResourceFm_ClassInAGradeWithoutAClassManager_ShowsItsSubjectsInTheClassTree()
+    {
+        kit = ScreenKit.Open("t_scr_setresgrade");
+        Seed();
+        EnVCGrade grade = kit.Engine.BaseDataMng.GradeAndSquadMng.AddGrade(new EnVCGrade { SolutionId = kit.Engine.Solution.AutoId, Name = "高一" }).Key;
+        kit.Engine.TrySynchronizationClientModule();
+        // The screens can't put a class in a grade here (see above), so the row and the client's buffer take it directly.
+        EnVCSquad squad = kit.Engine.BizLogic.DbHelper.Get<EnVCSquad>(kit.Engine.GetDataProviderBaseData().TryGetSquad("1班").AutoId);
+        squad.GradeId = grade.AutoId;
+        kit.Engine.BizLogic.DbHelper.Update(squad);
+        kit.Engine.BaseDataMng.ReLoadClientDataBuf();
+        kit.Engine.BaseDataMng.IsModified = true;
+        kit.Engine.TrySynchronizationClientModule();
+        AddLesson("1班", "语文", 4);
+        LessonCommonMng page = kit.Show<LessonCommonMng>();
+        string[] leaves = null;
+        kit.When("GradeLessonSetResourceFm", fm =>
+        {
+            TreeNode squadNode = ((TreeView)ScreenKit.Field(fm, "SquadSubjectTree")).Nodes[0].Nodes[0];
+            leaves = squadNode.Nodes.Cast<TreeNode>().Select(n => squadNode.Text + "/" + n.Text.Trim('\u3000')).ToArray();
+            fm.Close();
+        });
+        ScreenKit.Click(page, "GradeStandardSetResourceBtn");
+
+        Assert.Equal(new[] { "1班/无", "1班/语文" }, leaves);
+    }
+
+    [Fact]
     public void GradeLessonSetResourceFm_ImportedRowWithAnUnknownTeacher_KeepsTheLessonsTeacher()
     {
         kit = ScreenKit.Open("t_scr_setresimp");

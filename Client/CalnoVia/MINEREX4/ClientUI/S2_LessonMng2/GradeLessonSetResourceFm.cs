@@ -287,9 +287,9 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 
                     foreach (var subject in subjects)
                     {
-                        // Each subject leaf needs a row with a nonzero Teacher1Id for this subject
-                        // and squad; if none is found, the build stops with an exception.
-                        var vv = LessonList.Where(v => v.Value.Teacher1Id != 0 && v.Subject == subject && v.Value.Squad1Id == squad.AutoId).FirstOrDefault();
+                        // Each subject leaf needs a row for this subject and squad, matched by id
+                        // (the "无" subject has id 0); if none is found, the build stops with an exception.
+                        var vv = LessonList.Where(v => v.Subject != null && v.Subject.AutoId == subject.AutoId && v.Squad.AutoId == squad.AutoId).FirstOrDefault();
 
                         if (vv == null)
                             throw new Exception("");
@@ -336,9 +336,8 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
 
                         foreach (var squad in csquads)
                         {
-                            // Unlike the first tree, this lookup does not require a teacher on the
-                            // row.
-                            var vv = LessonList.Where(v => v.Subject == subject && v.Value.Squad1Id == squad.AutoId).FirstOrDefault();
+                            // As in the first tree, the row is matched by subject and squad id.
+                            var vv = LessonList.Where(v => v.Subject != null && v.Subject.AutoId == subject.AutoId && v.Squad.AutoId == squad.AutoId).FirstOrDefault();
 
                             if (vv == null)
                                 throw new Exception("");
