@@ -310,7 +310,7 @@ public class BaseDataAndLessonScreensTests : IDisposable
     }
 
     [Fact]
-    public void GradeLessonSetResourceFm_ClassInAGradeWithoutAClassManager_ShowsItsSubjectsInTheClassTree()
+    public void GradeLessonSetResourceFm_ShowsAClassInAGradeWithoutAManagerInTheTree_AndAnotherClassesManagerInTheGrid()
     {
         kit = ScreenKit.Open("t_scr_setresgrade");
         Seed();
@@ -324,17 +324,23 @@ public class BaseDataAndLessonScreensTests : IDisposable
         kit.Engine.BaseDataMng.IsModified = true;
         kit.Engine.TrySynchronizationClientModule();
         AddLesson("1班", "语文", 4);
+        DataProviderBaseData data = kit.Engine.GetDataProviderBaseData();
+        kit.Engine.LessonMng.SetSquadManager(new List<TorsaRen.Extend.KeyValue<EnVCSquad, EnVCTeacher>> { new TorsaRen.Extend.KeyValue<EnVCSquad, EnVCTeacher> { Key = data.TryGetSquad("2班"), Value = data.TryGetTeacher("李") } });
+        kit.Engine.TrySynchronizationClientModule();
         LessonCommonMng page = kit.Show<LessonCommonMng>();
-        string[] leaves = null;
+        string[] leaves = null, managers = null;
         kit.When("GradeLessonSetResourceFm", fm =>
         {
             TreeNode squadNode = ((TreeView)ScreenKit.Field(fm, "SquadSubjectTree")).Nodes[0].Nodes[0];
             leaves = squadNode.Nodes.Cast<TreeNode>().Select(n => squadNode.Text + "/" + n.Text.Trim('\u3000')).ToArray();
+            managers = ((DataGridView)ScreenKit.Field(fm, "LessonGrid")).Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem)
+                .Where(v => (string)ScreenKit.Property(v, "SubjectName") == "无").Select(v => ScreenKit.Property(v, "SquadName") + "=" + ScreenKit.Property(v, "TeacherName")).ToArray();
             fm.Close();
         });
         ScreenKit.Click(page, "GradeStandardSetResourceBtn");
 
         Assert.Equal(new[] { "1班/无", "1班/语文" }, leaves);
+        Assert.Equal(new[] { "1班=", "2班=李" }, managers);
     }
 
     [Fact]

@@ -191,7 +191,7 @@ namespace CalnoVia.MINEREX4.ClientUI.S2_LessonMng2
             {
                 // A squad with no entry in the squad manager list gets a null teacher, stored as
                 // Teacher1Id 0.
-                var kp = vclist.FirstOrDefault(s => s.Key == squad);
+                var kp = vclist.FirstOrDefault(s => s.Key.AutoId == squad.AutoId);
 
                 EnVCTeacher tch = kp == null ? null : kp.Value;
 
