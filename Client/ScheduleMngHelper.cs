@@ -543,7 +543,7 @@ internal class ScheduleMngHelper
                     if (!predefineIds.ContainsKey(id1) && !predefineIds.ContainsValue(id1) && !predefineIds.ContainsKey(id2) && !predefineIds.ContainsValue(id2))
                     {
                         var Act = group.Value.First(); //预先处理课件
-                        var actSameLesson = notPreLessons.First(item => item.LessonId == lesson2.AutoId);
+                        var actSameLesson = notPreLessons.FirstOrDefault(item => item.LessonId == lesson2.AutoId);
                         if (actSameLesson != null)
                         {
                             // The partner act takes the pre-placed slot and is itself marked
