@@ -468,10 +468,11 @@ internal class ScheduleMngHelper
                         if (notPreLessons.Count(item2 => item2.IsDblAct && item2.LessonId == id1) != 0
                             && notPreLessons.Count(item2 => item2.IsDblAct && item2.LessonId == id2) != 0)//在未处理课件中存在双课件
                         {
-                            // dim is the planned double-act count minus the number still unplaced.
-                            // If dim exceeds the number of unplaced acts, indexing link past its
-                            // end throws.
-                            int dim = (lesson1dlbNum - notPreLessons.Count(item2 => item2.IsDblAct && item2.LessonId == id1));//得到空缺的双课件个数
+                            // dim is the number of double acts still unplaced, so each of them in
+                            // link is paired with the partner's unplaced act at the same index.
+                            // Weighted acts repeat after all others in NeedScheduleActs, so the
+                            // first dim entries of link are distinct.
+                            int dim = notPreLessons.Where(item2 => item2.IsDblAct && item2.LessonId == id1).Distinct().Count;//得到空缺的双课件个数
                             var link = notPreLessons.Where(item2 => item2.IsDblAct && item2.LessonId == id1).ToList();//分配给空缺双课件
                             var lessonUndone = notPreLessons.Where(item2 => item2.IsDblAct && item2.LessonId == id2).ToList();//分配给空缺双课件
                             for (int i = 0; i < dim; i++)
@@ -500,7 +501,7 @@ internal class ScheduleMngHelper
                         if (notPreLessons.Count(item2 => !item2.IsDblAct && item2.LessonId == id1) != 0
                             && notPreLessons.Count(item2 => !item2.IsDblAct && item2.LessonId == id2) != 0)//在未处理课件中存在单课件
                         {
-                            int dim = (lesson1dlbNum - notPreLessons.Count(item2 => !item2.IsDblAct && item2.LessonId == id1));//得到空缺的单课件个数
+                            int dim = notPreLessons.Where(item2 => !item2.IsDblAct && item2.LessonId == id1).Distinct().Count;//得到空缺的单课件个数
                             var link = notPreLessons.Where(item2 => !item2.IsDblAct && item2.LessonId == id1).ToList();//分配给空缺单课件
                             var lessonUndone = notPreLessons.Where(item2 => !item2.IsDblAct && item2.LessonId == id2).ToList();//分配给空缺单课件
                             for (int i = 0; i < dim; i++)

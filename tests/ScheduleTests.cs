@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using CalnoVia.MINEREX.BizLogic;
 using CalnoVia.MINEREX.Model;
 using CalnoVia.MINEREX4.ScheduleMng;
 using Xunit;
@@ -56,5 +57,31 @@ public class ScheduleTests
         EnVCLessonAct act = Assert.Single(engine.LessonMng.GetLessonAct(lesson.AutoId));
         Assert.True(act.IsDblAct && act.IsPreSchedule);
         Assert.Equal(111, act.TimeValue);
+    }
+
+    [Fact]
+    public void AutoSchedule_RunsWithPrePlacedAlternateWeekLessons_WhenMoreArePlacedThanLeftOrNoPartnerActIsLeft()
+    {
+        // In one squad, pairs of 单周 and 双周 lessons pre-placed together: three doubles with two of them at 111
+        // and 211, three singles with two at 311 and 312; and a one-period pair pre-placed apart at 411 and 412.
+        var fx = new ScheduleFixture("t_schedule_oddeven", times => times.Where(t => t.Day == 0));
+        EnVCLesson first = fx.Lessons.Values.First();
+        var pre = new List<EnVCPreSchedule>();
+        foreach (var p in new[] { (1, 6, 3, "111;211"), (2, 6, 3, "111;211"), (1, 3, 0, "311;312"), (2, 3, 0, "311;312"), (1, 1, 0, "411"), (2, 1, 0, "412") })
+        {
+            var lesson = new EnVCLesson { SolutionId = fx.SolutionId, CombinedKind = LessonCombinedKind.Standard, Squad1Id = first.Squad1Id, Subject1Id = first.Subject1Id, OddEvenWeek = (TimeOddEven)p.Item1, LessonActCount = p.Item2, DblLessonActCount = p.Item3 };
+            lesson.InitDefaultGroupBalance();
+            pre.Add(new EnVCPreSchedule { SolutionId = fx.SolutionId, LessonId = fx.Biz.LessonMng.AddLesson(lesson).Key.AutoId, ActTimeList = p.Item4 });
+        }
+        Assert.True(new SolutionEngine(null, fx.Biz, fx.SolutionId, null).LessonMng.SetPreSchedule(pre).Key);
+
+        // The program runs without the test-only check of the built timetable, which allows one act per squad cell.
+        VCClientAppCommon.IsApplicationTesting = false;
+        SolutionEngine engine = fx.Schedule(10);
+        // The run ends, and the act each 单周 lesson has left shares its time with the one its 双周 partner has left.
+        List<EnVCLessonActEgn> left = engine.ScheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values.Where(a => !fx.Lessons.ContainsKey(a.LessonId) && !a.IsPreSchedule).OrderBy(a => a.LessonId).ToList();
+        Assert.Equal(4, left.Count);
+        Assert.All(left, a => Assert.True(a.IsInSchedule, a.ToString()));
+        Assert.Equal(new[] { left[0].TimeValue, left[2].TimeValue }, new[] { left[1].TimeValue, left[3].TimeValue });
     }
 }
