@@ -176,6 +176,14 @@ public class SolutionEngineTests : IDisposable
         Assert.Contains("<Name>王{1}</Name>", Action.XmlHelper.ObjListToXml(engine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All), "Item"));
     }
 
+    /// <summary>An act's 双周 written as ObjListToXml writes an enum, as its number, is read back by XmlHelper.XmlToObjList.</summary>
+    [Fact]
+    public void XmlToObjList_ReadsAnEnumWrittenAsItsNumber()
+    {
+        EnVCLessonAct act = Assert.Single(Action.XmlHelper.XmlToObjList<EnVCLessonAct>("<Items><Item><LessonId>5</LessonId><OddEvenWeek>2</OddEvenWeek></Item></Items>", "Item"));
+        Assert.Equal(new object[] { 5L, TimeOddEven.EvenWeek }, new object[] { act.LessonId, act.OddEvenWeek });
+    }
+
     static void AssertCounts(VcSqdLsnCountItem item, float lessons, float common, float morning, float noon, float night)
     {
         Assert.Equal(new[] { lessons, common, morning, noon, night, common + morning + noon + night },

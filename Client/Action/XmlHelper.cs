@@ -118,9 +118,9 @@ namespace Action
                     string val = node != null ? node.InnerText : null;
 
                     // A property with no matching child element keeps the value set by its
-                    // constructor.
+                    // constructor. An enum is read from its number, as ObjListToXml writes it.
                     if (val != null)
-                        pi.SetValue(v, Convert.ChangeType(val, pi.PropertyType), null);
+                        pi.SetValue(v, pi.PropertyType.IsEnum ? Enum.Parse(pi.PropertyType, val) : Convert.ChangeType(val, pi.PropertyType), null);
                 }
 
                 ents.Add(v);
