@@ -176,6 +176,19 @@ public class SolutionEngineTests : IDisposable
         Assert.Contains("<Name>王{1}</Name>", Action.XmlHelper.ObjListToXml(engine.BaseDataMng.TeacherMng.ListTeacher(TeacherType.All), "Item"));
     }
 
+    /// <summary>A lesson with a resource: the schedule list's resource tree (EntityTreeBulderImpl.BuileResourceTree) lists it.</summary>
+    [Fact]
+    public void ResourceTree_OfTheScheduleList_ListsTheResourceALessonUses()
+    {
+        SolutionEngine engine = ClientKit.OpenNewSolution("t_engine_restree");
+        EnVCResource resource = engine.BaseDataMng.ResourceMng.AddResource(new EnVCResource { SolutionId = engine.Solution.AutoId, Name = "实验室" }).Key;
+        EnVCLesson lesson = MainWindowTestBase.AddALesson(engine, 1);
+        lesson.Resource1Id = resource.AutoId;
+        Assert.True(engine.LessonMng.ModifyLesson(lesson).Key);
+        var trees = (EntityTreeBulderImpl)typeof(SolutionEngine).GetMethod("GetEntityTreeBulderImpl", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(engine, null);
+        Assert.Equal(new[] { resource.AutoId }, trees.BuileResourceTree(EntityTreeTarget.ScheduleList).MemberList.Select(m => m.EntityId));
+    }
+
     /// <summary>An act's 双周 written as ObjListToXml writes an enum, as its number, is read back by XmlHelper.XmlToObjList.</summary>
     [Fact]
     public void XmlToObjList_ReadsAnEnumWrittenAsItsNumber()

@@ -1106,11 +1106,11 @@ namespace CalnoVia.MINEREX5.SolutionEngine
                 foreach (var lesson in this.ThisModule.LessonMng.ListLesson())
                     if (lesson.CombinedKind == LessonCombinedKind.Standard)
                     {
-                        if (lesson.Classroom1Id > 0)
-                            hadDefResource.Add(lesson.Classroom1Id);
+                        if (lesson.Resource1Id > 0)
+                            hadDefResource.Add(lesson.Resource1Id);
                     }
                     else
-                        foreach (var resourceId in lesson.EachClassroomId())
+                        foreach (var resourceId in lesson.EachResourceId())
                             hadDefResource.Add(resourceId);
             }
             foreach (var resource in this.ThisModule.BaseDataMng.ResourceMng.ListResource())
