@@ -472,8 +472,8 @@ internal class ScheduleMngHelper
                             // link is paired with the partner's unplaced act at the same index.
                             // Weighted acts repeat after all others in NeedScheduleActs, so the
                             // first dim entries of link are distinct.
-                            int dim = notPreLessons.Where(item2 => item2.IsDblAct && item2.LessonId == id1).Distinct().Count;//得到空缺的双课件个数
                             var link = notPreLessons.Where(item2 => item2.IsDblAct && item2.LessonId == id1).ToList();//分配给空缺双课件
+                            int dim = link.Distinct().Count;//得到空缺的双课件个数
                             var lessonUndone = notPreLessons.Where(item2 => item2.IsDblAct && item2.LessonId == id2).ToList();//分配给空缺双课件
                             for (int i = 0; i < dim; i++)
                             {
@@ -501,8 +501,8 @@ internal class ScheduleMngHelper
                         if (notPreLessons.Count(item2 => !item2.IsDblAct && item2.LessonId == id1) != 0
                             && notPreLessons.Count(item2 => !item2.IsDblAct && item2.LessonId == id2) != 0)//在未处理课件中存在单课件
                         {
-                            int dim = notPreLessons.Where(item2 => !item2.IsDblAct && item2.LessonId == id1).Distinct().Count;//得到空缺的单课件个数
                             var link = notPreLessons.Where(item2 => !item2.IsDblAct && item2.LessonId == id1).ToList();//分配给空缺单课件
+                            int dim = link.Distinct().Count;//得到空缺的单课件个数
                             var lessonUndone = notPreLessons.Where(item2 => !item2.IsDblAct && item2.LessonId == id2).ToList();//分配给空缺单课件
                             for (int i = 0; i < dim; i++)
                             {
