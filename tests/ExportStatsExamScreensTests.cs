@@ -86,7 +86,9 @@ public class ExportStatsExamScreensTests : IDisposable
 
     /// <summary>
     /// Monday and Tuesday excluded, Tuesday deleted again (the rows are rebuilt), then Monday's 上午1 unticked: only
-    /// Monday's other periods stay excluded, so 王's two Monday 上午1 lessons count again and 李's 上午2 does not.
+    /// Monday's other periods stay excluded, so 王's two Monday 上午1 lessons count again and 李's 上午2 does not. Then
+    /// 2班 alone is set as Monday's class: only 2班's ticked periods are excluded, where it has no lesson, so 李's 上午2
+    /// counts again and 2班's 上午1 still counts.
     /// </summary>
     [Fact]
     public void TeacherWeeklyStatistics_AfterDeletingAnExcludedDate_UntickingAPeriodCountsItAgain()
@@ -106,6 +108,23 @@ public class ExportStatsExamScreensTests : IDisposable
         table.Controls.OfType<CheckBox>().Single(cb => (int)cb.Tag == 11).Checked = false;
         var rows = Screens.Get<IGridViewBind<VcTeacherLsnCountItem>>(fm, "dataTeacherLessonCount").DataSource;
         Assert.Equal(new[] { "李 数学 0", "王 语文 3" }, rows.Select(r => r.TeacherName + " " + r.SubjectName + " " + r.CommonCount).OrderBy(x => x));
+
+        Screens.OnDialog = d =>
+        {
+            if (d.GetType().Name != "SquadMultiSltFm")
+                return false;
+            d.BeginInvoke(new MethodInvoker(() =>
+            {
+                Screens.Get<TabControl>(d, "MainTc").SelectedTab = Screens.Get<TabPage>(d, "TreeTp");
+                Screens.Nodes(Screens.Get<TreeView>(d, "MainTv").Nodes).Single(n => n.Tag != null && n.Text == "1班").Checked = false;
+                d.DialogResult = DialogResult.OK;
+            }));
+            return true;
+        };
+        var setting = table.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<LinkLabel>()).Single(l => l.Text == "设置班级");
+        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(setting, new object[] { EventArgs.Empty });
+        rows = Screens.Get<IGridViewBind<VcTeacherLsnCountItem>>(fm, "dataTeacherLessonCount").DataSource;
+        Assert.Equal(new[] { "李 数学 1", "王 语文 3" }, rows.Select(r => r.TeacherName + " " + r.SubjectName + " " + r.CommonCount).OrderBy(x => x));
     }
 
     [Fact]

@@ -382,14 +382,14 @@ namespace View.ClientUI.New.Statistics
 
                 if (no.SquadIds.Count != 0)
                 {
-                    var ls = dayActs[day].Where(a => no.SquadIds.Contains(a.Lesson.Squad1Id)).ToList();
+                    var ls = dayActs[day].Where(a => no.SquadIds.Contains(a.Lesson.Squad1Id) && (no.TimeValues.Count == 0 || no.TimeValues.Contains(a.TimeValue % 100))).ToList();
                     foreach (var l in ls)
                         dayActs[day].Remove(l);
                 }
-                if (no.TimeValues.Count != 0)
+                else if (no.TimeValues.Count != 0)
                 {
-                    // The ticked boxes mark the periods to remove. Their codes are compared with
-                    // the last two digits of TimeValue.
+                    // With no classes chosen, the ticked boxes mark the periods to remove for every
+                    // class. Their codes are compared with the last two digits of TimeValue.
                     var nos = dayActs[day].Where(a => no.TimeValues.Contains(a.TimeValue % 100)).ToList();
                     foreach (var l in nos)
                         dayActs[day].Remove(l);
