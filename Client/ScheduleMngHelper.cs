@@ -635,6 +635,9 @@ internal class ScheduleMngHelper
                 }
                 if (even == null)
                     even = gruppedNotPreLessons2.Count > i ? gruppedNotPreLessons2[i].Value.ToList() : null;
+                // Even acts an earlier odd lesson of this pass took are no longer in notPreLessons
+                // and are not paired again.
+                even = even?.Where(item => notPreLessons.Contains(item)).ToList();
                 int oNum = odd.Count;
                 if (odd != null && even != null)
                 {

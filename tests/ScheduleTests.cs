@@ -84,4 +84,27 @@ public class ScheduleTests
         Assert.All(left, a => Assert.True(a.IsInSchedule, a.ToString()));
         Assert.Equal(new[] { left[0].TimeValue, left[2].TimeValue }, new[] { left[1].TimeValue, left[3].TimeValue });
     }
+
+    [Fact]
+    public void AutoSchedule_PairsEachAlternateWeekLessonOnce_WhenARemarkMatchTakesTheEvenLessonOfTheSameRank()
+    {
+        // In one squad, 单周 lessons of 3 (remark "X") and 2 acts and 双周 lessons of 3 and 2 (remark "X") acts: the
+        // first 单周 lesson takes the 2-act 双周 one by remark, which is also the second 单周 lesson's by rank.
+        var fx = new ScheduleFixture("t_schedule_remark", times => times.Where(t => t.Day == 0));
+        EnVCLesson first = fx.Lessons.Values.First();
+        foreach (var p in new[] { (1, 3, "X"), (1, 2, ""), (2, 3, ""), (2, 2, "X") })
+        {
+            var lesson = new EnVCLesson { SolutionId = fx.SolutionId, CombinedKind = LessonCombinedKind.Standard, Squad1Id = first.Squad1Id, Subject1Id = first.Subject1Id, OddEvenWeek = (TimeOddEven)p.Item1, LessonActCount = p.Item2, Remark = p.Item3 };
+            lesson.InitDefaultGroupBalance();
+            Assert.NotNull(fx.Biz.LessonMng.AddLesson(lesson).Key);
+        }
+
+        VCClientAppCommon.IsApplicationTesting = false;
+        SolutionEngine engine = fx.Schedule(10);
+        // Every act is placed, each time beside exactly one act of the other week.
+        List<EnVCLessonActEgn> acts = engine.ScheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values.Where(a => !fx.Lessons.ContainsKey(a.LessonId)).ToList();
+        Assert.Equal(10, acts.Count);
+        Assert.All(acts, a => Assert.True(a.IsInSchedule, a.ToString()));
+        Assert.All(acts.GroupBy(a => a.TimeValue), g => Assert.True(g.Count() == 2 && g.Select(a => a.OddEvenWeek).Distinct().Count() == 2, g.Key + ": " + g.Count()));
+    }
 }
