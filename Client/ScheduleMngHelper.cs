@@ -1408,7 +1408,7 @@ internal class ScheduleMngHelper
                         var SquadAll = this.scheduleMngImpl.AtEditSchedule.SquadSchedule()[item.Act.Lesson.Squad1Id];
                         // TimeValue / 100 is the day, so this collects the other acts of the same
                         // balance group already on the target day.
-                        var itetm1 = SquadAll.ActList.Where(t => t.Time != default(VcTime) && t.TimeValue / 100 == item.To.Value / 100 && t.Lesson.GroupForBalance == balanceRule && item.Act.AutoId != t.AutoId).ToList();
+                        var itetm1 = SquadAll.ActList.Where(t => t.Time != default(VcTime) && t.TimeValue / 100 == item.To.Value / 100 && (string.IsNullOrEmpty(t.Lesson.GroupForBalance) ? "S" + t.Lesson.Subject1Id.ToString() : t.Lesson.GroupForBalance) == balanceRule && item.Act.AutoId != t.AutoId).ToList();
                         var edNum = itetm1.Select(t => t.IsDblAct ? 2 : 1).Sum();
                         // A double counts as two periods. Exceeding either the per-day period
                         // limit or the per-day act limit rejects the whole operation.

@@ -107,4 +107,24 @@ public class ScheduleTests
         Assert.All(acts, a => Assert.True(a.IsInSchedule, a.ToString()));
         Assert.All(acts.GroupBy(a => a.TimeValue), g => Assert.True(g.Count() == 2 && g.Select(a => a.OddEvenWeek).Distinct().Count() == 2, g.Key + ": " + g.Count()));
     }
+
+    [Fact]
+    public void AutoSchedule_PlacesACombinedLessonWithoutBalanceGroup_AtMostOnceADay()
+    {
+        // A combined 2-act lesson of two squads with no balance group (so grouped by its subject), whose teacher likes
+        // Monday best: the group's 2 acts over 5 days allow one act a day, so the acts go on two days.
+        var fx = new ScheduleFixture("t_schedule_balance", times => times.Where(t => t.Day == 0));
+        EnVCLesson first = fx.Lessons.Values.First();
+        EnVCTeacher teacher = fx.Biz.BaseData.AddTeacher(new EnVCTeacher { SolutionId = fx.SolutionId, Name = "合班老师" }).Key;
+        long squad2 = fx.Lessons.Values.First(l => l.Squad1Id != first.Squad1Id).Squad1Id;
+        var lesson = new EnVCLesson { SolutionId = fx.SolutionId, CombinedKind = LessonCombinedKind.Assemblage, Squad1Id = first.Squad1Id, Squad2Id = squad2, Subject1Id = first.Subject1Id, Teacher1Id = teacher.AutoId, LessonActCount = 2 };
+        long lessonId = fx.Biz.LessonMng.AddLesson(lesson).Key.AutoId;
+        var solution = new VcSolution(fx.Biz.SolutionMng.GetSolution(fx.SolutionId));
+        fx.Biz.RlnAndRuleMng.SetEntityRule(new EntityIdf(teacher), solution.EachTime().Where(t => t.Day == 0).Select(t => new VcTimeAbsRule { TimeValue = t.Value, RuleValue = AbsRule.Best }).ToList());
+
+        SolutionEngine engine = fx.Schedule(10);
+        List<EnVCLessonActEgn> acts = engine.ScheduleMngImpl.AtEditSchedule.GetAllLessonActDict().Values.Where(a => a.LessonId == lessonId).ToList();
+        Assert.Equal(2, acts.Count);
+        Assert.Equal(2, acts.Select(a => a.Time.Day).Distinct().Count());
+    }
 }
